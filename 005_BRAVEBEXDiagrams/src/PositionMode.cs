@@ -1,0 +1,8 @@
+namespace BRAVEBEX.Diagrams
+{
+	/// <summary>
+	/// Auto = Automatic position settings
+	/// Manual = User settings only
+	/// </summary>
+	public enum PositionMode { Auto, Manual}
+}

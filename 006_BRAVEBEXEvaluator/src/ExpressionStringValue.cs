@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+namespace BRAVEBEX.Evaluator
+{
+    public class ExpressionStringValue : ExpressionNodeBase
+    {
+        /// <summary>
+        /// Placeholder syntax {Name?Fallback:Format}: Name is looked up, Fallback is used as a
+        /// second lookup name when Name gives null, and Format is passed to ToString.
+        /// </summary>
+        public const string FIELD_PATTERN = @"{(?<FieldName>[\w#\-\./]+)(\?(?<NullValue>[\w#\-\./]+))?(:(?<FormatString>[^}]+))?}";
+        public ExpressionStringValue(string pExpression)
+            : base(pExpression)
+        {
+            if (pExpression != null && !Regex.IsMatch(pExpression, REGEXP_STRINGVALUE))
+                throw new Exception(string.Format("Expression '{0}' is not a valid string value", pExpression));
+        }
+
+        private SortedDictionary<string, object> gVariables;
+
+        public override object Evaluate(SortedDictionary<string, object> pVariables)
+        {
+            if (string.IsNullOrEmpty(gExpression)) gResult = null;
+            else
+            {
+                gVariables = pVariables;
+                // Drops the surrounding quotes; the constructor already checked that they are
+                // there.
+                string temp = gExpression.Substring(1, gExpression.Length - 2);
+                // Letter escapes are undone before numeric ones, and placeholders are filled only
+                // after both, so text supplied by a value is never unescaped.
+                temp = Regex.Replace(temp, @"\\(?<char>[a-z\\""])", new MatchEvaluator(UnescapeChar));
+                temp = Regex.Replace(temp, @"\\(?<num>\d{1,4})", new MatchEvaluator(UnescapeNum));
+                gResult = Regex.Replace(temp, FIELD_PATTERN, new MatchEvaluator(ReplaceStringVariables));
+                // Escaped braces are restored only after placeholder substitution, so \{ never
+                // starts a placeholder.
+                gResult = ((string)gResult).Replace(@"\{", "{").Replace(@"\}", "}");
+            }
+            return gResult;            
+        }
+
+        private string UnescapeNum(Match pMatch)
+        {
+            // Up to four decimal digits give a character code, so \65 gives 'A'.
+            int value = int.Parse(pMatch.Groups["num"].Value);
+            return Convert.ToChar(value).ToString();
+        }
+
+        private string UnescapeChar(Match pMatch)
+        {
+            char c = pMatch.Groups["char"].Value[0];
+            switch(c)
+            {
+                case 'r' : return "\r";
+                case 't': return "\t";
+                case 'n': return "\n";
+                case 'a': return "\a";
+                case 'f' : return "\f";
+                case 'b': return "\b";
+                case 'v' : return "\v";
+            }
+            // Any other escaped letter, a backslash or a quote maps to itself.
+            return c.ToString();
+        }
+
+        private string ReplaceStringVariables(Match pMatch)
+        {
+            string fieldName = pMatch.Groups["FieldName"].Value;
+            string nullValue = pMatch.Groups["NullValue"].Value;
+            string formatString = pMatch.Groups["FormatString"].Value;
+          
+            object v = GetValue(fieldName);
+            if (v == null)
+            {
+                // The fallback is resolved as another value name, not as literal text.
+                v = GetValue(nullValue);
+            }
+            return GetFormattedValue(v, formatString);
+        }
+
+        public static string GetFormattedValue(object pValue, string pFormat)
+        {
+            // A null value renders as empty text, and a format only applies to dates and numeric
+            // types.
+            if (pValue == null) return "";
+            else if (string.IsNullOrEmpty(pFormat)) return pValue.ToString();
+            else if (pValue is DateTime) return ((DateTime)pValue).ToString(pFormat);
+            else if (pValue is int) return ((int)pValue).ToString(pFormat);
+            else if (pValue is double) return ((double)pValue).ToString(pFormat);
+            else if (pValue is float) return ((float)pValue).ToString(pFormat);
+            else if (pValue is decimal) return ((decimal)pValue).ToString(pFormat);
+            else return pValue.ToString();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace BRAVEBEX.Proteus.Configuration
+{
+    /// <summary>
+    /// Forms that edit an object through DataSource.
+    /// </summary>
+    public interface IProteusEditorForm
+    {
+        object DataSource { get; set; }
+    }
+}
