@@ -48,7 +48,7 @@ namespace BRAVEBEX.Evaluator
 								string loc_expr = pExpression.Substring(loc_prev_comma, i - loc_prev_comma);
 								// Each element is trimmed, so "[ 1 , 2 ]" yields nodes for "1" and
 								// "2".
-								this.gArrayElements.Add(GetNode(loc_expr.Trim()));
+								this.gArrayElements.Add(GetNode(loc_expr.Trim(), GetValue));
 								loc_prev_comma = i + 1;
 							}
 
@@ -70,7 +70,7 @@ namespace BRAVEBEX.Evaluator
 				{
 					//get last element
 					string loc_expr = pExpression.Substring(loc_prev_comma, pExpression.Length - loc_prev_comma - 1);
-					this.gArrayElements.Add(GetNode(loc_expr.Trim()));
+					this.gArrayElements.Add(GetNode(loc_expr.Trim(), GetValue));
 				}
 			}
 		}

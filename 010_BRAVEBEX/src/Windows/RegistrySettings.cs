@@ -179,7 +179,7 @@ namespace BRAVEBEX.Windows
 		/// <param name="pName">Key name.</param>
 		/// <param name="pDefaultValue">Default Value, used if the passed key was not found.</param>
 		/// <returns>String value mapped to the passed key, if found; default value otherwise</returns>
-		public static string GetStringValue(string pName, string pDefaultValue)
+		public static string GetStringValue(string pName, string pDefaultValue = null)
 		{
 			object vTmpObj = GetValue(pName);
 			// Type checks guard against a value of another kind stored under the same name; such a

@@ -1,0 +1,4 @@
+namespace BRAVEBEX.Windows.Controls
+{
+    public delegate void TextPasteHandler(object sender, TextPasteEventArgs e);
+}
