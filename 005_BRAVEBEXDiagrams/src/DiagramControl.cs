@@ -9,7 +9,6 @@ using BRAVEBEX.QA;
 
 namespace BRAVEBEX.Diagrams
 {
-	public delegate void DiagramControlSelected(object sender, DiagramControlSelectedEventArgs e);
 
 	public class DiagramControl : Panel
 	{
@@ -495,6 +494,7 @@ namespace BRAVEBEX.Diagrams
 				Controls.Add(pObject.Control);
 				pObject.Selected += gDataSource_Selected;
 				pObject.Expanded += pObject_Expand;
+				pObject.Control.Click += Control_Click;
 			}
 		}
 

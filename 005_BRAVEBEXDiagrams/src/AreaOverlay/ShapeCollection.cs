@@ -7,7 +7,7 @@ namespace BRAVEBEX.Diagrams.AreaOverlay {
 	/// IList and ICollection interfaces raise the event. Other List methods called on the class
 	/// directly do not.
 	/// </summary>
-	public class ShapeCollection : List<Shape> {
+	public class ShapeCollection : List<Shape>, IList<Shape>, ICollection<Shape> {
 		protected void OnListChanged(ListChangedEventArgs e) {
 			if (ListChanged != null) ListChanged(this, e);
 		}

@@ -1,5 +1,4 @@
 using System;
-using BRAVEBEX.Windows.Graphics;
 
 namespace BRAVEBEX.Diagrams.AreaOverlay
 {
