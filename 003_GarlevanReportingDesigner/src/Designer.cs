@@ -25,7 +25,6 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraReports.UserDesigner.Native;
 
-using BRAVEBEX.Windows;
 using Garlevan.Reporting.Controls;
 
 namespace Garlevan.Reporting.Designer

@@ -1,0 +1,11 @@
+// Stand-in for DevExpress DXMouseEventArgs: only the members this code calls.
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+    public class DXMouseEventArgs : MouseEventArgs
+    {
+        public DXMouseEventArgs(MouseButtons buttons, int clicks, int x, int y, int delta) : base(buttons, clicks, x, y, delta) { }
+        public bool Handled { get; set; }
+    }
+}

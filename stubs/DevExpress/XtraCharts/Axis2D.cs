@@ -1,0 +1,87 @@
+// Stand-in for DevExpress Axis2D: only the members this code calls.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraCharts
+{
+    /// <summary>
+    /// An axis of a 2D XY diagram. It converts axis values to internal numbers (dates as OLE
+    /// dates, categories as their index) for the diagram's coordinate conversions.
+    /// </summary>
+    public class Axis2D : ChartElementNamed
+    {
+        internal XYDiagram2D Diagram;
+        internal readonly bool IsArgumentAxis;
+        internal Axis2D(bool isArgumentAxis)
+        {
+            IsArgumentAxis = isArgumentAxis;
+            WholeRange = new AxisRange(this, null);
+            Range = new AxisRange(this, WholeRange);
+            VisualRange = new AxisRange(this, Range);
+        }
+        public AxisRange WholeRange { get; }
+        public AxisRange Range { get; }
+        public AxisRange VisualRange { get; }
+        public ConstantLineCollection ConstantLines { get; } = new ConstantLineCollection();
+        public StripCollection Strips { get; } = new StripCollection();
+        public CustomAxisLabelCollection CustomLabels { get; } = new CustomAxisLabelCollection();
+        public DateTimeScaleOptions DateTimeScaleOptions { get; } = new DateTimeScaleOptions();
+        public DateTimeMeasureUnit DateTimeMeasureUnit { get => DateTimeScaleOptions.MeasureUnit; set => DateTimeScaleOptions.MeasureUnit = value; }
+        public NumericOptions NumericOptions { get; } = new NumericOptions();
+        public GridLines GridLines { get; } = new GridLines();
+        public Tickmarks Tickmarks { get; } = new Tickmarks();
+        public AxisLabel Label { get; } = new AxisLabel();
+        public AxisTitle Title { get; } = new AxisTitle();
+        public bool Interlaced { get; set; }
+        public DefaultBoolean Visibility { get; set; } = DefaultBoolean.Default;
+        public string VisibleInPanesSerializable { get; set; } = "-1";
+        public AxisAlignment Alignment { get; set; } = AxisAlignment.Near;
+        public int MinorCount { get; set; } = 2;
+        public int Thickness { get; set; } = 1;
+        public bool Reverse { get; set; }
+
+        IEnumerable<SeriesPoint> Points => Diagram?.Chart == null ? Enumerable.Empty<SeriesPoint>() : Diagram.Chart.Series.Where(s => s.Visible).SelectMany(s => s.Points);
+        IEnumerable<object> AxisObjects => IsArgumentAxis ? Points.Select(p => p.ArgumentObject) : Points.SelectMany(p => p.RawValues);
+        ScaleType Scale
+        {
+            get
+            {
+                Series first = Diagram?.Chart?.Series.FirstOrDefault();
+                ScaleType scale = first == null ? ScaleType.Auto : IsArgumentAxis ? first.ArgumentScaleType : first.ValueScaleType;
+                if (scale != ScaleType.Auto) return scale;
+                object sample = AxisObjects.FirstOrDefault(o => o != null && !(o is DBNull));
+                return sample is DateTime ? ScaleType.DateTime : sample is string ? ScaleType.Qualitative : ScaleType.Numerical;
+            }
+        }
+        List<string> Categories => AxisObjects.Where(o => o != null && !(o is DBNull)).Select(o => Convert.ToString(o)).Distinct().ToList();
+
+        internal double ToInternal(object value)
+        {
+            if (value is string s && Scale == ScaleType.Qualitative)
+            {
+                int index = Categories.IndexOf(s);
+                if (index >= 0) return index;
+            }
+            return SeriesPoint.ToDouble(value);
+        }
+        internal object FromInternal(double value)
+        {
+            switch (Scale)
+            {
+                case ScaleType.DateTime: return DateTime.FromOADate(value);
+                case ScaleType.Qualitative:
+                    List<string> categories = Categories;
+                    return categories.Count == 0 ? null : categories[Math.Max(0, Math.Min(categories.Count - 1, (int)Math.Round(value)))];
+                default: return value;
+            }
+        }
+        internal double AutoInternal(bool isMax)
+        {
+            if (Scale == ScaleType.Qualitative) return isMax ? Categories.Count - 0.5 : -0.5;
+            double[] values = AxisObjects.Select(SeriesPoint.ToDouble).Where(v => !double.IsNaN(v)).ToArray();
+            return values.Length == 0 ? (isMax ? 1 : 0) : isMax ? values.Max() : values.Min();
+        }
+    }
+}

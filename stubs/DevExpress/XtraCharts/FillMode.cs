@@ -1,0 +1,5 @@
+// Stand-in for DevExpress FillMode: only the members this code calls.
+namespace DevExpress.XtraCharts
+{
+    public enum FillMode { Empty, Solid, Gradient, Hatch }
+}

@@ -1,0 +1,57 @@
+// Stand-in for DevExpress Series: only the members this code calls.
+using System.Collections;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraCharts
+{
+    /// <summary>
+    /// A series keeps its points. Bound to a list (its own DataSource, else the chart's) through
+    /// ArgumentDataMember/ValueDataMembers, it builds one point per list item (Tag = the item,
+    /// SeriesPointID = its index) when the binding changes or the chart refreshes its data.
+    /// </summary>
+    public class Series : SeriesBase
+    {
+        object dataSource;
+        SeriesPointCollection points = new SeriesPointCollection();
+        public Series() { }
+        public Series(string name, ViewType viewType) : base() { Name = name; ChangeView(viewType); }
+        internal Native.Chart Owner { get; set; }
+        public object Tag { get; set; }
+        public object DataSource { get => dataSource; set { dataSource = value; dirty = true; } }
+        public SeriesPointCollection Points
+        {
+            get
+            {
+                if (dirty) Bind();
+                return points;
+            }
+        }
+
+        void Bind()
+        {
+            dirty = false;
+            object source = DataSource ?? Owner?.DataSource;
+            if (source == null || string.IsNullOrEmpty(ArgumentDataMember) || !(ListBindingHelper.GetList(source) is IList list)) return;
+            PropertyDescriptorCollection props = ListBindingHelper.GetListItemProperties(source);
+            PropertyDescriptor arg = props.Find(ArgumentDataMember, true);
+            PropertyDescriptor[] values = ValueDataMembers.Select(m => props.Find(m, true)).ToArray();
+            points.Clear();
+            for (int i = 0; i < list.Count; i++)
+            {
+                object item = list[i];
+                points.Add(new SeriesPoint(arg?.GetValue(item), values.Select(p => p?.GetValue(item)).ToArray(), i) { Tag = item });
+            }
+        }
+
+        public override object Clone()
+        {
+            Series clone = (Series)base.Clone();
+            clone.Owner = null;
+            clone.points = new SeriesPointCollection();
+            foreach (SeriesPoint point in points) clone.points.Add((SeriesPoint)point.Clone());
+            return clone;
+        }
+    }
+}

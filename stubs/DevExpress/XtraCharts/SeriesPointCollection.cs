@@ -1,0 +1,5 @@
+// Stand-in for DevExpress SeriesPointCollection: only the members this code calls.
+namespace DevExpress.XtraCharts
+{
+    public class SeriesPointCollection : ChartCollectionBase<SeriesPoint> { }
+}

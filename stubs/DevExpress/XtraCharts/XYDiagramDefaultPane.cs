@@ -1,0 +1,5 @@
+// Stand-in for DevExpress XYDiagramDefaultPane: only the members this code calls.
+namespace DevExpress.XtraCharts
+{
+    public class XYDiagramDefaultPane : XYDiagramPaneBase { }
+}

@@ -1,0 +1,45 @@
+// Stand-in for DevExpress BaseEdit: only the members this code calls.
+using System;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+namespace DevExpress.XtraEditors
+{
+    public class BaseEdit : Control
+    {
+        object editValue;
+        readonly RepositoryItem properties;
+        public BaseEdit() { properties = CreateProperties(); properties.OwnerEdit = this; }
+        internal virtual RepositoryItem CreateProperties() => new RepositoryItem();
+        public RepositoryItem Properties => properties;
+        public virtual string EditorTypeName => GetType().Name;
+        public object EditValue
+        {
+            get => editValue;
+            set { if (Equals(editValue, value)) return; editValue = value; OnEditValueChanged(); }
+        }
+        // shows the new value in the inner control, then tells the listeners
+        internal virtual void OnEditValueChanged() => properties.RaiseEditValueChanged(this);
+        internal virtual void OnPropertiesChanged() { }
+        internal void SetEditValueSilently(object value) => editValue = value;
+        public event EventHandler EditValueChanged { add => properties.EditValueChanged += value; remove => properties.EditValueChanged -= value; }
+        public bool IsModified { get; set; }
+        public bool ReadOnly { get => properties.ReadOnly; set => properties.ReadOnly = value; }
+        public BorderStyles BorderStyle { get => properties.BorderStyle; set => properties.BorderStyle = value; }
+        // posts the value to the bound data
+        public bool DoValidate() { foreach (Binding b in DataBindings) if (b.PropertyName == "EditValue") b.WriteValue(); return true; }
+        public virtual void Reset() => EditValue = null;
+        public BindingManagerBase BindingManager => DataBindings.Count > 0 ? DataBindings[0].BindingManagerBase : null;
+        public IStyleController StyleController { get; set; }
+        public IDXMenuManager MenuManager { get; set; }
+        public string ToolTip { get; set; } = "";
+        public string ToolTipTitle { get; set; } = "";
+        public ToolTipIconType ToolTipIconType { get; set; }
+        public ToolTipController ToolTipController { get; set; }
+        public SuperToolTip SuperTip { get; set; }
+        public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
+        public bool AutoSizeInLayoutControl { get; set; }
+    }
+}

@@ -1,0 +1,35 @@
+// Stand-in for DevExpress RadioGroup: only the members this code calls.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+namespace DevExpress.XtraEditors
+{
+    public class RadioGroup : BaseEdit
+    {
+        internal override RepositoryItem CreateProperties() => new RepositoryItemRadioGroup();
+        public new RepositoryItemRadioGroup Properties => (RepositoryItemRadioGroup)base.Properties;
+        public int SelectedIndex { get => Properties.Items.GetItemIndexByValue(EditValue); set => EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+        public event EventHandler SelectedIndexChanged;
+        internal override void OnEditValueChanged()
+        {
+            var i = SelectedIndex;
+            foreach (var r in Controls.OfType<RadioButton>()) r.Checked = (int)r.Tag == i;
+            base.OnEditValueChanged();
+            SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+        }
+        // one plain radio button per item, stacked
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            int n = Properties.Items.Count;
+            for (int i = 0; i < n; i++)
+            {
+                var item = Properties.Items[i];
+                var r = new RadioButton { Text = item.Description, Tag = i, Enabled = item.Enabled, Checked = i == SelectedIndex, AutoSize = true, Location = new System.Drawing.Point(4, 2 + i * Math.Max(18, (Height - 4) / Math.Max(1, n))) };
+                r.CheckedChanged += (s, e) => { if (r.Checked) { IsModified = true; EditValue = item.Value; } };
+                Controls.Add(r);
+            }
+        }
+    }
+}

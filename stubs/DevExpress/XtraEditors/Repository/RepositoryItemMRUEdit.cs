@@ -1,0 +1,7 @@
+// Stand-in for DevExpress RepositoryItemMRUEdit: only the members this code calls.
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItemMRUEdit : RepositoryItemComboBox
+    {
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for DevExpress TextEdit: only the members this code calls.
+using System;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+namespace DevExpress.XtraEditors
+{
+    public class TextEdit : BaseEdit
+    {
+        internal readonly TextBox Box = new TextBox { Dock = DockStyle.Fill };
+        bool syncing;
+        public TextEdit()
+        {
+            Controls.Add(Box);
+            Box.TextChanged += (s, e) => { if (!syncing) { IsModified = true; ParseText(Box.Text); } OnTextChanged(e); };
+            Size = new System.Drawing.Size(100, 20);
+        }
+        internal override RepositoryItem CreateProperties() => new RepositoryItemTextEdit();
+        public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
+        // typed text becomes the EditValue; editors with lists or numbers override this
+        internal virtual void ParseText(string text) => EditValue = text;
+        internal override void OnEditValueChanged()
+        {
+            syncing = true;
+            try { Box.Text = Properties.GetDisplayText(EditValue); } finally { syncing = false; }
+            base.OnEditValueChanged();
+        }
+        internal override void OnPropertiesChanged() => Box.ReadOnly = Properties.ReadOnly;
+        public override string Text { get => Box.Text; set => ParseText(value); }
+        public string SelectedText { get => Box.SelectedText; set => Box.SelectedText = value; }
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            Box.PasswordChar = Properties.PasswordChar;
+            Box.ReadOnly = Properties.ReadOnly || Properties is RepositoryItemButtonEdit b && b.TextEditStyle != TextEditStyles.Standard;
+        }
+    }
+}

@@ -1,0 +1,128 @@
+// Stand-in for DevExpress GridControl: only the members this code calls.
+// Shows its main view's rows in a docked DataGridView (virtual mode, display texts from the view).
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Registrator;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+    public class GridControl : UserControl, ISupportInitialize
+    {
+        public const int InvalidRowHandle = int.MinValue;
+        public const int NewItemRowHandle = int.MinValue + 1;
+        public const int AutoFilterRowHandle = int.MinValue + 2;
+        internal readonly DataGridView Display = new DataGridView
+        {
+            Dock = DockStyle.Fill, VirtualMode = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersWidth = 24,
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoGenerateColumns = false, BorderStyle = BorderStyle.None, ReadOnly = true
+        };
+        object dataSource; string dataMember = ""; BaseView mainView; InfoCollection availableViews; bool syncing;
+
+        public GridControl()
+        {
+            Controls.Add(Display);
+            Display.CellValueNeeded += (s, e) => { if (mainView is ColumnView v) e.Value = v.DisplayCellText(e.RowIndex, e.ColumnIndex); };
+            Display.CurrentCellChanged += (s, e) => { if (!syncing && mainView is ColumnView v && Display.CurrentCell != null) v.FocusedRowHandle = v.GetVisibleRowHandle(Display.CurrentCell.RowIndex); };
+            Display.MouseDown += (s, e) => { OnMouseDown(e); mainView?.OnMouse(0, e); };
+            Display.MouseUp += (s, e) => { OnMouseUp(e); mainView?.OnMouse(1, e); };
+            Display.MouseMove += (s, e) => { OnMouseMove(e); mainView?.OnMouse(2, e); };
+            Display.Click += (s, e) => { OnClick(e); mainView?.OnClick(e, false); };
+            Display.DoubleClick += (s, e) => { OnDoubleClick(e); mainView?.OnClick(e, true); };
+            Display.KeyDown += (s, e) => { OnKeyDown(e); mainView?.OnKey(e, null); };
+            Display.KeyPress += (s, e) => { OnKeyPress(e); mainView?.OnKey(null, e); };
+        }
+
+        [AttributeProvider(typeof(IListSource))]
+        public object DataSource { get => dataSource; set { if (dataSource == value) return; dataSource = value; OnDataSourceChanged(); } }
+        public string DataMember { get => dataMember; set { dataMember = value ?? ""; OnDataSourceChanged(); } }
+        void OnDataSourceChanged() { foreach (BaseView v in ViewCollection) if (v.GridControl == this) v.DataSourceChangedCore(); }
+
+        public BaseView MainView
+        {
+            get { if (mainView == null) MainView = CreateDefaultView(); return mainView; }
+            set
+            {
+                if (mainView == value) return;
+                mainView = value;
+                if (value == null) return;
+                if (!ViewCollection.Contains(value)) ViewCollection.Insert(0, value);
+                if (value.GridControl != this) value.GridControl = this; else value.DataSourceChangedCore();
+                RefreshDisplay();
+            }
+        }
+        public BaseView DefaultView => MainView;
+        public BaseView FocusedView { get => focusedView ?? MainView; set => focusedView = value; }
+        BaseView focusedView;
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
+        public ViewRepositoryCollection Views => ViewCollection;
+        public GridLevelNode LevelTree { get; } = new GridLevelNode();
+        public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
+        public ToolTipController ToolTipController { get; set; }
+        public bool UseEmbeddedNavigator { get; set; }
+        public ControlNavigator EmbeddedNavigator { get; } = new ControlNavigator();
+        public bool ShowOnlyPredefinedDetails { get; set; }
+        public bool IsLoading { get; private set; }
+
+        public InfoCollection AvailableViews { get { if (availableViews == null) { availableViews = new InfoCollection(); RegisterAvailableViewsCore(availableViews); } return availableViews; } }
+        protected virtual void RegisterAvailableViewsCore(InfoCollection collection)
+        {
+            collection.Add(new GridInfoRegistrator());
+        }
+        protected virtual BaseView CreateDefaultView() => CreateView("GridView");
+        public BaseView CreateView(string viewName) => AvailableViews[viewName]?.CreateView(this);
+
+        public void BeginInit() => IsLoading = true;
+        public void EndInit() { IsLoading = false; RefreshDisplay(); }
+        public void BeginUpdate() { }
+        public void EndUpdate() => RefreshDisplay();
+        public void ForceInitialize() { var v = MainView; RefreshDisplay(); }
+        public void RefreshDataSource() { foreach (BaseView v in ViewCollection) v.RefreshData(); }
+        public BaseView GetViewAt(Point pt) => MainView;
+        public bool IsFocusedView(BaseView view) => FocusedView == view;
+
+        public void ExportToXlsx(string filePath) => (MainView as ColumnView)?.ExportToXlsx(filePath);
+        public void ExportToXlsx(string filePath, XtraPrinting.XlsxExportOptions options) => (MainView as ColumnView)?.ExportToXlsx(filePath, options);
+        public void ExportToXls(string filePath) => (MainView as ColumnView)?.ExportToXls(filePath);
+        public void ExportToPdf(string filePath) => (MainView as ColumnView)?.ExportToPdf(filePath);
+        public void ExportToCsv(string filePath) => (MainView as ColumnView)?.ExportToCsv(filePath);
+        public void ExportToText(string filePath) => (MainView as ColumnView)?.ExportToText(filePath);
+        public void ExportToHtml(string filePath) => (MainView as ColumnView)?.ExportToHtml(filePath);
+
+        // Re-reads the main view's visible columns and rows into the on-screen table.
+        internal void RefreshDisplay()
+        {
+            if (syncing || IsLoading || !(mainView is ColumnView v)) return;
+            syncing = true;
+            try
+            {
+                var cols = v.VisibleColumns;
+                Display.RowCount = 0;
+                if (Display.ColumnCount != cols.Count) Display.ColumnCount = cols.Count;
+                for (int i = 0; i < cols.Count; i++) { Display.Columns[i].HeaderText = cols[i].GetTextCaption(); Display.Columns[i].Width = Math.Max(5, cols[i].Width); }
+                Display.RowCount = cols.Count == 0 ? 0 : v.RowCount;
+                int idx = v.GetVisibleIndex(v.FocusedRowHandle);
+                if (idx >= 0 && idx < Display.RowCount && Display.ColumnCount > 0) Display.CurrentCell = Display.Rows[idx].Cells[0];
+                Display.Invalidate();
+            }
+            finally { syncing = false; }
+        }
+        internal void SyncFocus(ColumnView v)
+        {
+            if (syncing || v != mainView) return;
+            int idx = v.GetVisibleIndex(v.FocusedRowHandle);
+            if (idx < 0 || idx >= Display.RowCount || Display.ColumnCount == 0) return;
+            syncing = true;
+            try { Display.CurrentCell = Display.Rows[idx].Cells[Math.Max(0, Display.CurrentCell?.ColumnIndex ?? 0)]; } catch (InvalidOperationException) { } finally { syncing = false; }
+        }
+        internal DataGridView.HitTestInfo HitTest(Point pt) => Display.HitTest(pt.X, pt.Y);
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for DevExpress LayoutControlItem: only the members this code calls.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraLayout
+{
+    public class LayoutControlItem : BaseLayoutItem
+    {
+        Control control;
+        public Control Control { get => control; set { control = value; Changed(); } }
+        public ContentAlignment ControlAlignment { get; set; }
+        public bool FillControlToClientArea { get; set; } = true;
+        public SizeConstraintsType SizeConstraintsType { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for DevExpress LayoutGroup: only the members this code calls.
+using System.Linq;
+using DevExpress.Utils;
+using DevExpress.XtraLayout.Utils;
+
+namespace DevExpress.XtraLayout
+{
+    public class LayoutGroup : BaseLayoutItem
+    {
+        bool enabled = true;
+        public LayoutGroup() { Items = new BaseItemCollection(this); }
+        public BaseItemCollection Items { get; }
+        public bool GroupBordersVisible { get; set; } = true;
+        public bool ExpandButtonVisible { get; set; }
+        public bool Expanded { get; set; } = true;
+        public GroupElementLocation HeaderButtonsLocation { get; set; }
+        public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
+        public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
+        // Enables or disables the controls of all items inside.
+        public bool Enabled
+        {
+            get => enabled;
+            set { enabled = value; foreach (var i in LayoutControl.Flatten(Items).OfType<LayoutControlItem>()) if (i.Control != null) i.Control.Enabled = value; }
+        }
+        // Adds the item below the items already in the group, unless it has a place.
+        public BaseLayoutItem Add(BaseLayoutItem item)
+        {
+            if (Items.Contains(item)) return item;
+            if (item.Location.IsEmpty && Items.Count > 0) item.Location = new System.Drawing.Point(0, Items.Where(i => i.Visibility != LayoutVisibility.Never).Select(i => i.Location.Y + LayoutControl.ItemHeight(i)).DefaultIfEmpty(0).Max());
+            Items.Add(item);
+            return item;
+        }
+    }
+}

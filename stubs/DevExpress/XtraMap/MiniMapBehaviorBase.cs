@@ -1,0 +1,5 @@
+// Stand-in for DevExpress MiniMapBehaviorBase: only the members this code calls.
+namespace DevExpress.XtraMap
+{
+    public class MiniMapBehaviorBase { }
+}

@@ -1,0 +1,13 @@
+// Stand-in for DevExpress Brick: only the members this code calls.
+using System.Drawing;
+
+namespace DevExpress.XtraPrinting
+{
+    // Rect is relative to the parent brick; pages hold bricks with page coordinates.
+    public class Brick
+    {
+        public virtual RectangleF Rect { get; set; }
+        public object Value { get; set; }
+        public BrickCollection Bricks { get; } = new BrickCollection();
+    }
+}

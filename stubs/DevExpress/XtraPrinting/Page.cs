@@ -1,0 +1,13 @@
+// Stand-in for DevExpress Page: only the members this code calls.
+using System.Drawing;
+
+namespace DevExpress.XtraPrinting
+{
+    // A created page: top-level bricks in page coordinates, in Dpi units per inch.
+    public class Page
+    {
+        public BrickCollection Bricks { get; } = new BrickCollection();
+        public SizeF PageSize { get; set; } = new SizeF(850f, 1100f);
+        public float Dpi { get; set; } = 100f;
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for DevExpress TextExportMode: only the members this code calls.
+namespace DevExpress.XtraPrinting
+{
+    public enum TextExportMode { Value, Text }
+}

@@ -1,0 +1,16 @@
+// Stand-in for DevExpress TreeListOptionsColumn: only the members this code calls.
+namespace DevExpress.XtraTreeList.Columns
+{
+    public class TreeListOptionsColumn
+    {
+        public bool AllowEdit { get; set; } = true;
+        public bool AllowFocus { get; set; } = true;
+        public bool AllowMove { get; set; } = true;
+        public bool AllowMoveToCustomizationForm { get; set; } = true;
+        public bool AllowSize { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
+        public bool FixedWidth { get; set; }
+        public bool ReadOnly { get; set; }
+        public bool ShowInCustomizationForm { get; set; } = true;
+    }
+}
