@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using BRAVEBEX.Common;
 using BRAVEBEX.QA;
 using BRAVEBEX.Proteus.Configuration.Filter;
 using System.Linq;

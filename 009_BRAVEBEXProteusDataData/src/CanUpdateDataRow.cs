@@ -23,8 +23,8 @@ namespace BRAVEBEX.Proteus.Data.Data
 
             var sqlFieldList = new List<string>(((CanUpDateTable)this.Table).SqlFieldListUpdate);
 
-            string textQualifierStart = DatabaseType == DatabaseType.Access ? "\"" : "[";
-            string textQualifierEnd = DatabaseType == DatabaseType.Access ? "\"" : "]";
+            string textQualifierStart = DatabaseType == DatabaseType.MSAccess ? "\"" : "[";
+            string textQualifierEnd = DatabaseType == DatabaseType.MSAccess ? "\"" : "]";
 
             string sqlTableName = ((CanUpDateTable)this.Table).SqlTableNameUpdate;
             if (!sqlTableName.StartsWith("[")) sqlTableName = textQualifierStart + sqlTableName + textQualifierEnd;

@@ -21,7 +21,7 @@ namespace BRAVEBEX.Proteus.Data.Data
         private string gExecuteSQL = "";
         private bool gShadow_KeepInSync = false;
         private bool gReadOnly = false;
-        private ShadowType gShadowType = ShadowType.Normal;
+        private ShadowType gShadowType = ShadowType.Advanced;
         private List<string> gShadow_LastFieldList = new List<string>();
         private int gIndex2 = -1;
         private string gSelectWhere = "";

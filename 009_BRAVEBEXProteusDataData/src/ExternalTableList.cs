@@ -5,8 +5,6 @@ using BRAVEBEX.Proteus.Configuration.Filter;
 using BRAVEBEX.Proteus.Data.Util;
 using BRAVEBEX.Proteus.Util;
 using System.Windows.Forms;
-using BRAVEBEX.Tools;
-using BRAVEBEX.Proteus.Data.Expression;
 using BRAVEBEX.Proteus.Configuration.Data;
 
 namespace BRAVEBEX.Proteus.Data.Data

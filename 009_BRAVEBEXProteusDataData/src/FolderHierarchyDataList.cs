@@ -4,7 +4,6 @@ using System.ComponentModel;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Layout;
 using BRAVEBEX.Proteus.Util;
-using BRAVEBEX.Tools;
 using BRAVEBEX.QA;
 
 namespace BRAVEBEX.Proteus.Data.Data
@@ -254,7 +253,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                         this.gFolderHierarchyDataList.DefaultFolderHierarchyData = this.gFolderHierarchyDataList.PrivateDefaultFolderHierarchyData;
                     }
                     break;
-                case DefaultLayoutSource.YoungestPublicorPrivate:
+                case DefaultLayoutSource.LastModified:
                     // Use youngest
                     if (this.gFolderHierarchyDataList.PrivateDefaultFolderHierarchyData.UserData != null
                         && this.gFolderHierarchyDataList.PublicDefaultFolderHierarchyData.UserData != null)

@@ -17,5 +17,8 @@ namespace BRAVEBEX.Proteus.Data.Data
         CompletionReportLayout = 8,
         DataLayout = 9,
         HierarchyData = 995,
+        Actions = Action,
+        TopTreeNode = 996,
+        Dummy = 997,
     }
 }

@@ -543,7 +543,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                         // pass null for both.
                         string lSqlTableNameUpdate = (lSource is SqlDataSource) ? ((SqlDataSource)lSource).UpdateBaseTable : null;
                         string lSql = (lSource is SqlDataSource) ? ((SqlDataSource)lSource).Sql : null;
-                        AddExternalTable(lSource, lSql, null, lPDSTable.SqlTableName, lSqlTableNameUpdate, lPDSTable.SqlFieldList, lPDSTable.SqlFieldListUpdate, lPDSTable.Column_UniqueID, DataType.Union, ShadowType.Standard, lPDSTable.Index, j);
+                        AddExternalTable(lSource, lSql, null, lPDSTable.SqlTableName, lSqlTableNameUpdate, lPDSTable.SqlFieldList, lPDSTable.SqlFieldListUpdate, lPDSTable.Column_UniqueID, DataType.Union, ShadowType.Advanced, lPDSTable.Index, j);
                     }
                     j++;
                 }
@@ -777,7 +777,7 @@ namespace BRAVEBEX.Proteus.Data.Data
 
 				QSQA.Log.AddLogMessage(GetLogSource(), LogInfoType.infoTopic, string.Format("Info: Setting up Calendars..."));
                 // A defined work-schedule start unit turns off cutoff handling in DoCalculations.
-                bool lIgnoreCutoff = (Workspace.WorkScheduleStartUnit != TimeUnit.Undefined);
+                bool lIgnoreCutoff = (Workspace.WorkScheduleStartUnit != DynamicWindowTimeUnit.NotSet);
 
                 AddCalendar(lDataSourceCalendar);
                 AddCalendarRest(lDataSourceRestCalendar);
@@ -1197,7 +1197,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                     int lrow = 1;
                     lExcelHelper.SetCellValueAndAppearance(lOverview, lrow, 1, "", "Bold§Blue§§§14", "",
                         "This Change Script File contains changes (hidden) from these DataSets:",
-                        "Note: The sheet(s) with the actual change scripts are hidden", false, false, Color.Empty);
+                        "Note: The sheet(s) with the actual change scripts are hidden", false, false, Color.Empty, 0);
                     lrow++;
 
                     object lWorkSheet = null;
@@ -1388,10 +1388,10 @@ namespace BRAVEBEX.Proteus.Data.Data
                 // A parent index of -1 means the most recently added table.
                 if (lParent_Index == -1)
                 {
-                    PDSTable lPDSTable = gPDSTableList.GetLastPDSTable();
-                    if (lPDSTable != null)
+                    PDSTable lPDSTable1 = gPDSTableList.GetLastPDSTable();
+                    if (lPDSTable1 != null)
                     {
-                        lParent_Index = lPDSTable.Index;
+                        lParent_Index = lPDSTable1.Index;
                     }
                 }
 

@@ -1,4 +1,3 @@
-using BRAVEBEX.Data.Providers.Queries;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.QA;

@@ -275,7 +275,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                 {
                     try
                     {
-                        if (gPFPList[pIndex].Type == PFPType.Data && gPFPList[pIndex].HasValidFieldName)
+                        if (gPFPList[pIndex].Type == PFPType.Field && gPFPList[pIndex].HasValidFieldName)
                         {
                             if (base[gPFPList[pIndex].FieldName] == DBNull.Value) { return 0; }
                             return Convert.ToDouble(base[gPFPList[pIndex].FieldName]);

@@ -207,20 +207,20 @@ namespace BRAVEBEX.Proteus.Data.Data
             // in the getter never runs for instances built this way.
             switch (pPFP.SpreadType)
             {
-                case Configuration.Data.PFPSpreadType.RemainingEffort:
-                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.RemainingEffort;
+                case Configuration.Data.PFPSpreadType.StartToFinish:
+                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.StartToFinish;
                     break;
-                case Configuration.Data.PFPSpreadType.UseRowValue:
-                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.UseRowValue;
+                case Configuration.Data.PFPSpreadType.StartToTimeNow:
+                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.StartToTimeNow;
                     break;
-                case Configuration.Data.PFPSpreadType.UseDurationPercent:
-                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.UseDurationPercent;
+                case Configuration.Data.PFPSpreadType.TimeNowToFinish:
+                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.TimeNowToFinish;
                     break;
-                case Configuration.Data.PFPSpreadType.UseAlternate:
-                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.UseAlternate;
+                case Configuration.Data.PFPSpreadType.FinishToFinish:
+                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.FinishToFinish;
                     break;
-                case Configuration.Data.PFPSpreadType.UseAssignmentValue:
-                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.UseAssignmentValue;
+                case Configuration.Data.PFPSpreadType.StartToStart:
+                    this.SpreadType = Garlevan.Project.Timephasing.SpreadType.StartToStart;
                     break;
                 default:
                     this.SpreadType = Garlevan.Project.Timephasing.SpreadType.None;

@@ -11,7 +11,6 @@ using BRAVEBEX.QA;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Util;
-using BRAVEBEX.Proteus.Data.ImportExport;
 using BRAVEBEX.Proteus.Data.Util;
 using GeneralUtil = BRAVEBEX.Proteus.Util.GeneralUtil;
 

@@ -16,7 +16,7 @@ namespace BRAVEBEX.Proteus.Data.Data
     public class PSPeriodizer : Periodizer
     {
         protected CultureInfo gCultureInfo;
-        protected Calendar gCalendar;
+        protected System.Globalization.Calendar gCalendar;
         protected CalendarWeekRule gCalendarWeekRule;
         protected string gCultureName = CultureInfo.CurrentCulture.Name;
         protected DayOfWeek gStartOfWeek = DayOfWeek.Monday;

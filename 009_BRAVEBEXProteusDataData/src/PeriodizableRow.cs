@@ -93,7 +93,7 @@ namespace BRAVEBEX.Proteus.Data.Data
             for (int i = 0; i < lCount; i++) // Use PFP count
             {
                 lResult[i] = new PDSPeriodizableData(ProfileId, gLogSource);
-                lResult[i].SpreadType = SpreadType.Linear;
+                lResult[i].SpreadType = SpreadType.None;
             }
 
             // A table row without its own values gets them derived from the field definitions;
@@ -116,7 +116,7 @@ namespace BRAVEBEX.Proteus.Data.Data
 
                     PDSPeriodizableData lPeriodisableData = lResult[i];
 
-                    SpreadType lSpreadType = SpreadType.Linear;
+                    SpreadType lSpreadType = SpreadType.None;
 
                     DateTime? lAltStart = null;
                     object lDt = null;
@@ -166,34 +166,34 @@ namespace BRAVEBEX.Proteus.Data.Data
                     {
                         switch (lPFP.SpreadType)
                         {
-                            case PFPSpreadType.EarnedValue:
-                                lSpreadType = SpreadType.EarnedValue;
+                            case PFPSpreadType.StartToFinish:
+                                lSpreadType = SpreadType.StartToFinish;
                                 break;
-                            case PFPSpreadType.Fixed:
-                                lSpreadType = SpreadType.Fixed;
+                            case PFPSpreadType.StartToTimeNow:
+                                lSpreadType = SpreadType.StartToTimeNow;
                                 break;
-                            case PFPSpreadType.StatusDate:
-                                lSpreadType = SpreadType.StatusDate;
+                            case PFPSpreadType.TimeNowToFinish:
+                                lSpreadType = SpreadType.TimeNowToFinish;
                                 break;
-                            case PFPSpreadType.Duration:
-                                lSpreadType = SpreadType.Duration;
+                            case PFPSpreadType.FinishToFinish:
+                                lSpreadType = SpreadType.FinishToFinish;
                                 break;
-                            case PFPSpreadType.LOE:
-                                lSpreadType = SpreadType.LOE;
+                            case PFPSpreadType.StartToStart:
+                                lSpreadType = SpreadType.StartToStart;
                                 break;
                             default:
-                                lSpreadType = SpreadType.Linear;
+                                lSpreadType = SpreadType.None;
                                 break;
                         }
                     }
                     else
                     {
-                        lSpreadType = SpreadType.Linear;
+                        lSpreadType = SpreadType.None;
                     }
 
                     // Linear entries get value 0; only other spread types carry the row's column
                     // value.
-                    if (lSpreadType != SpreadType.Linear)
+                    if (lSpreadType != SpreadType.None)
                         lPeriodisableData.Value = lRow.GetPDS_ColumnValue(lPFP.Index);
                     else
                         lPeriodisableData.Value = 0;
@@ -251,7 +251,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                             lPDSPeriodizableData.Value = lPeriodizableData.Value;
                     }
                     else
-                        lPDSPeriodizableData.SpreadType = SpreadType.Linear;
+                        lPDSPeriodizableData.SpreadType = SpreadType.None;
                 }
             }
 
@@ -321,7 +321,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                     lPeriodisableData.Value = lPeriodizableData.Value;
                 }
                 else
-                    lPeriodisableData.SpreadType = SpreadType.Linear;
+                    lPeriodisableData.SpreadType = SpreadType.None;
 
                 lResult[0] = lPeriodisableData;
 

@@ -17,7 +17,7 @@ namespace BRAVEBEX.Proteus.Data.Data
 
         public PeriodizableRowExpression(double pValue, string pCalendarId, string pProfileId, DateTime pObjectStart, DateTime pObjectFinish)
         {
-            gValues[0] = new PeriodizableData() { Value = pValue, ProfileID = pProfileId, SpreadType = SpreadType.Fixed };
+            gValues[0] = new PeriodizableData() { Value = pValue, ProfileID = pProfileId, SpreadType = SpreadType.StartToFinish };
 
             gCalendarId = pCalendarId;
 

@@ -13,6 +13,8 @@ namespace BRAVEBEX.Proteus.Data.Data
         Internal = 5,
         InheritFields = 6,
         Binary = 7,
-        CalcInternal = 8
+        CalcInternal = 8,
+        SQLMSACCESSGUID = 9,
+        HiddenColumn = 10
     }
 }

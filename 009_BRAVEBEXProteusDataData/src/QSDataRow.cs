@@ -39,7 +39,7 @@ namespace BRAVEBEX.Proteus.Data.Data
         {
             get 
             { 
-                return this[QSBaseTable.Column_UniqueID];
+                return this[QSBaseTable.Column_UniqueID, RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default];
             }
 
             set 

@@ -269,5 +269,10 @@ namespace BRAVEBEX.Proteus.Configuration
                 return new Bitmap(stream, false);
             return null;
         }
+
+        public override Image GetThumbnail(Size pSize)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using System.Net.NetworkInformation;
 
 using BRAVEBEX.Proteus.Configuration.Storage;
-using BRAVEBEX.Proteus.Configuration.datasets;
 using BRAVEBEX.Proteus.Util;
-using BRAVEBEX.Reporting;
 
 
 namespace BRAVEBEX.Proteus.Configuration

@@ -6,7 +6,6 @@ using System.Xml.XPath;
 using DevExpress.Data.Utils.ServiceModel;
 
 using System.Collections.Generic;
-using BRAVEBEX.Proteus.Configuration.datasets;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX;
 using BRAVEBEX.Proteus.Configuration.Storage;
@@ -19,7 +18,6 @@ using System.Data.Odbc;
 using System.Data.SqlClient;
 
 using DevExpress.DataProcessing;
-using BRAVEBEX.Reporting;
 
 
 namespace BRAVEBEX.Proteus.Configuration

@@ -8,7 +8,6 @@ using System.Xml;
 using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using BRAVEBEX.Proteus.Configuration.datasets;
 
 
 namespace BRAVEBEX.Proteus.Configuration

@@ -264,7 +264,7 @@ namespace BRAVEBEX.Proteus.Controls
 		/// <param name="pDefaultValue">Set the edit value of the control to this value</param>
 		/// <param name="pImageList">System.Windows.Forms.ImageList</param>
 		/// <returns>The new BaseEdit object</returns>
-		public static BaseEdit CreateBaseControlFromStringDef(string pControlType, Type pEditValueType, string pAttributes, string pFieldName, string pNameFormatting, object pDefaultValue, System.Windows.Forms.ImageList pImageList)
+		public static BaseEdit CreateBaseControlFromStringDef(string pControlType, Type pEditValueType, string pAttributes, string pFieldName, string pNameFormatting, object pDefaultValue, System.Windows.Forms.ImageList pImageList = null)
 		{
 			try
 			{

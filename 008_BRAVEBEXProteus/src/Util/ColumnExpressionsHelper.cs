@@ -4,7 +4,6 @@ using System.Data;
 using  BRAVEBEX.QA;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using BRAVEBEX.Proteus.MetadataManager.MetadataStore;
 
 namespace BRAVEBEX.Proteus.Util
 {

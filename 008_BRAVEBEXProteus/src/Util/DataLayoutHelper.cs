@@ -14,9 +14,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using BRAVEBEX.Proteus.Configuration.Editors;
-using BRAVEBEX.ProteusW.UI;
 using BRAVEBEX.QA;
-using BRAVEBEX.Windows.UI;
 using Do = DevExpress.XtraBars.Docking2010;
 
 namespace BRAVEBEX.Proteus.Util

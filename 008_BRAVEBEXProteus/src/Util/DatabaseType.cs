@@ -8,6 +8,7 @@ namespace BRAVEBEX.Proteus.Util
         MSSQL = 1,
         MSAccess,
         Oracle,
-        MySQL
+        MySQL,
+        Undefined = 0
     }
 }

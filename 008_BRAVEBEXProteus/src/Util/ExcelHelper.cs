@@ -13,7 +13,6 @@ using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Configuration;
 using DevExpress.Sparkline.Core;
 using DevExpress.XtraPrinting;
-using BRAVEBEX.Proteus.Configuration.DataMapping;
 
 namespace BRAVEBEX.Proteus.Util
 {

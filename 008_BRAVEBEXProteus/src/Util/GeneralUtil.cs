@@ -1140,7 +1140,7 @@ namespace BRAVEBEX.Proteus.Util
         /// missing from the text are taken from pFont, or from 8 pt Arial Regular when pFont is
         /// null. Empty input returns null.
         /// </summary>
-        public static AppearanceObject GetAppearanceFromSerializedString(string pSerializedAppearance, Font pFont)
+        public static AppearanceObject GetAppearanceFromSerializedString(string pSerializedAppearance, Font pFont = null)
         {
             if (string.IsNullOrEmpty(pSerializedAppearance)) return null;
 

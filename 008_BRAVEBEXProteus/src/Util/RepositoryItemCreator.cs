@@ -5,7 +5,6 @@ using DevExpress.XtraGrid.Columns;
 using System.Reflection;
 using BRAVEBEX.Proteus.Configuration.CodeExtensions;
 using BRAVEBEX.Proteus.Configuration;
-using BRAVEBEX.Proteus.DisplayPanel;
 using BRAVEBEX.Proteus.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Layout;
@@ -14,18 +13,14 @@ using DevExpress.XtraGrid.Views.Card;
 using BRAVEBEX.Proteus.Util;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraPivotGrid;
-using BRAVEBEX.Data;
 using BRAVEBEX.QA;
 using BRAVEBEX.Proteus.Configuration.Data;
-using BRAVEBEX.Proteus.ProteusRow;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraVerticalGrid;
-using BRAVEBEX.Proteus.SmartLink;
 using DevExpress.XtraBars;
 using DevExpress.Utils;
-using BRAVEBEX.Proteus.Actions;
 using DevExpress.Data;
 
 namespace BRAVEBEX.Proteus.Util

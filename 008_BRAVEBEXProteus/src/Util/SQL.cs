@@ -1,9 +1,6 @@
 using System;
-using BRAVEBEX.Proteus.ProteusData;
 using System.Data.OleDb;
 using BRAVEBEX.QA;
-using BRAVEBEX.Data;
-using BRAVEBEX.Proteus.ProteusElement;
 using System.Globalization;
 using BRAVEBEX.Proteus.Configuration.Data;
 

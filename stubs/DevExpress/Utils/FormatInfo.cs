@@ -5,15 +5,14 @@ namespace DevExpress.Utils
     {
         public FormatType FormatType { get; set; }
         public string FormatString { get; set; } = "";
-        public System.IFormatProvider Format { get; set; }
-        public void Assign(FormatInfo info) { FormatType = info.FormatType; FormatString = info.FormatString; Format = info.Format; }
+        public void Assign(FormatInfo info) { FormatType = info.FormatType; FormatString = info.FormatString; }
         // Formats with string.Format when FormatString holds "{0...}", else as a .NET format string.
         public virtual string GetDisplayText(object val)
         {
             if (val == null || val == System.DBNull.Value) return "";
             if (FormatType == FormatType.None || string.IsNullOrEmpty(FormatString)) return val.ToString();
-            if (FormatString.Contains("{")) return string.Format(Format, FormatString, val);
-            return val is System.IFormattable f ? f.ToString(FormatString, Format) : val.ToString();
+            if (FormatString.Contains("{")) return string.Format(FormatString, val);
+            return val is System.IFormattable f ? f.ToString(FormatString, null) : val.ToString();
         }
     }
 }

@@ -18,7 +18,6 @@ namespace DevExpress.XtraBars
         public BarItemPaintStyle PaintStyle { get; set; }
         public BarManager Manager { get; set; }
         public event ItemClickEventHandler ItemClick;
-        public virtual void PerformClick() => OnClick(null);
         internal virtual void OnClick(BarItemLink link) => ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
     }
 }

@@ -16,7 +16,7 @@ namespace DevExpress.XtraCharts
         object dataSource;
         SeriesPointCollection points = new SeriesPointCollection();
         public Series() { }
-        public Series(string name, ViewType viewType) : base() { Name = name; ChangeView(viewType); }
+        public Series(string name, ViewType viewType) { Name = name; ChangeView(viewType); }
         internal Native.Chart Owner { get; set; }
         public object Tag { get; set; }
         public object DataSource { get => dataSource; set { dataSource = value; dirty = true; } }

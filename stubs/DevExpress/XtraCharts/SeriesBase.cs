@@ -12,7 +12,7 @@ namespace DevExpress.XtraCharts
         public SeriesBase() { ValueDataMembers = new ValueDataMemberCollection(this); View = new BarSeriesView(); }
         internal bool dirty;
         public string ArgumentDataMember { get => argumentDataMember; set { argumentDataMember = value; dirty = true; } }
-        public ValueDataMemberCollection ValueDataMembers { get; private set; }
+        public ValueDataMemberCollection ValueDataMembers { get; }
         public ScaleType ArgumentScaleType { get; set; } = ScaleType.Auto;
         public ScaleType ValueScaleType { get; set; } = ScaleType.Numerical;
         public SeriesLabelBase Label { get; set; }

@@ -30,7 +30,7 @@ namespace DevExpress.XtraEditors
         public BorderStyles BorderStyle { get => properties.BorderStyle; set => properties.BorderStyle = value; }
         // posts the value to the bound data
         public bool DoValidate() { foreach (Binding b in DataBindings) if (b.PropertyName == "EditValue") b.WriteValue(); return true; }
-        public virtual void Reset() => EditValue = null;
+        public void Reset() => EditValue = null;
         public BindingManagerBase BindingManager => DataBindings.Count > 0 ? DataBindings[0].BindingManagerBase : null;
         public IStyleController StyleController { get; set; }
         public IDXMenuManager MenuManager { get; set; }

@@ -19,11 +19,10 @@ namespace DevExpress.XtraEditors
             foreach (var b in Properties.Buttons.Where(b => b.Visible).Reverse())
             {
                 var btn = new Button { Dock = DockStyle.Right, Width = 20, Enabled = b.Enabled, Image = b.Image, TabStop = false,
-                    Text = b.Image != null ? "" : b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown ? "▾" : b.Kind == ButtonPredefines.Ellipsis ? "…" : b.Kind == ButtonPredefines.Plus ? "+" : b.Kind == ButtonPredefines.Close ? "×" : b.Caption };
+                    Text = b.Image != null ? "" : b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown ? "v" : b.Kind == ButtonPredefines.Ellipsis ? "..." : b.Kind == ButtonPredefines.Plus ? "+" : b.Kind == ButtonPredefines.Close ? "x" : b.Caption };
                 btn.Click += (s, e) => OnEditorButtonClick(b);
                 Controls.Add(btn);
             }
-            Controls.SetChildIndex(Box, 0);
         }
     }
 }

@@ -34,6 +34,7 @@ namespace DevExpress.XtraEditors
             CheckedChanged?.Invoke(this, EventArgs.Empty);
         }
         internal override void OnPropertiesChanged() => Box.AutoCheck = !Properties.ReadOnly;
-        public override string Text { get => Box.Text; set => Box.Text = value; }
+        public override string Text { get => Properties.Caption; set => Box.Text = Properties.Caption = value; }
+        protected override void OnCreateControl() { base.OnCreateControl(); Box.Text = Properties.Caption; }
     }
 }

@@ -18,15 +18,15 @@ namespace DevExpress.XtraEditors
             base.OnEditValueChanged();
             SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
         }
-        // one plain radio button per item, stacked
+        // one plain radio button per item, in Properties.Columns columns
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
-            int n = Properties.Items.Count;
+            int n = Properties.Items.Count, cols = Math.Max(1, Properties.Columns), rows = (n + cols - 1) / cols;
             for (int i = 0; i < n; i++)
             {
                 var item = Properties.Items[i];
-                var r = new RadioButton { Text = item.Description, Tag = i, Enabled = item.Enabled, Checked = i == SelectedIndex, AutoSize = true, Location = new System.Drawing.Point(4, 2 + i * Math.Max(18, (Height - 4) / Math.Max(1, n))) };
+                var r = new RadioButton { Text = item.Description, Tag = i, Enabled = item.Enabled, Checked = i == SelectedIndex, AutoSize = true, Location = new System.Drawing.Point(4 + i % cols * Width / cols, 2 + i / cols * Math.Max(18, (Height - 4) / Math.Max(1, rows))) };
                 r.CheckedChanged += (s, e) => { if (r.Checked) { IsModified = true; EditValue = item.Value; } };
                 Controls.Add(r);
             }

@@ -19,18 +19,19 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
         // typed text becomes the EditValue; editors with lists or numbers override this
         internal virtual void ParseText(string text) => EditValue = text;
-        internal override void OnEditValueChanged()
+        void ShowValue()
         {
             syncing = true;
             try { Box.Text = Properties.GetDisplayText(EditValue); } finally { syncing = false; }
-            base.OnEditValueChanged();
         }
+        internal override void OnEditValueChanged() { ShowValue(); base.OnEditValueChanged(); }
         internal override void OnPropertiesChanged() => Box.ReadOnly = Properties.ReadOnly;
         public override string Text { get => Box.Text; set => ParseText(value); }
         public string SelectedText { get => Box.SelectedText; set => Box.SelectedText = value; }
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
+            ShowValue();
             Box.PasswordChar = Properties.PasswordChar;
             Box.ReadOnly = Properties.ReadOnly || Properties is RepositoryItemButtonEdit b && b.TextEditStyle != TextEditStyles.Standard;
         }

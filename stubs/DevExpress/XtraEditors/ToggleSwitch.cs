@@ -7,5 +7,8 @@ namespace DevExpress.XtraEditors
         internal override RepositoryItem CreateProperties() => new RepositoryItemToggleSwitch();
         public new RepositoryItemToggleSwitch Properties => (RepositoryItemToggleSwitch)base.Properties;
         public bool IsOn { get => Checked; set => Checked = value; }
+        void ShowState() { if (Properties.ShowText) Box.Text = IsOn ? Properties.OnText : Properties.OffText; }
+        internal override void OnEditValueChanged() { ShowState(); base.OnEditValueChanged(); }
+        protected override void OnCreateControl() { base.OnCreateControl(); ShowState(); }
     }
 }

@@ -68,7 +68,8 @@ namespace DevExpress.XtraGrid
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public ToolTipController ToolTipController { get; set; }
         public bool UseEmbeddedNavigator { get; set; }
-        public ControlNavigator EmbeddedNavigator { get; } = new ControlNavigator();
+        public ControlNavigator EmbeddedNavigator => embeddedNavigator ?? (embeddedNavigator = new ControlNavigator());
+        ControlNavigator embeddedNavigator;
         public bool ShowOnlyPredefinedDetails { get; set; }
         public bool IsLoading { get; private set; }
 

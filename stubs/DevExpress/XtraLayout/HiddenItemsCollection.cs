@@ -9,7 +9,7 @@ namespace DevExpress.XtraLayout
         protected override void InsertItem(int index, BaseLayoutItem item)
         {
             item.Detach();
-            base.InsertItem(index, item);
+            base.InsertItem(System.Math.Min(index, Count), item);
             item.hiddenIn = this;
             item.Owner = owner;
             owner.Changed();

@@ -14,8 +14,8 @@ using DevExpress.XtraLayout.Utils;
 
 namespace DevExpress.XtraLayout
 {
-    // Holds the controls of its items and places them by the items' Location and Size (items added
-    // without a place go below the others, full width); captions and group borders are painted.
+    // Holds the controls of its items and places them by the items' Location and Size, or stacks them
+    // at full width where a group's items have no place; captions and group borders are painted.
     public class LayoutControl : ContainerControl, ISupportInitialize, DevExpress.XtraEditors.IStyleController
     {
         const int CaptionHeight = 20, Indent = 4;
@@ -77,7 +77,9 @@ namespace DevExpress.XtraLayout
             switch (i)
             {
                 case LayoutControlItem c: return Math.Max(20, (c.Control?.Height ?? 20) + (HasCaption(c) && c.TextLocation == Locations.Top ? 16 : 0));
-                case LayoutGroup g: return Header(g) + 2 * Indent + g.Items.Where(x => x.Visibility != LayoutVisibility.Never).Select(x => x.Location.Y + ItemHeight(x)).DefaultIfEmpty(0).Max();
+                case LayoutGroup g:
+                    var shown = g.Items.Where(x => x.Visibility != LayoutVisibility.Never).ToList();
+                    return Header(g) + 2 * Indent + (g.Placed ? shown.Select(x => x.Location.Y + ItemHeight(x)).DefaultIfEmpty(0).Max() : shown.Sum(ItemHeight));
                 case TabbedControlGroup t: return CaptionHeight + t.TabPages.Select(PreferredHeight).DefaultIfEmpty(0).Max();
                 default: return 20;
             }
@@ -129,8 +131,14 @@ namespace DevExpress.XtraLayout
                         if (g.TextVisible) captions.Add(new KeyValuePair<Rectangle, string>(new Rectangle(r.X + Indent, r.Y, r.Width - 2 * Indent, CaptionHeight), g.Text));
                         inner = new Rectangle(r.X + Indent, r.Y + Header(g) + Indent, r.Width - 2 * Indent, r.Height - Header(g) - 2 * Indent);
                     }
+                    int y = 0;
+                    bool placed = g.Placed;
                     foreach (var i in g.Items.Where(x => x.Visibility != LayoutVisibility.Never).ToList())
-                        Arrange(i, new Rectangle(inner.X + i.Location.X, inner.Y + i.Location.Y, i.Size.Width > 0 ? i.Size.Width : inner.Width - i.Location.X, ItemHeight(i)), shown);
+                    {
+                        var at = placed ? i.Location : new Point(0, y);
+                        Arrange(i, new Rectangle(inner.X + at.X, inner.Y + at.Y, placed && i.Size.Width > 0 ? i.Size.Width : inner.Width - at.X, ItemHeight(i)), shown);
+                        y += ItemHeight(i);
+                    }
                     break;
                 case TabbedControlGroup t when t.TabPages.Count > 0:
                     captions.Add(new KeyValuePair<Rectangle, string>(new Rectangle(r.X, r.Y, r.Width, CaptionHeight), string.Join(" | ", t.TabPages.Select(p => p.Text))));

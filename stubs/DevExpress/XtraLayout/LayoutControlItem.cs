@@ -4,8 +4,10 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraLayout
 {
-    public class LayoutControlItem : BaseLayoutItem
+    public class LayoutControlItem : BaseLayoutItem, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         Control control;
         public Control Control { get => control; set { control = value; Changed(); } }
         public ContentAlignment ControlAlignment { get; set; }

@@ -22,11 +22,13 @@ namespace DevExpress.XtraLayout
             get => enabled;
             set { enabled = value; foreach (var i in LayoutControl.Flatten(Items).OfType<LayoutControlItem>()) if (i.Control != null) i.Control.Enabled = value; }
         }
-        // Adds the item below the items already in the group, unless it has a place.
+        // Items placed by Location (designer layouts); otherwise the items stack in their order.
+        internal bool Placed => Items.Any(i => !i.Location.IsEmpty);
+        // In a group of placed items a new item without a place goes below them.
         public BaseLayoutItem Add(BaseLayoutItem item)
         {
             if (Items.Contains(item)) return item;
-            if (item.Location.IsEmpty && Items.Count > 0) item.Location = new System.Drawing.Point(0, Items.Where(i => i.Visibility != LayoutVisibility.Never).Select(i => i.Location.Y + LayoutControl.ItemHeight(i)).DefaultIfEmpty(0).Max());
+            if (item.Location.IsEmpty && Placed) item.Location = new System.Drawing.Point(0, Items.Where(i => i.Visibility != LayoutVisibility.Never).Select(i => i.Location.Y + LayoutControl.ItemHeight(i)).DefaultIfEmpty(0).Max());
             Items.Add(item);
             return item;
         }

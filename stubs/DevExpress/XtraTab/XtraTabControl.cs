@@ -1,5 +1,6 @@
 // Stand-in for DevExpress XtraTabControl: only the members this code calls.
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
@@ -28,7 +29,7 @@ namespace DevExpress.XtraTab
                 var prev = selected;
                 selected = value;
                 UpdatePages();
-                SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(prev, value));
+                if (value != null) SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(prev, value));
             }
         }
         public int SelectedTabPageIndex { get => selected == null ? -1 : TabPages.IndexOf(selected); set => SelectedTabPage = value >= 0 && value < TabPages.Count ? TabPages[value] : null; }
@@ -46,6 +47,7 @@ namespace DevExpress.XtraTab
         // Shows the selected page and one header button per visible page.
         internal void UpdatePages()
         {
+            if (selected != null && !selected.PageVisible) { SelectedTabPage = TabPages.FirstOrDefault(p => p.PageVisible); return; }
             header.Items.Clear();
             foreach (var p in TabPages)
             {

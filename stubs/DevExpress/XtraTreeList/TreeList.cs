@@ -257,6 +257,7 @@ namespace DevExpress.XtraTreeList
                 }
             }
             Add(view.Nodes, Nodes);
+            view.SelectedNode = focused?.view;
             view.EndUpdate();
             syncing = false;
         }

@@ -57,7 +57,7 @@ namespace BRAVEBEX.Proteus.Configuration.Action
 
                     // A bad expression rethrows its stored exception, and the success message is
                     // skipped.
-                    if (exp.Status == BRAVEBEX.Evaluator.Expression.ExpressionStatus.StatusBadExpression)
+                    if (exp.Status == BRAVEBEX.Evaluator.Expression.ExpressionStatus.Error)
                         throw exp.Exception;
 
                     if (SuccessMessage != NOCONFIRMTEXT && !string.IsNullOrEmpty(SuccessMessage))

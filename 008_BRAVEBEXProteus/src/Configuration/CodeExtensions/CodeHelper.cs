@@ -1,7 +1,5 @@
 using DevExpress.XtraTab;
-using BRAVEBEX.Proteus.Launcher.ChildForms;
 using BRAVEBEX.Windows;
-using BRAVEBEX.Apps;
 using System.Windows.Forms;
 
 using BRAVEBEX.Evaluator;

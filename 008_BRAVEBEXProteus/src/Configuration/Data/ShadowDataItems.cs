@@ -26,10 +26,10 @@ namespace BRAVEBEX.Proteus.Configuration.Data
 			    // An empty prefix defaults to "Last_" for Snapshot items and to no prefix for
 			    // other types.
 			    if (string.IsNullOrEmpty(lShadowPrefix))
-			        lShadowPrefix = (lShadowDataItem.Type == Configuration.ShadowType.Snapshot) ? "Last_" : "";
+			        lShadowPrefix = (lShadowDataItem.Type == ShadowType.Snapshot) ? "Last_" : "";
                 switch (lShadowDataItem.Type)
                 {
-                    case BRAVEBEX.Proteus.Configuration.ShadowType.Snapshot:
+                    case ShadowType.Snapshot:
                         foreach (string lFieldName in lShadowDataItem.SnapshotLastFieldList)
                         {
                             // Only the text before the first '|' is the field name; "Amount|x"
@@ -46,7 +46,7 @@ namespace BRAVEBEX.Proteus.Configuration.Data
                             lDataSetFields.Add(lShadowPrefix + lFieldNameProper, "Unavailable", "Shadow_Snapshot");
                         }
                         break;
-                    case BRAVEBEX.Proteus.Configuration.ShadowType.Advanced:
+                    case ShadowType.Advanced:
                         // Advanced items use each entry whole, without splitting on '|'.
                         foreach (string lFieldName in lShadowDataItem.FieldListSelect)
                         {

@@ -57,7 +57,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors {
 
         public AccessControlEditor() {
             this.InitializeComponent();
-            this.cAccessFlagsEditor.DataSource = Enum.GetValues(typeof(AccessFlags));
+            this.cAccessFlagsEditor.DataSource = Enum.GetValues(typeof(Security.AccessFlags));
             // The designer's radio items are replaced so each value is a SecurityModelEnum that
             // matches the bound SecurityModel property. The captions are also the text that
             // cSecurityModel_EditValueChanged tests.

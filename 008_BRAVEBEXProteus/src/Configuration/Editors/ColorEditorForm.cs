@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 
-using BRAVEBEX.Proteus.Core;
 using BRAVEBEX.Proteus.Util;
 
 using BRAVEBEX.Windows;

@@ -9,11 +9,9 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Qs;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Qs.EntityDataGrid;
 using DevExpress.XtraDataLayout;
 using Microsoft.Win32;
 using BRAVEBEX.Windows;
@@ -21,7 +19,7 @@ using BRAVEBEX.QA;
 using BRAVEBEX.Evaluator;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
-using BRAVEBEX.Evaluator.Helpers.GeneralHelper;
+using static BRAVEBEX.Evaluator.Helpers.GeneralHelper;
 
 namespace BRAVEBEX.Proteus.Configuration.Editors {
   /// <summary>Summary description for DialogLayoutEditor.</summary>

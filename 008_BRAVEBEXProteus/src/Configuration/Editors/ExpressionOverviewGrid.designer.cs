@@ -63,7 +63,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
       // 
       // expressionsBindingSource
       // 
-      this.expressionsBindingSource.DataSource = typeof(BRAVEBEX.Proteus.Expressions);
+      this.expressionsBindingSource.DataSource = typeof(BRAVEBEX.Proteus.Configuration.Expressions);
       // 
       // cGridView
       // 

@@ -160,7 +160,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
 
 		public string GetControlValues()
 		{
-			System.Xml.XmlElement lXMLElement;
+			System.Xml.XmlNode lXMLElement;
 
 			// The "x" matches the Tag carried by every settings control on this form. A new
 			// setting needs Tag = "x" to take part in save and restore.

@@ -11,9 +11,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Controls;
 using BRAVEBEX.Evaluator;
-using BRAVEBEX.Evaluator.APO;
 using BRAVEBEX.Proteus.Configuration.Data;
-using BRAVEBEX.Project.Common;
 
 namespace BRAVEBEX.Proteus.Configuration.Editors
 {

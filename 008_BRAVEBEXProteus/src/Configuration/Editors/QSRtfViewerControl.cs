@@ -2,12 +2,12 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using BRAVEBEX.Proteus.Util;
-using BRAVEBEX.Proteus.Views;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraEditors;
 
 namespace BRAVEBEX.Proteus.Configuration.Editors
 {
+  using DocumentFormat = DevExpress.XtraRichEdit.DocumentFormat;
   /// <summary>
   /// Displays a Rtf text document
   /// </summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
-using BRAVEBEX.Core;
-using BRAVEBEX.Proteus.Configuration.Controls;
 using BRAVEBEX.Proteus.Util;
 
 namespace BRAVEBEX.Proteus.Configuration.Editors {

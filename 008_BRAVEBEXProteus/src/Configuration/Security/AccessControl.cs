@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 using DevExpress.XtraEditors;
 
 using BRAVEBEX.Proteus.Configuration;
-using BRAVEBEX.Proteus.Customizing;
 using BRAVEBEX.Proteus.Configuration.Editors;
 using System.Linq;
 

@@ -33,7 +33,7 @@ namespace BRAVEBEX.Proteus.Configuration.Security
 
         public User()
         {
-            LicenseType = Util.ProteusLicense.EnterpriseLicense;
+            LicenseType = ProteusLicense.EnterpriseLicense;
         }
 
 		public GroupCollection GetGroups()

@@ -13,6 +13,7 @@ namespace DevExpress.Utils.Menu
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
         public object Tag { get; set; }
+        public System.Drawing.Image Image { get; set; }
         public event EventHandler Click;
         public virtual void OnClick() => Click?.Invoke(this, EventArgs.Empty);
     }

@@ -4,7 +4,7 @@ namespace DevExpress.XtraEditors.Controls
 {
     public class CheckedListBoxItemCollection : Collection<CheckedListBoxItem>
     {
-        public void Add(object value) => Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
+        public void Add(object value) => base.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
         public void AddRange(CheckedListBoxItem[] items) { foreach (var i in items) Add(i); }
         public void AddRange(object[] values) { foreach (var v in values) Add(v); }
     }

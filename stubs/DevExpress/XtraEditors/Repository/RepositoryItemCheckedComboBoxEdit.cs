@@ -15,8 +15,7 @@ namespace DevExpress.XtraEditors.Repository
         internal CheckedListBoxItem[] EffectiveItems()
         {
             if (Items.Count > 0 || DataSource == null) return Items.ToArray();
-            var l = new RepositoryItemLookUpEditBase { DataSource = DataSource };
-            return l.Rows.Select(r => new CheckedListBoxItem(RepositoryItemLookUpEditBase.Field(r, ValueMember), RepositoryItemLookUpEditBase.Field(r, DisplayMember)?.ToString())).ToArray();
+            return RepositoryItemLookUpEditBase.RowsOf(DataSource).Select(r => new CheckedListBoxItem(RepositoryItemLookUpEditBase.Field(r, ValueMember), RepositoryItemLookUpEditBase.Field(r, DisplayMember)?.ToString())).ToArray();
         }
         // EditValue is the checked values joined by SeparatorChar and a space
         internal static string Key(CheckedListBoxItem i) => (i.Value ?? i.Description)?.ToString();

@@ -2,7 +2,6 @@
 using System.Collections;
 using System.ComponentModel;
 using System.Linq;
-using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 namespace DevExpress.XtraEditors.Repository
@@ -18,14 +17,15 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowFooter { get; set; } = true;
         public DefaultBoolean AllowNullInput { get; set; }
         // the rows of DataSource, each with its value and display text (ValueMember/DisplayMember)
-        internal object[] Rows => DataSource == null ? new object[0] : ((IEnumerable)(DataSource is IListSource ls ? ls.GetList() : DataSource)).Cast<object>().ToArray();
+        internal object[] Rows => RowsOf(DataSource);
+        internal static object[] RowsOf(object dataSource) => dataSource == null ? new object[0] : ((IEnumerable)(dataSource is IListSource ls ? ls.GetList() : dataSource)).Cast<object>().ToArray();
         internal static object Field(object row, string member)
         {
             if (row == null || string.IsNullOrEmpty(member)) return row;
             var p = TypeDescriptor.GetProperties(row).Find(member, true);
             return p == null ? null : p.GetValue(row);
         }
-        internal object GetDataSourceRowByKeyValue(object keyValue) => Rows.FirstOrDefault(r => Equals(Field(r, ValueMember)?.ToString(), keyValue?.ToString()));
+        internal object GetDataSourceRowByKeyValue(object keyValue) => keyValue == null ? null : Rows.FirstOrDefault(r => Equals(Field(r, ValueMember)?.ToString(), keyValue?.ToString()));
         internal object GetDisplayValueByKeyValue(object keyValue) { var r = GetDataSourceRowByKeyValue(keyValue); return r == null ? null : Field(r, DisplayMember); }
         internal object GetKeyValueByDisplayText(string text) { var r = Rows.FirstOrDefault(x => Field(x, DisplayMember)?.ToString() == text); return r == null ? null : Field(r, ValueMember); }
         internal override string GetDisplayText(object editValue) => GetDisplayValueByKeyValue(editValue)?.ToString() ?? base.GetDisplayText(editValue);

@@ -11,5 +11,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowTitle { get; set; }
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 100;
+        public int Step { get; set; } = 10;
     }
 }

@@ -14,7 +14,7 @@ namespace DevExpress.XtraLayout.Utils
         protected override void InsertItem(int index, BaseLayoutItem item)
         {
             if (owner != null) item.Detach();
-            base.InsertItem(index, item);
+            base.InsertItem(System.Math.Min(index, Count), item);
             if (owner != null) { item.parent = owner; owner.Changed(); }
         }
         protected override void RemoveItem(int index)

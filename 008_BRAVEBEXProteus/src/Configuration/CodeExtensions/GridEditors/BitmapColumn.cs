@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using BRAVEBEX.Proteus.Configuration.CodeExtensions;
 using BRAVEBEX.Proteus.Configuration.Data;
-using BRAVEBEX.Proteus.Launcher.ChildForms;
 using BRAVEBEX.QA;
 using System;
 using System.Drawing;

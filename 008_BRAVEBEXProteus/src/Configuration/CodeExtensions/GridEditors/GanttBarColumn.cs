@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using FillMode = DevExpress.XtraCharts.FillMode;
 
 namespace BRAVEBEX.Proteus.Configuration.CodeExtensions.GridEditors
 {

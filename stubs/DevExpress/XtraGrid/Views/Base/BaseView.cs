@@ -56,6 +56,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public virtual void RefreshData() { }
         public virtual void PopulateColumns() { }
         public virtual object GetRow(int rowHandle) => null;
+        public virtual int RowCount => 0;
         public virtual void Invalidate() { }
         public void Focus() => grid?.Focus();
         public BaseHitInfo CalcHitInfo(Point pt) => CalcHitInfoCore(pt);
@@ -77,6 +78,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event MouseEventHandler MouseDown, MouseUp, MouseMove;
         public event KeyEventHandler KeyDown, KeyUp;
         public event KeyPressEventHandler KeyPress;
+        public event EventHandler Layout;
         internal void OnMouse(int kind, MouseEventArgs e) => (kind == 0 ? MouseDown : kind == 1 ? MouseUp : MouseMove)?.Invoke(this, e);
         internal void OnClick(EventArgs e, bool dbl) => (dbl ? DoubleClick : Click)?.Invoke(this, e);
         internal void OnKey(KeyEventArgs down, KeyPressEventArgs press) { if (down != null) KeyDown?.Invoke(this, down); if (press != null) KeyPress?.Invoke(this, press); }

@@ -213,7 +213,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal GroupRow Group(int rowHandle) { EnsureData(); int i = -(rowHandle + 1); return rowHandle < 0 && i < groups.Count ? groups[i] : null; }
 
         // ---- rows ----
-        public int RowCount { get { EnsureData(); return visible.Count; } }
+        public override int RowCount { get { EnsureData(); return visible.Count; } }
         public int DataRowCount { get { EnsureData(); return dataRows.Count; } }
         public int GetVisibleRowHandle(int rowVisibleIndex) { EnsureData(); return rowVisibleIndex >= 0 && rowVisibleIndex < visible.Count ? visible[rowVisibleIndex] : GridControl.InvalidRowHandle; }
         public int GetVisibleIndex(int rowHandle) { EnsureData(); return groups.Count == 0 ? (rowHandle >= 0 && rowHandle < dataRows.Count ? rowHandle : -1) : visible.IndexOf(rowHandle); }
@@ -410,6 +410,16 @@ namespace DevExpress.XtraGrid.Views.Base
                 col.Caption = p.DisplayName;
                 col.OptionsColumn.ReadOnly = p.IsReadOnly;
             }
+            EndUpdate();
+        }
+        // Columns for the fields of a list that is not (yet) the view's data source, e.g. a detail table.
+        public void PopulateColumns(object dataSource)
+        {
+            var list = ResolveList(dataSource, "");
+            if (list == null) return;
+            BeginUpdate();
+            Columns.Clear();
+            foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(list)) if (p.IsBrowsable) { var col = Columns.AddField(p.Name); col.Caption = p.DisplayName; col.OptionsColumn.ReadOnly = p.IsReadOnly; }
             EndUpdate();
         }
         internal Type GetFieldType(string fieldName) => props?.Find(fieldName, true)?.PropertyType;

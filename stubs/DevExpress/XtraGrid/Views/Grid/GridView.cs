@@ -56,6 +56,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public Rectangle CustomizationFormBounds { get; set; }
         public Customization.CustomizationForm CustomizationForm { get; protected set; }
         public int TopRowIndex { get; set; }
+        public string VertScrollTipFieldName { get; set; } = "";
         public bool IsEditing => false;
         public Control ActiveEditor => null;
         public override bool IsDefaultState => true;
@@ -170,5 +171,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event CustomMasterRowEventHandler MasterRowExpanded, MasterRowCollapsed;
         public event FilterControlEventHandler FilterEditorCreated;
         public event EventHandler TopRowChanged, ColumnWidthChanged, ColumnPositionChanged, EndSorting, EndGrouping;
+        public event EventHandler Layout, RowCountChanged;
+        public event RowEventHandler GroupRowExpanded, GroupRowCollapsed;
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for DevExpress TileViewItem: only the members this code calls.
+using DevExpress.XtraEditors;
+
 namespace DevExpress.XtraGrid.Views.Tile
 {
     public class TileViewItem
@@ -8,5 +10,6 @@ namespace DevExpress.XtraGrid.Views.Tile
         public object Tag { get; set; }
         public bool Checked { get; set; }
         public bool Enabled { get; set; } = true;
+        public TileItemAppearances AppearanceItem { get; } = new TileItemAppearances();
     }
 }

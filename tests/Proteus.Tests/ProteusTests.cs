@@ -1,0 +1,218 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BRAVEBEX.Proteus;
+using BRAVEBEX.Proteus.Configuration;
+using BRAVEBEX.Proteus.Configuration.Data;
+using BRAVEBEX.Proteus.Configuration.Security;
+using BRAVEBEX.Proteus.Configuration.Storage;
+using BRAVEBEX.Proteus.Util;
+using BRAVEBEX.Windows;
+using Xunit;
+using AccessFlags = BRAVEBEX.Proteus.Configuration.Security.AccessFlags;
+
+namespace Proteus.Tests
+{
+    public class ProteusTests
+    {
+        static string NewFolder()
+        {
+            return Path.Combine(Path.GetTempPath(), "ProteusTest_" + Guid.NewGuid().ToString("N"));
+        }
+
+        static Repository NewRepository(out FileStorageProvider pStorage)
+        {
+            pStorage = new FileStorageProvider();
+            pStorage.Create(NewFolder());
+            return pStorage.LoadRepository(false);
+        }
+
+        [Fact]
+        public void LoginFormLogsInToARepositoryFolderAndLoadsTheWorkspace()
+        {
+            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            vRepository.AccessControl.Users.Add(new User { Login = "anna", Password = "secret", LastName = "Smith" });
+            vStorage.SaveWorkspace(new Workspace { Title = "Alpha", Description = "First<CR>line" }, null);
+            vStorage.SaveWorkspace(new Workspace { Title = "Beta" }, null);
+            vStorage.SaveRepository(vRepository);
+            RegistrySettings.SetValue("FileStorageLocation", vStorage.RepositoryFolder);
+            RegistrySettings.SetValue("RememberPassword", true);
+            RegistrySettings.SetValue("LastUsername", "anna");
+            RegistrySettings.SetEncryptedStringValue("LastPassword", "secret");
+            RegistrySettings.SetValue("LastConfiguration_" + vStorage.RepositoryFolder, "Alpha");
+
+            using (LoginForm vForm = new LoginForm(new FileStorageProvider(), false))
+            {
+                vForm.Show();
+                Assert.Equal(new[] { "Alpha", "Beta" }, vForm.Workspaces.Select(v => v.Name));
+                Assert.Equal("Alpha", vForm.SelectedWorkspace.Name);
+                Control vDescription = (Control)typeof(LoginForm).GetField("cWorkspaceDescription", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vForm);
+                Assert.Equal("First\r\nline", vDescription.Text);
+                vForm.SetSelectedWorkspaceByName("Beta");
+                ((Button)typeof(LoginForm).GetField("cOKButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vForm)).PerformClick();
+                Assert.Equal("Beta", vForm.Workspace.Title);
+                Assert.Contains(vForm.Workspace, Repository.Current.LoadedWorkspaces);
+                Assert.Equal("Beta", RegistrySettings.GetStringValue("LastConfiguration_" + vStorage.RepositoryFolder));
+            }
+        }
+
+        [Fact]
+        public void FileStorageProviderSavesAndReloadsTheRepository()
+        {
+            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            vRepository.Connections.Add(new XmlDataConnection { EntityID = "Rows", ConnectionString = @".\rows.xml" });
+            vRepository.DataSources.Add(new XmlDataSource { EntityID = "Rows", DataConnectionID = "Rows" });
+            vRepository.Expressions.Add(new BRAVEBEX.Proteus.Configuration.Expression { EntityID = "Answer", ValueExpression = "6*7" });
+            vStorage.SaveRepository(vRepository);
+            vStorage.SaveWorkspace(new Workspace { Title = "Plan" }, null);
+
+            FileStorageProvider vStorage2 = new FileStorageProvider();
+            Assert.True(vStorage2.Connect(vStorage.RepositoryFolder));
+            Repository vReloaded = vStorage2.LoadRepository(false);
+            Assert.Same(vReloaded, Repository.Current);
+            Assert.IsType<XmlDataConnection>(vReloaded.Connections.Find("Rows"));
+            Assert.IsType<XmlDataSource>(vReloaded.DataSources.Find("Rows"));
+            Assert.Equal("6*7", vReloaded.Expressions["Answer"].ValueExpression);
+            Workspace vWorkspace = vStorage2.LoadWorkspace(vStorage2.GetWorkspaceList().Single());
+            Assert.Equal("Plan", vWorkspace.Title);
+            Assert.Same(vWorkspace, vWorkspace.DataSets.Workspace);
+            Assert.False(new FileStorageProvider().Connect(NewFolder()));
+        }
+
+        [Fact]
+        public void UpgradersBringARepositoryOfVersion10ToTheCurrentVersion()
+        {
+            string vFolder = NewFolder();
+            Directory.CreateDirectory(Path.Combine(vFolder, "Workspaces"));
+            Directory.CreateDirectory(Path.Combine(vFolder, "DataSources"));
+            Directory.CreateDirectory(Path.Combine(vFolder, "Connections"));
+            File.WriteAllText(Path.Combine(vFolder, "DataSources", "Q.proteusdatasource"), "<DataSource EntityID=\"Q\"><Sql>select 1</Sql></DataSource>");
+            File.WriteAllText(Path.Combine(vFolder, "Connections", "C.proteussqlconnection"),
+                "<SqlDataConnection EntityID=\"C\" ConnectionString=\"Server=x§" + Encryption.Encrypt("sa") + "§" + Encryption.Encrypt("pw") + "\" />");
+            File.WriteAllText(Path.Combine(vFolder, "Workspaces", "Old.proteus"), "<Workspace><Title>Old</Title><DataSets><ProteusDataSet><CalculatedColumns>" +
+                "<CalculatedColumn FieldName=\"X\" Expression=\"1\" /></CalculatedColumns><ShadowDataItems><ShadowDataItem /></ShadowDataItems></ProteusDataSet></DataSets></Workspace>");
+            File.WriteAllText(Path.Combine(vFolder, "Repository.proteussecurity"), "<AccessControl SecurityModel=\"Proteus\"><Users /><Groups>" +
+                "<Group><Name>G1</Name><Access>ReadOnly</Access></Group><Group><Name>G2</Name><Access>DataAdmin</Access></Group></Groups><Members /></AccessControl>");
+
+            FileStorageProvider vStorage = new FileStorageProvider();
+            Assert.True(vStorage.Connect(vFolder));
+            Assert.Equal(new Version(1, 0), vStorage.GetStorageVersion());
+            Assert.False(vStorage.IsValidRepositoryVersion());
+            Repository vRepository = vStorage.LoadRepository(true);
+            Assert.Equal(new Version(1, 5), vStorage.GetStorageVersion());
+            Assert.Equal("select 1", ((SqlDataSource)vRepository.DataSources.Find("Q")).Sql);
+            Assert.Equal("pw", vRepository.Connections.Find("C").Password);
+            Workspace vWorkspace = vStorage.LoadWorkspace(vStorage.GetWorkspaceList().Single());
+            Assert.Equal("9BB8988898988898B8", vWorkspace.ExpirationCode);
+            Assert.Equal(ColumnDataType.Decimal, vWorkspace.DataSets[0].CalculatedColumns[0].DataType);
+            Assert.Equal("G1,G2", vWorkspace.DataSets[0].ShadowDataItems[0].RolesThatCanUpdate);
+        }
+
+        [Fact]
+        public void XmlDataSourceLoadsItsRowsFromAFile()
+        {
+            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            File.WriteAllText(Path.Combine(vStorage.RepositoryFolder, "rows.xml"), "<Rows><Row><Name>A</Name></Row><Row><Name>B</Name></Row></Rows>");
+            vRepository.Connections.Add(new XmlDataConnection { EntityID = "File", ConnectionString = new Uri(Path.Combine(vStorage.RepositoryFolder, "rows.xml")).AbsoluteUri });
+            vRepository.DataSources.Add(new XmlDataSource { EntityID = "Rows", DataConnectionID = "File" });
+            System.Data.DataTable vTable = vRepository.DataSources.Find("Rows").GetDataTable();
+            Assert.Equal(new[] { "A", "B" }, vTable.Rows.Cast<System.Data.DataRow>().Select(v => (string)v["Name"]));
+        }
+
+        [Fact]
+        public void OdbcDataConnectionReadsThroughUnixOdbc()
+        {
+            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            OdbcDataConnection vConnection = new OdbcDataConnection { EntityID = "Lite", ConnectionString = "Driver=SQLite3;Database=" + Path.Combine(vStorage.RepositoryFolder, "tasks.db") };
+            vRepository.Connections.Add(vConnection);
+            vConnection.Execute("create table Task(Id integer, Name text)<NEWSQL>insert into Task values (1, 'Dig')<NEWSQL>insert into Task values (2, 'Build')");
+            vRepository.DataSources.Add(new SqlDataSource { EntityID = "Tasks", DataConnectionID = "Lite", Sql = "select * from Task order by Id" });
+            Assert.Equal("Build", vRepository.DataSources.Find("Tasks").GetDataTable().Rows[1]["Name"]);
+            Assert.Equal(2, Convert.ToInt32(vConnection.ExecuteScalar("select count(*) from Task")));
+        }
+
+        [Fact]
+        public void AccessControlAuthenticatesAndGrantsRightsFromTheSecurityFiles()
+        {
+            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            AccessControl vAccess = vRepository.AccessControl;
+            vAccess.Users.Add(new User { Login = "anna", Password = "secret" });
+            vAccess.Users.Add(new User { Login = "bob", Password = "pw" });
+            vAccess.Groups.Add(new Group { Name = "Admins", Access = AccessFlags.DataAdmin });
+            vAccess.Groups.Add(new Group { Name = "Readers" });
+            vAccess.Groups["Admins"].Members.Add(vAccess.Users["anna"]);
+            vAccess.Groups["Readers"].Members.Add(vAccess.Users["bob"]);
+            Workspace vSecret = new Workspace { Title = "Secret" };
+            vStorage.SaveWorkspace(vSecret, null);
+            vStorage.SaveWorkspace(new Workspace { Title = "Open" }, null);
+            vRepository.WorkspaceRights[vSecret].GroupAccess.Add(new WorkspaceGroupAccess { Group = vAccess.Groups["Admins"], Access = WorkspaceAccess.ReadWrite });
+            vStorage.SaveRepository(vRepository);
+
+            FileStorageProvider vStorage2 = new FileStorageProvider();
+            vStorage2.Connect(vStorage.RepositoryFolder);
+            AccessControl vLoaded = vStorage2.LoadRepository(false).AccessControl;
+            Assert.Throws<Exception>(() => vLoaded.Authenticate("anna", "wrong"));
+            vLoaded.Authenticate("bob", "pw");
+            Assert.False(vLoaded.HasAccess(AccessFlags.DataAdmin));
+            Assert.False(vLoaded.HasAccessToWorkspace("Secret"));
+            Assert.Equal(new[] { "Open" }, vStorage2.GetWorkspaceList().Select(v => v.Name));
+            vLoaded.Authenticate("anna", "secret");
+            Assert.True(vLoaded.HasAccess(AccessFlags.DataAdmin));
+            Assert.True(vLoaded.HasAccessToWorkspace("Secret", WorkspaceAccess.ReadWrite));
+            Assert.Equal(new[] { "Open", "Secret" }, vStorage2.GetWorkspaceList().Select(v => v.Name));
+        }
+
+        [Fact]
+        public void RepositoryEvaluatesWithTheRegisteredHelpersAndReplacesFields()
+        {
+            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            vRepository.Expressions.Add(new BRAVEBEX.Proteus.Configuration.Expression { EntityID = "Answer", ValueExpression = "6*7" });
+            Assert.Equal(43.0, Convert.ToDouble(vRepository.Evaluate("Answer + 1")));
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((System.Drawing.Color)vRepository.Evaluate("Color.ColorFromString(\"Red\")")).ToArgb());
+            Assert.Equal("a+b", vRepository.Evaluate("TextConverter.UrlEncode(\"a b\")"));
+            Assert.Equal(5.0 / 14, (double)vRepository.Evaluate("Calendar.GetOverlapPercent(DateTime.Parse(\"2020-01-01\"), DateTime.Parse(\"2020-01-11\"), DateTime.Parse(\"2020-01-06\"), DateTime.Parse(\"2020-01-20\"))"), 3);
+            Assert.Equal("Answer=42 at " + vStorage.RepositoryFolder, vRepository.ReplaceFields("Answer={Answer} at {repository}"));
+        }
+
+        [Fact]
+        public void CodeExtensionsAreCompiledIntoTheEvaluator()
+        {
+            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            File.WriteAllText(Path.Combine(vStorage.RepositoryFolder, "CodeExtensions", "Ext.cs"),
+                "public class Twice : BRAVEBEX.Proteus.Configuration.CodeExtensions.IStaticEvaluatorExtension { public static int Of(int x) { return 2 * x; } }");
+            // References for the code are the entry assembly's; under a test runner this assembly comes as a reference dll.
+            File.Copy(typeof(Repository).Assembly.Location, Path.Combine(vStorage.RepositoryFolder, "CodeExtensions", "BRAVEBEX.Proteus.dll"));
+            vRepository.RemakeCodeExtensions();
+            Assert.Equal(42, vRepository.Evaluate("Twice.Of(21)"));
+        }
+
+        [Fact]
+        public void ConnectionCredentialsAreStoredEncrypted()
+        {
+            XmlDataConnection vConnection = new XmlDataConnection { Username = "sa", Password = "pw" };
+            string vCredentials = vConnection.Credentials;
+            Assert.DoesNotContain("pw", vCredentials);
+            XmlDataConnection vCopy = new XmlDataConnection { Credentials = vCredentials };
+            Assert.Equal("sa", vCopy.Username);
+            Assert.Equal("pw", vCopy.Password);
+        }
+
+        [Fact]
+        public void SqlDialectIsDeducedFromTheConnectionString()
+        {
+            Assert.Equal(DatabaseType.Oracle, SQL.DeduceDatabaseTypeFromConnectionString("Provider=OraOLEDB.Oracle;Data Source=x"));
+            Assert.Equal(DatabaseType.MSSQL, SQL.DeduceDatabaseTypeFromConnectionString("Driver={SQL Server};Server=x"));
+            Assert.Equal(DatabaseType.MSAccess, SQL.DeduceDatabaseTypeFromConnectionString("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=a.accdb"));
+        }
+
+        [Fact]
+        public void PropertySorterOrdersPropertiesByPropertyOrder()
+        {
+            string[] vNames = new PropertySorter().GetProperties(null, new CalculatedColumn(), null).Cast<PropertyDescriptor>().Select(v => v.Name).ToArray();
+            Assert.Equal(new[] { "FieldName", "DataType", "Expression", "Type", "Comments" }, vNames.Take(5));
+        }
+    }
+}
