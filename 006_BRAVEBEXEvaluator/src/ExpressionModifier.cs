@@ -59,7 +59,7 @@ namespace BRAVEBEX.Evaluator
 			}
 			else
 			{
-				loc_match = Regex.Match(pExpression, REGEXP_INDEXER, RegexOptions.Multiline);
+				loc_match = Regex.Match(gExpression, REGEXP_INDEXER, RegexOptions.Multiline);
 				if (loc_match.Success)
 				{
 					// Indexers are handled as the "Item" member with the bracket contents as

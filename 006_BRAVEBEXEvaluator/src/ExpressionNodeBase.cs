@@ -114,8 +114,7 @@ namespace BRAVEBEX.Evaluator
         }
 
         /// <summary>
-        /// Returns true whenever the text starts with '{' and ends with '}'; the brace count is
-        /// tallied but never changes the result.
+        /// Returns true when the text starts with '{' and that brace closes at the final '}'.
         /// </summary>
         public static bool IsInlineArrayDeclaration(string pExpression)
         {
@@ -129,6 +128,7 @@ namespace BRAVEBEX.Evaluator
                 {
                     if (pExpression[i] == '{') bcount++;
                     else if (pExpression[i] == '}') bcount--;
+                    if (bcount == 0 && i < pExpression.Length - 1) isarray = false;
                     i++;
                 }
             }

@@ -43,7 +43,12 @@ namespace Proteus.Tests
             lItems.Rows.Add("I2", "T1", "b", D.AddDays(3), D.AddDays(4));
             lItems.Rows.Add("I3", "T2", "c", D.AddDays(15), D.AddDays(16));
             lItems.Rows.Add("I4", "T9", "lost", D.AddDays(30), D.AddDays(31));
-            return new[] { lTasks, lItems };
+            DataTable lPeriods = NewTable("Periods", "ID", typeof(string), "Date", typeof(DateTime), "PV01", typeof(double));
+            lPeriods.Rows.Add("T1", D.AddDays(6), 40.0);
+            lPeriods.Rows.Add("T1", D.AddDays(13), 60.0);
+            DataTable lNotes = NewTable("Notes", "ID", typeof(string), "Note", typeof(string));
+            lNotes.Rows.Add("T1", "n1");
+            return new[] { lTasks, lItems, lPeriods, lNotes };
         }
 
         /// <summary>pTable as an XML file (with schema) behind an XML connection and data source.</summary>
@@ -87,6 +92,7 @@ namespace Proteus.Tests
 
             Workspace lWorkspace = new Workspace { Title = "Plan", DefaultNonWorkingDays = "6,7", WorkHrsPerDay = 8 };
             lWorkspace.DataSets.Add(new ProteusDataSet { Index = 0, Caption = "Tasks", DataSourceID = "dsTasks", ColumnUniqueID = "ID", ColumnDescription = "Name", ColumnStart = "Start", ColumnFinish = "Finish", ColumnProgress = "Progress", DefaultColor = "Blue" });
+            lWorkspace.DataSets.Find(0).PrePeriodicDataSources.Add(new PrePeriodizedDataSource { DataSourceID = "dsPeriods" });
             lWorkspace.DataSets.Add(new ProteusDataSet { Index = 1, ParentIndex = 0, Caption = "Items", DataSourceID = "dsItems", ColumnUniqueID = "ItemID", ColumnParentID = "TaskID", ColumnDescription = "Text", ColumnStart = "Start", ColumnFinish = "Finish", DefaultColor = "Red" });
             if (pConfigure != null) pConfigure(lWorkspace);
 
@@ -116,6 +122,8 @@ namespace Proteus.Tests
             Assert.Equal(D.AddDays(4.5), lT1._ProgressDate);
             Assert.Equal("Design", lItems.Rows.Find("I2").GetParentRow(lItems.RelationsName)["Name"]);
             Assert.Equal(D, lItems.Rows.Find("I2")["_ParentStart"]);
+            Assert.Equal(2, lT1["_ChildCount"]);
+            Assert.Equal(2, lTasks.PeriodicTables.Single().Rows.Count);
 
             // The item whose task is missing hangs under the orphan row of its table.
             PDSTableRow lLost = Row(lData, "Items", "I4");
@@ -182,6 +190,16 @@ namespace Proteus.Tests
             Assert.Equal(new[] { "I1", "I3", "I4", "I5" }, lStored.Rows.Cast<DataRow>().Select(r => (string)r["ItemID"]).ToArray());
             Assert.Equal(D.AddDays(3), Convert.ToDateTime(lStored.Rows[0]["Finish"]));
             Assert.Equal("O'Neil", lStored.Rows[3]["Text"]);
+        }
+
+        [Fact]
+        public void ShadowDataJoinsTheRowsOfItsDataSet()
+        {
+            MainDataSet lData = LoadWorkspace(true, w => w.DataSets.Find(0).ShadowDataItems.Add(new ShadowDataItem { EntityID = "sh", DataConnectionID = "conSql", TableNameSelect = "Notes", FieldListSelect = { "Note" }, Type = ShadowType.Advanced }));
+            Assert.Equal("n1", Row(lData, "Tasks", "T1")["Note"]);
+            Assert.True((bool)Row(lData, "Tasks", "T1")["_HasShadow"]);
+            Assert.False((bool)Row(lData, "Tasks", "T2")["_HasShadow"]);
+            Assert.Single(Row(lData, "Tasks", "T1").ExternalTableRowList.Data);
         }
 
         [Fact]

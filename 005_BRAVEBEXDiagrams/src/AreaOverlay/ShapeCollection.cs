@@ -36,14 +36,12 @@ namespace BRAVEBEX.Diagrams.AreaOverlay {
 
 		public new void Add(Shape item) {
 			base.Add(item);
-			// The index reported is Count after the add, which is one past the new item's
-			// position.
-			OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, Count));
+			OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, Count - 1));
 		}
 
 		void System.Collections.Generic.ICollection<Shape>.Add(Shape item) {
 			base.Add(item);
-			OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, Count));
+			OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, Count - 1));
 		}
 
 		void System.Collections.Generic.ICollection<Shape>.Clear() {

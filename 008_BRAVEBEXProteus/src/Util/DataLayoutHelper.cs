@@ -1021,7 +1021,7 @@ namespace BRAVEBEX.Proteus.Util
 		public static object InputBox(string pPromptText, string pCaption, string pDefaultValue)
 		{
 			string tResult = pDefaultValue;
-			DialogResult result = Input.InputBox(pPromptText, pCaption, ref tResult);
+			DialogResult result = Input.InputBox(pCaption, pPromptText, ref tResult);
 			// Cancel is returned as a DialogResult and not as a string, so callers can tell it
 			// apart from entered text, even empty text.
 			if (result == DialogResult.Cancel) return DialogResult.Cancel;

@@ -11,6 +11,8 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemRadioGroup Properties => (RepositoryItemRadioGroup)base.Properties;
         public int SelectedIndex { get => Properties.Items.GetItemIndexByValue(EditValue); set => EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
         public event EventHandler SelectedIndexChanged;
+        /// <summary>The text of the edit value (the code compares it with item values such as "NOCONTROL").</summary>
+        public override string Text { get => EditValue?.ToString() ?? ""; set => EditValue = value; }
         internal override void OnEditValueChanged()
         {
             var i = SelectedIndex;

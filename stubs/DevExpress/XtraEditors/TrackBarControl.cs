@@ -17,7 +17,7 @@ namespace DevExpress.XtraEditors
         }
         internal override RepositoryItem CreateProperties() => new RepositoryItemTrackBar();
         public new RepositoryItemTrackBar Properties => (RepositoryItemTrackBar)base.Properties;
-        public int Value { get => EditValue == null || EditValue == DBNull.Value ? 0 : Convert.ToInt32(EditValue); set => EditValue = value; }
+        public int Value { get => EditValue == null || EditValue == DBNull.Value || "".Equals(EditValue) ? 0 : Convert.ToInt32(EditValue); set => EditValue = value; }
         internal override void OnEditValueChanged() { Sync(); base.OnEditValueChanged(); }
         void Sync()
         {

@@ -32,7 +32,7 @@ namespace DevExpress.XtraGrid
             Display.CellValueNeeded += (s, e) => { if (mainView is ColumnView v) e.Value = v.DisplayCellText(e.RowIndex, e.ColumnIndex); };
             Display.CurrentCellChanged += (s, e) => { if (!syncing && mainView is ColumnView v && Display.CurrentCell != null) v.FocusedRowHandle = v.GetVisibleRowHandle(Display.CurrentCell.RowIndex); };
             Display.MouseDown += (s, e) => { OnMouseDown(e); mainView?.OnMouse(0, e); };
-            Display.MouseUp += (s, e) => { OnMouseUp(e); mainView?.OnMouse(1, e); };
+            Display.MouseUp += (s, e) => { OnMouseUp(e); mainView?.OnMouse(1, e); if (e.Button == MouseButtons.Right) (mainView as GridView)?.ShowGridMenu(e.Location); };
             Display.MouseMove += (s, e) => { OnMouseMove(e); mainView?.OnMouse(2, e); };
             Display.Click += (s, e) => { OnClick(e); mainView?.OnClick(e, false); };
             Display.DoubleClick += (s, e) => { OnDoubleClick(e); mainView?.OnClick(e, true); };

@@ -3,8 +3,10 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraPrinting
 {
-    public class PrintingSystem : PrintingSystemBase
+    public class PrintingSystem : PrintingSystemBase, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public PrintingSystem() { }
         public PrintingSystem(IContainer container) { container?.Add(this); }
     }

@@ -278,9 +278,7 @@ namespace Garlevan.Project.Timephasing
 
                                 if (lScale == 0)
                                 {
-                                    // Unlike the other overload, this count is not inclusive, so a
-                                    // single-day period gives 0 and the value is left undivided.
-                                    lScale = (lEnd - lDistributionStart).Days * ((TimephaseCalendar)lCalendar1).WorkingHours;
+                                    lScale = ((lEnd - lDistributionStart).Days + 1) * ((TimephaseCalendar)lCalendar1).WorkingHours;
                                 }
 
                                 if (lScale > 0)

@@ -88,7 +88,7 @@ namespace Garlevan.Project.Timephasing
         }
 
         /// <summary>
-        /// Fits a spline through the cumulative steps, samples it at each period start, and then
+        /// Fits a spline through the cumulative steps, samples it at each period end, and then
         /// takes differences to get per-period amounts.
         /// </summary>
         private void FillBezier(double[] pProfile, double pStartPostitonPercent)
@@ -106,9 +106,7 @@ namespace Garlevan.Project.Timephasing
 
             for (int i = 0; i < pProfile.Length; i++)
             {
-                // The sample is taken at i/length, so the point at x = 1 is never reached. The
-                // last period gets no share of the final increment.
-                pProfile[i] = lSpline.GetValue((float)i / (float)pProfile.Length);
+                pProfile[i] = lSpline.GetValue((float)(i + 1) / (float)pProfile.Length);
             }
 
             lLast = 0;
@@ -136,7 +134,7 @@ namespace Garlevan.Project.Timephasing
                     double lIntegralPeriods = Math.Ceiling(lPeriods);
                     // The fractional part scales the first step kept, so the cut-off step counts
                     // only in part.
-                    double lPartialPeriod = lIntegralPeriods - lPeriods;
+                    double lPartialPeriod = 1 - lIntegralPeriods + lPeriods;
                     double[] lData = new double[(int)lIntegralPeriods];
 
                     int lDataCount = this.Steps.Length - (int)lIntegralPeriods;

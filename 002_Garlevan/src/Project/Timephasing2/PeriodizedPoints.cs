@@ -177,9 +177,9 @@ namespace Garlevan.Project.Timephasing2
                                 if (!accumulate)
                                 {
                                     if (pCalendar == null)
-                                        value += (float)(point.From - periodStart).TotalMinutes / (float)sec * lastValue;
+                                        value += (float)(point.From - lastPointDate).TotalMinutes / (float)sec * lastValue;
                                     else
-                                        value += lastValue * pCalendar.GetHoursInPeriod(periodStart, point.From);
+                                        value += lastValue * pCalendar.GetHoursInPeriod(lastPointDate, point.From);
                                 }
                                 else
                                     value += point.Data.Values[pIndex];

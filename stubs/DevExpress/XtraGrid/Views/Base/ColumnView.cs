@@ -70,7 +70,8 @@ namespace DevExpress.XtraGrid.Views.Base
             props = list == null ? null : ListBindingHelper.GetListItemProperties(list);
             listEvents = list as IBindingList;
             if (listEvents != null) listEvents.ListChanged += OnListChanged;
-            if (list != null && Columns.Count == 0 && props != null && props.Count > 0) PopulateColumns();
+            // Within BeginInit/EndInit (designer code) columns are populated only once the view is complete.
+            if (list != null && Columns.Count == 0 && props != null && props.Count > 0) { if (IsLoading || GridControl?.IsLoading == true) needReload = true; else PopulateColumns(); }
         }
         void Invalidate(bool reload)
         {

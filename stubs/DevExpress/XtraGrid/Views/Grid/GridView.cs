@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -147,6 +148,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             var rows = GetSelectedRows().Where(IsDataRow).Select(h => string.Join("\t", cols.Select(c => GetRowCellDisplayText(h, c))));
             string text = string.Join("\r\n", rows);
             if (text.Length > 0) Clipboard.SetText(text);
+        }
+        // The context menu: a column menu over a header, a row menu elsewhere, filled by PopupMenuShowing.
+        internal void ShowGridMenu(Point pt)
+        {
+            GridHitInfo hi = CalcHitInfo(pt);
+            GridViewMenu menu = hi.InColumn ? new GridViewColumnMenu(this) { Column = hi.Column } : new GridViewMenu(this);
+            var args = new PopupMenuShowingEventArgs(hi.InColumn ? GridMenuType.Column : GridMenuType.Row, menu, hi);
+            PopupMenuShowing?.Invoke(this, args);
+            if (args.Allow && menu.Items.Count > 0) menu.CreateStrip().Show(GridControl, pt);
         }
         public void InvalidateColumnHeader(GridColumn column) { }
         public void InvalidateRowCell(int rowHandle, GridColumn column) { }

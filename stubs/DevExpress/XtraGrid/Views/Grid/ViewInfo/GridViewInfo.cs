@@ -14,7 +14,9 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public new GridView View => (GridView)base.View;
         public virtual ScrollBarPresence HScrollBarPresence => ScrollBarPresence.Calculate;
         public virtual ScrollBarPresence VScrollBarPresence => ScrollBarPresence.Calculate;
-        internal int RowsTop => View.ColumnPanelRowHeight > 0 ? View.ColumnPanelRowHeight : View.Display?.ColumnHeadersHeight ?? 23;
+        // Data rows start below the column headers and, when shown, the auto filter row (which RowsInfo lists first).
+        int HeaderBottom => View.ColumnPanelRowHeight > 0 ? View.ColumnPanelRowHeight : View.Display?.ColumnHeadersHeight ?? 23;
+        internal int RowsTop => HeaderBottom + (View.OptionsView.ShowAutoFilterRow ? View.EffectiveRowHeight : 0);
         int IndicatorWidth => View.IndicatorWidth > 0 ? View.IndicatorWidth : View.Display?.RowHeadersWidth ?? 24;
         public List<GridRowInfo> RowsInfo
         {
@@ -23,6 +25,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
                 var rows = new List<GridRowInfo>();
                 if (View?.GridControl == null) return rows;
                 int h = View.EffectiveRowHeight, height = Math.Max(View.GridControl.ClientSize.Height, RowsTop + h), width = View.GridControl.ClientSize.Width;
+                if (View.OptionsView.ShowAutoFilterRow) rows.Add(new GridRowInfo { RowHandle = GridControl.AutoFilterRowHandle, VisibleIndex = -1, Bounds = new Rectangle(0, HeaderBottom, width, h), DataBounds = new Rectangle(IndicatorWidth, HeaderBottom, Math.Max(0, width - IndicatorWidth), h) });
                 for (int vi = View.TopVisibleIndex, y = RowsTop; vi < View.RowCount && y < height; vi++, y += h)
                     rows.Add(new GridRowInfo { RowHandle = View.GetVisibleRowHandle(vi), VisibleIndex = vi, Bounds = new Rectangle(0, y, width, h), DataBounds = new Rectangle(IndicatorWidth, y, Math.Max(0, width - IndicatorWidth), h) });
                 return rows;
