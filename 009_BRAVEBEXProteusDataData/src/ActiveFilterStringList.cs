@@ -415,7 +415,7 @@ namespace BRAVEBEX.Proteus.Data.Data
           // The parsed tree is renamed in place before it is converted, so the where-clause refers
           // to the relay columns on pPDSTable.
           bool lSomethingChanged = GetParentFilter(lCriteriaOperator, lLevel, lParentPDSTable, pPDSTable, pPDSTableList);
-          String lNewString = CriteriaToWhereClauseHelper.GetDataSetWhere(lCriteriaOperator);
+          String lNewString = "(" + CriteriaToWhereClauseHelper.GetDataSetWhere(lCriteriaOperator) + ")";
           if (lSomethingChanged)
           {
             if (String.IsNullOrEmpty(lFilterString))
@@ -454,7 +454,7 @@ namespace BRAVEBEX.Proteus.Data.Data
         else
         {
           // The own filter is bracketed so an OR inside it cannot bind across the AND with the
-          // parent filters. Example: "([Qty] > 5) AND [§Status] = 'Open'".
+          // parent filters. Example: "([Qty] > 5) AND ([§Status] = 'Open')".
           result ="("+result+") AND " + lFilterString;
         }
       }
@@ -552,7 +552,7 @@ namespace BRAVEBEX.Proteus.Data.Data
         else if (lCriteriaOperator != null)
         {
           bool lSomethingChanged = GetParentFilter(lCriteriaOperator, lLevel, lParentPDSTable, pPDSTable, pPDSTableList);
-          String lNewString = CriteriaToWhereClauseHelper.GetDataSetWhere(lCriteriaOperator);
+          String lNewString = "(" + CriteriaToWhereClauseHelper.GetDataSetWhere(lCriteriaOperator) + ")";
           if (lSomethingChanged)
           {
             if (String.IsNullOrEmpty(lFilterString))

@@ -1285,8 +1285,6 @@ namespace BRAVEBEX.Proteus.Data.Data
         {
             System.Text.StringBuilder rSb = new System.Text.StringBuilder();
             // Declared outside the loop so that the error message can name the table that failed.
-            // It also carries over between tables, so a table with no update table reuses the
-            // previous name.
             string SqlTableName = "";
 
             try
@@ -1300,8 +1298,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                 {
                     PDSTable lPDSTable = PDSTableList.GetPDSTableByIndex(i);
 
-                    if(lPDSTable.DataSource is SqlDataSource)
-                        SqlTableName = ((SqlDataSource)lPDSTable.DataSource).UpdateBaseTable;
+                    SqlTableName = (lPDSTable.DataSource as SqlDataSource)?.UpdateBaseTable;
                     if (string.IsNullOrEmpty(SqlTableName))
                         SqlTableName = lPDSTable.Name.Replace(" ", "_");
                     // Removes "$" from the table name.

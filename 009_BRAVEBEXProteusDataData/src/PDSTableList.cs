@@ -266,7 +266,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                     if (((PDSTable)gData[i]).Level == pLevel)
                         pPDSTableList.Add((PDSTable)gData[i]);
 
-                    rFoundCount += GetChildenPDSTables(((PDSTable)gData[i]).Index, ref pPDSTableList);
+                    rFoundCount += GetChildenPDSTables(((PDSTable)gData[i]).Index, pLevel, ref pPDSTableList);
                 }
             }
             return rFoundCount;

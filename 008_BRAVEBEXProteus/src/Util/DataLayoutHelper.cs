@@ -1495,10 +1495,9 @@ namespace BRAVEBEX.Proteus.Util
 						// The first filter takes its column name from index 1 and passes indexes
 						// 3, 4 and 2 to the operator check, in that order.
 						tPass = GeneralUtil.Return_Boolean_From_Operator_Action(tResult, tMode[3], tMode[4], tMode[2]);		// Get the result of the first filter
-						// The padded split always yields at least six parts, so this test always
-						// passes. The second filter reads its column from index 5 and its operator
+						// The second filter reads its column from index 5 and its operator
 						// arguments from indexes 6 to 8.
-						if (tMode.Length > 4) {									// Combine with the second filter using &&
+						if (tMode[5] != "") {									// Combine with the second filter using &&
 							tResult = pGridView.GetRowCellValue(x, tMode[5]);		// Get the value of the column for the second filter
 							tPass = tPass && GeneralUtil.Return_Boolean_From_Operator_Action(tResult, tMode[7], tMode[8], tMode[6]);	// Get the result of the second filter
 						}

@@ -346,13 +346,11 @@ namespace BRAVEBEX.Proteus.Util
                     break;
 
                 case "<TNW>":
-                    // The week start and month start are taken from today's date, not from
-                    // pTimeNowEvaluated. Only <TN> uses the evaluated time.
-                    vResultTime = vDate.AddDays(-1 * (int)DateTime.Today.DayOfWeek + 1);
+                    vResultTime = vDate.AddDays(-1 * (int)vDate.DayOfWeek + 1);
                     break;
 
                 case "<TNM>":
-                    vResultTime = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+                    vResultTime = new DateTime(vDate.Year, vDate.Month, 1);
                     break;
 
                 default:

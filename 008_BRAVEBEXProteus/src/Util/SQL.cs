@@ -104,9 +104,7 @@ namespace BRAVEBEX.Proteus.Util
 
             string lDataSourceStr = "Data Source=";
             int lPosDataSource = pConnectionString.IndexOf(lDataSourceStr, StringComparison.CurrentCultureIgnoreCase);
-            // Data Source must be followed by a semicolon; as the last key without one, it yields
-            // an empty result.
-            int lPosSemi = lPosDataSource >= 0 ? pConnectionString.IndexOf(";", lPosDataSource) : -1;
+            int lPosSemi = lPosDataSource >= 0 ? (pConnectionString + ";").IndexOf(";", lPosDataSource) : -1;
             int lPosWhere = lPosDataSource + lDataSourceStr.Length;
 
             if (lPosDataSource >= 0 && lPosSemi > 0)

@@ -334,7 +334,7 @@ namespace BRAVEBEX.Proteus.Configuration.Security
             string vCalcColumnExpression = (pCalcColumnDef + "|").Split('|')[1];
 
             string[] vColumnNames;
-            if (string.IsNullOrEmpty(pColumnNames)) vColumnNames = new[] { "Login", "FirstName", "LastName", "EncrpytedPassword" };
+            if (string.IsNullOrEmpty(pColumnNames)) vColumnNames = new[] { "Login", "FirstName", "LastName", "EncryptedPassword" };
             else vColumnNames = pColumnNames.Split(',');
 
             try
