@@ -2,16 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BRAVEBEX.Windows.Dialogs;
 using BRAVEBEX.Proteus.Data;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Evaluator;
-using BRAVEBEX.Proteus.Data.Data.Tools;
-using QS;
 using BRAVEBEX.Windows;
 using BRAVEBEX.Windows.Data;
-using BRAVEBEX.Windows.Forms;
-using BRAVEBEX.Windows.UI;
 
 namespace Proteus
 {

@@ -30,6 +30,7 @@ using BRAVEBEX.Proteus.Data.Data;
 using Proteus.Data;
 using Proteus.Util;
 using BRAVEBEX.QA;
+using GeneralUtil = BRAVEBEX.Proteus.Util.GeneralUtil;
 
 namespace Proteus
 { 

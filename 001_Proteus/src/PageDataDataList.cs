@@ -107,7 +107,7 @@ namespace Proteus
                         {
                             // Surrounding single quotes of the SQL literal are removed. An empty
                             // result shares the "<blank>" page with null and DBNull.
-                            lValueStr = SQL.SqlFormat(lObject, DatabaseType.SQLite).Trim(new char[] { '\'' });
+                            lValueStr = SQL.SqlFormat(lObject, DatabaseType.MSAccess).Trim(new char[] { '\'' });
                             if (string.IsNullOrEmpty(lValueStr)) lValueStr = "<blank>";
                         }
                     }

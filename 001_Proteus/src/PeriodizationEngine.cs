@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using DevExpress.XtraEditors;
-using BRAVEBEX.Proteus.Configuration.WhereFilter;
 using BRAVEBEX.Proteus.Data.Data;
 using Garlevan.Project.Timephasing;
 using BRAVEBEX.Proteus.Configuration.Data;

@@ -22,7 +22,6 @@ using System.Windows.Forms;
 
 using Proteus.Tools;
 
-using BRAVEBEX.Proteus.Configuration.WhereFilter;
 
 using Garlevan.Project.Timephasing;
 using BRAVEBEX.Proteus.Util;

@@ -8,6 +8,7 @@ using BRAVEBEX.Proteus;
 using BRAVEBEX.Proteus.Data;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.Proteus.Data.Util;
+using GeneralUtil = BRAVEBEX.Proteus.Util.GeneralUtil;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Layout;
 using BRAVEBEX.Proteus.Data.Data;
@@ -75,6 +76,16 @@ namespace Proteus
         private System.ComponentModel.IContainer components;
 		#endregion private Controls
 
+
+        public PivotChartControl()
+        {
+            InitializeComponent();
+            // Date fields get these interval fields, paired by position with their captions; the chart type combo offers every view type.
+            gPivotGroupIntervalTypes = "DateYear;DateQuarter;DateMonth;DateWeekOfYear";
+            gPivotGroupIntervalTypeCaptions = "Year;Quarter;Month;Week";
+            comboChartType.Properties.Items.AddRange(Enum.GetValues(typeof(ViewType)));
+            comboChartType.SelectedItem = ViewType.Bar;
+        }
 
         #region Properties
         public BRAVEBEX.Proteus.Configuration.Workspace Workspace { get; set; }

@@ -318,7 +318,7 @@ namespace Proteus
             // Two GetDirectoryName calls strip the product key and its Settings key, then the hive
             // prefix is dropped. "HKEY_CURRENT_USER\Software\A\Proteus\Settings" becomes
             // "Software\A", whose subkeys are the candidate products.
-            string wParentKey = Path.GetDirectoryName(Path.GetDirectoryName(RegistrySettings.BaseKey.Name));
+            string wParentKey = Path.GetDirectoryName(Path.GetDirectoryName(RegistrySettings.BaseKey.Name)).Replace('/', '\\');
             wParentKey = wParentKey.Substring(wParentKey.IndexOf("\\") + 1);
             Microsoft.Win32.RegistryKey wRootKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(wParentKey);
             foreach (string wSubKeyName in wRootKey.GetSubKeyNames())

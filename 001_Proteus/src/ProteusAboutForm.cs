@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BRAVEBEX.Core;
 using DevExpress.XtraEditors;
 using BRAVEBEX.Licensing;
 using BRAVEBEX.Proteus;

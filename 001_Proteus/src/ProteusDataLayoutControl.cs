@@ -1577,8 +1577,8 @@ namespace Proteus
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button1) == DialogResult.OK)
                 {
-                    Proteus.Util.PDSGridUtil.RestoreSingleLayoutForGridViewFromFile(vGridView, "");
-                    BRAVEBEX.Proteus.Controls.CreateControls.SetGridEditorControls(vGridView);
+                    Proteus.Util.PDSGridUtil.RestoreSingleLayoutForGridViewFromFile(vGridView, "", true, true, false);
+                    BRAVEBEX.Proteus.Controls.CreateControls.SetGridEditorControls(vGridView, null, null, null);
                     // Column header height is set to the row height after the layout is restored.
                     vGridView.ColumnPanelRowHeight = vGridView.RowHeight;
                 }
@@ -1591,7 +1591,7 @@ namespace Proteus
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button1) == DialogResult.OK)
                 {
-                    BRAVEBEX.Proteus.Util.GridUtil.SaveSingleLayoutForGridViewToFile(vGridView, "");
+                    BRAVEBEX.Proteus.Util.GridUtil.SaveSingleLayoutForGridViewToFile(vGridView, "", true, false, true);
                 }
             }
         }
@@ -1685,7 +1685,7 @@ namespace Proteus
                         MessageBoxDefaultButton.Button1) == DialogResult.OK)
                     {
                         vQSTreeListControl.GridView.Tag = new Proteus.Data.PDSGridInfo(vPDSTable);
-                        BRAVEBEX.Proteus.Util.GridUtil.SaveSingleLayoutForGridViewToFile(vQSTreeListControl.GridView, "");
+                        BRAVEBEX.Proteus.Util.GridUtil.SaveSingleLayoutForGridViewToFile(vQSTreeListControl.GridView, "", true, false, true);
                     }
                 }
             }

@@ -21,6 +21,7 @@ using System.Windows.Forms;
 using Proteus.Util;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.Proteus.Data.Data;
+using GeneralUtil = BRAVEBEX.Proteus.Util.GeneralUtil;
 
 
 namespace Proteus

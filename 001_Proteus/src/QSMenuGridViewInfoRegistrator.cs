@@ -2,6 +2,7 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Registrator;
 using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using System.Windows.Forms;
 using DevExpress.Export;
 using DevExpress.XtraGrid;

@@ -10,7 +10,7 @@ using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Proteus.Configuration.Layout;
 using BRAVEBEX.QA;
 using BRAVEBEX.Proteus.Data;
-using BRAVEBEX.Proteus.Reporting;
+using Proteus.Reporting;
 using BRAVEBEX.Proteus.Util;
 
 namespace Proteus

@@ -5,7 +5,6 @@ using DevExpress.XtraWizard;
 using BRAVEBEX.Evaluator;
 using BRAVEBEX.Proteus.Configuration.Filter;
 using BRAVEBEX.Proteus.Configuration.Layout;
-using BRAVEBEX.Proteus.Configuration.Sorting;
 using BRAVEBEX.Proteus.Data.Data;
 using System;
 using System.Windows.Forms;

@@ -9,7 +9,6 @@ namespace Proteus {
 
     using BRAVEBEX.Proteus.Configuration.Filter;
     using BRAVEBEX.Proteus.Configuration.Layout;
-    using BRAVEBEX.Proteus.Configuration.Sorting;
     using BRAVEBEX.Proteus.Configuration.Storage;
     using BRAVEBEX.Proteus.Configuration;
     using BRAVEBEX.Proteus.Data.Data;

@@ -8,8 +8,6 @@ using DevExpress.XtraCharts.Wizard;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Data;
 using BRAVEBEX.Proteus.Configuration.Data;
-using BRAVEBEX.Proteus.Configuration.Windows;
-using BRAVEBEX.Proteus.ToolBox;
 using WindowsTimer=System.Windows.Forms.Timer;
 using System.Drawing.Printing;
 using DevExpress.XtraPrinting;
@@ -22,10 +20,7 @@ using DevExpress.Utils;
 using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraTreeList;
-using BRAVEBEX.Controls.Button;
 using DevExpress.XtraCharts.Printing;
-using BRAVEBEX.Proteus.ToolBox.Selectors;
-using BRAVEBEX.Proteus.Toolbox;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
@@ -74,7 +69,7 @@ namespace Proteus
 				{
 					int lSecondaryAxisSortIndex = 0;
 					double lGoal = 0;
-					SeriesData lSelectedSeries = new SeriesData(i.ToString(), lPageData.Name, lPageData.GetValue(), lSeriesIndex, 0, SeriesTypeEnum.Periodic, ChartType.SplitHistogram, "", lSecondaryAxisSortIndex, lGoal, PFPLineType.Dotted, true, lSpreadIndex++, null, lSeriesIndex, lValueIndex++, lSecondaryAxisCategoryIndex, gSpreadField);
+					SeriesData lSelectedSeries = new SeriesData(i.ToString(), lPageData.Name, lPageData.GetValue(), lSeriesIndex, 0, SeriesTypeEnum.Periodic, ChartType.SplitHistogram, "", lSecondaryAxisSortIndex, lGoal, PFPLineType.Point, true, lSpreadIndex++, null, lSeriesIndex, lValueIndex++, lSecondaryAxisCategoryIndex, gSpreadField);
 					i++;
 					SelectedSeriesDataList.Add(lSelectedSeries);
 					lSeriesIndex++;

@@ -29,11 +29,14 @@ namespace Proteus.Tests
         public void FileLogListenerWritesAtOrAboveThreshold()
         {
             string vPath = Path.GetTempFileName();
-            new FileLogListener(LogInfoType.Warning, vPath);
+            FileLogListener vListener = new FileLogListener(LogInfoType.Warning, vPath);
             Log.AddLogMessage(LogInfoType.Info, "below-threshold");
             Log.AddLogMessage(LogInfoType.WARNING, "at-threshold");
             Log.AddLogMessage(LogInfoType.Exception, "above-threshold", new InvalidOperationException("boom"));
+            // The listener has no way to stop: its handler is taken off the log, or it writes every later message.
+            Log.Message -= (MessageEventHandler)Delegate.CreateDelegate(typeof(MessageEventHandler), vListener, "Log_Message");
             string vText = File.ReadAllText(vPath);
+            File.Delete(vPath);
             Assert.DoesNotContain("below-threshold", vText);
             Assert.Contains("at-threshold", vText);
             Assert.Contains("above-threshold", vText);

@@ -19,27 +19,8 @@ namespace Proteus.Tests
     /// 009: the rules under the data jobs, on a workspace of four nested data sets
     /// (Tasks, Items, Parts, Bits) read from XML files.
     /// </summary>
-    public class Data009RulesTests : IDisposable
+    public class Data009RulesTests : RepositoryTests
     {
-        static readonly DateTime D = new DateTime(2024, 1, 1); // a Monday
-        readonly string gFolder = Path.Combine(Path.GetTempPath(), "p009r-" + Guid.NewGuid().ToString("N"));
-        Repository gRepository;
-
-        public void Dispose()
-        {
-            try { Directory.Delete(gFolder, true); } catch { }
-        }
-
-        Repository NewRepository()
-        {
-            Directory.CreateDirectory(gFolder);
-            var lStorage = new BRAVEBEX.Proteus.Configuration.Storage.FileStorageProvider();
-            lStorage.Create(Path.Combine(gFolder, "Repository"));
-            gRepository = new Repository { Storage = lStorage };
-            Repository.Current = gRepository;
-            return gRepository;
-        }
-
         /// <summary>One level: rows of (id, parent id, start day) as an XML file behind an XML source.</summary>
         void AddLevel(string pName, string pKey, string pParentKey, params object[] pRows)
         {
@@ -59,12 +40,7 @@ namespace Proteus.Tests
                 lRow["Finish"] = D.AddDays((int)pRows[i + 3] + 4);
                 lTable.Rows.Add(lRow);
             }
-            string lFile = Path.Combine(gFolder, pName + ".xml");
-            DataSet lSet = new DataSet("Data");
-            lSet.Tables.Add(lTable);
-            lSet.WriteXml(lFile, XmlWriteMode.WriteSchema);
-            gRepository.Connections.Add(new XmlDataConnection { EntityID = "con" + pName, ConnectionString = new Uri(lFile).AbsoluteUri });
-            gRepository.DataSources.Add(new XmlDataSource { EntityID = "ds" + pName, DataConnectionID = "con" + pName });
+            AddXmlSource(lTable);
         }
 
         MainDataSet LoadWorkspace(Action<Workspace> pConfigure = null)
@@ -74,15 +50,15 @@ namespace Proteus.Tests
             AddLevel("Items", "ItemID", "TaskID", "I1", "T1", "Open", 1, "I2", "T2", "Open", 15);
             AddLevel("Parts", "PartID", "ItemID", "P1", "I1", "Open", 2, "P2", "I2", "Open", 16);
             AddLevel("Bits", "BitID", "PartID", "B1", "P1", "Open", 3, "B2", "P2", "Open", 17);
-            Workspace lWorkspace = new Workspace { Title = "Plan", DefaultNonWorkingDays = "6,7", WorkHrsPerDay = 8, CalendarMarginDays = 10, TimeNowDate = "DateTime.Parse(\"2024-01-03\")" };
+            Workspace lWorkspace = NewWorkspace();
+            lWorkspace.CalendarMarginDays = 10;
+            lWorkspace.TimeNowDate = "DateTime.Parse(\"2024-01-03\")";
             string[] lNames = { "Tasks", "Items", "Parts", "Bits" }, lKeys = { "ID", "ItemID", "PartID", "BitID" };
             for (int i = 0; i < 4; i++)
                 lWorkspace.DataSets.Add(new ProteusDataSet { Index = i, ParentIndex = i == 0 ? (int?)null : i - 1, Caption = lNames[i], DataSourceID = "ds" + lNames[i], ColumnUniqueID = lKeys[i],
                     ColumnParentID = i == 0 ? null : lKeys[i - 1] == "ID" ? "TaskID" : lKeys[i - 1], ColumnStart = "Start", ColumnFinish = "Finish" });
             if (pConfigure != null) pConfigure(lWorkspace);
-            MainDataSet lData = new MainDataSet(lWorkspace);
-            Assert.True(lData.InitDataAndEngine(true, gRepository.Connections, gRepository.DataSources, gRepository.AccessControl, "user"));
-            return lData;
+            return Load(lWorkspace);
         }
 
         static string[] Names(IEnumerable<PDSTable> pTables) { return pTables.Select(t => t.Name).ToArray(); }

@@ -14,25 +14,8 @@ namespace Proteus.Tests
     /// 009: a workspace of two data sets, Tasks and their Items, loaded into a MainDataSet from XML
     /// files (XML data sources) or from an SQLite file through ODBC (SQL data sources).
     /// </summary>
-    public class DataTests : IDisposable
+    public class DataTests : RepositoryTests
     {
-        static readonly DateTime D = new DateTime(2024, 1, 1); // a Monday
-        readonly string gFolder = Path.Combine(Path.GetTempPath(), "p009-" + Guid.NewGuid().ToString("N"));
-        Repository gRepository;
-
-        public void Dispose()
-        {
-            try { Directory.Delete(gFolder, true); } catch { }
-        }
-
-        static DataTable NewTable(string pName, params object[] pColumnsAndTypes)
-        {
-            DataTable lTable = new DataTable(pName);
-            for (int i = 0; i < pColumnsAndTypes.Length; i += 2)
-                lTable.Columns.Add((string)pColumnsAndTypes[i], (Type)pColumnsAndTypes[i + 1]);
-            return lTable;
-        }
-
         static DataTable[] SampleTables()
         {
             DataTable lTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double), "Status", typeof(string), "Cost", typeof(double));
@@ -51,59 +34,19 @@ namespace Proteus.Tests
             return new[] { lTasks, lItems, lPeriods, lNotes };
         }
 
-        /// <summary>pTable as an XML file (with schema) behind an XML connection and data source.</summary>
-        void AddXmlSource(DataTable pTable)
-        {
-            string lFile = Path.Combine(gFolder, pTable.TableName + ".xml");
-            DataSet lSet = new DataSet("Data");
-            lSet.Tables.Add(pTable);
-            lSet.WriteXml(lFile, XmlWriteMode.WriteSchema);
-            gRepository.Connections.Add(new XmlDataConnection { EntityID = "con" + pTable.TableName, ConnectionString = new Uri(lFile).AbsoluteUri });
-            gRepository.DataSources.Add(new XmlDataSource { EntityID = "ds" + pTable.TableName, DataConnectionID = "con" + pTable.TableName });
-        }
-
-        /// <summary>The tables in an SQLite file, read through ODBC by SQL data sources that may update Text, Start and Finish.</summary>
-        OdbcDataConnection AddSqlSources(DataTable[] pTables)
-        {
-            OdbcDataConnection lConnection = new OdbcDataConnection { EntityID = "conSql", ConnectionString = "Driver=SQLite3;Database=" + Path.Combine(gFolder, "plan.db") };
-            gRepository.Connections.Add(lConnection);
-            foreach (DataTable lTable in pTables)
-            {
-                lConnection.Execute(string.Format("CREATE TABLE {0} ({1})", lTable.TableName,
-                    string.Join(", ", lTable.Columns.Cast<DataColumn>().Select(c => c.ColumnName + (c.DataType == typeof(DateTime) ? " datetime" : c.DataType == typeof(double) ? " double" : " varchar(50)")))));
-                foreach (DataRow lRow in lTable.Rows)
-                    lConnection.Execute(string.Format("INSERT INTO {0} VALUES ({1})", lTable.TableName,
-                        string.Join(", ", lRow.ItemArray.Select(v => v is DateTime ? ((DateTime)v).ToString("\\'yyyy-MM-dd HH:mm:ss\\'") : v is double ? v.ToString() : "'" + v + "'"))));
-                gRepository.DataSources.Add(new SqlDataSource { EntityID = "ds" + lTable.TableName, DataConnectionID = "conSql", Sql = "SELECT * FROM " + lTable.TableName,
-                    UpdateBaseTable = lTable.TableName, UpdatableFields = new System.Collections.Generic.List<string> { "Text", "Start", "Finish" } });
-            }
-            return lConnection;
-        }
-
         MainDataSet LoadWorkspace(bool pSql = false, Action<Workspace> pConfigure = null)
         {
-            Directory.CreateDirectory(gFolder);
-            var lStorage = new BRAVEBEX.Proteus.Configuration.Storage.FileStorageProvider();
-            lStorage.Create(Path.Combine(gFolder, "Repository"));
-            gRepository = new Repository { Storage = lStorage };
-            Repository.Current = gRepository;
-            if (pSql) AddSqlSources(SampleTables());
+            NewRepository();
+            if (pSql) AddSqlSources(SampleTables(), "Text", "Start", "Finish");
             else foreach (DataTable lTable in SampleTables()) AddXmlSource(lTable);
 
-            Workspace lWorkspace = new Workspace { Title = "Plan", DefaultNonWorkingDays = "6,7", WorkHrsPerDay = 8 };
+            Workspace lWorkspace = NewWorkspace();
             lWorkspace.DataSets.Add(new ProteusDataSet { Index = 0, Caption = "Tasks", DataSourceID = "dsTasks", ColumnUniqueID = "ID", ColumnDescription = "Name", ColumnStart = "Start", ColumnFinish = "Finish", ColumnProgress = "Progress", DefaultColor = "Blue" });
             lWorkspace.DataSets.Find(0).PrePeriodicDataSources.Add(new PrePeriodizedDataSource { DataSourceID = "dsPeriods" });
             lWorkspace.DataSets.Add(new ProteusDataSet { Index = 1, ParentIndex = 0, Caption = "Items", DataSourceID = "dsItems", ColumnUniqueID = "ItemID", ColumnParentID = "TaskID", ColumnDescription = "Text", ColumnStart = "Start", ColumnFinish = "Finish", DefaultColor = "Red" });
             if (pConfigure != null) pConfigure(lWorkspace);
-
-            MainDataSet lData = new MainDataSet(lWorkspace);
-            Assert.True(lData.InitDataAndEngine(true, gRepository.Connections, gRepository.DataSources, gRepository.AccessControl, "user"));
-            return lData;
+            return Load(lWorkspace);
         }
-
-        static PDSTable Table(MainDataSet pData, string pName) { return pData.PDSTableList.GetPDSTableByName(pName); }
-
-        static PDSTableRow Row(MainDataSet pData, string pTable, string pID) { return (PDSTableRow)Table(pData, pTable).Rows.Find(pID); }
 
         [Fact]
         public void MainDataSetLoadsTheWorkspaceIntoRelatedTables()

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Configuration.Security;
-using BRAVEBEX.Proteus.Configuration.Storage;
 using BRAVEBEX.Proteus.Evaluator;
 using BRAVEBEX.Proteus.Util;
 using DevExpress.XtraCharts;
@@ -20,18 +19,9 @@ namespace Proteus.Tests
     /// 008: the rules under the jobs (SQL text per dialect, operators, dates and time units,
     /// evaluator helpers, access control, serialization of form values).
     /// </summary>
-    public class Proteus008RulesTests
+    public class Proteus008RulesTests : RepositoryTests
     {
         static readonly DateTime Wed = new DateTime(2024, 1, 10); // a Wednesday, far from any today
-
-        static Repository NewRepository()
-        {
-            FileStorageProvider vStorage = new FileStorageProvider();
-            vStorage.Create(Path.Combine(Path.GetTempPath(), "P008Rules_" + Guid.NewGuid().ToString("N")));
-            Repository vRepository = vStorage.LoadRepository(false);
-            vRepository.RepositoryPath = vStorage.RepositoryFolder;
-            return vRepository;
-        }
 
         [Fact]
         public void SqlLiteralsAndTableNamesFollowTheDialect()

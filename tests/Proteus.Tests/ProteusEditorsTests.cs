@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Configuration.Editors;
 using BRAVEBEX.Proteus.Configuration.Security;
-using BRAVEBEX.Proteus.Configuration.Storage;
 using BRAVEBEX.Proteus.Controls;
 using BRAVEBEX.Proteus.OpenXML;
 using BRAVEBEX.Proteus.Util;
@@ -20,58 +18,15 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using DocumentFormat.OpenXml.Packaging;
 using Xunit;
+using static Proteus.Tests.TestSupport;
 
 namespace Proteus.Tests
 {
     /// <summary>
     /// 008 part 2: dialogs, editor controls, grid utilities, exports and the configuration editors.
     /// </summary>
-    public class ProteusEditorsTests
+    public class ProteusEditorsTests : RepositoryTests
     {
-        /// <summary>
-        /// An empty repository in a new temporary folder, loaded as Repository.Current.
-        /// </summary>
-        static Repository NewRepository()
-        {
-            FileStorageProvider vStorage = new FileStorageProvider();
-            vStorage.Create(Path.Combine(Path.GetTempPath(), "ProteusEditorsTests_" + Guid.NewGuid().ToString("N")));
-            return vStorage.LoadRepository(false);
-        }
-
-        /// <summary>
-        /// Runs pAction on the first visible form of type T once it shows (from the message loop of a modal ShowDialog).
-        /// A failure in pAction closes the form and is thrown again on Dispose, so a test never hangs on an open dialog.
-        /// </summary>
-        sealed class WhenShown<T> : IDisposable where T : Form
-        {
-            readonly Timer gTimer = new Timer { Interval = 100 };
-            Exception gError;
-
-            public WhenShown(Action<T> pAction)
-            {
-                gTimer.Tick += (s, e) =>
-                {
-                    T vForm = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                    if (vForm == null) return;
-                    gTimer.Stop();
-                    try { pAction(vForm); }
-                    catch (Exception ex) { gError = ex; vForm.Close(); }
-                };
-                gTimer.Start();
-            }
-
-            public void Dispose()
-            {
-                gTimer.Dispose();
-                if (gError != null) throw gError;
-            }
-        }
-
-        static T Field<T>(object pObject, string pName)
-        {
-            return (T)pObject.GetType().GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pObject);
-        }
-
         [Fact]
         public void DialogAskedForByAnExpressionGivesTheAnswerBack()
         {
@@ -83,7 +38,7 @@ namespace Proteus.Tests
             vRepository.DataSources.Add(new TableSource { EntityID = "RegionTable", DataConnectionID = "Local" });
             vRepository.Dialogs.Add(vDialog);
             string vShownDefault = null;
-            using (new WhenShown<DialogLayoutEditorForm>(f =>
+            using (new Answerer<DialogLayoutEditorForm>(f =>
             {
                 BaseEdit vEdit = (BaseEdit)((LayoutControlItem)Field<LayoutControl>(f, "cLayoutControl").Items.FindByName("Name")).Control;
                 vShownDefault = (string)vEdit.EditValue;
@@ -216,7 +171,7 @@ namespace Proteus.Tests
         public void DataLayoutHelpersAskTheUser()
         {
             Repository vRepository = NewRepository();
-            using (new WhenShown<Form>(f =>
+            using (new Answerer<Form>(f =>
             {
                 Assert.Equal("Ask", f.Text);
                 Assert.Equal("Your name?", f.Controls.OfType<Label>().Single().Text);
@@ -225,10 +180,10 @@ namespace Proteus.Tests
                 ((Button)f.AcceptButton).PerformClick();
             }))
                 Assert.Equal("Alice", vRepository.Evaluate("DataLayout.InputBox(\"Your name?\", \"Ask\", \"Bob\")"));
-            using (new WhenShown<Form>(f => ((Button)f.CancelButton).PerformClick()))
+            using (new Answerer<Form>(f => ((Button)f.CancelButton).PerformClick()))
                 Assert.Equal(DialogResult.Cancel, DataLayoutHelper.InputBox("Your name?", "Ask", "Bob"));
 
-            using (new WhenShown<QSItemSelectorForm>(f =>
+            using (new Answerer<QSItemSelectorForm>(f =>
             {
                 Assert.Equal("Green", f.EditorControl.EditValue);
                 f.EditorControl.EditValue = "Blue";
@@ -236,7 +191,7 @@ namespace Proteus.Tests
             }))
                 Assert.Equal("Blue", DataLayoutHelper.SelectItem("Combo", new object[] { "Red", "Green", "Blue" }, "Pick a colour", "Green"));
 
-            using (new WhenShown<QSGridViewerForm>(f =>
+            using (new Answerer<QSGridViewerForm>(f =>
             {
                 Assert.Equal("Pick a region", f.Text);
                 f.GridView.FocusedRowHandle = 2;
@@ -337,7 +292,7 @@ namespace Proteus.Tests
             Assert.Equal(1, Field<GridView>(vPFPs, "cGridView").RowCount);
             vPFPs.Close();
 
-            using (new WhenShown<ColorEditorForm>(f => { f.ColorString = "Blue"; f.DialogResult = DialogResult.OK; }))
+            using (new Answerer<ColorEditorForm>(f => { f.ColorString = "Blue"; f.DialogResult = DialogResult.OK; }))
                 Assert.Equal("Blue", new ColorEditor().EditValue(null, null, "Red"));
 
             MapEditorForm vMap = new MapEditorForm { Workspace = vWorkspace };

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using BRAVEBEX.Proteus;
 using BRAVEBEX.Proteus.Configuration;
@@ -12,65 +11,54 @@ using BRAVEBEX.Proteus.Configuration.Storage;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.Windows;
 using Xunit;
+using static Proteus.Tests.TestSupport;
 using AccessFlags = BRAVEBEX.Proteus.Configuration.Security.AccessFlags;
 
 namespace Proteus.Tests
 {
-    public class ProteusTests
+    public class ProteusTests : RepositoryTests
     {
-        static string NewFolder()
-        {
-            return Path.Combine(Path.GetTempPath(), "ProteusTest_" + Guid.NewGuid().ToString("N"));
-        }
-
-        static Repository NewRepository(out FileStorageProvider pStorage)
-        {
-            pStorage = new FileStorageProvider();
-            pStorage.Create(NewFolder());
-            return pStorage.LoadRepository(false);
-        }
-
         [Fact]
         public void LoginFormLogsInToARepositoryFolderAndLoadsTheWorkspace()
         {
-            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            Repository vRepository = NewRepository();
             vRepository.AccessControl.Users.Add(new User { Login = "anna", Password = "secret", LastName = "Smith" });
-            vStorage.SaveWorkspace(new Workspace { Title = "Alpha", Description = "First<CR>line" }, null);
-            vStorage.SaveWorkspace(new Workspace { Title = "Beta" }, null);
-            vStorage.SaveRepository(vRepository);
-            RegistrySettings.SetValue("FileStorageLocation", vStorage.RepositoryFolder);
+            gStorage.SaveWorkspace(new Workspace { Title = "Alpha", Description = "First<CR>line" }, null);
+            gStorage.SaveWorkspace(new Workspace { Title = "Beta" }, null);
+            gStorage.SaveRepository(vRepository);
+            RegistrySettings.SetValue("FileStorageLocation", gStorage.RepositoryFolder);
             RegistrySettings.SetValue("RememberPassword", true);
             RegistrySettings.SetValue("LastUsername", "anna");
             RegistrySettings.SetEncryptedStringValue("LastPassword", "secret");
-            RegistrySettings.SetValue("LastConfiguration_" + vStorage.RepositoryFolder, "Alpha");
+            RegistrySettings.SetValue("LastConfiguration_" + gStorage.RepositoryFolder, "Alpha");
 
             using (LoginForm vForm = new LoginForm(new FileStorageProvider(), false))
             {
                 vForm.Show();
                 Assert.Equal(new[] { "Alpha", "Beta" }, vForm.Workspaces.Select(v => v.Name));
                 Assert.Equal("Alpha", vForm.SelectedWorkspace.Name);
-                Control vDescription = (Control)typeof(LoginForm).GetField("cWorkspaceDescription", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vForm);
+                Control vDescription = Field<Control>(vForm, "cWorkspaceDescription");
                 Assert.Equal("First\r\nline", vDescription.Text);
                 vForm.SetSelectedWorkspaceByName("Beta");
-                ((Button)typeof(LoginForm).GetField("cOKButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vForm)).PerformClick();
+                Field<Button>(vForm, "cOKButton").PerformClick();
                 Assert.Equal("Beta", vForm.Workspace.Title);
                 Assert.Contains(vForm.Workspace, Repository.Current.LoadedWorkspaces);
-                Assert.Equal("Beta", RegistrySettings.GetStringValue("LastConfiguration_" + vStorage.RepositoryFolder));
+                Assert.Equal("Beta", RegistrySettings.GetStringValue("LastConfiguration_" + gStorage.RepositoryFolder));
             }
         }
 
         [Fact]
         public void FileStorageProviderSavesAndReloadsTheRepository()
         {
-            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            Repository vRepository = NewRepository();
             vRepository.Connections.Add(new XmlDataConnection { EntityID = "Rows", ConnectionString = @".\rows.xml" });
             vRepository.DataSources.Add(new XmlDataSource { EntityID = "Rows", DataConnectionID = "Rows" });
             vRepository.Expressions.Add(new BRAVEBEX.Proteus.Configuration.Expression { EntityID = "Answer", ValueExpression = "6*7" });
-            vStorage.SaveRepository(vRepository);
-            vStorage.SaveWorkspace(new Workspace { Title = "Plan" }, null);
+            gStorage.SaveRepository(vRepository);
+            gStorage.SaveWorkspace(new Workspace { Title = "Plan" }, null);
 
             FileStorageProvider vStorage2 = new FileStorageProvider();
-            Assert.True(vStorage2.Connect(vStorage.RepositoryFolder));
+            Assert.True(vStorage2.Connect(gStorage.RepositoryFolder));
             Repository vReloaded = vStorage2.LoadRepository(false);
             Assert.Same(vReloaded, Repository.Current);
             Assert.IsType<XmlDataConnection>(vReloaded.Connections.Find("Rows"));
@@ -79,13 +67,13 @@ namespace Proteus.Tests
             Workspace vWorkspace = vStorage2.LoadWorkspace(vStorage2.GetWorkspaceList().Single());
             Assert.Equal("Plan", vWorkspace.Title);
             Assert.Same(vWorkspace, vWorkspace.DataSets.Workspace);
-            Assert.False(new FileStorageProvider().Connect(NewFolder()));
+            Assert.False(new FileStorageProvider().Connect(Path.Combine(gFolder, "None")));
         }
 
         [Fact]
         public void UpgradersBringARepositoryOfVersion10ToTheCurrentVersion()
         {
-            string vFolder = NewFolder();
+            string vFolder = Path.Combine(gFolder, "Old");
             Directory.CreateDirectory(Path.Combine(vFolder, "Workspaces"));
             Directory.CreateDirectory(Path.Combine(vFolder, "DataSources"));
             Directory.CreateDirectory(Path.Combine(vFolder, "Connections"));
@@ -114,9 +102,9 @@ namespace Proteus.Tests
         [Fact]
         public void XmlDataSourceLoadsItsRowsFromAFile()
         {
-            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
-            File.WriteAllText(Path.Combine(vStorage.RepositoryFolder, "rows.xml"), "<Rows><Row><Name>A</Name></Row><Row><Name>B</Name></Row></Rows>");
-            vRepository.Connections.Add(new XmlDataConnection { EntityID = "File", ConnectionString = new Uri(Path.Combine(vStorage.RepositoryFolder, "rows.xml")).AbsoluteUri });
+            Repository vRepository = NewRepository();
+            File.WriteAllText(Path.Combine(gStorage.RepositoryFolder, "rows.xml"), "<Rows><Row><Name>A</Name></Row><Row><Name>B</Name></Row></Rows>");
+            vRepository.Connections.Add(new XmlDataConnection { EntityID = "File", ConnectionString = new Uri(Path.Combine(gStorage.RepositoryFolder, "rows.xml")).AbsoluteUri });
             vRepository.DataSources.Add(new XmlDataSource { EntityID = "Rows", DataConnectionID = "File" });
             System.Data.DataTable vTable = vRepository.DataSources.Find("Rows").GetDataTable();
             Assert.Equal(new[] { "A", "B" }, vTable.Rows.Cast<System.Data.DataRow>().Select(v => (string)v["Name"]));
@@ -125,8 +113,8 @@ namespace Proteus.Tests
         [Fact]
         public void OdbcDataConnectionReadsThroughUnixOdbc()
         {
-            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
-            OdbcDataConnection vConnection = new OdbcDataConnection { EntityID = "Lite", ConnectionString = "Driver=SQLite3;Database=" + Path.Combine(vStorage.RepositoryFolder, "tasks.db") };
+            Repository vRepository = NewRepository();
+            OdbcDataConnection vConnection = new OdbcDataConnection { EntityID = "Lite", ConnectionString = "Driver=SQLite3;Database=" + Path.Combine(gStorage.RepositoryFolder, "tasks.db") };
             vRepository.Connections.Add(vConnection);
             vConnection.Execute("create table Task(Id integer, Name text)<NEWSQL>insert into Task values (1, 'Dig')<NEWSQL>insert into Task values (2, 'Build')");
             vRepository.DataSources.Add(new SqlDataSource { EntityID = "Tasks", DataConnectionID = "Lite", Sql = "select * from Task order by Id" });
@@ -137,7 +125,7 @@ namespace Proteus.Tests
         [Fact]
         public void AccessControlAuthenticatesAndGrantsRightsFromTheSecurityFiles()
         {
-            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            Repository vRepository = NewRepository();
             AccessControl vAccess = vRepository.AccessControl;
             vAccess.Users.Add(new User { Login = "anna", Password = "secret" });
             vAccess.Users.Add(new User { Login = "bob", Password = "pw" });
@@ -146,13 +134,13 @@ namespace Proteus.Tests
             vAccess.Groups["Admins"].Members.Add(vAccess.Users["anna"]);
             vAccess.Groups["Readers"].Members.Add(vAccess.Users["bob"]);
             Workspace vSecret = new Workspace { Title = "Secret" };
-            vStorage.SaveWorkspace(vSecret, null);
-            vStorage.SaveWorkspace(new Workspace { Title = "Open" }, null);
+            gStorage.SaveWorkspace(vSecret, null);
+            gStorage.SaveWorkspace(new Workspace { Title = "Open" }, null);
             vRepository.WorkspaceRights[vSecret].GroupAccess.Add(new WorkspaceGroupAccess { Group = vAccess.Groups["Admins"], Access = WorkspaceAccess.ReadWrite });
-            vStorage.SaveRepository(vRepository);
+            gStorage.SaveRepository(vRepository);
 
             FileStorageProvider vStorage2 = new FileStorageProvider();
-            vStorage2.Connect(vStorage.RepositoryFolder);
+            vStorage2.Connect(gStorage.RepositoryFolder);
             AccessControl vLoaded = vStorage2.LoadRepository(false).AccessControl;
             Assert.Throws<Exception>(() => vLoaded.Authenticate("anna", "wrong"));
             vLoaded.Authenticate("bob", "pw");
@@ -168,23 +156,23 @@ namespace Proteus.Tests
         [Fact]
         public void RepositoryEvaluatesWithTheRegisteredHelpersAndReplacesFields()
         {
-            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
+            Repository vRepository = NewRepository();
             vRepository.Expressions.Add(new BRAVEBEX.Proteus.Configuration.Expression { EntityID = "Answer", ValueExpression = "6*7" });
             Assert.Equal(43.0, Convert.ToDouble(vRepository.Evaluate("Answer + 1")));
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((System.Drawing.Color)vRepository.Evaluate("Color.ColorFromString(\"Red\")")).ToArgb());
             Assert.Equal("a+b", vRepository.Evaluate("TextConverter.UrlEncode(\"a b\")"));
             Assert.Equal(5.0 / 14, (double)vRepository.Evaluate("Calendar.GetOverlapPercent(DateTime.Parse(\"2020-01-01\"), DateTime.Parse(\"2020-01-11\"), DateTime.Parse(\"2020-01-06\"), DateTime.Parse(\"2020-01-20\"))"), 3);
-            Assert.Equal("Answer=42 at " + vStorage.RepositoryFolder, vRepository.ReplaceFields("Answer={Answer} at {repository}"));
+            Assert.Equal("Answer=42 at " + gStorage.RepositoryFolder, vRepository.ReplaceFields("Answer={Answer} at {repository}"));
         }
 
         [Fact]
         public void CodeExtensionsAreCompiledIntoTheEvaluator()
         {
-            Repository vRepository = NewRepository(out FileStorageProvider vStorage);
-            File.WriteAllText(Path.Combine(vStorage.RepositoryFolder, "CodeExtensions", "Ext.cs"),
+            Repository vRepository = NewRepository();
+            File.WriteAllText(Path.Combine(gStorage.RepositoryFolder, "CodeExtensions", "Ext.cs"),
                 "public class Twice : BRAVEBEX.Proteus.Configuration.CodeExtensions.IStaticEvaluatorExtension { public static int Of(int x) { return 2 * x; } }");
             // References for the code are the entry assembly's; under a test runner this assembly comes as a reference dll.
-            File.Copy(typeof(Repository).Assembly.Location, Path.Combine(vStorage.RepositoryFolder, "CodeExtensions", "BRAVEBEX.Proteus.dll"));
+            File.Copy(typeof(Repository).Assembly.Location, Path.Combine(gStorage.RepositoryFolder, "CodeExtensions", "BRAVEBEX.Proteus.dll"));
             vRepository.RemakeCodeExtensions();
             Assert.Equal(42, vRepository.Evaluate("Twice.Of(21)"));
         }

@@ -109,20 +109,13 @@ namespace Proteus.Tests
             vTool.ReportHeaderFooterChanged += (s, e) => { vArgs = e; vTool.ClosePreview(); };
             vTool.ShowPreview();
             Assert.NotEmpty(vReport.Pages);
-            var vTimer = new Timer { Interval = 50 };
-            vTimer.Tick += (s, e) =>
+            using (new Answerer<HeaderFooterForm>(f =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f is HeaderFooterForm)
-                    {
-                        vTimer.Stop();
-                        Assert.True(((TextBox)f.Controls.Find("Section2", true)[0]).ReadOnly);
-                        ((TextBox)f.Controls.Find("Section1", true)[0]).Text = "Costs";
-                        f.DialogResult = DialogResult.OK;
-                    }
-            };
-            vTimer.Start();
-            vTool.PreviewForm.Controls.OfType<ToolStrip>().Single().Items[0].PerformClick();
+                Assert.True(((TextBox)f.Controls.Find("Section2", true)[0]).ReadOnly);
+                ((TextBox)f.Controls.Find("Section1", true)[0]).Text = "Costs";
+                f.DialogResult = DialogResult.OK;
+            }))
+                vTool.PreviewForm.Controls.OfType<ToolStrip>().Single().Items[0].PerformClick();
             Assert.NotNull(vArgs);
             Assert.True(vArgs.GenerateReportHeaderFooter);
             Assert.Equal("Costs", vArgs.ReportHeaderFooter.HeaderMiddle);

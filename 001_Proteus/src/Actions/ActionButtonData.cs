@@ -323,7 +323,7 @@ namespace Proteus.Actions
             bool lAction = false;
             string lSQL = null;
             string lFailMessage = Repository.Current.ReplaceFields(pPublishActionData.FailMessage);
-            lFailMessage = lFailMessage.Replace("<CR>", "\r\n");
+            lFailMessage = lFailMessage?.Replace("<CR>", "\r\n");
             if (string.IsNullOrEmpty(lFailMessage))
                 lFailMessage = "Error occurred when running Actionbutton";
 

@@ -80,7 +80,7 @@ namespace Proteus.Config {
             AllowSavePublicPivotLayout = AccessControl.IsMemberOf(pAccessFlags.GetUserGroups(BRAVEBEX.Proteus.Configuration.WorkspaceAccessFlag.SavePublicPivotLayout));
             AllowSavePublicReportLayout = AccessControl.IsMemberOf(pAccessFlags.GetUserGroups(BRAVEBEX.Proteus.Configuration.WorkspaceAccessFlag.SavePublicReportLayout));
             AllowSavePublicDataLayout = AccessControl.IsMemberOf(pAccessFlags.GetUserGroups(BRAVEBEX.Proteus.Configuration.WorkspaceAccessFlag.SavePublicDataLayout));
-            AllowEditHelpInfoContent = AccessControl.IsMemberOf(pAccessFlags.GetUserGroups(BRAVEBEX.Proteus.Configuration.WorkspaceAccessFlag.EditHelpInfoContent));
+            AllowEditHelpInfoContent = AccessControl.IsMemberOf(pAccessFlags.GetUserGroups(BRAVEBEX.Proteus.Configuration.WorkspaceAccessFlag.SaveHelpInfoContent));
         }
 
         //replace relative path markers, e.g. {App_Path}

@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using BRAVEBEX.Evaluator;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Proteus.Util;
-using BRAVEBEX.Proteus.Views.Gantt;
 using BRAVEBEX.QA;
 
 namespace Proteus.Data

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
-using Proteus.Controls;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Proteus.Data.Util;
 using BRAVEBEX.QA;

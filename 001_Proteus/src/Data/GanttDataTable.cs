@@ -8,7 +8,6 @@ using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Proteus.Util;
 
 using BRAVEBEX.QA;
-using BRAVEBEX.Windows.UI;
 
 namespace Proteus.Data
 {

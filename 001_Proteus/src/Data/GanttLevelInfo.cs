@@ -107,14 +107,14 @@ namespace Proteus.Data
 			get { return this.gGantt_LimitationAction; }
 			set { this.gGantt_LimitationAction = value; }
 		}
-		private BRAVEBEX.Proteus.Configuration.Data.UpdateLimitationActionType gGantt_LimitationAction = BRAVEBEX.Proteus.Configuration.Data.UpdateLimitationActionType.RedAnyUpdate;
+		private BRAVEBEX.Proteus.Configuration.Data.UpdateLimitationActionType gGantt_LimitationAction = BRAVEBEX.Proteus.Configuration.Data.UpdateLimitationActionType.Stopsign;
 
 		public BRAVEBEX.Proteus.Configuration.Data.UpdateLimitiationType GanttLimitationType
 		{
 			get { return this.gGantt_LimitationType; }
 			set { this.gGantt_LimitationType = value; }
 		}
-		private BRAVEBEX.Proteus.Configuration.Data.UpdateLimitiationType gGantt_LimitationType = BRAVEBEX.Proteus.Configuration.Data.UpdateLimitiationType.OnEitherLimitation;
+		private BRAVEBEX.Proteus.Configuration.Data.UpdateLimitiationType gGantt_LimitationType = BRAVEBEX.Proteus.Configuration.Data.UpdateLimitiationType.LimitToStartAndFinishBounds;
 
 		/// <summary>
 		/// Starts false; nothing in this class sets it.

@@ -19,7 +19,6 @@ using BRAVEBEX.QA;
 
 using DevExpress.XtraGrid.Views.Layout;
 using BRAVEBEX.Proteus.Data.Data;
-using static BRAVEBEX.Proteus.Data.Data.QSDataProvider;
 
 namespace Proteus.Data
 {

@@ -2,7 +2,6 @@ using DevExpress.XtraCharts;
 using DevExpress.XtraGrid.Views.Grid;
 using Garlevan.Project.Timephasing;
 using BRAVEBEX.Proteus.Configuration;
-using BRAVEBEX.Proteus.Configuration.TableConfiguration;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.QA;
 using System;
@@ -10,7 +9,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using static BRAVEBEX.Proteus.Data.Data.QSDataProvider;
 
 namespace Proteus.Data
 {
@@ -296,7 +294,7 @@ namespace Proteus.Data
 
             foreach (HistDataRow lHistDataRow in Rows)
             {
-                if (lHistDataRow.SeriesData.DataSetIndex == pDataSetIndex && lHistDataRow.SeriesData.PFPIndex == pPFPIndex && lHistDataRow.IsCumulated == pAccumulated)
+                if (lHistDataRow.SeriesData != null && lHistDataRow.SeriesData.DataSetIndex == pDataSetIndex && lHistDataRow.SeriesData.PFPIndex == pPFPIndex && lHistDataRow.IsCumulated == pAccumulated)
                 {
                     lResultRow = lHistDataRow;
                     break;
@@ -441,12 +439,12 @@ namespace Proteus.Data
                             // Column key example: for key "A" on a timephased PFP, this gives
                             // "A#Cumulated" or "A#Periodic". A cumulated PFP gives "A#Cumulated"
                             // or "A", and other types give "A".
-                            if (lSeriesData.PFP != null && lSeriesData.PFP.Type == BRAVEBEX.Proteus.Configuration.Data.PFPType.Timephased)
+                            if (lSeriesData.PFP != null && lSeriesData.PFP.Type == BRAVEBEX.Proteus.Configuration.Data.PFPType.Field)
                             {
                                 var cumulated = lSeriesData.SeriesType == SeriesTypeEnum.Accumulated;
                                 lColumnKey = lKey + (cumulated ? "#Cumulated" : "#Periodic");
                             }
-                            else if (lSeriesData.PFP != null && lSeriesData.PFP.Type == BRAVEBEX.Proteus.Configuration.Data.PFPType.Cumulated)
+                            else if (lSeriesData.PFP != null && lSeriesData.PFP.Type == BRAVEBEX.Proteus.Configuration.Data.PFPType.Calculated)
                             {
                                 var cumulated = lSeriesData.SeriesType == SeriesTypeEnum.Accumulated;
                                 lColumnKey = lKey + (cumulated ? "#Cumulated" : "");

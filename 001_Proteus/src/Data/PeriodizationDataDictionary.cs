@@ -1,12 +1,9 @@
 using DevExpress.XtraCharts;
 using Garlevan.Project.Timephasing;
 using Garlevan.Reporting.Designer;
-using Proteus.TimePhasing;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Data.Data;
-using BRAVEBEX.Proteus.EVA;
-using BRAVEBEX.Proteus.TimePhasing;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.QA;
 using System;
@@ -230,7 +227,7 @@ namespace Proteus.Data
 
                 if (pPFP != null)
                 {
-                    if (pPFP.SpreadType != PFPSpreadType.None)
+                    if (pPFP.SpreadType != PFPSpreadType.Periodic)
                     {
                         foreach (PDSTableRow lPDSTableRow in lPageData.PDSTableRowList)
                         {
@@ -595,7 +592,7 @@ namespace Proteus.Data
                     for (int lSpreadDataIndex = 0; lSpreadDataIndex < lSelectedTable.PFPList.Count; lSpreadDataIndex++)
                     {
                         PFP lPFP = lSelectedTable.PFPList[lSpreadDataIndex];
-                        if (lPFP.SpreadType != PFPSpreadType.None)
+                        if (lPFP.SpreadType != PFPSpreadType.Periodic)
                         {
                             // Activities are built once per table, even when several PFPs spread
                             // values. They carry the index of the first spreading PFP and the
@@ -660,7 +657,7 @@ namespace Proteus.Data
 
                             lCurrentPFP = lPFP;
 
-                            if (lPFP.SpreadType == PFPSpreadType.None)
+                            if (lPFP.SpreadType == PFPSpreadType.Periodic)
                             {
                                 SortedDictionary<string, string> lRowIncludedInView = new SortedDictionary<string, string>();
                                 for (int lColumnPos = 0; lColumnPos < lDataView.Count; lColumnPos++)
@@ -744,7 +741,7 @@ namespace Proteus.Data
                     for (int lSpreadDataIndex = 0; lSpreadDataIndex < lSelectedTable.PFPList.Count; lSpreadDataIndex++)
                     {
                         PFP lPFP = lSelectedTable.PFPList[lSpreadDataIndex];
-                        if (lPFP.SpreadType != PFPSpreadType.None)
+                        if (lPFP.SpreadType != PFPSpreadType.Periodic)
                         {
                             if (!lSetPeriodizer)
                             {
@@ -789,7 +786,7 @@ namespace Proteus.Data
                     {
                         PFP lPFP = lSelectedTable.PFPList[lPFPIndex];
 
-                        if (lPFP.SpreadType == PFPSpreadType.None)
+                        if (lPFP.SpreadType == PFPSpreadType.Periodic)
                         {
                             SortedDictionary<string, string> lRowIncludedInView = new SortedDictionary<string, string>();
                             for (int lColumnPos = 0; lColumnPos < lDataView.Count; lColumnPos++)

@@ -98,7 +98,7 @@ namespace Proteus.Data
 					}
 
 					PeriodizableRow periodizablerow1 = new PeriodizableRow(pdstablerow.LastUsedPeriodizableRow, pdstablerow.LastUsedPeriodizableRow.Start, pdstablerow.LastUsedPeriodizableRow.Finish, pdstablerow.LastUsedPeriodizableRow.Progress, pdstablerow.LastUsedPeriodizableRow.Index, pMaxValueCount, true, pdstablerow.LastUsedPeriodizableRow.ProfileId, pdstablerow.GetPDSTable.SpreadProfileCollection, pLogSource);
-					PeriodizableRow periodizablerow2 = new PeriodizableRow((IPeriodizable)pdstablerow, dtStart, dtFinish, pdstablerow.Progress, pdstablerow.LastUsedPeriodizableRow.Index, pdstablerow.LastUsedPeriodizableRow.Index2, pMaxValueCount, pdstablerow.LastUsedPeriodizableRow.ProfileId, pdstablerow.GetPDSTable.SpreadProfileCollection, pLogSource);
+					PeriodizableRow periodizablerow2 = new PeriodizableRow(pdstablerow, dtStart, dtFinish, pdstablerow.Progress, pdstablerow.LastUsedPeriodizableRow.Index, pdstablerow.LastUsedPeriodizableRow.Index2, pMaxValueCount, pdstablerow.LastUsedPeriodizableRow.ProfileId, pdstablerow.GetPDSTable.SpreadProfileCollection, pLogSource);
 					activitycollection.Add((IPeriodizable)periodizablerow1);
 					activitycollection.Add((IPeriodizable)periodizablerow2);
 					if (this.Activities.ContainsKey(pAvtivityKey))

@@ -12,6 +12,7 @@ using BRAVEBEX.Proteus.Data;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.QA;
+using Expression = BRAVEBEX.Evaluator.Expression;
 
 namespace Proteus.Data {
 	/// <summary>
@@ -153,7 +154,7 @@ namespace Proteus.Data {
 			if(!string.IsNullOrEmpty(pItem.EntityID)) pEntityID = pItem.EntityID;
 
 			if(!string.IsNullOrEmpty(pEntityID)) {
-				if(pItem.Type == PFPType.Regular) {
+				if(pItem.Type == PFPType.Field) {
 					int regularIndex = 0;
 					PDSTable aTable = gPDSTableList.GetPDSTableByIndex(pItem.DataSetIndex);
 					// The index stays 0 when no table exists for the item's data set.
@@ -196,7 +197,7 @@ namespace Proteus.Data {
 						cumMaxCol.IsMaximum = true;
 					}
 				}
-				else if(pItem.Type == PFPType.FreeExpression) {
+				else if(pItem.Type == PFPType.Calculated) {
 					// A free expression gets a column of its own kind, plus one of the other kind
 					// when GenerateTheOtherValue is set; the extra column is marked as generated
 					// and filled afterwards from its partner.
@@ -280,7 +281,7 @@ namespace Proteus.Data {
 			int i = 0;
 			foreach(RotatedHistDataColumn aHistDataColumn in Columns) {
 				if(i > 0) {
-					if(aHistDataColumn.PFP.Type == PFPType.Regular) {
+					if(aHistDataColumn.PFP.Type == PFPType.Field) {
 						TimephasedDataItem value = aHistDataColumn.TimephasedDataCollection.GetItem(pTimeData.StartDate);
 						if(value != null) {
 							if(aHistDataColumn.IsPercentage) {
@@ -348,7 +349,7 @@ namespace Proteus.Data {
 			ExpressionCollectionEvaluator evaluator = Repository.Current.GetEvaluator();
 			foreach(RotatedHistDataColumn aRotatedHistDataColumn in Columns) {
 				if(aRotatedHistDataColumn.PFP != null) {
-					if(aRotatedHistDataColumn.PFP.Type == PFPType.FreeExpression) {
+					if(aRotatedHistDataColumn.PFP.Type == PFPType.Calculated) {
 						//If not previously compiled
 						Expression aExpression = evaluator.GetExpression(aRotatedHistDataColumn.ColumnName);
 
@@ -392,11 +393,11 @@ namespace Proteus.Data {
 					// whatever the column order.
 					foreach(RotatedHistDataColumn col in Columns) {
 						if(col.PFP != null) {
-							if(col.PFP.Type == PFPType.Regular) {
+							if(col.PFP.Type == PFPType.Field) {
 								// Formulas reference Regular values by column name.
 								evaluator.Values[col.ColumnName] = row[col];
 							}
-							else if(col.PFP.Type == PFPType.FreeExpression) {
+							else if(col.PFP.Type == PFPType.Calculated) {
 								Expression exp = evaluator.GetExpression(col.ColumnName);
 								//Calculate and persist the dependent expressions like #Per% plus #Cum% and #Max#Cum#Max
 								if(aDependentExpressionDictionary == null) {
@@ -416,17 +417,17 @@ namespace Proteus.Data {
 					foreach(RotatedHistDataColumn col in Columns) {
 						// Only selected columns are evaluated; the rest stay empty.
 						if(col.IsSelected && col.PFP != null) {
-							if(col.PFP.Type == PFPType.FreeExpression) {
+							if(col.PFP.Type == PFPType.Calculated) {
 								//Reevaluate free of days and days and other expressions
 								Expression exp = evaluator.GetExpression(col.ColumnName);
 								object value = evaluator.EvaluateExpression(exp);
 								// An error is logged and counted, the cell is left as it is, and
 								// the loop goes on.
-								if(exp.Status == Expression.ExpressionStatus.HasError) {
+								if(exp.Status == Expression.ExpressionStatus.Error) {
 									Log.AddLogMessage(gLogSource, LogInfoType.Fail, String.Format("The calculated periodized field '{0}' resulted in error.\r\nFormula: {1}\r\nError Message: {2}", exp.EntityID, exp.ValueExpression, exp.Exception.Message));
 									evaluationErrorCont++;
 								}
-								else if(exp.Status == Expression.ExpressionStatus.IsEvaluated) {
+								else if(exp.Status == Expression.ExpressionStatus.Evaluated) {
 									// A null result is stored as DBNull.
 									row[col] = (value != null) ? value : DBNull.Value;
 									if(!times.ContainsKey(exp.EntityID)) times[exp.EntityID] = exp.EvaluationTime.TotalSeconds;
@@ -461,7 +462,7 @@ namespace Proteus.Data {
 			foreach(RotatedHistDataColumn aRotatedHistDataColumn in Columns) {
 				//Calculate the non generated column
 				if(aRotatedHistDataColumn.IsSelected && aRotatedHistDataColumn.PFP != null) {
-					if(aRotatedHistDataColumn.PFP.Type == PFPType.FreeExpression && aRotatedHistDataColumn.GenerateAsTheOtherValue) {
+					if(aRotatedHistDataColumn.PFP.Type == PFPType.Calculated && aRotatedHistDataColumn.GenerateAsTheOtherValue) {
 						//Fetch dependent column
 						RotatedHistDataColumn aDependentRotatedHistDataColumn = FindOtherDataColumn(aRotatedHistDataColumn.OtherId);
 						//Apply cumulated or periodic rule

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BRAVEBEX.Utilities;
 using BRAVEBEX.Proteus.Configuration.Data;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Wizard;

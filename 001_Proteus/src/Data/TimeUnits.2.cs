@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using BRAVEBEX.Proteus.Data;
 using ProteusType = BRAVEBEX.Proteus.Configuration;
-using Util;
 using SysType = System;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.QA;
@@ -160,7 +159,7 @@ namespace Proteus.Data
 			// "". Later changes to it are not seen.
 			if (!gDefaultTimeUnitDone)
 			{
-				Object obj = GeneralUtil.EvaluateWorkspaceSystemExpression(ProteusType.SystemExpressionName.DefaultTimeUnit);
+				Object obj = GeneralUtil.EvaluateWorkspaceSystemExpression(ProteusType.SystemExpressionName.SYSTEM_HISTOGRAM_FORCETIMEUNIT);
 				if (obj != null) gDefaultTimeUnit = obj.ToString().ToLower(); else gDefaultTimeUnit = "";
                 gDefaultTimeUnitDone = true;
 			}

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
 using DevExpress.Utils;
-using BRAVEBEX.Proteus.Configuration.Layout.CorporateReport;
+using Garlevan.Reporting.Designer;
 using BRAVEBEX.Proteus.Configuration;
 
 namespace Proteus.Reporting

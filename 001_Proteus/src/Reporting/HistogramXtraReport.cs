@@ -11,7 +11,6 @@ using Garlevan.Reporting.Designer;
 using Garlevan.Reporting.Controls;
 using DevExpress.XtraReports.UI;
 using Proteus.Tools;
-using BRAVEBEX.Proteus.Configuration.Layout.CorporateReport;
 using BRAVEBEX.Proteus.Configuration;
 using Proteus.Data;
 using DevExpress.XtraPrinting;

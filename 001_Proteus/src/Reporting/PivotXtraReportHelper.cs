@@ -13,7 +13,6 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting.Preview;
 using BRAVEBEX.Proteus.Configuration;
 using DevExpress.XtraPrinting;
-using BRAVEBEX.Proteus.Configuration.Layout.CorporateReport;
 
 namespace Proteus.Reporting
 {

@@ -87,7 +87,7 @@ namespace Proteus.Reporting
                 // Template order: the workspace expression value under the template path, else
                 // ReportTemplate.pptx there if present; a path that does not exist falls back to a
                 // blank document.
-                string vTemplate = GeneralUtil.EvaluateWorkspaceSystemExpression(SystemExpressionName.PowerpointTemplate) as string;
+                string vTemplate = GeneralUtil.EvaluateWorkspaceSystemExpression(SystemExpressionName.SYSTEM_REPORTING_POWERPOINTTEMPLATE) as string;
                 if (vTemplate != null)
                     vTemplate = Path.Combine(frmMain.ProteusTemplatePath, vTemplate);
                 else if (File.Exists(Path.Combine(frmMain.ProteusTemplatePath, "ReportTemplate.pptx")))

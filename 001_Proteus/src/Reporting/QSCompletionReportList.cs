@@ -228,7 +228,7 @@ namespace Proteus.Reporting
                                                 lDefaultAppearanceApplied = true;
                                             }
                                             else
-                                                lCellDiag |= (lFormatGroup.Diagonal == "\\") ? CellDiagonals.TopLeftToBottomRight : CellDiagonals.TopRightToBottomLeft;
+                                                lCellDiag |= (lFormatGroup.Diagonal == "\\") ? CellDiagonals.Down : CellDiagonals.Up;
 
                                             // Every matched group is recorded with the cell,
                                             // diagonal ones included.

@@ -22,7 +22,6 @@ using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Configuration.Filter;
 using BRAVEBEX.Proteus.Configuration.Layout;
-using BRAVEBEX.Proteus.Configuration.QSProperties;
 using BRAVEBEX.Proteus.Configuration.Storage;
 using BRAVEBEX.Proteus.Data.Data;
 

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BRAVEBEX.Windows.UI;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
@@ -21,8 +20,6 @@ using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-using QS.Gantt;
-using QS.Forms;
 
 using BRAVEBEX.Proteus.Util;
 using Proteus.Data;

@@ -824,7 +824,7 @@ namespace Proteus.Tools
 
             SetStartDateTimeControl(PeriodizationEngineChartControlCollection.ActivePeriodizationEngineChartControl.CurrMinDate);
             SetEndDateTimeControl(PeriodizationEngineChartControlCollection.ActivePeriodizationEngineChartControl.CurrMaxDate);
-            SetRefreshType(HistogramRefreshType.DateRange);
+            SetRefreshType(HistogramRefreshType.Manual);
 
             if (AutoRefresh)
                 DoRefresh();
@@ -857,7 +857,7 @@ namespace Proteus.Tools
             else
                 SetCurrentDateTimeControl((DateTime)lDateEdit.EditValue);
             
-            SetRefreshType(HistogramRefreshType.DateRange);
+            SetRefreshType(HistogramRefreshType.Manual);
             if (AutoRefresh)
                 DoRefresh();
             HistogramReady = true;
@@ -894,7 +894,7 @@ namespace Proteus.Tools
                 else
                     SetCurrentDateTimeControl((DateTime) lDateEdit.EditValue);
 
-                SetRefreshType(HistogramRefreshType.DateRange);
+                SetRefreshType(HistogramRefreshType.Manual);
                 if (AutoRefresh)
                     DoRefresh();
             }
@@ -1059,9 +1059,9 @@ namespace Proteus.Tools
             }
             // The items are appended, not replaced, so this must run only once; InitControls calls
             // it after its once-only check.
-            RefreshTypeRepositoryItemImageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Manual", HistogramRefreshType.DateRange));
+            RefreshTypeRepositoryItemImageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Manual", HistogramRefreshType.Manual));
             if (lUseAutoScale)
-                RefreshTypeRepositoryItemImageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem("AutoZoom", HistogramRefreshType.AutoScale));
+                RefreshTypeRepositoryItemImageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem("AutoZoom", HistogramRefreshType.AutoZoom));
             if (gWorkScheduleExists)
                 RefreshTypeRepositoryItemImageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem("WorkSchedule", HistogramRefreshType.WorkSchedule));
             RefreshTypeRepositoryItemImageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem("EntireProject", HistogramRefreshType.EntireProject));
@@ -1073,7 +1073,7 @@ namespace Proteus.Tools
             {
                 if (lUseAutoScale)
                 {
-                    lHistogramRefreshType = HistogramRefreshType.AutoScale;
+                    lHistogramRefreshType = HistogramRefreshType.AutoZoom;
                 }
                 else
                     lHistogramRefreshType = HistogramRefreshType.EntireProject;
@@ -1247,11 +1247,11 @@ namespace Proteus.Tools
         /// </summary>
         public void DoHistogramRefreshTypeChange(int pHistogramRefreshType)
         {
-            if (pHistogramRefreshType == (int)HistogramRefreshType.AutoScale)
+            if (pHistogramRefreshType == (int)HistogramRefreshType.AutoZoom)
             {
                 if (this.PeriodizationEngineChartControlCollection.ActivePeriodizationEngineChartControl.PeriodizationDataDictionary.ActivePeriodizationData.PeriodizationEngine != null)
                 {
-                    gHistogramRefreshType = HistogramRefreshType.AutoScale;
+                    gHistogramRefreshType = HistogramRefreshType.AutoZoom;
                     DateTime[] lSavedAutoScaleRange = CalcAutoScaleRange(PeriodizationEngineChartControlCollection.ActivePeriodizationEngineChartControl, gPFPVisibilityItems);
                     DateTime lMinDate = lSavedAutoScaleRange[0];
                     DateTime lMaxDate = lSavedAutoScaleRange[1];
@@ -1319,7 +1319,7 @@ namespace Proteus.Tools
             }
             else
             {
-                gHistogramRefreshType = HistogramRefreshType.DateRange;
+                gHistogramRefreshType = HistogramRefreshType.Manual;
                 DateTime lCurrentDate = PeriodizationEngineChartControlCollection.ActivePeriodizationEngineChartControl.PeriodizationDataDictionary.ActivePeriodizationData.PeriodizationEngine.Day_First;
                 if (gCurrDateTimeBarEditItem.EditValue != null)
                 {
@@ -1440,7 +1440,7 @@ namespace Proteus.Tools
                     lMaxDate = WorkScheduleDateRight;
                 }
                 else
-                    if (gHistogramRefreshType == HistogramRefreshType.AutoScale)
+                    if (gHistogramRefreshType == HistogramRefreshType.AutoZoom)
                     {
                         DateTime[] lDefaultAutoScaleRange = CalcAutoScaleRange(pPeriodizationEngineChartControl, gPFPVisibilityItems);
                         lMinDate = lDefaultAutoScaleRange[0];

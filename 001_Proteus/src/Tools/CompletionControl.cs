@@ -53,7 +53,7 @@ namespace Proteus.Tools
         /// e.g. "Title - Desc".
         /// </summary>
         private string gReportTitleFormatString = "{0} - {1}"; //{title} - {description} - {pds name}
-        private BlankColumnsAction gBlankColumnsAction = BlankColumnsAction.HideBlanksOutsideData;
+        private BlankColumnsAction gBlankColumnsAction = BlankColumnsAction.TrimBothEnds;
 
         public CompletionTable gCompletionTable;
         public PDSTableList gPDSTableList;
@@ -373,8 +373,8 @@ namespace Proteus.Tools
                         {
                             CompletionDataRow cdr = (CompletionDataRow)gCompletionGridView.GetDataRow(r);
                             CompletionCellData ccd = cdr.CompletionCellDataList[rowIndex];
-                            bool bDiagonal1 = (((int)ccd.CellDiagonals & (int)CellDiagonals.Diagonal1) != 0);
-                            bool bDiagonal2 = (((int)ccd.CellDiagonals & (int)CellDiagonals.Diagonal2) != 0);
+                            bool bDiagonal1 = (((int)ccd.CellDiagonals & (int)CellDiagonals.Up) != 0);
+                            bool bDiagonal2 = (((int)ccd.CellDiagonals & (int)CellDiagonals.Down) != 0);
                             if (String.IsNullOrEmpty(sDiagonalColor))
                             {
                                 diagonalColor = ColorHelper.ComplementaryColor(ccd.AppearanceObject.BackColor);
@@ -571,7 +571,7 @@ namespace Proteus.Tools
             // Any other action value hides nothing here.
             if (pBlankColumnAction == BlankColumnsAction.HideAll)
                 HideAllBlankColumns();
-            else if (pBlankColumnAction == BlankColumnsAction.HideBlanksOutsideData)
+            else if (pBlankColumnAction == BlankColumnsAction.TrimBothEnds)
             {
                 bool bSearchInLeadingSection = false;
                 bool bSearchInLastSection = false;
@@ -727,10 +727,10 @@ namespace Proteus.Tools
                     System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
                 e.Graphics.FillRectangle(brush, rect);
 
-                if ((((int)ccd.CellDiagonals) & (int)CellDiagonals.Diagonal1) != 0) //vertical"/"
+                if ((((int)ccd.CellDiagonals) & (int)CellDiagonals.Up) != 0) //vertical"/"
                     e.Graphics.DrawLine(pen, rect.X, rect.Y + rect.Height, rect.X + rect.Width, rect.Y);
 
-                if ((((int)ccd.CellDiagonals) & (int)CellDiagonals.Diagonal2) != 0) //vertical"\"
+                if ((((int)ccd.CellDiagonals) & (int)CellDiagonals.Down) != 0) //vertical"\"
                     e.Graphics.DrawLine(pen, rect.X, rect.Y, rect.X + rect.Width, rect.Y + rect.Height);
 
 

@@ -5,6 +5,7 @@ using System.Text;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using DevExpress.XtraCharts;
+using FillMode = DevExpress.XtraCharts.FillMode;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -17,12 +18,12 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting;
 
-using BRAVEBEX.Windows.Forms;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Data;
 using BRAVEBEX.Proteus.Configuration.Data;
 using Proteus.Data;
+using TimeUnits = Proteus.Data.TimeUnits;
 
 namespace Proteus.Tools {
 	/// <summary>

@@ -30,17 +30,12 @@ using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Data.Data;
 using Garlevan.Reporting.Designer;
 using Proteus;
-using BRAVEBEX.Licensing.ProteusReports;
 using Proteus.Data;
 using BRAVEBEX.Proteus.Configuration.Layout;
 using Proteus.Reporting;
-using BRAVEBEX.Proteus.Tools;
 using BRAVEBEX.Proteus.Configuration.Storage;
-using BRAVEBEX.Proteus.Configuration.Dbase;
 using BRAVEBEX.Proteus.Evaluator;
 using BRAVEBEX.QA;
-using QS.Module;
-using BRAVEBEX.Proteus.Windows.ProteusRepository;
 
 namespace Proteus.Tools
 {

@@ -18,7 +18,6 @@ using BRAVEBEX.Proteus.Configuration.Data;
 using Proteus.Data;
 using BRAVEBEX.Proteus.Util;
 using Proteus.Util;
-using Proteus.Crystal;
 
 using CollectionBase = System.Collections.CollectionBase;
 using Stream = System.IO.Stream;
@@ -28,6 +27,7 @@ using Debug = System.Diagnostics.Debug;
 using GanttSeriesView = DevExpress.XtraCharts.GanttSeriesView;
 using GridView = DevExpress.XtraGrid.Views.Grid.GridView;
 using LayoutView = DevExpress.XtraGrid.Views.Layout.LayoutView;
+using GeneralUtil = BRAVEBEX.Proteus.Util.GeneralUtil;
 
 
 namespace Proteus.Tools

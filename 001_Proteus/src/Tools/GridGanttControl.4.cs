@@ -753,6 +753,7 @@ namespace Proteus.Tools
                         PDSTableRowValueChanged(this, new PDSTableRowValueChangedEventArgs(vGanttDataRow.PDSTableRow));
                         List<object> vList = new List<object>();
                         vList.Add(vGanttDataRow.RowID);
+                        GetRelatedTasksFromTask(vGanttDataRow.PDSTableRow.GetPDSTable, vList, gCalendars);
                     }
                 }
 

@@ -9,10 +9,8 @@ using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.Proteus.Data;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
-using BRAVEBEX.Proteus.Control;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Proteus.Data.Util;
-using BRAVEBEX.Proteus.Interfaces;
 
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
@@ -31,13 +29,10 @@ using DevExpress.XtraPivotGrid.Native;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraSpellChecker;
-using BRAVEBEX.Dashboards.Properties;
-using BRAVEBEX.Dashboards.Tools;
 using BRAVEBEX.Licensing;
 using BRAVEBEX.Proteus.Data;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.Windows;
-using BRAVEBEX.Windows.Util;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraSpellChecker.Native;
@@ -47,9 +42,9 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraBars.Localization;
 using DevExpress.XtraGrid.Localization;
 using DevExpress.XtraEditors.ViewInfo;
-using BRAVEBEX.Proteus.Tools;
 using Proteus.Data;
 using Proteus.Util;
+using GeneralUtil = BRAVEBEX.Proteus.Util.GeneralUtil;
 
 namespace Proteus.Tools
 {

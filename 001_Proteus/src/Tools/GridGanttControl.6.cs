@@ -6,9 +6,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Proteus.Data;
 using Proteus.Reporting;
 using Proteus.Util;
-using Proteus.Util.Collections;
 using Garlevan.Reporting.Designer;
-using Garlevan.Reporting.Utils;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Configuration.Editors;
@@ -153,7 +151,7 @@ namespace Proteus.Tools
                                     gExpandAllDetails,
                                     gExpandGroups,
                                     pActiveFilterStringList,
-                                    pTitle, pFilter, forceRowHeightZoomFactor100: lExportGantt);
+                                    pTitle, pFilter, null, null, lExportGantt);
 
 
         else
@@ -214,7 +212,7 @@ namespace Proteus.Tools
                                 pExpandAllDetails,
                                 pExpandGroups,
                                 pActiveFilterStringList,
-                                pTitle, pFilter, forceRowHeightZoomFactor100: pForceRowHeightZoomFactor100);
+                                pTitle, pFilter, null, null, pForceRowHeightZoomFactor100);
     }
     /// <summary>
     /// Exports the layout of the Top-most grid together with the Gantt chart to a XtraReport.
@@ -470,7 +468,7 @@ namespace Proteus.Tools
                                                                     lValues.Skip(1).ToArray().First(),
                                                                     lValues.Skip(2).ToArray());
                 else
-                  lEditor = CreateControls.CreateRepositoryItemEditorControl(lColumn, lDef, lSortedIconImageList);
+                  lEditor = CreateControls.CreateRepositoryItemEditorControl(lColumn, lDef, lSortedIconImageList, null, null);
 
                 lColumn.ColumnEdit = lEditor;
               }

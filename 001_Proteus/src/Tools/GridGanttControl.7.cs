@@ -18,19 +18,15 @@ using DevExpress.Spreadsheet;
 using DevExpress.Utils.Menu;
 using Proteus.Util;
 using Proteus.Data;
-using Proteus.TDBSchema;
 using BRAVEBEX.Proteus;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Configuration.Editors;
 using BRAVEBEX.Proteus.Data;
 using BRAVEBEX.Proteus.Data.Data;
-using BRAVEBEX.Proteus.Effort;
-using BRAVEBEX.Proteus.Gantt;
-using BRAVEBEX.Proteus.Reporting;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.QA;
 using DevExpress.Office.Utils;
-using Proteus.Tools.TaskVisualiser;
+using GeneralUtil = BRAVEBEX.Proteus.Util.GeneralUtil;
 
 namespace Proteus.Tools
 {
@@ -604,6 +600,7 @@ namespace Proteus.Tools
                 // The event is raised once for the whole batch, after every row has been written
                 // and while MultiPDSTableRowValueChanged is still true. It is raised even when no
                 // row qualified.
+                if (aRowIDs.Count > 0) GetRelatedTasksFromTask(((PDSGridInfo)pGridView.Tag).PDSTable, aRowIDs, gCalendars);
                 if (PDSTableRowValueChanged != null) { PDSTableRowValueChanged(this, new PDSTableRowValueChangedEventArgs(aList)); }
 
                 MultiPDSTableRowValueChanged = false;

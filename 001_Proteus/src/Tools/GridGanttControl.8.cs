@@ -7,9 +7,7 @@ using System.Linq;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraCharts;
-using BRAVEBEX.Windows.Chart;
 using BRAVEBEX.Evaluator;
-using Gantt;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -38,6 +36,7 @@ using Proteus.Data;
 using Proteus.Util;
 using DevExpress.XtraGrid.Export;
 using DevExpress.XtraGrid.Columns.Mediators;
+using GeneralUtil = BRAVEBEX.Proteus.Util.GeneralUtil;
 
 namespace Proteus.Tools
 {
@@ -45,12 +44,6 @@ namespace Proteus.Tools
 	{
 
 		#region Delegates/Events
-
-		/// <summary>
-		/// Event handler for processing the PDSValueChangedEvent
-		/// </summary>
-		/// <param name="pEventKind">The ids of the database and column</param>
-		public delegate void PDSTableRowValueChangedEventHandler(int pPdsTableIndex, int pColumnIndex, PDSRowValueChangedEventKind pEventKind);
 
 		/// <summary>
 		/// Fires immediately after a a PDSTable's value has been changed.
@@ -65,11 +58,6 @@ namespace Proteus.Tools
 
 		#region Fields
 
-		GanttChartControl gGanttChartControl;
-		Proteus.Data.GanttDataTable gGanttDataTable;
-		DateTime gWorkScheduleDateLeft, gWorkScheduleDateRight;
-		ConstantLine gConstLineWschLeft, gConstLineWschRight;
-		BarLargeButtonItem gCardViewBarButtonItem;
 
 		#endregion
 		#region Constructors

@@ -14,7 +14,7 @@ namespace Proteus.Tools {
             this.gXxtraTabPage1 = new DevExpress.XtraTab.XtraTabPage();
             this.cTabPivots = new DevExpress.XtraTab.XtraTabControl();
             this.cGanttPivotTabPage = new DevExpress.XtraTab.XtraTabPage();
-            this.gPivotChartControl = new Proteus.Tools.PivotChartControl();
+            this.gPivotChartControl = new Proteus.PivotChartControl();
             this.cTimeRangePanel = new DevExpress.XtraEditors.PanelControl();
             this.cTimelineRangeControl = new DevExpress.XtraEditors.RangeControl();
             this.cTimelineRangeClient = new BRAVEBEX.Proteus.Controls.TimelineRangeClient();

@@ -29,6 +29,7 @@ using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.Proteus.Data;
 using BRAVEBEX.Proteus.Data.Util;
+using GeneralUtil = BRAVEBEX.Proteus.Util.GeneralUtil;
 using BRAVEBEX.Proteus.Configuration.Storage;
 using Proteus.Reporting;
 using BRAVEBEX.QA;
@@ -888,7 +889,7 @@ namespace Proteus.Tools
 
                                 // A PeriodicOrCumulated PFP that does not generate the other value
                                 // has only one kind of series, so the other kind starts hidden.
-                                if (pfp.Type == PFPType.PeriodicOrCumulated)
+                                if (pfp.Type == PFPType.Calculated)
                                 {
                                     if (!pfp.GenerateTheOtherValue)
                                     {
@@ -1016,7 +1017,7 @@ namespace Proteus.Tools
                 if (pUseDateRangeFromLayout)
                 {
                     if (pHistogramLayout.HistogramRefreshType ==
-                        HistogramRefreshType.WhenAddingRemovingFieldsFiltersSelectPeriod)
+                        HistogramRefreshType.AutoZoom)
                     {
                         DateTime[] autoRange = CalcAutoScaleRange(histogramChartControl, pHistogramLayout.Items);
                         vMinDate = autoRange[0];
@@ -2231,7 +2232,7 @@ namespace Proteus.Tools
                                 // GenerateTheOtherValue false yields only the cumulated series.
                                 // Every other PFP type gets both a periodic and a cumulated
                                 // series.
-                                if (pfp.Type == PFPType.PeriodicOrCumulated)
+                                if (pfp.Type == PFPType.Calculated)
                                 {
                                     vCreatePeriodicSeries = !pfp.Cumulated;
                                     vCreateCumulatedSeries = pfp.Cumulated;
@@ -3117,7 +3118,7 @@ namespace Proteus.Tools
                     // Auto zoom applies when the date range does not come from the layout, or when
                     // the layout's refresh type asks for auto-scaling.
                     if (!pUseDateRangeFromLayout || pHistogramLayout.HistogramRefreshType ==
-                        HistogramRefreshType.WhenAddingRemovingFieldsFiltersSelectPeriod)
+                        HistogramRefreshType.AutoZoom)
                     {
                         ApplyAutoZoom(vJSPeriodizationEngineChartControl, pHistogramLayout.Items);
                     }
@@ -3145,7 +3146,7 @@ namespace Proteus.Tools
                 foreach (PeriodizationEngineChartControl vJSPeriodizationEngineChartControl in peCollection.Values)
                 {
                     if (!pUseDateRangeFromLayout || pHistogramLayout.HistogramRefreshType ==
-                        HistogramRefreshType.WhenAddingRemovingFieldsFiltersSelectPeriod)
+                        HistogramRefreshType.AutoZoom)
                     {
                         
                             ApplyAutoZoom(vJSPeriodizationEngineChartControl, pHistogramLayout.Items);

@@ -20,12 +20,11 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraCharts;
+using FillMode = DevExpress.XtraCharts.FillMode;
 
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Configuration;
-using BRAVEBEX.Proteus.Util.Excel;
-using BRAVEBEX.Proteus.ExceptionHandling;
 using BRAVEBEX.Windows;
 
 using BRAVEBEX.QA;
@@ -34,18 +33,10 @@ using Proteus.Reporting;
 using BRAVEBEX.Proteus.Data.Data;
 using Garlevan.Reporting.Designer;
 
-using Proteus.Tools.Windows;
 
-using BRAVEBEX.Proteus.Menu;
-using BRAVEBEX.Proteus.Security;
-using Proteus.Update;
-using Proteus.Util.HelpWiki;
 using Proteus.Data;
 
-using Proteus.Security;
 
-using Updaple_Core_XtraRichEdit_UI = Proteus.Tools.Windows.Updaple_Core_XtraRichEdit_UI;
-using Proteus.Tools.Windows.AutoCalc;
 
 namespace Proteus.Tools
 {

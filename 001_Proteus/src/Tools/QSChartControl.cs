@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using DevExpress.XtraCharts;
 using BRAVEBEX.Proteus.Configuration;
 using Proteus.Data;
+using TimeUnits = Proteus.Data.TimeUnits;
 using System.Drawing;
 using BRAVEBEX.Proteus.Data.Data;
-using BRAVEBEX.Proteus.Data.Queries;
 using BRAVEBEX.QA;
 using BRAVEBEX.Proteus.Util;
 

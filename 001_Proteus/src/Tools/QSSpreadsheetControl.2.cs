@@ -10,9 +10,7 @@ namespace Proteus.Tools
     using DevExpress.XtraPivotGrid;
     using DevExpress.XtraSpreadsheet;
     using BRAVEBEX.Proteus;
-    using BRAVEBEX.Proteus.Configuration.Xml.Connections;
     using BRAVEBEX.Proteus.Data;
-    using BRAVEBEX.Proteus.Reporting;
     using BRAVEBEX.Proteus.Util;
     using BRAVEBEX.QA;
     using BRAVEBEX.Windows;
@@ -136,7 +134,7 @@ namespace Proteus.Tools
                         }
                     }
 
-                    return CreateAndPopulateSheetsFromSQLArray(Configuration.Repository.Current.Connections.Find(lConnectionEntityId), pBookmark, lSQLQueries, lTableListPatterns, true, lMode);
+                    return CreateAndPopulateSheetsFromSQLArray(BRAVEBEX.Proteus.Configuration.Repository.Current.Connections.Find(lConnectionEntityId), pBookmark, lSQLQueries, lTableListPatterns, true, lMode);
 
                 } else
                 {

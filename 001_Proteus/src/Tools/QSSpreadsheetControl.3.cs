@@ -17,7 +17,6 @@ using DevExpress.XtraEditors;
 using DevExpress.Docs;
 using DevExpress.XtraSpellChecker;
 using DevExpress.Data;
-using Proteus.ActionExecute;
 using DevExpress.Spreadsheet;
 using DevExpress.Office.Utils;
 using DevExpress.XtraGrid.Views.Grid;

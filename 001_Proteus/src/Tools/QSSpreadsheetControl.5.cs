@@ -13,12 +13,10 @@ using DevExpress.XtraGrid;
 
 using BRAVEBEX.QA;
 using BRAVEBEX.Proteus.Evaluator;
-using BRAVEBEX.Tables.SysDataSet1TableAdapters;
 
 using BRAVEBEX.Windows.Utilities;
 using BRAVEBEX.Proteus.Util;
 using BRAVEBEX.Proteus.Data;
-using BRAVEBEX.Proteus.Data.DataTableAdapters;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Proteus.Configuration;
 

@@ -479,7 +479,7 @@ namespace Proteus.Tools
                                                     lAtLeastOneConditionWasApplied = true;
                                                 }
                                                 else
-                                                    lCellDiagonals = lCellDiagonals | (lFormattingGroup.Diagonal == "\\" ? BRAVEBEX.Proteus.Configuration.Data.CellDiagonals.RightUp : BRAVEBEX.Proteus.Configuration.Data.CellDiagonals.RightDown);
+                                                    lCellDiagonals = lCellDiagonals | (lFormattingGroup.Diagonal == "\\" ? BRAVEBEX.Proteus.Configuration.Data.CellDiagonals.Down : BRAVEBEX.Proteus.Configuration.Data.CellDiagonals.Up);
                                                 lFormattingGroups.Add(lFormattingGroup);
                                             }
                                         }

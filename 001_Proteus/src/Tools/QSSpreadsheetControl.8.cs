@@ -3,7 +3,6 @@ namespace Proteus.Tools
     using DevExpress.Spreadsheet;
     using DevExpress.XtraSpreadsheet;
     using BRAVEBEX.Proteus.Configuration;
-    using BRAVEBEX.Proteus.Data.Completion;
     using BRAVEBEX.Proteus.Data.Data;
     using BRAVEBEX.Proteus.Util;
     using BRAVEBEX.QA;
@@ -15,46 +14,6 @@ namespace Proteus.Tools
 
     public partial class QSSpreadsheetControl : DevExpress.XtraEditors.XtraUserControl
     {
-        private BRAVEBEX.Proteus.Data.Data.PDSTable gPDSTable = (BRAVEBEX.Proteus.Data.Data.PDSTable)null;
-        private string gEntityID = "";
-        private string gActionExpression = "";
-        private string gFileNameLoad = "";
-        private string gFileNameSave = "";
-        private bool gShowLoadMenu = true;
-        private bool gShowSaveMenu = true;
-        private string gMPPField_ValueFieldName = "";
-        private string gMPPValueFieldDataType = "string";
-        private Cell gCMDataULCell = (Cell)null;
-        private DevExpress.XtraGrid.Views.Grid.GridView gGridView;
-        private SpreadsheetControl cSpreadsheetControl;
-        private Proteus.Data.CompletionTable gCompletionTable = new Proteus.Data.CompletionTable(CompletionTableType.Undefined);
-        private bool gCompletionMatrixHasBeenGenerated = false;
-        private bool gMPPHasBeenInitialized = false;
-        private bool gGridHasBeenInitialized = false;
-        private Dictionary<int, object> gMPPRowIndexLookup;
-        private Dictionary<int, QSSpreadsheetControl.ColumnFieldInfo> gMPPColumnIndexLookup;
-        private int gMPPColumnKeyOffset;
-        private int gMPPLeftMostColIndex;
-        private Dictionary<int, DevExpress.XtraGrid.Columns.GridColumn> gGridColumnLookup = new Dictionary<int, DevExpress.XtraGrid.Columns.GridColumn>();
-        private Dictionary<int, int> gGridRowIndexLookup = new Dictionary<int, int>();
-        private System.ComponentModel.IContainer components = (System.ComponentModel.IContainer)null;
-
-        public SpreadsheetControl SpreadsheetControl
-        {
-            get
-            {
-                return this.cSpreadsheetControl;
-            }
-        }
-
-        public Worksheet Worksheet
-        {
-            get
-            {
-                return this.cSpreadsheetControl.Document.Worksheets.ActiveWorksheet;
-            }
-        }
-
         /// <summary>
         /// Use to change the value of a Bookmark cell in a spreadsheet
         /// </summary>

@@ -837,7 +837,7 @@ namespace Proteus.Tools
       SetGraphGridVerticalSplitPercent(pHistogramLayout.SplitChartVsDataGridSplitterPercent);
 
       // A refresh type of Fixed or lower leaves the current refresh type unchanged.
-      if (pHistogramLayout.SplitRefreshType > HistogramRefreshType.Fixed)
+      if (pHistogramLayout.SplitRefreshType > 0)
       {
         RefreshTypeBarEditItem.EditValue = pHistogramLayout.SplitRefreshType;
         gHistogramRefreshType = pHistogramLayout.SplitRefreshType;
@@ -989,7 +989,7 @@ namespace Proteus.Tools
         pSplitHistogramChartControl.CurrMaxDate = vWorkScheduleDateRight;
       }
 
-      else if (pHistogramLayout.SplitRefreshType == HistogramRefreshType.AutoScale)
+      else if (pHistogramLayout.SplitRefreshType == HistogramRefreshType.AutoZoom)
       {
         // AutoScale only updates the stored auto-scale bounds and leaves the chart's range
         // unchanged. MaxValue and MinValue mean no start or end was found, and those bounds are
@@ -1008,7 +1008,7 @@ namespace Proteus.Tools
         }
 
       }
-      else if (pHistogramLayout.SplitRefreshType == HistogramRefreshType.FollowDataset)
+      else if (pHistogramLayout.SplitRefreshType == HistogramRefreshType.EntireProject)
       {
         // FollowDataset keeps the range the chart was built with.
         return;

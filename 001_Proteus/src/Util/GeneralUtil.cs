@@ -19,7 +19,7 @@ namespace Proteus.Util
     /// <summary>
     /// All common utility functions are available here
     /// </summary>
-    public class GeneralUtil
+    public class GeneralUtil : BRAVEBEX.Proteus.Util.GeneralUtil
     {
     
         /// <summary>
@@ -138,25 +138,25 @@ namespace Proteus.Util
             int index = 0;
             QSComboItem item = new QSComboItem(); 
             item.Text = "No Action";
-            item.ItemData = BlankColumnsAction.No_Action;
+            item.ItemData = BlankColumnsAction.NoAction;
             pComboBox.Properties.Items.Add(item);
-            if (pStartUpValue == BlankColumnsAction.No_Action)
+            if (pStartUpValue == BlankColumnsAction.NoAction)
                 pComboBox.SelectedIndex = index;
             ++index;
 
             item = new QSComboItem();
             item.Text = "Trim Both Ends";
-            item.ItemData = BlankColumnsAction.Trim_Both_Ends;
+            item.ItemData = BlankColumnsAction.TrimBothEnds;
             pComboBox.Properties.Items.Add(item);
-            if (pStartUpValue == BlankColumnsAction.Trim_Both_Ends)
+            if (pStartUpValue == BlankColumnsAction.TrimBothEnds)
                 pComboBox.SelectedIndex = index;
             ++index;
 
             item = new QSComboItem();
             item.Text = "Hide All";
-            item.ItemData = BlankColumnsAction.Hide_All;
+            item.ItemData = BlankColumnsAction.HideAll;
             pComboBox.Properties.Items.Add(item);
-            if (pStartUpValue == BlankColumnsAction.Hide_All)
+            if (pStartUpValue == BlankColumnsAction.HideAll)
                 pComboBox.SelectedIndex = index;
         }
 
@@ -212,7 +212,7 @@ namespace Proteus.Util
             {
                 // Only field-name entries not hidden from the UI are offered. The first one
                 // offered is returned, or null if none qualifies.
-                if (ppfp.Type == PFPType.PFPFieldName && ppfp.HideFromUI == false)
+                if (ppfp.Type == PFPType.Field && ppfp.HideFromUI == false)
                 {
                     if (pfp == null)
                         pfp = ppfp;
@@ -352,7 +352,7 @@ namespace Proteus.Util
                     pErrorOccurred = true;
                     return pStartDate; 
                 }
-                rtn = pCalendar.FindDateXWorkdaysFromDateY(rtn, pOffsetWorkDays);
+                rtn = pOffsetWorkDays < 0 ? pCalendar.GetStartDateXWorkDaysFromDateY(rtn, 1 - pOffsetWorkDays) : pCalendar.FindDateXWorkdaysFromDateY(rtn, pOffsetWorkDays);
                 return rtn;
             }
             catch

@@ -21,7 +21,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
-using BRAVEBEX.Proteus.Util.Data;
 using BRAVEBEX.QA;
 using Proteus.Data;
 
@@ -444,7 +443,7 @@ namespace Proteus.Util
 
                     if (histRow.IsCumulated)
                     {
-                        if (histRow.SeriesData.PFP.LineType == PFPLineType.HorizontalLineGraph)
+                        if (histRow.SeriesData.PFP.LineType == PFPLineType.Line)
                         {
                             ChartHeaders = "L";
                             LC += 2;

@@ -69,6 +69,8 @@ namespace DevExpress.XtraGrid
         public ToolTipController ToolTipController { get; set; }
         public bool UseEmbeddedNavigator { get; set; }
         public ControlNavigator EmbeddedNavigator => embeddedNavigator ?? (embeddedNavigator = new ControlNavigator());
+        // The embedded navigator lives outside the control tree, so it goes with the grid.
+        protected override void Dispose(bool disposing) { if (disposing) embeddedNavigator?.Dispose(); base.Dispose(disposing); }
         ControlNavigator embeddedNavigator;
         public bool ShowOnlyPredefinedDetails { get; set; }
         public bool IsLoading { get; private set; }

@@ -31,6 +31,12 @@ namespace DevExpress.XtraLayout
             AutoScroll = true;
             Root = new LayoutControlGroup { Name = "Root", GroupBordersVisible = false, TextVisible = false };
         }
+        // The controls of items never placed are not among Controls: they go with the layout.
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) foreach (var i in Items.OfType<LayoutControlItem>()) if (i.Control != null && i.Control.Parent != this) i.Control.Dispose();
+            base.Dispose(disposing);
+        }
         public LayoutControlGroup Root { get => root; set { root = value; if (value != null) value.Owner = this; Changed(); } }
         public HiddenItemsCollection HiddenItems { get; }
         public IComparer HiddenItemsSortComparer { get; set; }

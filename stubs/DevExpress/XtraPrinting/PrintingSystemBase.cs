@@ -213,7 +213,8 @@ namespace DevExpress.XtraPrinting
                     int y = 0;
                     foreach (var b in bitmaps) { g.DrawImage(b, 0, y, b.Width, b.Height); y += b.Height; b.Dispose(); }
                 }
-                all.Save(filePath, options.Format);
+                // Through a managed stream, so the path is resolved as the other exports resolve theirs.
+                using (var s = File.Create(filePath)) all.Save(s, options.Format);
             }
         }
         // Pages from a range such as "1", "2-4" or "1,3"; an empty range selects all pages.

@@ -324,6 +324,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 selected.Clear();
                 if (IsValidRowHandle(value)) selected.Add(value);
                 GridControl?.SyncFocus(this);
+                // A grid over a binding source moves its current row along (the bound editors follow).
+                if (DataSource is ICurrencyManagerProvider cmp && cmp.CurrencyManager != null && IsValidRowHandle(value) && ListIndex(value) >= 0) cmp.CurrencyManager.Position = ListIndex(value);
                 FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(old, value));
                 FocusedRowObjectChanged?.Invoke(this, new FocusedRowObjectChangedEventArgs(value, GetRow(value)));
                 SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, value));
@@ -465,7 +467,7 @@ namespace DevExpress.XtraGrid.Views.Base
             Prop(root, "ActiveFilterString", ActiveFilterString);
             Prop(root, "ActiveFilterEnabled", ActiveFilterEnabled);
             Prop(root, "ViewCaption", ViewCaption);
-            var w = XmlWriter.Create(stream, new XmlWriterSettings { Indent = true, CloseOutput = false });
+            var w = XmlWriter.Create(stream, new XmlWriterSettings { Indent = true, CloseOutput = false, OmitXmlDeclaration = true }); // no declaration: layouts are embedded in larger documents
             doc.Save(w); w.Flush();
         }
 

@@ -1,0 +1,486 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BRAVEBEX.Proteus.Configuration;
+using BRAVEBEX.Proteus.Configuration.Data;
+using BRAVEBEX.Proteus.Configuration.Editors;
+using BRAVEBEX.Proteus.Configuration.Layout;
+using BRAVEBEX.Proteus.Configuration.Security;
+using BRAVEBEX.Proteus.Data.Data;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraCharts;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Menu;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using Proteus.Tools;
+using Xunit;
+using static Proteus.Tests.TestSupport;
+
+namespace Proteus.Tests
+{
+    /// <summary>
+    /// 001 grid and Gantt tools: the grid + Gantt view of a workspace of Tasks (with their Items and
+    /// the task Links) loaded from XML files, its time scale, bar drags, Move X Days, the grid's
+    /// context menu, parent filters, network analysis of linked tasks, and the layouts' object tree.
+    /// Modal dialogs are answered by a timer (see Answer).
+    /// </summary>
+    public class GridGanttTests : RepositoryTests
+    {
+        Form gForm;
+        readonly List<IDisposable> gAnswerers = new List<IDisposable>();
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            foreach (IDisposable lAnswerer in gAnswerers) lAnswerer.Dispose();
+        }
+
+        /// <summary>
+        /// Tasks T1 (Mon 1 - Wed 10 Jan 2024, late), T2 (15 - 26 Jan) and T3 (11 - 12 Jan, late); T3 follows
+        /// T1 and T2 follows T3 (Links). Items I1, I2 belong to T1 and I3 to T2. The user is a planner, who
+        /// may move the Gantt bars of Tasks and Items. Weekends are non-working.
+        /// </summary>
+        MainDataSet LoadWorkspace()
+        {
+            NewRepository();
+            gRepository.AccessControl.Authenticate("user", "");
+            Group lPlanners = new Group { Name = "Planners" };
+            lPlanners.Members.Add(gRepository.AccessControl.CurrentUser);
+            gRepository.AccessControl.Groups.Add(lPlanners);
+
+            DataTable lTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double), "Status", typeof(string));
+            lTasks.Rows.Add("T1", "Design", D, D.AddDays(9), 50.0, "Late");
+            lTasks.Rows.Add("T2", "Build", D.AddDays(14), D.AddDays(25), 0.0, "Open");
+            lTasks.Rows.Add("T3", "Test", D.AddDays(10), D.AddDays(11), 0.0, "Late");
+            DataTable lItems = NewTable("Items", "ItemID", typeof(string), "TaskID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime));
+            lItems.Rows.Add("I1", "T1", "Sketch", D, D.AddDays(2));
+            lItems.Rows.Add("I2", "T1", "Review", D.AddDays(3), D.AddDays(4));
+            lItems.Rows.Add("I3", "T2", "Frame", D.AddDays(16), D.AddDays(17));
+            DataTable lLinks = NewTable("Links", "LinkID", typeof(string), "TaskID", typeof(string), "Pred", typeof(string), "Succ", typeof(string), "Lag", typeof(int), "Type", typeof(string));
+            lLinks.Rows.Add("L1", "T1", "T1", "T3", 0, "FS");
+            lLinks.Rows.Add("L2", "T3", "T3", "T2", 0, "FS");
+            AddXmlSource(lTasks);
+            AddXmlSource(lItems);
+            AddXmlSource(lLinks);
+
+            string[] lPlannerGroup = { "Planners" };
+            NewWorkspace();
+            gWorkspace.DataSets.Add(new ProteusDataSet { Index = 0, Caption = "Tasks", DataSourceID = "dsTasks", ColumnUniqueID = "ID", ColumnDescription = "Name", ColumnStart = "Start", ColumnFinish = "Finish", ColumnProgress = "Progress", DefaultColor = "Blue", AllowGanttUpdateGroups = lPlannerGroup });
+            gWorkspace.DataSets.Add(new ProteusDataSet { Index = 1, ParentIndex = 0, Caption = "Items", DataSourceID = "dsItems", ColumnUniqueID = "ItemID", ColumnParentID = "TaskID", ColumnDescription = "Name", ColumnStart = "Start", ColumnFinish = "Finish", DefaultColor = "Green", AllowGanttUpdateGroups = lPlannerGroup });
+            gWorkspace.DataSets.Add(new ProteusDataSet { Index = 2, ParentIndex = 0, Caption = "Links", DataSourceID = "dsLinks", ColumnUniqueID = "LinkID", ColumnParentID = "TaskID", IsLinkData = true, ColumnPredecessor = "Pred", ColumnSuccessor = "Succ", ColumnLag = "Lag", ColumnLinkType = "Type", DefaultColor = "Red" });
+
+            // Saved to the repository and opened from it, as a workspace is opened.
+            gStorage.SaveWorkspace(gWorkspace, null);
+            gWorkspace = gStorage.LoadWorkspace(gStorage.GetWorkspaceList().Single(w => w.Name == "Plan").Key);
+            return Load(gWorkspace);
+        }
+
+        /// <summary>The grid + Gantt tool on a shown window, set up as the main form does it.</summary>
+        GridGanttControl Open(MainDataSet pData)
+        {
+            new QSImageCollection().LoadImages(gRepository.Storage);
+            GridGanttControl lControl = new GridGanttControl { Dock = DockStyle.Fill };
+            gForm = new Form { Width = 1400, Height = 700 };
+            gForm.Controls.Add(lControl);
+            gForm.Show();
+            lControl.Init(true, pData.PDSTableList, gWorkspace, "user", null, new DevExpress.XtraBars.BarLargeButtonItem(), pData.Calendars, true, "");
+            lControl.Initialize(null);
+            Pump();
+            Assert.True(lControl.CreateGanttSeries(false) > 0);
+            return lControl;
+        }
+
+        static void Pump()
+        {
+            DateTime lUntil = DateTime.Now.AddMilliseconds(150);
+            while (DateTime.Now < lUntil) { Application.DoEvents(); System.Threading.Thread.Sleep(5); }
+        }
+
+        static T Find<T>(Control pParent) where T : Control { return Descendants(pParent).OfType<T>().FirstOrDefault(); }
+
+        /// <summary>Answers the next modal window of type T with pAnswer.</summary>
+        void Answer<T>(Action<T> pAnswer) where T : Form { gAnswerers.Add(new Answerer<T>(pAnswer)); }
+
+        /// <summary>Answers every modal window titled pTitle that opens from now on (message boxes of the code), counting them.</summary>
+        List<string> AnswerAll(string pTitle, DialogResult pResult)
+        {
+            List<string> lSeen = new List<string>();
+            gAnswerers.Add(new Answerer<Form>(f => { lSeen.Add(f.Text); f.DialogResult = pResult; }, f => f.Modal && f.Text.StartsWith(pTitle), true));
+            return lSeen;
+        }
+
+        /// <summary>The context menu the grid shows for a right click on pColumn's header (null: on a row).</summary>
+        static GridViewMenu ShowMenu(GridView pView, GridColumn pColumn)
+        {
+            GridViewMenu lMenu = pColumn != null ? new GridViewColumnMenu(pView) { Column = pColumn } : new GridViewMenu(pView);
+            GridHitInfo lHitInfo = new GridHitInfo { View = pView, Column = pColumn, HitTest = pColumn != null ? GridHitTest.Column : GridHitTest.Row, RowHandle = pColumn != null ? DevExpress.XtraGrid.GridControl.InvalidRowHandle : 0 };
+            var lHandlers = Field<PopupMenuShowingEventHandler>(pView, "PopupMenuShowing");
+            lHandlers(pView, new PopupMenuShowingEventArgs(pColumn != null ? GridMenuType.Column : GridMenuType.Row, lMenu, lHitInfo));
+            return lMenu;
+        }
+
+        static void Click(GridViewMenu pMenu, string pCaption)
+        {
+            DXMenuItem lItem = pMenu.Items.FirstOrDefault(i => i.Caption.StartsWith(pCaption));
+            Assert.True(lItem != null, "menu item " + pCaption);
+            lItem.OnClick();
+        }
+
+        static GanttChartControl Chart(GridGanttControl pControl) { return Find<GanttChartControl>(pControl); }
+
+        [Fact]
+        public void GridGanttShowsEachTableInATabWithItsGanttBarsAndTimeScale()
+        {
+            MainDataSet lData = LoadWorkspace();
+            GridGanttControl lControl = Open(lData);
+
+            // The data layer gives the child tables' orphans a parent row each (Orphan_Items, Orphan_Links).
+            Assert.Equal(new[] { "Tasks (5 of 5)", "Items (3 of 3)", "Links (2 of 2)" }, lControl.XtraTabControl1.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text).ToArray());
+            PDSGridControl lTasks = lControl.GetPDSGridControl(0);
+            Assert.Equal("Tasks", lTasks.PDSTable.Name);
+            Assert.Equal(5, lTasks.GridView.RowCount);
+
+            // One planned bar per task of the shown tab, from Start to Finish.
+            GanttChartControl lChart = Chart(lControl);
+            Series lPlanned = lChart.Series.Cast<Series>().First(s => s.Name == "Planned");
+            Proteus.Data.GanttDataTable lBars = (Proteus.Data.GanttDataTable)lPlanned.DataSource;
+            var lTaskBars = lBars.Rows.Cast<Proteus.Data.GanttDataRow>().Where(r => r.PDSTableRow != null && r.PDSTableRow.GetPDSTable.Name == "Tasks" && r.RowID.ToString().StartsWith("T")).ToList();
+            Assert.Equal(3, lTaskBars.Count);
+            Proteus.Data.GanttDataRow lT1 = lTaskBars.First(r => r.RowID.Equals("T1"));
+            Assert.Equal(D, lT1.Start);
+            Assert.Equal(D.AddDays(9), lT1.Finish);
+
+            // The time scale spans the project, with header rows of time units.
+            Assert.True(lChart.MinDate <= D && lChart.MaxDate >= D.AddDays(25));
+            Assert.NotNull(lChart.TimeUnit);
+            Assert.True(lChart.TimeUnits.Count > 0);
+        }
+
+        [Fact]
+        public void TimeScaleDialogChangesTheGanttTimeScale()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            GanttChartControl lChart = Chart(lControl);
+
+            // A right click on the chart opens the time scale dialog; the first row becomes years.
+            Answer<DialogGanttTimeScale>(d =>
+            {
+                Field<LookUpEdit>(d, "cTimeUnit_Row1").EditValue = "yyyy";
+                Field<Button>(d, "gOKButton").PerformClick();
+                d.DialogResult = DialogResult.OK;
+            });
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lChart, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) });
+
+            Assert.Equal("yyyy", lChart.TimeUnitDefinitions[0].DateFormat);
+            Assert.Equal(DateTimeMeasureUnit.Year, lChart.TimeUnitDefinitions[0].MeasurementUnit);
+        }
+    
+
+        /// <summary>Presses on a bar of pRow at pFrom and drags it to pTo, as the mouse does.</summary>
+        static void DragBar(GanttChartControl pChart, Proteus.Data.GanttDataRow pRow, DateTime pFrom, DateTime pTo)
+        {
+            GanttDiagram lDiagram = (GanttDiagram)pChart.Diagram;
+            System.Drawing.Point lFrom = lDiagram.DiagramToPoint(pRow.ID - 1, pFrom).Point;
+            System.Drawing.Point lTo = lDiagram.DiagramToPoint(pRow.ID - 1, pTo).Point;
+            MethodInfo lOn(string pName) => typeof(Control).GetMethod(pName, BindingFlags.NonPublic | BindingFlags.Instance);
+            lOn("OnMouseDown").Invoke(pChart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, lFrom.X, lFrom.Y, 0) });
+            lOn("OnMouseMove").Invoke(pChart, new object[] { new MouseEventArgs(MouseButtons.Left, 0, lTo.X, lTo.Y, 0) });
+            lOn("OnMouseUp").Invoke(pChart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, lTo.X, lTo.Y, 0) });
+        }
+
+        static Proteus.Data.GanttDataRow Bar(GridGanttControl pControl, string pID)
+        {
+            Series lPlanned = Chart(pControl).Series.Cast<Series>().First(s => s.Name == "Planned");
+            return ((Proteus.Data.GanttDataTable)lPlanned.DataSource).Rows.Cast<Proteus.Data.GanttDataRow>().First(r => pID.Equals(r.RowID));
+        }
+
+        static int Handle(GridView pView, string pID)
+        {
+            for (int i = 0; i < pView.RowCount; i++)
+            {
+                int lHandle = pView.GetVisibleRowHandle(i);
+                if (pID.Equals(pView.GetDataRow(lHandle)[0])) return lHandle;
+            }
+            return -1;
+        }
+
+        [Fact]
+        public void DraggingAGanttBarMovesItsStartAndFinishAndTheGridRowShowsIt()
+        {
+            MainDataSet lData = LoadWorkspace();
+            GridGanttControl lControl = Open(lData);
+            List<PDSTableRow> lChanged = new List<PDSTableRow>();
+            lControl.PDSTableRowValueChanged += (s, e) => lChanged.AddRange(e.PDSTableRowList);
+
+            // T2 (15 - 26 Jan) grabbed in its middle and dragged two days later (linked tasks are left alone).
+            AnswerAll("Do you wish to update linked", DialogResult.Cancel);
+            DragBar(Chart(lControl), Bar(lControl, "T2"), D.AddDays(20), D.AddDays(22));
+
+            PDSTableRow lT2 = Row(lData, "Tasks", "T2");
+            Assert.Equal(D.AddDays(16), lT2.Start);
+            Assert.Equal(D.AddDays(27), lT2.Finish);
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+            Assert.Equal(D.AddDays(16), lGrid.GetRowCellValue(Handle(lGrid, "T2"), "Start"));
+            Assert.Equal(D.AddDays(16), Bar(lControl, "T2").Start);
+            Assert.Same(lT2, lChanged.Single());
+        }
+
+        [Fact]
+        public void MoveXDaysFromTheGridMenuMovesTheSelectedRowsByWorkingDays()
+        {
+            MainDataSet lData = LoadWorkspace();
+            GridGanttControl lControl = Open(lData);
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+            lGrid.SelectRow(Handle(lGrid, "T2"));
+
+            Answer<DialogMoveXDays>(d => { d.MoveXDaysSpinEdit.EditValue = 3; d.DialogResult = DialogResult.OK; });
+            AnswerAll("Do you wish to update linked", DialogResult.Cancel);
+            Click(ShowMenu(lGrid, null), "Move X Days");
+
+            // Mon 15 Jan + 3 working days is Thu 18 Jan; the finish (Fri 26) moves by as many: Wed 31.
+            PDSTableRow lT2 = Row(lData, "Tasks", "T2");
+            Assert.Equal(D.AddDays(17), lT2.Start);
+            Assert.Equal(D.AddDays(30), lT2.Finish);
+            Assert.Equal(D.AddDays(17), lGrid.GetRowCellValue(Handle(lGrid, "T2"), "Start"));
+            Assert.Equal(D, Row(lData, "Tasks", "T1").Start);
+        }
+
+        [Fact]
+        public void DraggingALinkedTaskOffersToMoveItsSuccessorsByNetworkAnalysis()
+        {
+            MainDataSet lData = LoadWorkspace();
+            GridGanttControl lControl = Open(lData);
+            lControl.PDSTableRowValueChanged += (s, e) => { };
+
+            // T1 (1 - 10 Jan) dragged three days later: T3 (11 - 12 Jan) follows it, T2 follows T3.
+            List<string> lAsked = AnswerAll("Do you wish to update linked Tasks", DialogResult.OK);
+            DragBar(Chart(lControl), Bar(lControl, "T1"), D.AddDays(4), D.AddDays(7));
+
+            Assert.Equal(D.AddDays(12), Row(lData, "Tasks", "T1").Finish);
+            Assert.Single(lAsked);
+            Assert.Equal(D.AddDays(14), Row(lData, "Tasks", "T3").Start);
+            Assert.Equal(D.AddDays(16), Row(lData, "Tasks", "T2").Start);
+        }
+
+        [Fact]
+        public void GridMenuEditsColumnsAndAddsAndRemovesUnboundColumns()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+            GridColumn lName = lGrid.Columns["Name"];
+
+            // Column properties: the property list edits the column; the chooser caption follows.
+            Answer<PropertyListForm>(f => { lName.Caption = "Task name"; f.Close(); });
+            Click(ShowMenu(lGrid, lName), "Properties");
+            Assert.Equal("Task name [Name]", lName.CustomizationCaption);
+
+            // Add unbound column: a new column left of the clicked one, then its editor (cancelled).
+            Answer<Form>(f => f.DialogResult = DialogResult.Cancel);
+            Click(ShowMenu(lGrid, lName), "Add unbound column");
+            GridColumn lUnbound = lGrid.Columns["Unbound_1"];
+            Assert.NotNull(lUnbound);
+            Assert.Equal(DevExpress.Data.UnboundColumnType.Object, lUnbound.UnboundType);
+
+            Click(ShowMenu(lGrid, lUnbound), "Remove unbound column");
+            Assert.Null(lGrid.Columns["Unbound_1"]);
+        }
+
+        [Fact]
+        public void GridMenuCopiesValuesToAllRowsAndFiltersOnTheSelectedRows()
+        {
+            MainDataSet lData = LoadWorkspace();
+            GridGanttControl lControl = Open(lData);
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+
+            // Copy cell value to all rows: T1's status (Late) into every task.
+            GridViewMenu lMenu = new GridViewMenu(lGrid);
+            var lHandlers = Field<PopupMenuShowingEventHandler>(lGrid, "PopupMenuShowing");
+            lHandlers(lGrid, new PopupMenuShowingEventArgs(GridMenuType.Row, lMenu, new GridHitInfo { View = lGrid, Column = lGrid.Columns["Status"], HitTest = GridHitTest.RowCell, RowHandle = Handle(lGrid, "T1") }));
+            Click(lMenu, "Copy cell value to all rows");
+            Assert.Equal("Late", Row(lData, "Tasks", "T2")["Status"]);
+            Assert.Equal(DataRowState.Modified, Row(lData, "Tasks", "T2").RowState);
+
+            // Copy to all rows: the clipboard's text into the column.
+            Clipboard.SetText("Open");
+            Click(ShowMenu(lGrid, lGrid.Columns["Status"]), "Copy to all rows");
+            Assert.Equal("Open", Row(lData, "Tasks", "T1")["Status"]);
+
+            // 'Selected Only' filter (check box selection): only the selected rows stay, until removed.
+            // The filter compares the selected row handles with list rows, so the view is left unsorted here.
+            foreach (GridColumn lColumn in lGrid.Columns) lColumn.SortOrder = DevExpress.Data.ColumnSortOrder.None;
+            lGrid.ClearSelection();
+            lGrid.OptionsSelection.MultiSelectMode = GridMultiSelectMode.CheckBoxRowSelect;
+            lGrid.SelectRow(Handle(lGrid, "T1"));
+            lGrid.SelectRow(Handle(lGrid, "T3"));
+            Click(ShowMenu(lGrid, lGrid.Columns["Name"]), "Apply 'Selected Only' Filter");
+            Assert.Equal(new object[] { "T1", "T3" }, Enumerable.Range(0, lGrid.RowCount).Select(i => lGrid.GetDataRow(lGrid.GetVisibleRowHandle(i))[0]).ToArray());
+            Assert.Equal(2, lGrid.RowCount);
+            Click(ShowMenu(lGrid, lGrid.Columns["Name"]), "Remove 'Selected Only' Filter");
+            Assert.Equal(5, lGrid.RowCount);
+        }
+
+        [Fact]
+        public void GridMenuAlignsItemsToTheirTaskAndRestoresTheOriginalDates()
+        {
+            MainDataSet lData = LoadWorkspace();
+            GridGanttControl lControl = Open(lData);
+            lControl.XtraTabControl1.SelectedTabPageIndex = 1;
+            GridView lItems = lControl.GetPDSGridControl(1).GridView;
+            GridViewMenu lMenu = ShowMenu(lItems, null);
+            Assert.Contains(lMenu.Items, i => i.Caption == "Align with Parent Finish");
+
+            // I2 (Thu 4 - Fri 5 Jan) aligned to the start of its task T1 (Mon 1 Jan) keeps its two days.
+            lItems.SelectRow(Handle(lItems, "I2"));
+            Click(lMenu, "Align with Parent Start");
+            PDSTableRow lI2 = Row(lData, "Items", "I2");
+            Assert.Equal(D, lI2.Start);
+            Assert.Equal(D.AddDays(1), lI2.Finish);
+            Assert.Equal(D, lItems.GetRowCellValue(Handle(lItems, "I2"), "Start"));
+
+            // Aligned to T1's finish (Wed 10 Jan) it ends there.
+            Click(ShowMenu(lItems, null), "Align with Parent Finish");
+            Assert.Equal(D.AddDays(9), lI2.Finish);
+            Assert.Equal(D.AddDays(8), lI2.Start);
+
+            Click(ShowMenu(lItems, null), "Restore Original Dates");
+            Assert.Equal(D.AddDays(3), lI2.Start);
+            Assert.Equal(D.AddDays(4), lI2.Finish);
+            Assert.Equal(DataRowState.Unchanged, lI2.RowState);
+        }
+
+        [Fact]
+        public void GridMenuOffersLevelsOfDetailTablesAndExportsToAnExcelFile()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+            GridViewMenu lMenu = ShowMenu(lGrid, null);
+            Assert.Contains(lMenu.Items, i => i.Caption == "Expand All Level 2 (Items,Links)");
+            Click(lMenu, "Expand All Level 2");
+            Click(lMenu, "Collapse All Level 2");
+
+            // Export to Excel writes the grid's rows to a temp xlsx, then asks the desktop to open it (here
+            // there is no application for it: its message box is answered).
+            DateTime lBefore = DateTime.Now.AddSeconds(-1);
+            AnswerAll("", DialogResult.OK);
+            Click(lMenu, "Export to Excel");
+            string lFile = Directory.GetFiles(Path.GetTempPath(), "Proteus_GridExport_*.xlsx").Select(f => new FileInfo(f)).Where(f => f.LastWriteTime >= lBefore).OrderBy(f => f.LastWriteTime).Last().FullName;
+            using (var lDocument = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(lFile, false))
+            {
+                var lStrings = lDocument.WorkbookPart.SharedStringTablePart?.SharedStringTable.Elements<DocumentFormat.OpenXml.Spreadsheet.SharedStringItem>().Select(i => i.InnerText).ToList();
+                List<string> lCells = lDocument.WorkbookPart.WorksheetParts.First().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Cell>()
+                    .Select(c => c.DataType != null && c.DataType.Value == DocumentFormat.OpenXml.Spreadsheet.CellValues.SharedString ? lStrings[int.Parse(c.InnerText)] : c.InnerText).ToList();
+                Assert.Contains("Design", lCells);
+                Assert.Contains("Build", lCells);
+            }
+            File.Delete(lFile);
+        }
+
+        [Fact]
+        public void AFilterOnTheTasksFiltersTheTabsOfTheirItemsAndLinks()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            List<ActiveFilterStringList> lRaised = new List<ActiveFilterStringList>();
+            lControl.FilterEvent += (s, e) => lRaised.Add(((FilterEventArgs)e).ActiveFilterStrings);
+
+            lControl.GetPDSGridControl(0).GridView.ActiveFilterString = "[Status] = 'Open'";
+
+            // Only T2 is open: one of the three items and none of the links remain.
+            Assert.Equal(new[] { "Tasks (1 of 5)", "Items (1 of 3)", "Links (0 of 2)" }, lControl.XtraTabControl1.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text).ToArray());
+            GridView lItems = lControl.GetPDSGridControl(1).GridView;
+            Assert.Equal(1, lItems.RowCount);
+            Assert.Equal("I3", lItems.GetDataRow(lItems.GetVisibleRowHandle(0))["ItemID"]);
+            Assert.Single(lRaised);
+        }
+
+        [Fact]
+        public void ObjectTreeListsTheWorkspacesGridLayouts()
+        {
+            LoadWorkspace();
+            gRepository.Storage.SaveGridLayout(gWorkspace, new GridLayout { PrimKey = Guid.NewGuid(), Caption = "Weekly", Path = "Planning", Public = true, CreatedBy = "user", Created = D });
+            gRepository.Storage.SaveGridLayout(gWorkspace, new GridLayout { PrimKey = Guid.NewGuid(), Caption = "Mine", Public = false, CreatedBy = "user", Created = D });
+            UserDataList lLayouts = new UserDataList();
+            lLayouts.AddRange(gRepository.Storage.GetGridLayouts(gWorkspace));
+
+            ObjectTree lTree = new ObjectTree();
+            gForm = new Form();
+            gForm.Controls.Add(lTree);
+            gForm.Show();
+            lTree.Init(FolderType.GridLayout, lLayouts, DefaultLayoutSource.LastModified, 2, 1, "user", false, "");
+
+            DevExpress.XtraTreeList.TreeList lList = Find<DevExpress.XtraTreeList.TreeList>(lTree);
+            List<string> lNames = ((IEnumerable<FolderHierarchyData>)lList.DataSource).Select(f => f.Name).ToList();
+            Assert.Contains("Weekly", lNames);
+            Assert.Contains("Mine", lNames);
+        }
+
+        [Fact]
+        public void GanttRowHeightOfAGridIsAtLeast20PixelsAndMinusOneMeans25()
+        {
+            PDSGridControl lGrid = new PDSGridControl();
+            lGrid.GanttGridRowHeight = -1;
+            Assert.Equal(25, lGrid.GanttGridRowHeight);
+            lGrid.GanttGridRowHeight = 18;
+            Assert.Equal(22, lGrid.GanttGridRowHeight);
+            lGrid.GanttGridRowHeight = 20;
+            Assert.Equal(20, lGrid.GanttGridRowHeight);
+        }
+
+        [Fact]
+        public void ATabWhoseFilterFailsShowsQuestionMarksForItsFilteredCount()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            lControl.ActiveFilterStrings.SetActiveFilterString("[NoSuchColumn] = 1", 0);
+            lControl.SetTabCaptions();
+            Assert.Equal("Items (?? of 3)", lControl.XtraTabControl1.TabPages[1].Text);
+        }
+
+        [Fact]
+        public void AMasterRowWithoutChildRowsCannotExpand()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            FilterGridView lGrid = (FilterGridView)lControl.GetPDSGridControl(0).GridView;
+            Assert.False(lGrid.IsMasterRowEmpty(Handle(lGrid, "T1")));
+            Assert.True(lGrid.IsMasterRowEmpty(Handle(lGrid, "Orphan_Items")));
+        }
+
+        [Fact]
+        public void ColumnChooserListsHiddenColumnsByPrefixAndColumnKind()
+        {
+            MainDataSet lData = LoadWorkspace();
+            PDSTable lTasks = lData.PDSTableList.GetPDSTableByName("Tasks");
+            QSGridControlData lGridControl = new QSGridControlData { DataSource = lTasks.DefaultView };
+            gForm = new Form();
+            gForm.Controls.Add(lGridControl);
+            gForm.Show();
+            QSGridViewData lView = (QSGridViewData)lGridControl.MainView;
+            lView.Columns["Status"].Visible = false;
+            lView.Columns["Name"].Visible = false;
+            lView.Columns["_ProgressDate"].Visible = false;
+            lView.ShowCustomization();
+            MyCustomizationFormData lChooser = (MyCustomizationFormData)lView.CustomizationForm;
+
+            Assert.Equal("Grid: Column Chooser", lChooser.Text);
+            Assert.True(lChooser.ShouldColumnBeVisible(lView.Columns["Status"], "Status"));
+            Assert.False(lChooser.ShouldColumnBeVisible(lView.Columns["Start"], "Start"));      // shown in the grid already
+            Assert.False(lChooser.ShouldColumnBeVisible(lView.Columns["Status"], "§Status"));
+            lChooser.Pattern = "na";
+            Assert.True(lChooser.ShouldColumnBeVisible(lView.Columns["Name"], "Name"));
+            Assert.False(lChooser.ShouldColumnBeVisible(lView.Columns["Status"], "Status"));
+            lChooser.Pattern = "";
+
+            // Only the SQL columns' kind checked: the internal _ProgressDate column leaves the list.
+            ColumnDataTypeCheckedComboBoxEdit lKinds = Find<ColumnDataTypeCheckedComboBoxEdit>(lChooser);
+            Assert.True(lChooser.ShouldColumnBeVisible(lView.Columns["_ProgressDate"], "_ProgressDate"));
+            lKinds.SetColumnDataTypeCheckedList("SQL");
+            Assert.Equal("SQL", lKinds.GetColumnDataTypeCheckedList());
+            Assert.False(lChooser.ShouldColumnBeVisible(lView.Columns["_ProgressDate"], "_ProgressDate"));
+            Assert.True(lChooser.ShouldColumnBeVisible(lView.Columns["Status"], "Status"));
+        }
+    }
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BRAVEBEX.Licensing;
+using BRAVEBEX.Licensing.QafLicenseService;
+using BRAVEBEX.Proteus;
+using BRAVEBEX.Proteus.Configuration;
+using BRAVEBEX.Proteus.Configuration.Data;
+using BRAVEBEX.Proteus.Data.Data;
+using BRAVEBEX.Windows;
+using DevExpress.XtraBars.Docking;
+using DevExpress.XtraGrid;
+using Proteus.Tools;
+using Xunit;
+using static Proteus.Tests.TestSupport;
+using License = BRAVEBEX.Licensing.License;
+
+namespace Proteus.Tests
+{
+    /// <summary>
+    /// 001 start: the licence check, frmMain opening a workspace of a repository (made here, with an
+    /// XML data source) into a MainForm whose tools hold the workspace's rows, and data containers.
+    /// </summary>
+    public class MainFormTests : RepositoryTests
+    {
+        static LicenseToken Token(params string[] pNamesAndValues)
+        {
+            return new LicenseToken { IsValid = true, LicenseKey = "TEST", LicenseAttributes = Enumerable.Range(0, pNamesAndValues.Length / 2)
+                .Select(i => new LicenseAttribute { Name = pNamesAndValues[2 * i], Value = pNamesAndValues[2 * i + 1] }).ToArray() };
+        }
+
+        /// <summary>
+        /// A repository with one workspace "Plan": a Tasks data set read from an XML file, a data
+        /// layout and an alert on open tasks. Returns the workspace file.
+        /// </summary>
+        string PlanWorkspace()
+        {
+            NewRepository();
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double));
+            vTasks.Rows.Add("T1", "Design", D, D.AddDays(9), 100.0);
+            vTasks.Rows.Add("T2", "Build", D.AddDays(10), D.AddDays(30), 40.0);
+            vTasks.Rows.Add("T3", "Test", D.AddDays(20), D.AddDays(40), 0.0);
+            AddXmlSource(vTasks);
+            gStorage.SaveRepository(gRepository);
+
+            Workspace vWorkspace = NewWorkspace();
+            ProteusDataSet vDataSet = new ProteusDataSet { Index = 0, Caption = "Tasks", DataSourceID = "dsTasks", ColumnUniqueID = "ID", ColumnDescription = "Name", ColumnStart = "Start", ColumnFinish = "Finish", ColumnProgress = "Progress", DefaultColor = "Blue" };
+            vDataSet.AlertSettings.Add(new AlertSetting { EntityID = "open", Filter = "Progress < 100", SummaryType = AlertSummaryType.Count, ThresholdValue = "1", AlertMessage = "{0} open tasks" });
+            vWorkspace.DataSets.Add(vDataSet);
+            vWorkspace.ProteusDataLayouts.Add(new ProteusDataLayout { EntityID = "Card", Caption = "Task card" });
+            gStorage.SaveWorkspace(vWorkspace, null);
+            return gStorage.GetKey("Plan");
+        }
+
+        /// <summary>A frmMain started with pArgs, the login form answered with OK; the MainForm it opened.</summary>
+        static MainForm OpenInFrmMain(params string[] pArgs)
+        {
+            frmMain vMain = new frmMain(pArgs);
+            using (new Answerer<LoginForm>(f => Field<Button>(f, "cOKButton").PerformClick(), f => f.SelectedWorkspace != null))
+            {
+                vMain.Show();
+                for (DateTime vEnd = DateTime.Now.AddSeconds(60); DateTime.Now < vEnd && vMain.MdiChildren.Length == 0;) Application.DoEvents();
+            }
+            return vMain.MdiChildren.OfType<MainForm>().Single();
+        }
+
+        static int Rows(Control pTool)
+        {
+            return Descendants(pTool).OfType<PDSGridControl>().First().GridView.RowCount;
+        }
+
+        [Fact]
+        public void FrmMainOpensTheWorkspaceFileGivenInItsArgsAndTheToolsHoldItsRows()
+        {
+            MainForm vForm = OpenInFrmMain(PlanWorkspace());
+            Assert.Equal("Plan", vForm.Text);
+            Assert.Same(vForm, frmMain.Current.CurrentMainForm);
+            PDSTable vTasks = vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks");
+            Assert.Equal(3, vTasks.Rows.Count);
+
+            // The workspace's tools, each a tab of the dock panel that is the window's first control.
+            Assert.Equal(new[] { "GridGantt", "Histogram", "Split Bar Histogram", "Task card", "Alerts", "Reports" }, ((DockPanel)vForm.Controls[0]).Controls.OfType<DockPanel>().Select(p => p.Text));
+            Assert.Equal(3, Rows(vForm.GridGanttControl));
+            Assert.NotNull(vForm.HistogramControl);
+            Assert.NotNull(vForm.SplitBarHistogramControl);
+            Assert.Equal("2 open tasks", vForm.AlertControl.AlertList.Single().ColAlertMessage);
+            // The data layout is where DataLayoutHelper looks for it, through the evaluator.
+            Assert.Same(vForm, Repository.Current.Evaluate("MainForm"));
+            Assert.Same(vForm.MainDataSet, Repository.Current.Evaluate("MainDataSet"));
+            object vLayout = Repository.Current.Evaluate("MainForm.Controls[0].Controls[\"vDockPanelTreeView0\"].Controls[0].Controls[0].DataLayoutControl");
+            ProteusDataLayoutControl vLayoutControl = Descendants(vForm).OfType<ProteusDataLayoutControl>().Single();
+            Assert.Same(vLayoutControl.DataLayoutControl, vLayout);
+            Assert.Equal(3, vLayoutControl.FindOrCreateBindingSource(vTasks, vForm.MainDataSet.ActiveFilterStrings).Count);
+
+            // A filter from one tool reaches the data set and the other tools.
+            ActiveFilterStringList vFilter = new ActiveFilterStringList("Plan");
+            vFilter.SetActiveFilterString("Progress < 100", vTasks.Index);
+            vForm.AlertControl.OnFilterEvent(new FilterEventArgs(vFilter, FilterSource.ProtesTool));
+            Assert.Equal("Progress < 100", vForm.MainDataSet.ActiveFilterStrings.GetActiveFilterString(vTasks.Index));
+            Assert.Equal("Progress < 100", vForm.HistogramControl.ActiveFilterStrings.GetActiveFilterString(vTasks.Index));
+            vForm.ShowTool("HistogramControl", "Progress = 0");
+            Assert.Equal("Progress = 0", vForm.GridGanttControl.ActiveFilterStrings.GetActiveFilterString(vTasks.Index));
+        }
+
+        [Fact]
+        public void ADataContainerSavedFromAWorkspaceOpensWithoutTheRepository()
+        {
+            MainForm vForm = OpenInFrmMain(PlanWorkspace());
+            string vFile = Path.Combine(gFolder, "Plan.proteusdata");
+            vForm.MainDataSet.SaveToXmlFile(vFile);
+            string vTableName = vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks").TableName;
+
+            MainForm vContainer = frmMain.Current.OpenFile(vFile);
+            Assert.Equal("Plan", vContainer.Text);
+            Assert.Null(vContainer.MainDataSet);
+            Assert.Equal(3, vContainer.GetDataSet().Tables[vTableName].Rows.Count);
+            GridControl vGrid = Descendants(vContainer).OfType<DockPanel>().Single(p => p.Name == vTableName).ControlContainer.Controls.OfType<GridControl>().Single();
+            Assert.Same(vContainer.GetDataSet().Tables[vTableName], vGrid.DataSource);
+        }
+
+        [Fact]
+        public void LicenceAttributesCapTheTabsAndMakeTheDataReadOnly()
+        {
+            SetLicense(Token("MaxTabs", "2", "ReadOnly", "True", "maxtabs", "9", "MaxTabs", "5"));
+            Assert.Equal("2", Program("GetLicenseAttribute", "MaxTabs"));
+            Assert.Equal(2, Program("LicenseMaxTabs"));
+            Assert.Equal(true, Program("LicenseReadOnly"));
+
+            string vFile = PlanWorkspace();
+            Workspace vWorkspace = gStorage.LoadWorkspace(vFile);
+            Repository.Current.LoadedWorkspaces.Add(vWorkspace);
+            using (MainForm vForm = new MainForm(vWorkspace, "user"))
+            {
+                Assert.Equal(2, ((DockPanel)vForm.Controls[0]).Count);
+                Assert.NotNull(vForm.HistogramControl);
+                Assert.Null(vForm.SplitBarHistogramControl);
+                Assert.False(vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks").AllowGridUpdate);
+            }
+
+            SetLicense(Token("MaxTabs", "many", "ReadOnly", "yes"));
+            Assert.Null(Program("LicenseMaxTabs"));
+            Assert.Equal(false, Program("LicenseReadOnly"));
+            SetLicense(null);
+            Assert.Null(Program("GetLicenseAttribute", "MaxTabs"));
+            Assert.Null(Program("LicenseMaxTabs"));
+        }
+
+        [Fact]
+        public void TheStartIsRefusedWithoutALicence()
+        {
+            // Program.Main runs frmMain only when ValidateLicense gives a valid token. Without a
+            // saved licence the licence dialog comes up; cancelled, there is no token.
+            using (new Answerer<LicenseValidatorForm>(f => ((Button)f.CancelButton).PerformClick()))
+                Assert.Null(License.ValidateLicense(true));
+            // A saved licence goes to the licence server, which refuses it.
+            License.SaveLicense(new LicenseToken { IsValid = true, LicenseKey = "ABCD", Expires = D.AddYears(100) });
+            try
+            {
+                Exception vRefused = Assert.ThrowsAny<Exception>(() => License.ValidateLicense(false));
+                Assert.False(string.IsNullOrEmpty(vRefused.Message));
+            }
+            finally
+            {
+                RegistrySettings.DeleteValue("License");
+            }
+            Assert.Null(Program("License"));
+        }
+    }
+}
