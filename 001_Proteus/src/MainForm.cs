@@ -103,10 +103,10 @@ namespace Proteus
             lActions.AddRange(pWorkspace.ActionButtons.Where(b => b.AccessGroups == null || b.AccessGroups.Length == 0 || lRepository.AccessControl.IsMemberOf(b.AccessGroups))
                 .Select(b => new ActionButtonData(gConfiguration) { ActionButton = b, IsAdmin = gConfiguration.AllowAdminMenues }));
             if (lActions.Count > 0)
-                AddTab("Actions", () => new ActionObjectTree(), c => c.Init(gConfiguration, MainDataSet, lActions));
+                AddTab("Actions", () => new ActionObjectTree { ShownPopupButtons = ShownPopupButtons.Load }, c => c.Init(gConfiguration, MainDataSet, lActions));
 
             gReportManager = new ReportManager(GridGanttControl, MainDataSet, pWorkspace, lImages) { gMainForm = this, LoginFullName = LoginFullName };
-            AddTab("Reports", () => new ReportObjectTree(), InitReports);
+            AddTab("Reports", () => new ReportObjectTree { ShownPopupButtons = ShownPopupButtons.Add | ShownPopupButtons.Copy | ShownPopupButtons.Delete | ShownPopupButtons.Edit | ShownPopupButtons.Load | ShownPopupButtons.Save }, InitReports);
 
             gTools.Initialize(this);
             foreach (Action lInit in gInits) lInit();

@@ -33,6 +33,8 @@ namespace Proteus
             gArgs = args ?? new string[0];
             Text = Copyright.GetProductTitle();
             IsMdiContainer = true;
+            // Made hidden at the start, so the log window lists every message from then on.
+            gLogForm = new LogForm(this);
             WindowState = FormWindowState.Maximized;
             MenuStrip wMenu = new MenuStrip();
             ToolStripMenuItem wFile = new ToolStripMenuItem("&File");

@@ -372,19 +372,15 @@ namespace Proteus.Tests
         public void ReportWizardSendsAHistogramReportToAFileInEachFormat()
         {
             CreateRepository(false);
-            gWorkspace.DataSets.Find(0).PFPs.Add(new PFP { FieldName = "Cost", Type = PFPType.Field, SpreadType = PFPSpreadType.StartToFinish });
+            gWorkspace.DataSets.Find(0).PFPs.Add(new PFP { EntityID = "Load", Caption = "Load", FieldName = "Cost", Type = PFPType.Field, SpreadType = PFPSpreadType.StartToFinish });
             MainForm vMain = new MainForm(gWorkspace, "user");
-            // The histogram tool's own layout.
-            HistogramLayout vLayout = vMain.HistogramControl.GetLayout(new HistogramLayout { Caption = "Load" });
-            // The refresh types are the toolbars' choices (none is preselected); the split-bar tool's is unused here.
-            vLayout.HistogramRefreshType = vLayout.SplitRefreshType = HistogramRefreshType.EntireProject;
-            // Which of the two histogram tools the layout is for: nothing in the code sets it, stored layouts carry it.
-            vLayout.HistogramOrSplit = "Histogram";
+            // A layout holds the state of both histogram tools; the one it is for is the saver's choice.
+            HistogramLayout vLayout = vMain.SplitBarHistogramControl.GetLayout(vMain.HistogramControl.GetLayout(new HistogramLayout { Caption = "Load", HistogramOrSplit = "Histogram" }));
             gRepository.Storage.SaveHistogramLayout(gWorkspace, vLayout);
             foreach (string vType in FileTypes)
                 RunWizard(vMain, "histogram", vLayout, "file", vType, "histogram");
-            // Only the title (page header) is checked: the histogram's value table (CreateHistTableCopy) comes back null here, so the report has no grid.
-            AssertFilesHold("histogram", FileTypes, "Plan report");
+            // The grid: a column per week from the first (24-01), a row of the weekly cost and one of its running total (350 at the end).
+            AssertFilesHold("histogram", FileTypes, "Plan report", "24-01", "Tasks - Load", "Cum. Tasks - Load", "350");
             vMain.Close();
         }
 
