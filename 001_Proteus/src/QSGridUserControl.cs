@@ -89,14 +89,14 @@ namespace Proteus
 
         /// <summary>
         /// A Refresh notification leaves the stored selection and the selected-only flag alone. Any
-        /// other selection change stores the new set of selected handles and turns the
+        /// other selection change stores the data source rows of the selection and turns the
         /// selected-only filter off again.
         /// </summary>
         private void CGridView_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
         {
             if (e.Action != System.ComponentModel.CollectionChangeAction.Refresh)
             {
-                gSelectedRows = cGridView.GetSelectedRows();
+                gSelectedRows = cGridView.GetSelectedRows().Select(cGridView.GetDataSourceRowIndex).ToArray();
                 gFilterSelectedOnly = false;
             }
         }
@@ -712,7 +712,7 @@ namespace Proteus
             try
             {
                 BRAVEBEX.Proteus.Util.GridUtil.SelectRowsFromValueList(cGridView, pColumnFieldName, pValueList, pSeparator);
-                gSelectedRows = cGridView.GetSelectedRows();
+                gSelectedRows = cGridView.GetSelectedRows().Select(cGridView.GetDataSourceRowIndex).ToArray();
                 if (pApplyFilter) FilterSelectedRows(true);
 
                 return true;

@@ -312,14 +312,14 @@ namespace Proteus.Tests
             Assert.Equal("Open", Row(lData, "Tasks", "T1")["Status"]);
 
             // 'Selected Only' filter (check box selection): only the selected rows stay, until removed.
-            // The filter compares the selected row handles with list rows, so the view is left unsorted here.
-            foreach (GridColumn lColumn in lGrid.Columns) lColumn.SortOrder = DevExpress.Data.ColumnSortOrder.None;
+            // In a sorted view, row handles are not the rows of the list.
+            lGrid.Columns["ID"].SortOrder = DevExpress.Data.ColumnSortOrder.Descending;
             lGrid.ClearSelection();
             lGrid.OptionsSelection.MultiSelectMode = GridMultiSelectMode.CheckBoxRowSelect;
             lGrid.SelectRow(Handle(lGrid, "T1"));
             lGrid.SelectRow(Handle(lGrid, "T3"));
             Click(ShowMenu(lGrid, lGrid.Columns["Name"]), "Apply 'Selected Only' Filter");
-            Assert.Equal(new object[] { "T1", "T3" }, Enumerable.Range(0, lGrid.RowCount).Select(i => lGrid.GetDataRow(lGrid.GetVisibleRowHandle(i))[0]).ToArray());
+            Assert.Equal(new object[] { "T1", "T3" }, Enumerable.Range(0, lGrid.RowCount).Select(i => lGrid.GetDataRow(lGrid.GetVisibleRowHandle(i))[0]).OrderBy(v => v).ToArray());
             Assert.Equal(2, lGrid.RowCount);
             Click(ShowMenu(lGrid, lGrid.Columns["Name"]), "Remove 'Selected Only' Filter");
             Assert.Equal(5, lGrid.RowCount);

@@ -738,11 +738,12 @@ public partial class GridGanttControl : ProteusToolControl
     //注----------------------------------------------------------------------
     private void CGridView_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
     {
-        // Refresh actions keep the stored selection; any other change stores the new selection and
-        // turns off selected-only filtering.
+        // Refresh actions keep the stored selection; any other change stores the new selection (as
+        // data source rows, which the row filter compares) and turns off selected-only filtering.
         if(e.Action != System.ComponentModel.CollectionChangeAction.Refresh)
         {
-            gSelectedRows = ((GridView)sender).GetSelectedRows();
+            GridView vGridView = (GridView)sender;
+            gSelectedRows = vGridView.GetSelectedRows().Select(vGridView.GetDataSourceRowIndex).ToArray();
             gFilterSelectedOnly = false;
         }
     }   //CGridView_SelectionChanged!1
