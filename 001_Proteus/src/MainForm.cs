@@ -12,6 +12,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
+using BRAVEBEX.Proteus.Configuration.Filter;
 using BRAVEBEX.Proteus.Configuration.Layout;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Proteus.Data.Plugin;
@@ -107,6 +108,10 @@ namespace Proteus
 
             gReportManager = new ReportManager(GridGanttControl, MainDataSet, pWorkspace, lImages) { gMainForm = this, LoginFullName = LoginFullName };
             AddTab("Reports", () => new ReportObjectTree { ShownPopupButtons = ShownPopupButtons.Add | ShownPopupButtons.Copy | ShownPopupButtons.Delete | ShownPopupButtons.Edit | ShownPopupButtons.Load | ShownPopupButtons.Save }, InitReports);
+            ShownPopupButtons lTreeButtons = ShownPopupButtons.Add | ShownPopupButtons.Delete | ShownPopupButtons.Load | ShownPopupButtons.Save;
+            AddTab("Grid Layouts", () => new ObjectTree { ShownPopupButtons = lTreeButtons }, c => InitTree(c, FolderType.GridLayout, lRepository.Storage.GetGridLayouts(pWorkspace), f => GridGanttControl.SaveGridLayouts(f, true, true), l => GridGanttControl.LoadGridLayouts(l), l => lRepository.Storage.DeleteGridLayout(pWorkspace, l)));
+            AddTab("Filters", () => new ObjectTree { ShownPopupButtons = lTreeButtons }, c => InitTree(c, FolderType.Filter, lRepository.Storage.GetFilters(pWorkspace), f => GridGanttControl.SaveFilters(f, true), l => ApplyFilter(ActiveFilterStringList.Create(l, GetLogSource())), l => lRepository.Storage.DeleteFilter(pWorkspace, l)));
+            AddTab("Pivot Layouts", () => new ObjectTree { ShownPopupButtons = lTreeButtons }, c => InitTree(c, FolderType.PivotLayout, lRepository.Storage.GetPivotLayouts(pWorkspace), f => GridGanttControl.SavePivotLayouts(f, true), l => GridGanttControl.LoadPivotLayouts(l), l => lRepository.Storage.DeletePivotLayout(pWorkspace, l)));
 
             gTools.Initialize(this);
             foreach (Action lInit in gInits) lInit();
@@ -234,6 +239,21 @@ namespace Proteus
             pTree.SavePopupMenuItemClick += (s, e) => pTree.SaveReportLayouts(e.FolderHierarchyData, true);
             pTree.DeletePopupMenuItemClick += (s, e) => Repository.Current.Storage.DeleteReportLayout(Workspace, (ReportLayout)e.FolderHierarchyData.UserData);
             pTree.LoadPopupMenuItemClick += (s, e) => { ReportLayout l = (ReportLayout)e.FolderHierarchyData.UserData; gReportManager.CreateReport(l, l.ControlXML, false); };
+        }
+
+        /// <summary>
+        /// The stored grid layouts, filters or pivot layouts: Add and Save store the GridGantt tool's
+        /// current one (pSave), Load gives it back to the tool, Delete removes it from the repository.
+        /// </summary>
+        private void InitTree<T>(ObjectTree pTree, FolderType pFolderType, List<T> pSaved, Action<FolderHierarchyData> pSave, Action<T> pLoad, Action<T> pDelete) where T : UserData
+        {
+            UserDataList lSaved = new UserDataList();
+            lSaved.AddRange(pSaved);
+            pTree.Init(pFolderType, lSaved, 1, 1, Login, gConfiguration.AllowAdminMenues, GetLogSource());
+            pTree.AddPopupMenuItemClick += (s, e) => pSave(e.FolderHierarchyData);
+            pTree.SavePopupMenuItemClick += (s, e) => pSave(e.FolderHierarchyData);
+            pTree.DeletePopupMenuItemClick += (s, e) => pDelete((T)e.FolderHierarchyData.UserData);
+            pTree.LoadPopupMenuItemClick += (s, e) => pLoad((T)e.FolderHierarchyData.UserData);
         }
 
         private void ApplyFilter(ActiveFilterStringList pFilter)

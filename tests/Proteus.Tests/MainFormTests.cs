@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -81,7 +82,7 @@ namespace Proteus.Tests
             Assert.Equal(3, vTasks.Rows.Count);
 
             // The workspace's tools, each a tab of the dock panel that is the window's first control.
-            Assert.Equal(new[] { "GridGantt", "Histogram", "Split Bar Histogram", "Task card", "Alerts", "Reports" }, ((DockPanel)vForm.Controls[0]).Controls.OfType<DockPanel>().Select(p => p.Text));
+            Assert.Equal(new[] { "GridGantt", "Histogram", "Split Bar Histogram", "Task card", "Alerts", "Reports", "Grid Layouts", "Filters", "Pivot Layouts" }, ((DockPanel)vForm.Controls[0]).Controls.OfType<DockPanel>().Select(p => p.Text));
             Assert.Equal(3, Rows(vForm.GridGanttControl));
             Assert.NotNull(vForm.HistogramControl);
             Assert.NotNull(vForm.SplitBarHistogramControl);
@@ -102,6 +103,52 @@ namespace Proteus.Tests
             Assert.Equal("Progress < 100", vForm.HistogramControl.ActiveFilterStrings.GetActiveFilterString(vTasks.Index));
             vForm.ShowTool("HistogramControl", "Progress = 0");
             Assert.Equal("Progress = 0", vForm.GridGanttControl.ActiveFilterStrings.GetActiveFilterString(vTasks.Index));
+        }
+
+        /// <summary>The object tree of the workspace window's tab pCaption.</summary>
+        static ObjectTree Tree(MainForm pForm, string pCaption)
+        {
+            return ((DockPanel)pForm.Controls[0]).Controls.OfType<DockPanel>().Single(p => p.Text == pCaption).ControlContainer.Controls.OfType<ObjectTree>().Single();
+        }
+
+        /// <summary>The tree's Add item, its dialog answered with pName.</summary>
+        static void Add(ObjectTree pTree, string pName)
+        {
+            using (new Answerer<ObjectTreeEditForm>(f => { Field<DevExpress.XtraEditors.TextEdit>(f, "cNameTextEdit").Text = pName; Field<Button>(f, "gOKButton").PerformClick(); }))
+                Call(pTree, "gAddObjectBarButtonItem_ItemClick", null, null);
+        }
+
+        /// <summary>The tree's Load item on pSaved, which the tree lists.</summary>
+        static void Load(ObjectTree pTree, UserData pSaved)
+        {
+            Assert.Contains(pSaved.Caption, ((IEnumerable<FolderHierarchyData>)Field<DevExpress.XtraTreeList.TreeList>(pTree, "gObjectTreeList").DataSource).Select(f => f.Name));
+            pTree.SelectedNode(pSaved.PrimKey);
+            Call(pTree, "gLoadObjectBarButtonItem_ItemClick", null, null);
+        }
+
+        [Fact]
+        public void AGridLayoutAndAFilterSavedInTheirTreesAreListedAgainAndLoadBack()
+        {
+            string vFile = PlanWorkspace();
+            MainForm vForm = OpenInFrmMain(vFile);
+            DevExpress.XtraGrid.Views.Grid.GridView vGrid = vForm.GridGanttControl.GetPDSGridControl(0).GridView;
+            vGrid.Columns["Name"].Visible = false;
+            Add(Tree(vForm, "Grid Layouts"), "No names");
+            vGrid.ActiveFilterString = "[Progress] < 100";
+            Add(Tree(vForm, "Filters"), "Open");
+            vForm.Close();
+
+            using (new Answerer<LoginForm>(f => Field<Button>(f, "cOKButton").PerformClick()))
+                vForm = frmMain.Current.OpenFile(vFile);
+            // Opened again, the grid shows every column and row; the trees list what was saved and load it back.
+            vGrid = vForm.GridGanttControl.GetPDSGridControl(0).GridView;
+            Assert.True(vGrid.Columns["Name"].Visible);
+            Assert.Equal(3, vGrid.RowCount);
+            Load(Tree(vForm, "Grid Layouts"), Repository.Current.Storage.GetGridLayouts(vForm.Workspace).Single());
+            Load(Tree(vForm, "Filters"), Repository.Current.Storage.GetFilters(vForm.Workspace).Single());
+            Assert.False(vGrid.Columns["Name"].Visible);
+            Assert.Equal(2, vGrid.RowCount);
+            Assert.Equal("[Progress] < 100", vForm.MainDataSet.ActiveFilterStrings.GetActiveFilterString(0));
         }
 
         [Fact]
