@@ -111,9 +111,11 @@ namespace Proteus.Tests
             return ((DockPanel)pForm.Controls[0]).Controls.OfType<DockPanel>().Single(p => p.Text == pCaption).ControlContainer.Controls.OfType<ObjectTree>().Single();
         }
 
-        /// <summary>The tree's Add item, its dialog answered with pName.</summary>
+        /// <summary>The tree's Add item on its Private folder (where a user who is no administrator may add), its dialog answered with pName.</summary>
         static void Add(ObjectTree pTree, string pName)
         {
+            DevExpress.XtraTreeList.TreeList vList = Field<DevExpress.XtraTreeList.TreeList>(pTree, "gObjectTreeList");
+            vList.FocusedNode = vList.Nodes[1];
             using (new Answerer<ObjectTreeEditForm>(f => { Field<DevExpress.XtraEditors.TextEdit>(f, "cNameTextEdit").Text = pName; Field<Button>(f, "gOKButton").PerformClick(); }))
                 Call(pTree, "gAddObjectBarButtonItem_ItemClick", null, null);
         }
@@ -121,7 +123,7 @@ namespace Proteus.Tests
         /// <summary>The tree's Load item on pSaved, which the tree lists.</summary>
         static void Load(ObjectTree pTree, UserData pSaved)
         {
-            Assert.Contains(pSaved.Caption, ((IEnumerable<FolderHierarchyData>)Field<DevExpress.XtraTreeList.TreeList>(pTree, "gObjectTreeList").DataSource).Select(f => f.Name));
+            Assert.Contains(pSaved.Caption, ((IEnumerable<FolderHierarchyData>)Field<DevExpress.XtraTreeList.TreeList>(pTree, "gObjectTreeList").DataSource).Where(f => !f.IsPublic).Select(f => f.Name));
             pTree.SelectedNode(pSaved.PrimKey);
             Call(pTree, "gLoadObjectBarButtonItem_ItemClick", null, null);
         }
