@@ -243,7 +243,8 @@ namespace Proteus
 
         /// <summary>
         /// The stored grid layouts, filters or pivot layouts: Add and Save store the GridGantt tool's
-        /// current one (pSave), Load gives it back to the tool, Delete removes it from the repository.
+        /// current one (pSave), Load gives it back (a filter to every tool), Delete removes it from the
+        /// repository.
         /// </summary>
         private void InitTree<T>(ObjectTree pTree, FolderType pFolderType, List<T> pSaved, Action<FolderHierarchyData> pSave, Action<T> pLoad, Action<T> pDelete) where T : UserData
         {
