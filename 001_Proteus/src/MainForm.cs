@@ -127,7 +127,7 @@ namespace Proteus
             foreach (ActionButtonData lAction in lActions)
             {
                 ActionButtonItem lItem = lActionItems.Add(lAction, MainDataSet, lRepository.Connections, GetLogSource());
-                lActionsMenu.DropDownItems.Add(lItem.Caption, null, (s, e) => lItem.Execute());
+                lActionsMenu.DropDownItems.Add(lItem.Caption, null, (s, e) => { try { lItem.Execute(); } catch (Exception ex) { frmMain.Current.ShowException(ex); } });
             }
             lWorkspaceMenu.DropDownItems.AddRange(new ToolStripItem[] { lActionsMenu, new ToolStripSeparator(), new ToolStripMenuItem("&Close", null, (s, e) => Close()) });
             MainMenuStrip.Items.Insert(0, lWorkspaceMenu);
@@ -281,6 +281,7 @@ namespace Proteus
         {
             frmMain.Current.ShowProgressForm("Reload Data");
             MainDataSet.ReloadData((p, ex) => frmMain.Current.SetProgress(p, ex == null ? "Reloading data..." : ex.Message));
+            ApplyFilter(MainDataSet.ActiveFilterStrings);
             frmMain.Current.SetProgress(1, "Data reloaded", true);
         }
 

@@ -45,7 +45,9 @@ namespace Proteus
             wFile.DropDownItems.Add("E&xit", null, (s, e) => Close());
             ToolStripMenuItem wTools = new ToolStripMenuItem("&Tools");
             wTools.DropDownItems.Add("&Log", null, (s, e) => ShowLog());
-            wTools.DropDownItems.Add("&Expression Tester", null, (s, e) => ShowExpressionTester());
+            ToolStripItem wExpressionTester = wTools.DropDownItems.Add("&Expression Tester", null, (s, e) => ShowExpressionTester());
+            // The tester lists the expressions of the repository: it is offered once one is open.
+            wTools.DropDownOpening += (s, e) => wExpressionTester.Enabled = Repository.Current != null;
             ToolStripMenuItem wWindow = new ToolStripMenuItem("&Window");
             ToolStripMenuItem wHelp = new ToolStripMenuItem("&Help");
             wHelp.DropDownItems.Add("&About", null, (s, e) => { using (ProteusAboutForm wAbout = new ProteusAboutForm()) wAbout.ShowDialog(this); });

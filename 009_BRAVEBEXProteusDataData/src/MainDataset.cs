@@ -23,7 +23,7 @@ namespace BRAVEBEX.Proteus.Data.Data
     [Serializable]
     public class MainDataSet : PSDataSet
     {
-        private const string ORPHAN_DESCRIPTION = "Missing parent: {0}.  {1}";
+        internal const string ORPHAN_DESCRIPTION = "Missing parent: {0}.  {1}";
 
         private PDSTableList gPDSTableList;
         private PeriodicTableList gPeriodicTableList;

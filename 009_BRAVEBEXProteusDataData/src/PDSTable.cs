@@ -585,12 +585,24 @@ namespace BRAVEBEX.Proteus.Data.Data
             }
         }
 
-        /// <summary>Reads the source again; rows gone from it are deleted (MergeWithDeletionsException on failure).</summary>
+        /// <summary>
+        /// Reads the source again; rows gone from it are deleted (MergeWithDeletionsException on failure).
+        /// The orphan rows, which no source holds, stay; a row under one stays there while its parent is
+        /// missing, as MainDataSet.BuildParentChildRelations put it.
+        /// </summary>
         public void ReloadData()
         {
             if (DataSource == null) return;
             DataTable lNewTable = new DataTable();
             DataSource.Fill(lNewTable);
+            foreach (PDSTableRow lRow in gOrphanRows) lNewTable.ImportRow(lRow);
+            foreach (DataRow lNewRow in lNewTable.Rows)
+            {
+                PDSTableRow lRow = (PDSTableRow)Rows.Find(lNewRow[Column_UniqueID]);
+                if (lRow == null || !lRow._IsOrphan || lRow.ParentPDSTableRow == null || lRow.ParentPDSTableRow.Table.Rows.Find(lNewRow[Column_ParentID]) != null) continue;
+                if (!string.IsNullOrEmpty(Column_Description)) lNewRow[Column_Description] = string.Format(MainDataSet.ORPHAN_DESCRIPTION, lNewRow[Column_ParentID], lNewRow[Column_Description]);
+                lNewRow[Column_ParentID] = lRow.ParentID;
+            }
             MergeWithDeletions(lNewTable);
         }
         #endregion

@@ -115,6 +115,28 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void HistogramValuesPanelShowsTheCostOfTheSelectedWeekInTheChosenUnitAndValueType()
+        {
+            MainDataSet lData = LoadWorkspace(w => w.TimeNowDate = "DateTime.Parse(\"2024-01-17\")");
+            gWorkspace.SetInitialTimeValueUnitsAndAccessEnums();
+            HistogramControl lHistogram = Own(new HistogramControl());
+            lHistogram.Init(true, lData, gWorkspace, "user", lData.ActiveFilterStrings, lData.Calendars, false);
+            Func<string> lCost = () => lHistogram.HistogramChartControl.PDSValueList.Single(v => v.Name == "Cost").Value;
+
+            // The values of the week of "time now" (15-21 January) in Men, from the toolbar, then the refresh button:
+            // the 250 hours cumulated by then over the week's 40 working hours.
+            lHistogram.UnitBarEditItem.EditValue = gWorkspace.ValueUnits.Single(u => u.Caption == "Men");
+            Call(lHistogram.RefreshBarButtonItem, "OnClick", new object[] { null });
+            Assert.Equal("6", lCost());
+
+            // Periodic ticked, in Hours: the week's own 100 hours, also after the next refresh.
+            lHistogram.PeriodicCheckEdit.Checked = true;
+            lHistogram.UnitBarEditItem.EditValue = gWorkspace.ValueUnits.Single(u => u.Caption == "Hours");
+            Call(lHistogram.RefreshBarButtonItem, "OnClick", new object[] { null });
+            Assert.Equal("100", lCost());
+        }
+
+        [Fact]
         public void SplitBarHistogramSplitsTheCostByAField()
         {
             MainDataSet lData = LoadWorkspace();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -7,6 +8,7 @@ using BRAVEBEX.Licensing;
 using BRAVEBEX.Licensing.QafLicenseService;
 using BRAVEBEX.Proteus;
 using BRAVEBEX.Proteus.Configuration;
+using BRAVEBEX.Proteus.Configuration.Action;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Windows;
@@ -69,6 +71,34 @@ namespace Proteus.Tests
         static int Rows(Control pTool)
         {
             return Descendants(pTool).OfType<PDSGridControl>().First().GridView.RowCount;
+        }
+
+        /// <summary>A menu item of frmMain, where the workspace window's menus join its own, by the texts on its path.</summary>
+        static ToolStripMenuItem MenuItem(params string[] pPath)
+        {
+            ToolStripMenuItem vItem = null;
+            foreach (string vText in pPath)
+                vItem = (vItem == null ? frmMain.Current.MainMenuStrip.Items : vItem.DropDownItems).OfType<ToolStripMenuItem>().First(i => i.Text == vText);
+            return vItem;
+        }
+
+        /// <summary>The message boxes shown while pAction runs ("caption: text", the text as Mono's message box keeps it), each answered with OK.</summary>
+        static List<string> Messages(Action pAction)
+        {
+            List<string> vMessages = new List<string>();
+            using (new Answerer<Form>(f => { vMessages.Add(f.Text + ": " + Field<string>(f, "msgbox_text")); f.DialogResult = DialogResult.OK; },
+                f => f.GetType().DeclaringType == typeof(MessageBox), true))
+                pAction();
+            return vMessages;
+        }
+
+        /// <summary>The workspace file pFile with pButtons in its Actions menu, opened in frmMain.</summary>
+        MainForm OpenWithActions(string pFile, params ActionButton[] pButtons)
+        {
+            Workspace vWorkspace = gStorage.LoadWorkspace(pFile);
+            vWorkspace.ActionButtons.AddRange(pButtons);
+            gStorage.SaveWorkspace(vWorkspace, null);
+            return OpenInFrmMain(pFile);
         }
 
         [Fact]
@@ -145,6 +175,74 @@ namespace Proteus.Tests
             SetLicense(null);
             Assert.Null(Program("GetLicenseAttribute", "MaxTabs"));
             Assert.Null(Program("LicenseMaxTabs"));
+        }
+
+        [Fact]
+        public void ReloadDataShowsTheChangedRowsInTheToolsAndKeepsTheOrphansUnderTheirRow()
+        {
+            string vFile = PlanWorkspace();
+            DataTable vItems = NewTable("Items", "ItemID", typeof(string), "TaskID", typeof(string), "Text", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime));
+            vItems.Rows.Add("A1", "T1", "Sketch", D, D.AddDays(2));
+            vItems.Rows.Add("A4", "T9", "Lost", D.AddDays(30), D.AddDays(31));
+            AddXmlSource(vItems);
+            gStorage.SaveRepository(gRepository);
+            Workspace vWorkspace = gStorage.LoadWorkspace(vFile);
+            vWorkspace.DataSets.Add(new ProteusDataSet { Index = 1, ParentIndex = 0, Caption = "Items", DataSourceID = "dsItems", ColumnUniqueID = "ItemID", ColumnParentID = "TaskID", ColumnDescription = "Text", ColumnStart = "Start", ColumnFinish = "Finish", DefaultColor = "Red" });
+            gStorage.SaveWorkspace(vWorkspace, null);
+            MainForm vForm = OpenInFrmMain(vFile);
+
+            // Outside, T3 goes and T4 and T5 come; the workspace has the orphan row besides its tasks.
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double));
+            vTasks.Rows.Add("T1", "Design", D, D.AddDays(9), 100.0);
+            vTasks.Rows.Add("T2", "Build", D.AddDays(10), D.AddDays(30), 40.0);
+            vTasks.Rows.Add("T4", "Docs", D.AddDays(5), D.AddDays(8), 0.0);
+            vTasks.Rows.Add("T5", "Ship", D.AddDays(31), D.AddDays(32), 0.0);
+            new DataSet("Data") { Tables = { vTasks } }.WriteXml(Path.Combine(gFolder, "Tasks.xml"), XmlWriteMode.WriteSchema);
+            MenuItem("&Workspace", "&Reload Data").PerformClick();
+
+            Assert.Contains("Tasks (5 of 5)", Descendants(vForm.GridGanttControl).OfType<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text));
+            PDSTableRow vLost = (PDSTableRow)vForm.MainDataSet.PDSTableList.GetPDSTableByName("Items").Rows.Find("A4");
+            Assert.Equal("Orphan_Items", vLost.ParentPDSTableRow.UniqueID);
+            Assert.Equal("Orphan_Items", vLost["TaskID"]);
+            Assert.Equal("Missing parent: T9.  Lost", vLost["Text"]);
+        }
+
+        [Fact]
+        public void TheExpressionTesterIsOfferedOnceARepositoryIsOpen()
+        {
+            new frmMain(null).Show();
+            MenuItem("&Tools").ShowDropDown();
+            Assert.False(MenuItem("&Tools", "&Expression Tester").Enabled);
+
+            OpenInFrmMain(PlanWorkspace());
+            MenuItem("&Tools").ShowDropDown();
+            MenuItem("&Tools", "&Expression Tester").PerformClick();
+            Assert.Single(frmMain.Current.OwnedForms.OfType<Editors.ExpressionTester>());
+        }
+
+        [Fact]
+        public void AFailingActionFromTheActionsMenuShowsItsMessage()
+        {
+            ActionButton vButton = new ActionButton { Caption = "Check" };
+            vButton.Items.Add(new ExpressionAction { EntityID = "e1", ConfirmMessage = "<NONE>", Expression = "1 / 0" });
+            OpenWithActions(PlanWorkspace(), vButton);
+            Assert.Equal(new[] { "Error: " + new DivideByZeroException().Message }, Messages(() => MenuItem("&Workspace", "&Actions", "Check").PerformClick()));
+        }
+
+        [Fact]
+        public void AnSqlActionWithoutSuccessMessageShowsTheDefaultOneAndGoesOn()
+        {
+            string vFile = PlanWorkspace();
+            OdbcDataConnection vConnection = AddSqlSources(new DataTable[0]);
+            vConnection.Execute("CREATE TABLE Log (Info varchar(20))");
+            gStorage.SaveRepository(gRepository);
+            ActionButton vButton = new ActionButton { Caption = "Publish" };
+            foreach (string vID in new[] { "a1", "a2" })
+                vButton.Items.Add(new PublishActionData { EntityID = vID, DestinationDataConnectionID = "conSql", ConfirmMessage = "<NONE>", ExecuteSQL = "INSERT INTO Log VALUES ('" + vID + "')" });
+            OpenWithActions(vFile, vButton);
+            Assert.Equal(new[] { "Action Succeeded!: Action 'a1' executed successfully", "Action Succeeded!: Action 'a2' executed successfully" },
+                Messages(() => MenuItem("&Workspace", "&Actions", "Publish").PerformClick()));
+            Assert.Equal(new object[] { "a1", "a2" }, vConnection.GetDataTable("SELECT Info FROM Log").Rows.Cast<DataRow>().Select(r => r[0]));
         }
 
         [Fact]

@@ -334,12 +334,16 @@ namespace Proteus.Tests
             Assert.Same(vView.Columns["Name"], vProperties.SelectedObject);
             vColumns.Close();
 
+            // The column's conditions are listed by column, condition and value.
+            vView.FormatConditions.Add(new StyleFormatCondition(FormatConditionEnum.Greater, vView.Columns["Amount"], null, 100));
             ConditionsEditor vConditions = new ConditionsEditor(vView.Columns["Amount"], null);
             vConditions.Show();
+            ListBox vList = vConditions.Controls.OfType<ListBox>().Single();
+            Assert.Equal("Amount: Greater 100", vList.GetItemText(vList.Items[0]));
             vConditions.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<SimpleButton>().Single(b => b.Text == "Add").PerformClick();
             vConditions.Close();
-            Assert.Single(vView.FormatConditions);
-            Assert.Same(vView.Columns["Amount"], vView.FormatConditions[0].Column);
+            Assert.Equal(2, vView.FormatConditions.Count);
+            Assert.Same(vView.Columns["Amount"], vView.FormatConditions[1].Column);
         }
     }
 }

@@ -359,9 +359,13 @@ namespace Proteus.Actions
                             ((SqlDataConnectionBase)lDataConnection).Execute(lSQL);
                         }
 
-                        if (pPublishActionData.SuccessMessage.ToUpper() != NOCONFIRMTEXT)
+                        string lSuccessMessage = pPublishActionData.SuccessMessage;
+                        if (string.IsNullOrEmpty(lSuccessMessage))
+                            lSuccessMessage = "Action '{0}' executed successfully";
+
+                        if (lSuccessMessage.ToUpper() != NOCONFIRMTEXT)
                         {
-                            string lSuccess = Repository.Current.ReplaceFields(pPublishActionData.SuccessMessage.Replace("{0}", pPublishActionData.EntityID));
+                            string lSuccess = Repository.Current.ReplaceFields(lSuccessMessage.Replace("{0}", pPublishActionData.EntityID));
                             lSuccess = lSuccess.Replace("<CR>", "\r\n");
                             frmMain.MessageBox(lSuccess, "Action Succeeded!", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }

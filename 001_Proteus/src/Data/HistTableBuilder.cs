@@ -273,6 +273,7 @@ namespace Proteus.Data
                     lResult.ColorString = pSeriesData.ColorString;
                     lResult.Color = pSeriesData.Color;
                     lResult.ChartType = pSeriesData.ChartType;
+                    lResult.DivideByHoursPerDay = pRotatedHistDataColumn.DivideByHoursPerDay;
                 }
                 catch (Exception ex)
                 {

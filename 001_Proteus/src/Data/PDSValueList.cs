@@ -139,6 +139,8 @@ namespace Proteus.Data
                     }
                 }
             }
+            // The new entries show the list's value type, as SetValueType keeps them.
+            SetValueType(ValueType);
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
     /// </summary>
     public class PropertyListForm : XtraForm
     {
-        protected readonly ListBox cItems = new ListBox { Dock = DockStyle.Left, Width = 200, IntegralHeight = false };
+        protected readonly ListBox cItems = new ListBox { Dock = DockStyle.Left, Width = 200, IntegralHeight = false, FormattingEnabled = true };
         protected readonly PropertyGrid cProperties = new PropertyGrid { Dock = DockStyle.Fill };
         protected readonly FlowLayoutPanel cButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
 
