@@ -111,6 +111,8 @@ namespace Proteus
             gTools.Initialize(this);
             foreach (Action lInit in gInits) lInit();
             gTools.InitEvents();
+            // Rows changed in the grid + Gantt (a bar drag, Move X Days) are handed on to the histogram.
+            if (GridGanttControl != null) GridGanttControl.PDSTableRowValueChanged += (s, e) => HistogramControl?.DoCalculation(e.PDSTableRowList);
             if (MainDataSet.ActiveFilterStrings.HasFilter()) ApplyFilter(MainDataSet.ActiveFilterStrings);
             foreach (BRAVEBEX.Proteus.Configuration.Plugin lPlugin in lRepository.Plugins)
             {

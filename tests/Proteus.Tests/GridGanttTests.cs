@@ -96,6 +96,18 @@ namespace Proteus.Tests
             return lControl;
         }
 
+        /// <summary>The workspace in its window at 1280x900, made and shown as frmMain opens it; its grid + Gantt tool.</summary>
+        GridGanttControl OpenWindow(out MainDataSet pData)
+        {
+            LoadWorkspace();
+            MainForm lForm = new MainForm(gWorkspace, "user") { Bounds = new System.Drawing.Rectangle(0, 0, 1280, 900) };
+            lForm.Show();
+            // The tool draws its bars once its resize timer has run.
+            for (DateTime lEnd = DateTime.Now.AddSeconds(10); DateTime.Now < lEnd && !Chart(lForm.GridGanttControl).Series.Cast<Series>().Any(s => s.Name == "Planned");) Pump();
+            pData = lForm.MainDataSet;
+            return lForm.GridGanttControl;
+        }
+
         static void Pump()
         {
             DateTime lUntil = DateTime.Now.AddMilliseconds(150);
@@ -137,8 +149,7 @@ namespace Proteus.Tests
         [Fact]
         public void GridGanttShowsEachTableInATabWithItsGanttBarsAndTimeScale()
         {
-            MainDataSet lData = LoadWorkspace();
-            GridGanttControl lControl = Open(lData);
+            GridGanttControl lControl = OpenWindow(out MainDataSet lData);
 
             // The data layer gives the child tables' orphans a parent row each (Orphan_Items, Orphan_Links).
             Assert.Equal(new[] { "Tasks (5 of 5)", "Items (3 of 3)", "Links (2 of 2)" }, lControl.XtraTabControl1.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text).ToArray());
@@ -146,8 +157,13 @@ namespace Proteus.Tests
             Assert.Equal("Tasks", lTasks.PDSTable.Name);
             Assert.Equal(5, lTasks.GridView.RowCount);
 
-            // One planned bar per task of the shown tab, from Start to Finish.
+            // The grid, showing all its columns, and the Gantt panel fill the tab side by side.
             GanttChartControl lChart = Chart(lControl);
+            Assert.True(lTasks.GridView.VisibleColumns.Sum(c => c.Width) < lTasks.Width);
+            Assert.True(lTasks.Width + lChart.Width > lControl.Width - 20);
+            Assert.True(lChart.Height > lControl.Height - 20);
+
+            // One planned bar per task of the shown tab, from Start to Finish.
             Series lPlanned = lChart.Series.Cast<Series>().First(s => s.Name == "Planned");
             Proteus.Data.GanttDataTable lBars = (Proteus.Data.GanttDataTable)lPlanned.DataSource;
             var lTaskBars = lBars.Rows.Cast<Proteus.Data.GanttDataRow>().Where(r => r.PDSTableRow != null && r.PDSTableRow.GetPDSTable.Name == "Tasks" && r.RowID.ToString().StartsWith("T")).ToList();
@@ -234,8 +250,8 @@ namespace Proteus.Tests
         [Fact]
         public void MoveXDaysFromTheGridMenuMovesTheSelectedRowsByWorkingDays()
         {
-            MainDataSet lData = LoadWorkspace();
-            GridGanttControl lControl = Open(lData);
+            // The workspace shows no filter row in its grids (UseGridFilter false).
+            GridGanttControl lControl = OpenWindow(out MainDataSet lData);
             GridView lGrid = lControl.GetPDSGridControl(0).GridView;
             lGrid.SelectRow(Handle(lGrid, "T2"));
 
@@ -254,13 +270,12 @@ namespace Proteus.Tests
         [Fact]
         public void DraggingALinkedTaskOffersToMoveItsSuccessorsByNetworkAnalysis()
         {
-            MainDataSet lData = LoadWorkspace();
-            GridGanttControl lControl = Open(lData);
-            lControl.PDSTableRowValueChanged += (s, e) => { };
+            GridGanttControl lControl = OpenWindow(out MainDataSet lData);
 
             // T1 (1 - 10 Jan) dragged three days later: T3 (11 - 12 Jan) follows it, T2 follows T3.
+            // (The drag counts whole days from the unrounded press to the pointer's nearest day.)
             List<string> lAsked = AnswerAll("Do you wish to update linked Tasks", DialogResult.OK);
-            DragBar(Chart(lControl), Bar(lControl, "T1"), D.AddDays(4), D.AddDays(7));
+            DragBar(Chart(lControl), Bar(lControl, "T1"), D.AddDays(3.75), D.AddDays(7));
 
             Assert.Equal(D.AddDays(12), Row(lData, "Tasks", "T1").Finish);
             Assert.Single(lAsked);

@@ -60,7 +60,8 @@ namespace Proteus.Tools
             ((System.ComponentModel.ISupportInitialize)(series4)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(cSeriesView4)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(cSeriesView5)).BeginInit();
-            // This suspends layout on this control, not on the chart being built.
+            // This suspends layout on this control, not on the chart being built; it is resumed
+            // after the EndInit calls below.
             SuspendLayout();
 
             cGanttDiagram.AxisX.VisibleInPanesSerializable = "-1";
@@ -292,6 +293,7 @@ namespace Proteus.Tools
             ((System.ComponentModel.ISupportInitialize)(series4)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(cSeriesView5)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(cGanttChartControl)).EndInit();
+            ResumeLayout();
 
             // Add annotations to chart for Major Milestones
             try

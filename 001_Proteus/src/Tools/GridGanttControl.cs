@@ -229,7 +229,9 @@ namespace Proteus.Tools
 
             gGanttDataTable = new Proteus.Data.GanttDataTable(Workspace.UniqueGanttFieldNames, GetLogSource());
             gValidMinMaxDate = pValidMinMaxDate;
-            // The chart must exist before the day counts and Min/MaxDate below are read from it.
+            gUseGridFilter = pUseGridFilter;
+            // The chart must exist before the day counts and Min/MaxDate below are read from it. It
+            // takes gUseGridFilter, so that is set first.
             CreateGanttChartControl();
 
             gVisibleDays = gGanttChartControl.GetTotalNoDays();
@@ -242,7 +244,6 @@ namespace Proteus.Tools
             double lTimelineRange = (gPDSTableList.Day_Last - gPDSTableList.Day_First).TotalDays;
             DateTime lFromDate = gPDSTableList.Day_First.AddDays(((-lTimelineRange) * GANTTRANGE_MARGINPERCENT) / 100);
             DateTime lEndDate = gPDSTableList.Day_Last.AddDays((lTimelineRange * GANTTRANGE_MARGINPERCENT) / 100);
-            gUseGridFilter = pUseGridFilter;
             // Min and Max dates are set before SelectedRange so the selection is placed inside the
             // client's bounds.
             cTimelineRangeClient.MinDate = gGanttChartControl.MinDate;
