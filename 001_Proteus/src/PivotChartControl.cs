@@ -80,6 +80,7 @@ namespace Proteus
         public PivotChartControl()
         {
             InitializeComponent();
+            gChartSource = pivotGridControl1;
             // Date fields get these interval fields, paired by position with their captions; the chart type combo offers every view type.
             gPivotGroupIntervalTypes = "DateYear;DateQuarter;DateMonth;DateWeekOfYear";
             gPivotGroupIntervalTypeCaptions = "Year;Quarter;Month;Week";

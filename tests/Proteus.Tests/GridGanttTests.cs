@@ -211,6 +211,32 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void TheGanttChartDrawsATaskBarFromItsStartToItsFinish()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            GanttChartControl lChart = Chart(lControl);
+            Series lPlanned = lChart.Series.Cast<Series>().First(s => s.Name == "Planned");
+            // Built again, the planned bars still read their start and finish columns once.
+            lControl.CreateGanttSeries(false);
+            Assert.Equal(2, lPlanned.ValueDataMembers.Count);
+
+            // On T2's row (15 - 26 Jan) the chart shows, and hits, T2's planned bar between its dates and not beside them.
+            Proteus.Data.GanttDataRow lT2 = Bar(lControl, "T2");
+            double lRow = lPlanned.Points.Cast<SeriesPoint>().First(p => ((DataRowView)p.Tag).Row == lT2).NumericalArgument;
+            System.Drawing.Point At(int pDay) => ((GanttDiagram)lChart.Diagram).DiagramToPoint(lRow, D.AddDays(pDay)).Point;
+            ChartHitInfo lHit = lChart.CalcHitInfo(At(20));
+            Assert.Same(lPlanned, lHit.Series);
+            Assert.Same(lT2, ((DataRowView)lHit.SeriesPoint.Tag).Row);
+            Assert.NotSame(lPlanned, lChart.CalcHitInfo(At(12)).Series);
+            Assert.NotSame(lPlanned, lChart.CalcHitInfo(At(28)).Series);
+            System.Drawing.Bitmap lImage = new System.Drawing.Bitmap(lChart.Width, lChart.Height);
+            lChart.DrawToBitmap(lImage, lChart.ClientRectangle);
+            System.Drawing.Color Pixel(int pDay) => lImage.GetPixel(At(pDay).X, At(pDay).Y);
+            Assert.NotEqual(Pixel(12), Pixel(20));
+            Assert.Equal(Pixel(12), Pixel(28));
+        }
+
+        [Fact]
         public void DraggingAGanttBarMovesItsStartAndFinishAndTheGridRowShowsIt()
         {
             MainDataSet lData = LoadWorkspace();

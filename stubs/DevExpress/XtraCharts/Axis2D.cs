@@ -8,7 +8,8 @@ namespace DevExpress.XtraCharts
 {
     /// <summary>
     /// An axis of a 2D XY diagram. It converts axis values to internal numbers (dates as OLE
-    /// dates, categories as their index) for the diagram's coordinate conversions.
+    /// dates, categories as their index) for the diagram's coordinate conversions and drawing;
+    /// not set, its ranges fit the points of the series on it.
     /// </summary>
     public class Axis2D : ChartElementNamed
     {
@@ -42,13 +43,14 @@ namespace DevExpress.XtraCharts
         public int Thickness { get; set; } = 1;
         public bool Reverse { get; set; }
 
-        IEnumerable<SeriesPoint> Points => Diagram?.Chart == null ? Enumerable.Empty<SeriesPoint>() : Diagram.Chart.Series.Where(s => s.Visible).SelectMany(s => s.Points);
-        IEnumerable<object> AxisObjects => IsArgumentAxis ? Points.Select(p => p.ArgumentObject) : Points.SelectMany(p => p.RawValues);
+        /// <summary>The shown series on this axis: all of them on an argument axis, those whose values it carries on a value axis.</summary>
+        IEnumerable<Series> AxisSeries => Diagram?.Chart == null ? Enumerable.Empty<Series>() : Diagram.Chart.Shown.Where(s => IsArgumentAxis || Diagram.AxisYOf(s) == this);
+        IEnumerable<object> AxisObjects => IsArgumentAxis ? AxisSeries.SelectMany(s => s.Points).Select(p => p.ArgumentObject) : AxisSeries.SelectMany(s => s.Points).SelectMany(p => p.RawValues);
         ScaleType Scale
         {
             get
             {
-                Series first = Diagram?.Chart?.Series.FirstOrDefault();
+                Series first = AxisSeries.FirstOrDefault();
                 ScaleType scale = first == null ? ScaleType.Auto : IsArgumentAxis ? first.ArgumentScaleType : first.ValueScaleType;
                 if (scale != ScaleType.Auto) return scale;
                 object sample = AxisObjects.FirstOrDefault(o => o != null && !(o is DBNull));
@@ -77,11 +79,27 @@ namespace DevExpress.XtraCharts
                 default: return value;
             }
         }
+        /// <summary>The extent of the data: arguments with half their spacing on each side (room for bars), numerical values with their zero level.</summary>
         internal double AutoInternal(bool isMax)
         {
             if (Scale == ScaleType.Qualitative) return isMax ? Categories.Count - 0.5 : -0.5;
             double[] values = AxisObjects.Select(SeriesPoint.ToDouble).Where(v => !double.IsNaN(v)).ToArray();
-            return values.Length == 0 ? (isMax ? 1 : 0) : isMax ? values.Max() : values.Min();
+            if (values.Length == 0) return isMax ? 1 : 0;
+            if (!IsArgumentAxis && Scale == ScaleType.Numerical && WholeRange.AlwaysShowZeroLevel) values = values.Concat(new[] { 0d }).ToArray();
+            double margin = IsArgumentAxis ? Spacing / 2 : 0;
+            return isMax ? values.Max() + margin : values.Min() - margin;
         }
+        /// <summary>The smallest distance between two arguments (1 for categories or a single argument): the room a bar has.</summary>
+        internal double Spacing
+        {
+            get
+            {
+                if (Scale == ScaleType.Qualitative) return 1;
+                double[] values = AxisObjects.Select(SeriesPoint.ToDouble).Where(v => !double.IsNaN(v)).Distinct().OrderBy(v => v).ToArray();
+                return values.Zip(values.Skip(1), (a, b) => b - a).DefaultIfEmpty(1).Min();
+            }
+        }
+        /// <summary>The categories of a qualitative axis (none on other axes).</summary>
+        internal List<string> CategoryNames => Scale == ScaleType.Qualitative ? Categories : new List<string>();
     }
 }

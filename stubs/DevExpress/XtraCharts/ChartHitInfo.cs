@@ -3,10 +3,13 @@ using System.Drawing;
 
 namespace DevExpress.XtraCharts
 {
-    /// <summary>What lies under a point of the chart: the chart and its diagram area (nothing is drawn to hit).</summary>
+    /// <summary>What lies under a point of the chart: the chart, its diagram area and the series point drawn there.</summary>
     public class ChartHitInfo
     {
-        public ChartHitInfo(Point hitPoint, bool inChart, bool inDiagram) { HitPoint = hitPoint; InChart = inChart; InDiagram = inDiagram; }
+        public ChartHitInfo(Point hitPoint, bool inChart, bool inDiagram, Series series, SeriesPoint seriesPoint)
+        {
+            HitPoint = hitPoint; InChart = inChart; InDiagram = inDiagram; Series = series; SeriesPoint = seriesPoint;
+        }
         public Point HitPoint { get; }
         public bool InChart { get; }
         public bool InDiagram { get; }

@@ -27,7 +27,13 @@ namespace DevExpress.XtraCharts
                 if (label != null && (Label == null || !label.GetType().IsInstanceOfType(Label))) Label = label;
             }
         }
-        public void ChangeView(ViewType viewType) => View = SeriesViewFactory.CreateInstance(viewType);
+        /// <summary>A new view of the type; an XY series stays on its value axis.</summary>
+        public void ChangeView(ViewType viewType)
+        {
+            SeriesViewBase old = View;
+            View = SeriesViewFactory.CreateInstance(viewType);
+            if (old is XYDiagramSeriesViewBase o && View is XYDiagramSeriesViewBase v) { v.AxisY = o.AxisY; v.AxisYName = o.AxisYName; }
+        }
         public string CrosshairLabelPattern { get; set; } = "";
         public DefaultBoolean CrosshairLabelVisibility { get; set; } = DefaultBoolean.Default;
         public bool ShowInLegend { get; set; } = true;

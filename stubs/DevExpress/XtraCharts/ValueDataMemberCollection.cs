@@ -8,7 +8,8 @@ namespace DevExpress.XtraCharts
     {
         readonly SeriesBase owner;
         internal ValueDataMemberCollection(SeriesBase owner) { this.owner = owner; }
-        public void AddRange(string[] members) { foreach (string m in members) Add(m); }
+        /// <summary>The members, in place of those set before (a rebuilt series names its value columns again).</summary>
+        public void AddRange(string[] members) { Clear(); foreach (string m in members) Add(m); }
         protected override void InsertItem(int index, string item) { base.InsertItem(index, item); owner.dirty = true; }
         protected override void SetItem(int index, string item) { base.SetItem(index, item); owner.dirty = true; }
         protected override void RemoveItem(int index) { base.RemoveItem(index); owner.dirty = true; }

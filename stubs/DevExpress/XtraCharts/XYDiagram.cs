@@ -19,5 +19,11 @@ namespace DevExpress.XtraCharts
         internal override Axis2D ArgumentAxis => AxisX;
         internal override Axis2D ValueAxis => AxisY;
         internal override bool IsRotated => Rotated;
+        /// <summary>The view's axis, else the secondary axis its view names, else AxisY.</summary>
+        internal override Axis2D AxisYOf(Series series)
+        {
+            XYDiagram2DSeriesViewBase view = series.View as XYDiagram2DSeriesViewBase;
+            return (view as XYDiagramSeriesViewBase)?.AxisY ?? (string.IsNullOrEmpty(view?.AxisYName) ? null : SecondaryAxesY[view.AxisYName]) ?? (AxisYBase)AxisY;
+        }
     }
 }

@@ -5,8 +5,9 @@ using System.Drawing;
 namespace DevExpress.XtraCharts
 {
     /// <summary>
-    /// A 2D XY diagram. It draws nothing; its coordinate conversions map the axes' visual ranges
-    /// linearly onto the chart's client area less Margins (arguments run down when rotated).
+    /// A 2D XY diagram. Its coordinate conversions map the axes' visual ranges linearly onto the
+    /// chart's client area less Margins (arguments run down when rotated); the chart draws its
+    /// series there.
     /// </summary>
     public class XYDiagram2D : Diagram
     {
@@ -26,7 +27,10 @@ namespace DevExpress.XtraCharts
         internal virtual Axis2D ValueAxis => null;
         internal virtual bool IsRotated => false;
 
-        Rectangle Plot
+        /// <summary>The axis that carries a series' values (the diagram's value axis here).</summary>
+        internal virtual Axis2D AxisYOf(Series series) => ValueAxis;
+
+        internal Rectangle Plot
         {
             get
             {
@@ -34,21 +38,22 @@ namespace DevExpress.XtraCharts
                 return Rectangle.FromLTRB(b.Left + Margins.Left, b.Top + Margins.Top, b.Right - Margins.Right, b.Bottom - Margins.Bottom);
             }
         }
-        static double Fraction(Axis2D axis, object v)
+        static double Fraction(Axis2D axis, double v)
         {
             double min = axis.VisualRange.MinValueInternal, max = axis.VisualRange.MaxValueInternal;
-            return max == min ? 0 : (axis.ToInternal(v) - min) / (max - min);
+            return max == min ? 0 : (v - min) / (max - min);
         }
         static double Value(Axis2D axis, double fraction) => axis.VisualRange.MinValueInternal + fraction * (axis.VisualRange.MaxValueInternal - axis.VisualRange.MinValueInternal);
 
         public ControlCoordinates DiagramToPoint(object argument, object value) => DiagramToPoint(argument, value, ArgumentAxis, ValueAxis);
-        public ControlCoordinates DiagramToPoint(object argument, object value, Axis2D axisX, Axis2D axisY)
+        public ControlCoordinates DiagramToPoint(object argument, object value, Axis2D axisX, Axis2D axisY) =>
+            new ControlCoordinates(Point.Round(Place(axisX, axisX.ToInternal(argument), axisY, axisY.ToInternal(value))));
+        /// <summary>Where an argument and a value (internal numbers of their axes) lie on the control.</summary>
+        internal PointF Place(Axis2D axisX, double argument, Axis2D axisY, double value)
         {
             Rectangle r = Plot;
             double a = Fraction(axisX, argument), v = Fraction(axisY, value);
-            return new ControlCoordinates(IsRotated
-                ? new Point(r.Left + (int)Math.Round(v * r.Width), r.Top + (int)Math.Round(a * r.Height))
-                : new Point(r.Left + (int)Math.Round(a * r.Width), r.Bottom - (int)Math.Round(v * r.Height)));
+            return IsRotated ? new PointF(r.Left + (float)(v * r.Width), r.Top + (float)(a * r.Height)) : new PointF(r.Left + (float)(a * r.Width), r.Bottom - (float)(v * r.Height));
         }
         public DiagramCoordinates PointToDiagram(Point p)
         {

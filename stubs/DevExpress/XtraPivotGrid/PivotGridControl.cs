@@ -175,6 +175,22 @@ namespace DevExpress.XtraPivotGrid
         public PivotDrillDownDataSource CreateDrillDownDataSource() { EnsureLayout(); return new PivotDrillDownDataSource(rows, props); }
         internal PivotDrillDownDataSource CreateDrillDownDataSource(int columnIndex, int rowIndex) { EnsureLayout(); return new PivotDrillDownDataSource(Match(ColumnKey(columnIndex), RowKey(rowIndex)), props); }
 
+        /// <summary>
+        /// The cells a chart bound to the pivot shows, as (series, argument, value): a series per column and a point
+        /// per row (the other way round unless ProvideDataByColumns); grand totals only when asked for or alone.
+        /// </summary>
+        internal IEnumerable<Tuple<string, string, object>> ChartCells()
+        {
+            EnsureLayout();
+            int[] columns = Enumerable.Range(0, ColumnCount).Where(c => ColumnKey(c).Length > 0 || OptionsChartDataSource.ProvideColumnGrandTotals || columnKeys.Count == 1).ToArray();
+            int[] rows = Enumerable.Range(0, RowCount).Where(r => RowKey(r).Length > 0 || OptionsChartDataSource.ProvideRowGrandTotals || rowKeys.Count == 1).ToArray();
+            string ColumnText(int c) => HeaderText(ColumnKey(c)) + (dataFields.Length > 1 && !DataInRows ? " - " + GetDataField(c, 0) : "");
+            string RowText(int r) => HeaderText(RowKey(r)) + (dataFields.Length > 1 && DataInRows ? " - " + GetDataField(0, r) : "");
+            return OptionsChartDataSource.ProvideDataByColumns
+                ? from c in columns from r in rows select Tuple.Create(ColumnText(c), RowText(r), GetCellValue(c, r))
+                : from r in rows from c in columns select Tuple.Create(RowText(r), ColumnText(c), GetCellValue(c, r));
+        }
+
         // ---- showing and exporting the table
         int HeaderColumns => Math.Max(1, rowFields.Length);
         static string HeaderText(object[] key) => key.Length == 0 ? "Grand Total" : string.Join(" | ", key.Select(v => Convert.ToString(v)));

@@ -1,7 +1,9 @@
 // Stand-in for DevExpress Chart: only the members this code calls.
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraPivotGrid;
 
 namespace DevExpress.XtraCharts.Native
 {
@@ -33,6 +35,23 @@ namespace DevExpress.XtraCharts.Native
             set { diagram = value; if (value != null) value.Chart = this; }
         }
         internal Rectangle Bounds => Container is Control control ? control.ClientRectangle : Rectangle.Empty;
+
+        /// <summary>Series made from the template for the cells of the pivot grid that is the DataSource.</summary>
+        readonly List<Series> pivotSeries = new List<Series>();
+        /// <summary>The visible series the chart shows: its own and those made for a pivot grid.</summary>
+        internal IEnumerable<Series> Shown => Series.Concat(pivotSeries).Where(s => s.Visible);
+        /// <summary>Bound to a pivot grid, makes one series per series of its cells again (at most MaxAllowedSeriesCount).</summary>
+        internal void BindPivot()
+        {
+            pivotSeries.Clear();
+            if (!(DataSource is PivotGridControl pivot)) return;
+            foreach (var cells in pivot.ChartCells().GroupBy(c => c.Item1).Take(pivot.OptionsChartDataSource.MaxAllowedSeriesCount))
+            {
+                Series series = new Series(cells.Key, SeriesViewFactory.GetViewType(SeriesTemplate.View));
+                series.Points.AddRange(cells.Select(c => new SeriesPoint(c.Item2, c.Item3)).ToArray());
+                pivotSeries.Add(series);
+            }
+        }
 
         /// <summary>Takes over another chart's state: copies of its series, its diagram, legend and titles.</summary>
         public void Assign(Chart chart)
