@@ -232,6 +232,7 @@ namespace Proteus
             pTree.Init(gReportManager, Workspace, Login, LoginFullName);
             pTree.AddPopupMenuItemClick += (s, e) => pTree.SaveReportLayouts(e.FolderHierarchyData, false);
             pTree.SavePopupMenuItemClick += (s, e) => pTree.SaveReportLayouts(e.FolderHierarchyData, true);
+            pTree.CopyPopupMenuItemClick += (s, e) => pTree.SaveReportLayouts(e.FolderHierarchyData, true);
             pTree.DeletePopupMenuItemClick += (s, e) => Repository.Current.Storage.DeleteReportLayout(Workspace, (ReportLayout)e.FolderHierarchyData.UserData);
             pTree.LoadPopupMenuItemClick += (s, e) => { ReportLayout l = (ReportLayout)e.FolderHierarchyData.UserData; gReportManager.CreateReport(l, l.ControlXML, false); };
         }

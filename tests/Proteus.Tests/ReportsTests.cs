@@ -239,7 +239,7 @@ namespace Proteus.Tests
         /// report type, the layout picked in the layout tree, title and output are set, then Run hands the layout
         /// to the manager's preview handler, which makes the report.
         /// </summary>
-        ReportWizard RunWizard(MainForm pMain, string pType, UserData pLayout, string pOutputTo, string pOutputType, string pFileName, List<XtraReport> pReports = null)
+        ReportWizard RunWizard(MainForm pMain, string pType, UserData pLayout, string pOutputTo, string pOutputType, string pFileName, List<XtraReport> pReports = null, Action<ReportWizard> pBeforeRun = null)
         {
             ReportManager vManager = Field<ReportManager>(pMain, "gReportManager");
             ReportWizard vWizard = new ReportWizard(pMain.MainDataSet, gWorkspace, "user", null, new FolderHierarchyDataList());
@@ -265,6 +265,7 @@ namespace Proteus.Tests
             Field<TextBox>(vWizard, "cMailRecipientList").Text = "anna@example.com";
             Field<RadioGroup>(vWizard, "cHistogramIncludeRadioGroup").EditValue = "GraphAndGrid";
             vWizard.Reports = pReports;
+            pBeforeRun?.Invoke(vWizard);
             Call(vWizard, "cBtnRunReport_Click", null, EventArgs.Empty);
             return vWizard;
         }
@@ -357,6 +358,25 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AHeaderFooterEditedInTheReportDesignerShowsWhenTheReportRuns()
+        {
+            MainForm vMain = OpenWorkspace();
+            // Custom > Start Custom Report Designer: the designer opens on its default report, "Edit header and footer"
+            // replaces the header's right part, the designer is closed and the report runs.
+            RunWizard(vMain, "custom", null, "file", "ExportPdf", "designed", null, f =>
+            {
+                Call(f, "gStartCustomReportDesigner_Click", null, EventArgs.Empty);
+                var vDesigner = Field<Garlevan.Reporting.Designer.Designer>(f, "gDesigner");
+                using (new Answerer<Garlevan.Reporting.Designer.HeaderFooterForm>(h => { h.Controls.Find("Section2", true)[0].Text = "Designed header"; h.DialogResult = DialogResult.OK; }))
+                    Call(vDesigner, "gReportHeaderFooterCommandBarItem_ItemClick", null, null);
+                vDesigner.Close();
+            });
+            AssertFilesHold("designed", new[] { "ExportPdf" }, "Designed header");
+            Assert.DoesNotContain("Garlevan", ReadReportFile(Path.Combine(gFolder, "designed.pdf"), "ExportPdf"));
+            vMain.Close();
+        }
+
+        [Fact]
         public void ReportWizardSendsAGridGanttReportToAFileInEachFormat()
         {
             MainForm vMain = OpenWorkspace();
@@ -419,6 +439,49 @@ namespace Proteus.Tests
             // Load runs the saved report: the pivot report goes to the renamed file.
             Call(vTree, "gLoadObjectBarButtonItem_ItemClick", null, null);
             AssertFilesHold("edited", new[] { "ExportPdf" }, "Design", "Build", "Test");
+            vMain.Close();
+        }
+
+        [Fact]
+        public void ReportListKeepsPageSetupAndWatermarkInTheOutputAndStoresACopy()
+        {
+            MainForm vFirst = OpenWorkspace();
+            GridLayout vLayout = new GridLayout { Caption = "Grid", GridVsGanttSplitterPercent = 60 };
+            gRepository.Storage.SaveGridLayout(gWorkspace, vLayout);
+            ReportLayout vReport = RunWizard(vFirst, "tabular", vLayout, "file", "ExportPdf", "first").ReportLayout;
+            vReport.Caption = "Tasks";
+            vReport.Description = "Task list";
+            gRepository.Storage.SaveReportLayout(gWorkspace, vReport);
+            vFirst.Close();
+
+            MainForm vMain = new MainForm(gWorkspace, "user");
+            ReportObjectTree vTree = Descendants(vMain).OfType<ReportObjectTree>().Single();
+            vTree.SelectedNode(vReport.PrimKey);
+            // Edit: the page set up as the page-setup dialog's OK writes it (the dialog needs a printer), the watermark
+            // "DRAFT" and a new file; Finish saves the report, Load writes it.
+            using (new Answerer<ReportWizard>(f =>
+            {
+                f.ReportLayout.PrinterPageSettings = new Garlevan.Reporting.Designer.PrinterPageSettings { PaperSizeName = "Letter", PaperSizeWidth = 850, PaperSizeHeight = 1100, MarginLeft = 50, MarginRight = 75, MarginTop = 100, MarginBottom = 125 };
+                Field<ComboBox>(f, "cWaterMarkType").SelectedItem = "<Custom>";
+                Field<TextBox>(f, "cWaterMarkText").Text = "DRAFT";
+                Field<TextBox>(f, "cOutputToFileName").Text = Path.Combine(gFolder, "draft");
+                Call(f, "cWizardControl_FinishClick", f, new System.ComponentModel.CancelEventArgs());
+                f.Close();
+            }))
+                Call(vTree, "gEditObjectBarButtonItem_ItemClick", null, null);
+            Call(vTree, "gLoadObjectBarButtonItem_ItemClick", null, null);
+            Assert.True(gErrors.Count == 0, string.Join("\n", gErrors));
+            // A portrait Letter page in points, the watermark widened as the wizard widens it.
+            string vPdf = ReadReportFile(Path.Combine(gFolder, "draft.pdf"), "ExportPdf");
+            Assert.Contains("/MediaBox [0 0 612 792]", vPdf);
+            Assert.Contains("(D R A F T ) Tj", vPdf);
+
+            // Copy Item stores the copy: it is listed when the workspace is opened again.
+            using (new Answerer<ObjectTreeEditForm>(f => Field<Button>(f, "gOKButton").PerformClick()))
+                Call(vTree, "Copy");
+            vMain.Close();
+            vMain = new MainForm(gWorkspace, "user");
+            Assert.Contains(Descendants(vMain).OfType<ReportObjectTree>().Single().ObjectDataList, d => d.Level == 1 && d.Name == "Tasks - Copy" && d.UserData != null);
             vMain.Close();
         }
 

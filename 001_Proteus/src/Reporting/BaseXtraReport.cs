@@ -18,6 +18,7 @@ namespace Proteus.Reporting {
             InitializeComponent();
             this.LogSource = pLogSource;
             this.ProteusReportSettings = pProteusReportSettings;
+            this.Watermark.CopyFrom(pProteusReportSettings.WaterMark);
             // The base constructor receives the template unchanged. The property is then replaced
             // with a copy that has its fields substituted.
             this.ReportHeaderFooter = BRAVEBEX.Proteus.Util.GeneralUtil.GetReportHeaderFooterAfterReplaceFields(pReportHeaderFooter);

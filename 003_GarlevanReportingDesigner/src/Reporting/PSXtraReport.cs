@@ -20,11 +20,12 @@ namespace Garlevan.Reporting.Designer
     /// is laid out; its settings are kept in the hidden parameter "ReportHeaderFooter", so they travel
     /// with the saved layout.
     /// </summary>
-    public class PSXtraReport : XtraReport, INotifyPropertyChanged
+    public class PSXtraReport : XtraReport, INotifyPropertyChanged, ISupportInitialize
     {
         const string cGenerated = "psHeaderFooter";
         const string cParameter = "ReportHeaderFooter";
         ReportHeaderFooter gReportHeaderFooter;
+        string gStoredReportHeaderFooter;
         bool gGenerateHeaderFooter = true;
         XRTable gGrid;
 
@@ -54,14 +55,16 @@ namespace Garlevan.Reporting.Designer
         }
 
         /// <summary>
-        /// A report loaded from a layout takes its settings from the "ReportHeaderFooter" parameter.
+        /// A report loaded from a layout takes its settings from the "ReportHeaderFooter" parameter,
+        /// also over the settings it was made with.
         /// </summary>
         public ReportHeaderFooter ReportHeaderFooter
         {
             get
             {
-                if (gReportHeaderFooter == null && Parameters[cParameter] != null)
-                    gReportHeaderFooter = ReportHeaderFooter.CreateReportHeaderFooterFromString(Convert.ToString(Parameters[cParameter].Value));
+                string vStored = Parameters[cParameter] != null ? Convert.ToString(Parameters[cParameter].Value) : "";
+                if (vStored != "" && vStored != gStoredReportHeaderFooter)
+                    gReportHeaderFooter = ReportHeaderFooter.CreateReportHeaderFooterFromString(gStoredReportHeaderFooter = vStored);
                 return gReportHeaderFooter;
             }
             set { gReportHeaderFooter = value; }
@@ -132,6 +135,17 @@ namespace Garlevan.Reporting.Designer
                 vMargin(pPrinterPageSettings.MarginTop, Margins.Top), vMargin(pPrinterPageSettings.MarginBottom, Margins.Bottom));
         }
 
+        void ISupportInitialize.BeginInit() { }
+
+        /// <summary>
+        /// A report class lays itself out in its InitializeComponent, which ends here: the page
+        /// settings it was made with apply again over that layout.
+        /// </summary>
+        void ISupportInitialize.EndInit()
+        {
+            if (PrinterPageSettings != null) SetPrinterPageSettings(PrinterPageSettings);
+        }
+
         float ToUnits(float pHundredthsOfAnInch)
         {
             return pHundredthsOfAnInch * (ReportUnit == ReportUnit.TenthsOfAMillimeter ? 2.54f : ReportUnit == ReportUnit.Pixels ? 0.96f : 1f);
@@ -151,7 +165,7 @@ namespace Garlevan.Reporting.Designer
                     vBand.Controls.Remove(vControl);
             if (!GenerateHeaderFooter || ReportHeaderFooter == null) return;
             if (Parameters[cParameter] == null) Parameters.Add(new Parameter { Name = cParameter, Visible = false });
-            Parameters[cParameter].Value = ReportHeaderFooter.SaveReportHeaderFooterToString();
+            Parameters[cParameter].Value = gStoredReportHeaderFooter = ReportHeaderFooter.SaveReportHeaderFooterToString();
             PageHeaderFooter vHeaderFooter = ReportHeaderFooter.ToDXHeaderFooter(Title);
             AddArea(GetBand<PageHeaderBand>(), vHeaderFooter.Header, false);
             AddArea(GetBand<PageFooterBand>(), vHeaderFooter.Footer, true);

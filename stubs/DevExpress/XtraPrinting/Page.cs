@@ -9,5 +9,7 @@ namespace DevExpress.XtraPrinting
         public BrickCollection Bricks { get; } = new BrickCollection();
         public SizeF PageSize { get; set; } = new SizeF(850f, 1100f);
         public float Dpi { get; set; } = 100f;
+        // The watermark of the report that laid the page out; it stays with the page when the page is added to another report.
+        internal Drawing.Watermark Watermark { get; set; }
     }
 }

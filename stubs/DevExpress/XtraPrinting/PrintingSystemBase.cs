@@ -165,6 +165,8 @@ namespace DevExpress.XtraPrinting
                         }
                     }
                 }
+                string mark = PdfWatermark(page.Watermark, page.PageSize.Width * k, h);
+                if (page.Watermark?.ShowBehind == true) content.Insert(0, mark); else content.Append(mark);
                 byte[] data = B(content.ToString());
                 objs.Add(B($"<< /Length {data.Length} >>\nstream\n").Concat(data).Concat(B("\nendstream")).ToArray());
                 objs[pageNo - 1] = B(Inv($"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 {page.PageSize.Width * k:0.##} {h:0.##}] /Resources << /Font << /F1 3 0 R >> /XObject << {xobjs} >> >> /Contents {objs.Count} 0 R >>"));
@@ -188,6 +190,23 @@ namespace DevExpress.XtraPrinting
             foreach (long o in offsets) W($"{o:D10} 00000 n \n");
             W($"trailer\n<< /Size {objs.Count + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
             w.WriteTo(stream);
+        }
+
+        // The watermark text in its colour lightened by its transparency, each line centred on the page.
+        static string PdfWatermark(Watermark w, float width, float height)
+        {
+            if (string.IsNullOrEmpty(w?.Text)) return "";
+            float size = w.Font.SizeInPoints, t = w.TextTransparency / 255f;
+            Func<byte, float> c = v => (v + (255 - v) * t) / 255f;
+            string[] lines = w.Text.Replace("\r", "").Split('\n');
+            var sb = new StringBuilder(Inv($"{c(w.ForeColor.R):0.###} {c(w.ForeColor.G):0.###} {c(w.ForeColor.B):0.###} rg\n"));
+            float y = (height + lines.Length * size * 1.2f) / 2 - size;
+            foreach (string line in lines)
+            {
+                sb.Append(Inv($"BT /F1 {size:0.##} Tf {(width - line.Length * size * 0.5f) / 2:0.##} {y:0.##} Td (")).Append(string.Concat(line.Select(ch => ch == '(' || ch == ')' || ch == '\\' ? "\\" + ch : ch.ToString()))).Append(") Tj ET\n");
+                y -= size * 1.2f;
+            }
+            return sb.Append("0 g\n").ToString();
         }
 
         public void ExportToImage(string filePath) => ExportToImage(filePath, ExportOptions.Image);
@@ -239,6 +258,16 @@ namespace DevExpress.XtraPrinting
             {
                 g.PageUnit = GraphicsUnit.Pixel;
                 g.Clear(Color.White);
+                Watermark w = page.Watermark;
+                Action mark = () =>
+                {
+                    if (string.IsNullOrEmpty(w?.Text)) return;
+                    using (var font = new Font(w.Font.FontFamily, w.Font.SizeInPoints * options.Resolution / 72f, w.Font.Style, GraphicsUnit.Pixel))
+                    using (var br = new SolidBrush(Color.FromArgb(255 - w.TextTransparency, w.ForeColor)))
+                    using (var sf = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+                        g.DrawString(w.Text, font, br, new RectangleF(0, 0, bmp.Width, bmp.Height), sf);
+                };
+                if (w?.ShowBehind == true) mark();
                 foreach (var p in GetBricks(page))
                 {
                     VisualBrick b = p.Key;
@@ -252,6 +281,7 @@ namespace DevExpress.XtraPrinting
                     using (var br = new SolidBrush(b.Style.ForeColor))
                         if (r.Width > 0 && r.Height > 0) g.DrawString(b.Text, font, br, r, b.Style.StringFormat.Value); else g.DrawString(b.Text, font, br, r.Location);
                 }
+                if (w?.ShowBehind != true) mark();
                 if (options.PageBorderWidth > 0) using (var pen = new Pen(options.PageBorderColor, options.PageBorderWidth)) g.DrawRectangle(pen, 0, 0, bmp.Width - 1, bmp.Height - 1);
             }
             return bmp;
