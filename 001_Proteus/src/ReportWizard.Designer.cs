@@ -1901,7 +1901,7 @@ namespace Proteus {
             0,
             0} );
 			this.spinEdit1.Location = new System.Drawing.Point( 107, 38 );
-			this.spinEdit1.Name = "spinEdit1";
+			this.spinEdit1.Name = "cWatermarkTransparency";
 			this.spinEdit1.Properties.Buttons.AddRange( new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()} );
 			this.spinEdit1.Properties.MaxValue = new decimal( new int[] {
