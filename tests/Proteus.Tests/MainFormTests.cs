@@ -11,7 +11,9 @@ using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Windows;
 using DevExpress.XtraBars.Docking;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using Proteus.Data;
 using Proteus.Tools;
 using Xunit;
 using static Proteus.Tests.TestSupport;
@@ -33,9 +35,9 @@ namespace Proteus.Tests
 
         /// <summary>
         /// A repository with one workspace "Plan": a Tasks data set read from an XML file, a data
-        /// layout and an alert on open tasks. Returns the workspace file.
+        /// layout and an alert on open tasks, set up further by pConfigure. Returns the workspace file.
         /// </summary>
-        string PlanWorkspace()
+        string PlanWorkspace(Action<Workspace> pConfigure = null)
         {
             NewRepository();
             DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double));
@@ -50,6 +52,7 @@ namespace Proteus.Tests
             vDataSet.AlertSettings.Add(new AlertSetting { EntityID = "open", Filter = "Progress < 100", SummaryType = AlertSummaryType.Count, ThresholdValue = "1", AlertMessage = "{0} open tasks" });
             vWorkspace.DataSets.Add(vDataSet);
             vWorkspace.ProteusDataLayouts.Add(new ProteusDataLayout { EntityID = "Card", Caption = "Task card" });
+            if (pConfigure != null) pConfigure(vWorkspace);
             gStorage.SaveWorkspace(vWorkspace, null);
             return gStorage.GetKey("Plan");
         }
@@ -102,6 +105,39 @@ namespace Proteus.Tests
             Assert.Equal("Progress < 100", vForm.HistogramControl.ActiveFilterStrings.GetActiveFilterString(vTasks.Index));
             vForm.ShowTool("HistogramControl", "Progress = 0");
             Assert.Equal("Progress = 0", vForm.GridGanttControl.ActiveFilterStrings.GetActiveFilterString(vTasks.Index));
+        }
+
+        /// <summary>The editor that follows the caption pCaption on the tool strip of pTool.</summary>
+        static ComboBoxEdit ToolbarCombo(Control pTool, string pCaption)
+        {
+            ToolStripItemCollection vItems = Descendants(pTool).OfType<ToolStrip>().Single(s => s.Text == "Tools").Items;
+            return (ComboBoxEdit)((ToolStripControlHost)vItems[vItems.IndexOf(vItems.OfType<ToolStripLabel>().Single(l => l.Text == pCaption)) + 1]).Control;
+        }
+
+        [Fact]
+        public void TheHistogramsToolbarChangesItsTimeUnitAndValueUnit()
+        {
+            MainForm vForm = OpenInFrmMain(PlanWorkspace(w =>
+            {
+                w.TimeUnits.Add(new TimeUnit("Week", "[Week]", DevExpress.XtraCharts.DateTimeMeasureUnit.Week, true));
+                w.TimeUnits.Add(new TimeUnit("Day", "yyyy-MM-dd", DevExpress.XtraCharts.DateTimeMeasureUnit.Day, false));
+                w.ValueUnits.Add(new ValueUnit("Hours", true, false));
+                w.ValueUnits.Add(new ValueUnit("Men", false, true));
+                w.DataSets[0].PFPs.Add(new PFP { FieldName = "Progress", Caption = "Progress", Type = PFPType.Field, SpreadType = PFPSpreadType.StartToFinish });
+            }));
+            vForm.ShowTool("HistogramControl", null);
+            HistogramControl vHistogram = vForm.HistogramControl;
+            ComboBoxEdit vTimeUnit = ToolbarCombo(vHistogram, "TimeResolution"), vUnit = ToolbarCombo(vHistogram, "Unit");
+            Assert.Equal("Week", vTimeUnit.Text);
+            Assert.Equal("Hours", vUnit.Text);
+
+            vTimeUnit.SelectedItem = vTimeUnit.Properties.Items.Cast<object>().Single(i => i.ToString() == "Day");
+            vUnit.SelectedItem = vUnit.Properties.Items.Cast<object>().Single(i => i.ToString() == "Men");
+            Assert.Equal("Day", ((BaseTimeUnit)vHistogram.TimeResolutionBarEditItem.EditValue).Caption);
+            Assert.Equal("Men", vHistogram.ValueUnit.Caption);
+            Descendants(vHistogram).OfType<ToolStrip>().Single(s => s.Text == "Tools").Items.OfType<ToolStripButton>().Single(b => b.Text == "Refresh").PerformClick();
+            // A column a day from the tasks' start to their finish.
+            Assert.True(vHistogram.GridView.Columns.Count > 40);
         }
 
         [Fact]

@@ -5,7 +5,7 @@ namespace DevExpress.XtraBars
     {
         bool isChecked;
         public CheckBoxVisibility CheckBoxVisibility { get; set; }
-        public bool Checked { get => isChecked; set { if (isChecked == value) return; isChecked = value; CheckedChanged?.Invoke(this, new ItemClickEventArgs(this, null)); } }
+        public bool Checked { get => isChecked; set { if (isChecked == value) return; isChecked = value; OnChanged(); CheckedChanged?.Invoke(this, new ItemClickEventArgs(this, null)); } }
         public event ItemClickEventHandler CheckedChanged;
         // A click toggles the check before the click is reported.
         internal override void OnClick(BarItemLink link) { Checked = !Checked; base.OnClick(link); }

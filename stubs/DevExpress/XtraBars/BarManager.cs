@@ -5,7 +5,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    // Keeps its bars and items; the bars are not drawn.
+    // Keeps its bars and items; each bar is drawn on the form, docked at its side.
     public class BarManager : Component, ISupportInitialize, DevExpress.Utils.Menu.IDXMenuManager
     {
         public BarManager() { }
@@ -21,6 +21,6 @@ namespace DevExpress.XtraBars
         public ToolTipController ToolTipController { get; set; }
         public void ForceLinkCreate() { }
         public void BeginInit() { }
-        public void EndInit() { }
+        public void EndInit() { if (Form != null) foreach (var b in Bars) Form.Controls.Add(b.CreateToolStrip()); }
     }
 }

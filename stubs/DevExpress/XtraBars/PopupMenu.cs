@@ -31,7 +31,7 @@ namespace DevExpress.XtraBars
             AddLinks(menu.Items, ItemLinks);
             menu.Show(p);
         }
-        static void AddLinks(ToolStripItemCollection target, BarItemLinkCollection source)
+        internal static void AddLinks(ToolStripItemCollection target, BarItemLinkCollection source)
         {
             foreach (var link in source)
             {

@@ -10,10 +10,12 @@ namespace DevExpress.XtraEditors
     public class BaseEdit : Control
     {
         object editValue;
-        readonly RepositoryItem properties;
+        RepositoryItem properties;
         public BaseEdit() { properties = CreateProperties(); properties.OwnerEdit = this; }
         internal virtual RepositoryItem CreateProperties() => new RepositoryItem();
         public RepositoryItem Properties => properties;
+        // works on the given properties (a bar's edit item shows its repository item's editor)
+        internal void UseProperties(RepositoryItem p) { properties = p; p.OwnerEdit = this; OnPropertiesChanged(); }
         public virtual string EditorTypeName => GetType().Name;
         public object EditValue
         {

@@ -8,7 +8,6 @@ namespace DevExpress.XtraEditors
     {
         internal override RepositoryItem CreateProperties() => new RepositoryItemImageComboBox();
         public new RepositoryItemImageComboBox Properties => (RepositoryItemImageComboBox)base.Properties;
-        internal override object ValueOf(object item) => item is ImageComboBoxItem i ? i.Value : item;
         // typed text selects the item with that description
         internal override void ParseText(string text) { var i = Properties.Items.OfType<ImageComboBoxItem>().FirstOrDefault(x => x.Description == text); if (i != null) EditValue = i.Value; }
     }

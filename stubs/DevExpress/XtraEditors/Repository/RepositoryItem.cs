@@ -27,6 +27,7 @@ namespace DevExpress.XtraEditors.Repository
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
         public event EventHandler EditValueChanged;
         internal void RaiseEditValueChanged(object sender) => EditValueChanged?.Invoke(sender, EventArgs.Empty);
+        internal virtual BaseEdit CreateEditor() => new TextEdit();
         internal virtual string GetDisplayText(object editValue) => editValue == null || editValue == DBNull.Value ? NullText : DisplayFormat.GetDisplayText(editValue);
         public virtual void BeginInit() { }
         public virtual void EndInit() { }

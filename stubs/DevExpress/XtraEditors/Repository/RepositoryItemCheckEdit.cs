@@ -4,6 +4,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemCheckEdit : RepositoryItem
     {
+        internal override BaseEdit CreateEditor() => new CheckEdit();
         public bool AllowGrayed { get; set; }
         public CheckStyles CheckStyle { get; set; }
         public string Caption { get; set; } = "";

@@ -4,6 +4,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemComboBox : RepositoryItemPopupBase
     {
+        internal override BaseEdit CreateEditor() => new ComboBoxEdit();
         public RepositoryItemComboBox() { Items = CreateItems(); }
         internal virtual ComboBoxItemCollection CreateItems() => new ComboBoxItemCollection();
         public ComboBoxItemCollection Items { get; }

@@ -4,6 +4,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemDateEdit : RepositoryItemPopupBase
     {
+        internal override BaseEdit CreateEditor() => new DateEdit();
         public RepositoryItemDateEdit() { DisplayFormat.FormatType = Utils.FormatType.DateTime; DisplayFormat.FormatString = "d"; }
         public DateTime MinValue { get; set; }
         public DateTime MaxValue { get; set; }

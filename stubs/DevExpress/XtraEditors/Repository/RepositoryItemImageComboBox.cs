@@ -4,6 +4,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
     {
+        internal override BaseEdit CreateEditor() => new ImageComboBoxEdit();
         internal override ComboBoxItemCollection CreateItems() => new ImageComboBoxItemCollection();
         public new ImageComboBoxItemCollection Items => (ImageComboBoxItemCollection)base.Items;
         public object SmallImages { get; set; }

@@ -4,6 +4,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemLookUpEdit : RepositoryItemLookUpEditBase
     {
+        internal override BaseEdit CreateEditor() => new LookUpEdit();
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
     }
 }

@@ -4,6 +4,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
+        internal override BaseEdit CreateEditor() => new SpinEdit();
         internal override ButtonPredefines? DefaultButton => ButtonPredefines.SpinUp;
         public decimal Increment { get; set; } = 1;
         public bool IsFloatValue { get; set; } = true;
