@@ -141,6 +141,20 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void ADataLayoutsSpreadsheetIsFilledByItsInitializeExpressionWhenTheWorkspaceOpens()
+        {
+            string vFile = PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "SPREADSHEET", EntityID = "Sheet",
+                ControlAttributes = "<Controls><Control Name='cInitializeExpression' Value='SetCellValue(\"A1\", \"Filled\", \"\")'/></Controls>" }));
+            // The user places the table's group on the data layout and saves the layout.
+            ProteusDataLayoutControl vLayout = Descendants(OpenInFrmMain(vFile)).OfType<ProteusDataLayoutControl>().Single();
+            vLayout.DataLayoutControl.Root.Add(vLayout.DataLayoutControl.HiddenItems.First(i => i.Name == "LayoutGroup_Tasks"));
+            vLayout.DataLayoutControl.SaveQSLayout();
+
+            QSSpreadsheetControl vSheet = Descendants(OpenInFrmMain(vFile)).OfType<QSSpreadsheetControl>().Single();
+            Assert.Equal("Filled", vSheet.Worksheet["A1"].Value.TextValue);
+        }
+
+        [Fact]
         public void ADataContainerSavedFromAWorkspaceOpensWithoutTheRepository()
         {
             MainForm vForm = OpenInFrmMain(PlanWorkspace());

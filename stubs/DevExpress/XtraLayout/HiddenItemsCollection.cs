@@ -12,6 +12,7 @@ namespace DevExpress.XtraLayout
             base.InsertItem(System.Math.Min(index, Count), item);
             item.hiddenIn = this;
             item.Owner = owner;
+            owner.Adopt(item);
             owner.Changed();
         }
         protected override void RemoveItem(int index) { var item = this[index]; base.RemoveItem(index); item.hiddenIn = null; owner.Changed(); }

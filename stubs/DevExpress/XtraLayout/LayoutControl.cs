@@ -31,13 +31,7 @@ namespace DevExpress.XtraLayout
             AutoScroll = true;
             Root = new LayoutControlGroup { Name = "Root", GroupBordersVisible = false, TextVisible = false };
         }
-        // The controls of items never placed are not among Controls: they go with the layout.
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing) foreach (var i in Items.OfType<LayoutControlItem>()) if (i.Control != null && i.Control.Parent != this) i.Control.Dispose();
-            base.Dispose(disposing);
-        }
-        public LayoutControlGroup Root { get => root; set { root = value; if (value != null) value.Owner = this; Changed(); } }
+        public LayoutControlGroup Root { get => root; set { root = value; if (value != null) { value.Owner = this; Adopt(value); } Changed(); } }
         public HiddenItemsCollection HiddenItems { get; }
         public IComparer HiddenItemsSortComparer { get; set; }
         public bool AllowCustomization { get; set; } = true;
@@ -74,6 +68,12 @@ namespace DevExpress.XtraLayout
         public void EndInit() => EndUpdate();
         public void ShowPrintPreview() { }
 
+        // The controls of an item that joins the layout join its controls at once, hidden until the item is placed.
+        internal void Adopt(BaseLayoutItem item)
+        {
+            foreach (var i in Flatten(new[] { item }).OfType<LayoutControlItem>())
+                if (i.Control != null && i.Control.Parent != this) { i.Control.Visible = false; Controls.Add(i.Control); }
+        }
         internal void Changed() { if (updateCount == 0 && IsHandleCreated) { PerformLayout(); Invalidate(); } }
 
         internal static int ItemHeight(BaseLayoutItem i) => i.Size.Height > 0 ? i.Size.Height : PreferredHeight(i);

@@ -9,7 +9,7 @@ namespace DevExpress.XtraLayout
         public void BeginInit() { }
         public void EndInit() { }
         Control control;
-        public Control Control { get => control; set { control = value; Changed(); } }
+        public Control Control { get => control; set { control = value; Owner?.Adopt(this); Changed(); } }
         public ContentAlignment ControlAlignment { get; set; }
         public bool FillControlToClientArea { get; set; } = true;
         public SizeConstraintsType SizeConstraintsType { get; set; }

@@ -15,7 +15,7 @@ namespace DevExpress.XtraLayout.Utils
         {
             if (owner != null) item.Detach();
             base.InsertItem(System.Math.Min(index, Count), item);
-            if (owner != null) { item.parent = owner; owner.Changed(); }
+            if (owner != null) { item.parent = owner; owner.Owner?.Adopt(item); owner.Changed(); }
         }
         protected override void RemoveItem(int index)
         {
