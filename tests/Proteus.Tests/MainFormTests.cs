@@ -154,6 +154,41 @@ namespace Proteus.Tests
             Assert.Equal("Filled", vSheet.Worksheet["A1"].Value.TextValue);
         }
 
+        /// <summary>Opens the tree of the folder browser pDialog down to pFolder (Desktop, My Computer, the disk, its folders), picks it and presses OK.</summary>
+        static void PickFolder(Form pDialog, string pFolder)
+        {
+            TreeView vTree = pDialog.Controls.OfType<TreeView>().Single();
+            TreeNode vNode = vTree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == "MyComputer://");
+            string[] vParts = pFolder.Split('/');
+            for (int i = 1; i <= vParts.Length; i++)
+            {
+                vNode.Expand();
+                vNode = vNode.Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == "/" + string.Join("/", vParts, 1, i - 1));
+            }
+            vTree.SelectedNode = vNode;
+            pDialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+        }
+
+        [Fact]
+        public void AFolderPickedWithTheLoginFormsBrowseButtonLoadsItsRepository()
+        {
+            PlanWorkspace();
+            frmMain vMain = new frmMain(null);
+            vMain.Show();
+            // File > Open Workspace... with no repository used before: "..." picks the repository's folder, whose workspace is then opened.
+            using (new Answerer<LoginForm>(f =>
+            {
+                Assert.Empty(f.Workspaces);
+                using (new Answerer<Form>(d => PickFolder(d, gStorage.RepositoryFolder), d => d.Text == "Browse For Folder"))
+                    Descendants(Field<Control>(f, "cRepositoryLink")).OfType<Button>().Single(b => b.Text == "...").PerformClick();
+                Assert.Equal(new[] { "Plan" }, f.Workspaces.Select(w => w.Name));
+                f.SetSelectedWorkspaceByName("Plan");
+                Field<Button>(f, "cOKButton").PerformClick();
+            }))
+                ((ToolStripMenuItem)vMain.MainMenuStrip.Items[0]).DropDownItems[0].PerformClick();
+            Assert.Equal("Plan", vMain.MdiChildren.OfType<MainForm>().Single().Text);
+        }
+
         [Fact]
         public void ADataContainerSavedFromAWorkspaceOpensWithoutTheRepository()
         {

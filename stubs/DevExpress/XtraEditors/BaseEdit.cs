@@ -30,8 +30,17 @@ namespace DevExpress.XtraEditors
         public bool IsModified { get; set; }
         public bool ReadOnly { get => properties.ReadOnly; set => properties.ReadOnly = value; }
         public BorderStyles BorderStyle { get => properties.BorderStyle; set => properties.BorderStyle = value; }
-        // posts the value to the bound data
-        public bool DoValidate() { foreach (Binding b in DataBindings) if (b.PropertyName == "EditValue") b.WriteValue(); return true; }
+        // raises the validation (a cancelled one keeps the value modified), then posts the value to the bound data
+        public bool DoValidate()
+        {
+            var e = new System.ComponentModel.CancelEventArgs();
+            OnValidating(e);
+            if (e.Cancel) return false;
+            foreach (Binding b in DataBindings) if (b.PropertyName == "EditValue") b.WriteValue();
+            IsModified = false;
+            OnValidated(EventArgs.Empty);
+            return true;
+        }
         public void Reset() => EditValue = null;
         public BindingManagerBase BindingManager => DataBindings.Count > 0 ? DataBindings[0].BindingManagerBase : null;
         public IStyleController StyleController { get; set; }

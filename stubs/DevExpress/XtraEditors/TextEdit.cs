@@ -26,7 +26,8 @@ namespace DevExpress.XtraEditors
         }
         internal override void OnEditValueChanged() { ShowValue(); base.OnEditValueChanged(); }
         internal override void OnPropertiesChanged() => Box.ReadOnly = Properties.ReadOnly;
-        public override string Text { get => Box.Text; set => ParseText(value); }
+        // text set from code counts as modified, as typed text does
+        public override string Text { get => Box.Text; set { IsModified = true; ParseText(value); } }
         public string SelectedText { get => Box.SelectedText; set => Box.SelectedText = value; }
         protected override void OnCreateControl()
         {
