@@ -69,6 +69,11 @@ namespace Proteus.Tests
             return vMain.MdiChildren.OfType<MainForm>().Single();
         }
 
+        static ToolStripMenuItem Menu(Form pForm, string pText)
+        {
+            return pForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == pText);
+        }
+
         static int Rows(Control pTool)
         {
             return Descendants(pTool).OfType<PDSGridControl>().First().GridView.RowCount;
@@ -185,8 +190,19 @@ namespace Proteus.Tests
                 f.SetSelectedWorkspaceByName("Plan");
                 Field<Button>(f, "cOKButton").PerformClick();
             }))
-                ((ToolStripMenuItem)vMain.MainMenuStrip.Items[0]).DropDownItems[0].PerformClick();
+                Menu(vMain, "&File").DropDownItems[0].PerformClick();
             Assert.Equal("Plan", vMain.MdiChildren.OfType<MainForm>().Single().Text);
+        }
+
+        [Fact]
+        public void TheLogWindowListsTheMessagesLoggedBeforeItIsFirstOpened()
+        {
+            frmMain vMain = new frmMain(null);
+            vMain.Show();
+            BRAVEBEX.QA.Log.AddLogMessage("Test", BRAVEBEX.QA.LogInfoType.Info, "Logged before the log window opened");
+            Menu(vMain, "&Tools").DropDownItems[0].PerformClick(); // Tools > Log
+            DataGridView vRows = Descendants(vMain.MdiChildren.OfType<LogForm>().Single()).OfType<DataGridView>().Single();
+            Assert.Contains("Logged before the log window opened", vRows.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.Value));
         }
 
         [Fact]

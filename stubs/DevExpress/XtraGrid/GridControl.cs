@@ -100,6 +100,8 @@ namespace DevExpress.XtraGrid
         public void ExportToText(string filePath) => (MainView as ColumnView)?.ExportToText(filePath);
         public void ExportToHtml(string filePath) => (MainView as ColumnView)?.ExportToHtml(filePath);
 
+        // Rows that came while the grid had no handle are shown when it gets one.
+        protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); RefreshDisplay(); }
         // Re-reads the main view's visible columns and rows into the on-screen table.
         internal void RefreshDisplay()
         {
