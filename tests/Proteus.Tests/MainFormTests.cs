@@ -8,6 +8,7 @@ using BRAVEBEX.Licensing.QafLicenseService;
 using BRAVEBEX.Proteus;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
+using BRAVEBEX.Proteus.Configuration.Editors;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Windows;
 using DevExpress.XtraBars.Docking;
@@ -34,16 +35,16 @@ namespace Proteus.Tests
         }
 
         /// <summary>
-        /// A repository with one workspace "Plan": a Tasks data set read from an XML file, a data
+        /// A repository with one workspace "Plan": a Tasks data set (with an area each) read from an XML file, a data
         /// layout and an alert on open tasks, set up further by pConfigure. Returns the workspace file.
         /// </summary>
         string PlanWorkspace(Action<Workspace> pConfigure = null)
         {
             NewRepository();
-            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double));
-            vTasks.Rows.Add("T1", "Design", D, D.AddDays(9), 100.0);
-            vTasks.Rows.Add("T2", "Build", D.AddDays(10), D.AddDays(30), 40.0);
-            vTasks.Rows.Add("T3", "Test", D.AddDays(20), D.AddDays(40), 0.0);
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double), "Area", typeof(string));
+            vTasks.Rows.Add("T1", "Design", D, D.AddDays(9), 100.0, "Polygon: {[100,100], [300,100], [300,300], [100,300]}");
+            vTasks.Rows.Add("T2", "Build", D.AddDays(10), D.AddDays(30), 40.0, "Polygon: {[400,400], [600,400], [600,600], [400,600]}");
+            vTasks.Rows.Add("T3", "Test", D.AddDays(20), D.AddDays(40), 0.0, "Polygon: {[700,700], [900,700], [900,900], [700,900]}");
             AddXmlSource(vTasks);
             gStorage.SaveRepository(gRepository);
 
@@ -145,18 +146,32 @@ namespace Proteus.Tests
             Assert.True(vHistogram.GridView.Columns.Count > 40);
         }
 
+        /// <summary>Opens pFile in frmMain, where the user places the Tasks group on the data layout and saves the layout; then opens pFile again.</summary>
+        static MainForm OpenWithTheTasksGroupPlaced(string pFile)
+        {
+            ProteusDataLayoutControl vLayout = Descendants(OpenInFrmMain(pFile)).OfType<ProteusDataLayoutControl>().Single();
+            vLayout.DataLayoutControl.Root.Add(vLayout.DataLayoutControl.HiddenItems.First(i => i.Name == "LayoutGroup_Tasks"));
+            vLayout.DataLayoutControl.SaveQSLayout();
+            return OpenInFrmMain(pFile);
+        }
+
         [Fact]
         public void ADataLayoutsSpreadsheetIsFilledByItsInitializeExpressionWhenTheWorkspaceOpens()
         {
-            string vFile = PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "SPREADSHEET", EntityID = "Sheet",
-                ControlAttributes = "<Controls><Control Name='cInitializeExpression' Value='SetCellValue(\"A1\", \"Filled\", \"\")'/></Controls>" }));
-            // The user places the table's group on the data layout and saves the layout.
-            ProteusDataLayoutControl vLayout = Descendants(OpenInFrmMain(vFile)).OfType<ProteusDataLayoutControl>().Single();
-            vLayout.DataLayoutControl.Root.Add(vLayout.DataLayoutControl.HiddenItems.First(i => i.Name == "LayoutGroup_Tasks"));
-            vLayout.DataLayoutControl.SaveQSLayout();
-
-            QSSpreadsheetControl vSheet = Descendants(OpenInFrmMain(vFile)).OfType<QSSpreadsheetControl>().Single();
+            QSSpreadsheetControl vSheet = Descendants(OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "SPREADSHEET", EntityID = "Sheet",
+                ControlAttributes = "<Controls><Control Name='cInitializeExpression' Value='SetCellValue(\"A1\", \"Filled\", \"\")'/></Controls>" })))).OfType<QSSpreadsheetControl>().Single();
             Assert.Equal("Filled", vSheet.Worksheet["A1"].Value.TextValue);
+        }
+
+        [Fact]
+        public void AWorkspaceWhoseDataLayoutHoldsAnAreaOverlayOpensAndTheOverlayShowsTheAreas()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "OVERLAY",
+                ControlAttributes = "<Controls><Control Name='cShapeDataFieldName' Value='Area'/></Controls>" })));
+            QSOverlayControl vOverlay = Descendants(vForm).OfType<QSOverlayControl>().Single();
+            ((DockPanel)Descendants(vForm).OfType<ProteusDataLayoutControl>().Single().Parent.Parent).Show();
+            Assert.True(vOverlay.Visible);
+            Assert.Equal(3, vOverlay.AreaOverLayControl.Shapes.Count(s => !(s is BRAVEBEX.Diagrams.AreaOverlay.EmptyShape)));
         }
 
         /// <summary>Opens the tree of the folder browser pDialog down to pFolder (Desktop, My Computer, the disk, its folders), picks it and presses OK.</summary>
