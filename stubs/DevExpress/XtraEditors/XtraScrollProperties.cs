@@ -5,8 +5,8 @@ namespace DevExpress.XtraEditors
     // The value of one scroll bar, kept within Minimum..Maximum.
     public class XtraScrollProperties
     {
-        readonly System.Windows.Forms.ScrollProperties gScroll;
-        internal XtraScrollProperties(System.Windows.Forms.ScrollProperties pScroll) { gScroll = pScroll; }
-        public int Value { get => gScroll.Value; set => gScroll.Value = Math.Max(gScroll.Minimum, Math.Min(gScroll.Maximum, value)); }
+        readonly System.Windows.Forms.ScrollProperties scroll;
+        internal XtraScrollProperties(System.Windows.Forms.ScrollProperties scroll) { this.scroll = scroll; }
+        public int Value { get => scroll.Value; set => scroll.Value = Math.Max(scroll.Minimum, Math.Min(scroll.Maximum, value)); }
     }
 }
