@@ -10,10 +10,13 @@ using BRAVEBEX.Proteus;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Action;
 using BRAVEBEX.Proteus.Configuration.Data;
+using BRAVEBEX.Proteus.Configuration.Editors;
 using BRAVEBEX.Proteus.Data.Data;
 using BRAVEBEX.Windows;
 using DevExpress.XtraBars.Docking;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using Proteus.Data;
 using Proteus.Tools;
 using Xunit;
 using static Proteus.Tests.TestSupport;
@@ -34,16 +37,16 @@ namespace Proteus.Tests
         }
 
         /// <summary>
-        /// A repository with one workspace "Plan": a Tasks data set read from an XML file, a data
-        /// layout and an alert on open tasks. Returns the workspace file.
+        /// A repository with one workspace "Plan": a Tasks data set (with an area each) read from an XML file, a data
+        /// layout and an alert on open tasks, set up further by pConfigure. Returns the workspace file.
         /// </summary>
-        string PlanWorkspace()
+        string PlanWorkspace(Action<Workspace> pConfigure = null)
         {
             NewRepository();
-            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double));
-            vTasks.Rows.Add("T1", "Design", D, D.AddDays(9), 100.0);
-            vTasks.Rows.Add("T2", "Build", D.AddDays(10), D.AddDays(30), 40.0);
-            vTasks.Rows.Add("T3", "Test", D.AddDays(20), D.AddDays(40), 0.0);
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double), "Area", typeof(string));
+            vTasks.Rows.Add("T1", "Design", D, D.AddDays(9), 100.0, "Polygon: {[100,100], [300,100], [300,300], [100,300]}");
+            vTasks.Rows.Add("T2", "Build", D.AddDays(10), D.AddDays(30), 40.0, "Polygon: {[400,400], [600,400], [600,600], [400,600]}");
+            vTasks.Rows.Add("T3", "Test", D.AddDays(20), D.AddDays(40), 0.0, "Polygon: {[700,700], [900,700], [900,900], [700,900]}");
             AddXmlSource(vTasks);
             gStorage.SaveRepository(gRepository);
 
@@ -52,6 +55,7 @@ namespace Proteus.Tests
             vDataSet.AlertSettings.Add(new AlertSetting { EntityID = "open", Filter = "Progress < 100", SummaryType = AlertSummaryType.Count, ThresholdValue = "1", AlertMessage = "{0} open tasks" });
             vWorkspace.DataSets.Add(vDataSet);
             vWorkspace.ProteusDataLayouts.Add(new ProteusDataLayout { EntityID = "Card", Caption = "Task card" });
+            if (pConfigure != null) pConfigure(vWorkspace);
             gStorage.SaveWorkspace(vWorkspace, null);
             return gStorage.GetKey("Plan");
         }
@@ -66,6 +70,11 @@ namespace Proteus.Tests
                 for (DateTime vEnd = DateTime.Now.AddSeconds(60); DateTime.Now < vEnd && vMain.MdiChildren.Length == 0;) Application.DoEvents();
             }
             return vMain.MdiChildren.OfType<MainForm>().Single();
+        }
+
+        static ToolStripMenuItem Menu(Form pForm, string pText)
+        {
+            return pForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == pText);
         }
 
         static int Rows(Control pTool)
@@ -180,6 +189,113 @@ namespace Proteus.Tests
             Assert.False(vGrid.Columns["Name"].Visible);
             Assert.Equal(2, vGrid.RowCount);
             Assert.Equal("[Progress] < 100", vForm.MainDataSet.ActiveFilterStrings.GetActiveFilterString(0));
+        }
+
+        /// <summary>The editor that follows the caption pCaption on the tool strip of pTool.</summary>
+        static ComboBoxEdit ToolbarCombo(Control pTool, string pCaption)
+        {
+            ToolStripItemCollection vItems = Descendants(pTool).OfType<ToolStrip>().Single(s => s.Text == "Tools").Items;
+            return (ComboBoxEdit)((ToolStripControlHost)vItems[vItems.IndexOf(vItems.OfType<ToolStripLabel>().Single(l => l.Text == pCaption)) + 1]).Control;
+        }
+
+        [Fact]
+        public void TheHistogramsToolbarChangesItsTimeUnitAndValueUnit()
+        {
+            MainForm vForm = OpenInFrmMain(PlanWorkspace(w =>
+            {
+                w.TimeUnits.Add(new TimeUnit("Week", "[Week]", DevExpress.XtraCharts.DateTimeMeasureUnit.Week, true));
+                w.TimeUnits.Add(new TimeUnit("Day", "yyyy-MM-dd", DevExpress.XtraCharts.DateTimeMeasureUnit.Day, false));
+                w.ValueUnits.Add(new ValueUnit("Hours", true, false));
+                w.ValueUnits.Add(new ValueUnit("Men", false, true));
+                w.DataSets[0].PFPs.Add(new PFP { FieldName = "Progress", Caption = "Progress", Type = PFPType.Field, SpreadType = PFPSpreadType.StartToFinish });
+            }));
+            vForm.ShowTool("HistogramControl", null);
+            HistogramControl vHistogram = vForm.HistogramControl;
+            ComboBoxEdit vTimeUnit = ToolbarCombo(vHistogram, "TimeResolution"), vUnit = ToolbarCombo(vHistogram, "Unit");
+            Assert.Equal("Week", vTimeUnit.Text);
+            Assert.Equal("Hours", vUnit.Text);
+
+            vTimeUnit.SelectedItem = vTimeUnit.Properties.Items.Cast<object>().Single(i => i.ToString() == "Day");
+            vUnit.SelectedItem = vUnit.Properties.Items.Cast<object>().Single(i => i.ToString() == "Men");
+            Assert.Equal("Day", ((BaseTimeUnit)vHistogram.TimeResolutionBarEditItem.EditValue).Caption);
+            Assert.Equal("Men", vHistogram.ValueUnit.Caption);
+            Descendants(vHistogram).OfType<ToolStrip>().Single(s => s.Text == "Tools").Items.OfType<ToolStripButton>().Single(b => b.Text == "Refresh").PerformClick();
+            // A column a day from the tasks' start to their finish.
+            Assert.True(vHistogram.GridView.Columns.Count > 40);
+        }
+
+        /// <summary>Opens pFile in frmMain, where the user places the Tasks group on the data layout and saves the layout; then opens pFile again.</summary>
+        static MainForm OpenWithTheTasksGroupPlaced(string pFile)
+        {
+            ProteusDataLayoutControl vLayout = Descendants(OpenInFrmMain(pFile)).OfType<ProteusDataLayoutControl>().Single();
+            vLayout.DataLayoutControl.Root.Add(vLayout.DataLayoutControl.HiddenItems.First(i => i.Name == "LayoutGroup_Tasks"));
+            vLayout.DataLayoutControl.SaveQSLayout();
+            return OpenInFrmMain(pFile);
+        }
+
+        [Fact]
+        public void ADataLayoutsSpreadsheetIsFilledByItsInitializeExpressionWhenTheWorkspaceOpens()
+        {
+            QSSpreadsheetControl vSheet = Descendants(OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "SPREADSHEET", EntityID = "Sheet",
+                ControlAttributes = "<Controls><Control Name='cInitializeExpression' Value='SetCellValue(\"A1\", \"Filled\", \"\")'/></Controls>" })))).OfType<QSSpreadsheetControl>().Single();
+            Assert.Equal("Filled", vSheet.Worksheet["A1"].Value.TextValue);
+        }
+
+        [Fact]
+        public void AWorkspaceWhoseDataLayoutHoldsAnAreaOverlayOpensAndTheOverlayShowsTheAreas()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "OVERLAY",
+                ControlAttributes = "<Controls><Control Name='cShapeDataFieldName' Value='Area'/></Controls>" })));
+            QSOverlayControl vOverlay = Descendants(vForm).OfType<QSOverlayControl>().Single();
+            ((DockPanel)Descendants(vForm).OfType<ProteusDataLayoutControl>().Single().Parent.Parent).Show();
+            Assert.True(vOverlay.Visible);
+            Assert.Equal(3, vOverlay.AreaOverLayControl.Shapes.Count(s => !(s is BRAVEBEX.Diagrams.AreaOverlay.EmptyShape)));
+        }
+
+        /// <summary>Opens the tree of the folder browser pDialog down to pFolder (Desktop, My Computer, the disk, its folders), picks it and presses OK.</summary>
+        static void PickFolder(Form pDialog, string pFolder)
+        {
+            TreeView vTree = pDialog.Controls.OfType<TreeView>().Single();
+            TreeNode vNode = vTree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == "MyComputer://");
+            string[] vParts = pFolder.Split('/');
+            for (int i = 1; i <= vParts.Length; i++)
+            {
+                vNode.Expand();
+                vNode = vNode.Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == "/" + string.Join("/", vParts, 1, i - 1));
+            }
+            vTree.SelectedNode = vNode;
+            pDialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+        }
+
+        [Fact]
+        public void AFolderPickedWithTheLoginFormsBrowseButtonLoadsItsRepository()
+        {
+            PlanWorkspace();
+            frmMain vMain = new frmMain(null);
+            vMain.Show();
+            // File > Open Workspace... with no repository used before: "..." picks the repository's folder, whose workspace is then opened.
+            using (new Answerer<LoginForm>(f =>
+            {
+                Assert.Empty(f.Workspaces);
+                using (new Answerer<Form>(d => PickFolder(d, gStorage.RepositoryFolder), d => d.Text == "Browse For Folder"))
+                    Descendants(Field<Control>(f, "cRepositoryLink")).OfType<Button>().Single(b => b.Text == "...").PerformClick();
+                Assert.Equal(new[] { "Plan" }, f.Workspaces.Select(w => w.Name));
+                f.SetSelectedWorkspaceByName("Plan");
+                Field<Button>(f, "cOKButton").PerformClick();
+            }))
+                Menu(vMain, "&File").DropDownItems[0].PerformClick();
+            Assert.Equal("Plan", vMain.MdiChildren.OfType<MainForm>().Single().Text);
+        }
+
+        [Fact]
+        public void TheLogWindowListsTheMessagesLoggedBeforeItIsFirstOpened()
+        {
+            frmMain vMain = new frmMain(null);
+            vMain.Show();
+            BRAVEBEX.QA.Log.AddLogMessage("Test", BRAVEBEX.QA.LogInfoType.Info, "Logged before the log window opened");
+            Menu(vMain, "&Tools").DropDownItems[0].PerformClick(); // Tools > Log
+            DataGridView vRows = Descendants(vMain.MdiChildren.OfType<LogForm>().Single()).OfType<DataGridView>().Single();
+            Assert.Contains("Logged before the log window opened", vRows.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.Value));
         }
 
         [Fact]
