@@ -178,7 +178,7 @@ namespace Proteus.Tests
             Add(Tree(vForm, "Filters"), "Open");
             vForm.Close();
 
-            using (new Answerer<LoginForm>(f => Field<Button>(f, "cOKButton").PerformClick()))
+            using (new Answerer<LoginForm>(f => Field<Button>(f, "cOKButton").PerformClick(), f => f.SelectedWorkspace != null))
                 vForm = frmMain.Current.OpenFile(vFile);
             // Opened again, the grid shows every column and row; the trees list what was saved and load it back.
             vGrid = vForm.GridGanttControl.GetPDSGridControl(0).GridView;
