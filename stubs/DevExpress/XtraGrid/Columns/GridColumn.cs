@@ -86,7 +86,7 @@ namespace DevExpress.XtraGrid.Columns
         }
         internal ColumnSortOrder PendingSortOrder => sortOrder;
 
-        public string GetCaption() => string.IsNullOrEmpty(Caption) ? SplitName(FieldName) : Caption;
+        public string GetCaption() => string.IsNullOrEmpty(Caption) ? View?.FieldCaption(FieldName) ?? SplitName(FieldName) : Caption;
         public string GetTextCaption() => GetCaption();
         static string SplitName(string s)
         {

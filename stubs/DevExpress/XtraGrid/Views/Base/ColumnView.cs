@@ -410,7 +410,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (!p.IsBrowsable) continue;
                 var col = Columns.AddField(p.Name);
-                col.Caption = p.DisplayName;
+                col.Caption = CaptionOf(list, p.Name) ?? p.DisplayName;
                 col.OptionsColumn.ReadOnly = p.IsReadOnly;
             }
             EndUpdate();
@@ -422,9 +422,12 @@ namespace DevExpress.XtraGrid.Views.Base
             if (list == null) return;
             BeginUpdate();
             Columns.Clear();
-            foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(list)) if (p.IsBrowsable) { var col = Columns.AddField(p.Name); col.Caption = p.DisplayName; col.OptionsColumn.ReadOnly = p.IsReadOnly; }
+            foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(list)) if (p.IsBrowsable) { var col = Columns.AddField(p.Name); col.Caption = CaptionOf(list, p.Name) ?? p.DisplayName; col.OptionsColumn.ReadOnly = p.IsReadOnly; }
             EndUpdate();
         }
+        // A column of a DataTable or DataView is captioned with its DataColumn.Caption, where one is set.
+        static string CaptionOf(IList list, string fieldName) { var c = (list as DataView)?.Table.Columns[fieldName]; return c != null && c.Caption != c.ColumnName ? c.Caption : null; }
+        internal string FieldCaption(string fieldName) => CaptionOf(list, fieldName);
         internal Type GetFieldType(string fieldName) => props?.Find(fieldName, true)?.PropertyType;
 
         // Cell text for the on-screen table: group rows show their caption in the first column.
