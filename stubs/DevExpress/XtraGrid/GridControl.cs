@@ -30,6 +30,8 @@ namespace DevExpress.XtraGrid
         {
             Controls.Add(Display);
             Display.CellValueNeeded += (s, e) => { if (mainView is ColumnView v) e.Value = v.DisplayCellText(e.RowIndex, e.ColumnIndex); };
+            Display.CellFormatting += (s, e) => (mainView as GridView)?.FormatCell(e);
+            Display.CellPainting += (s, e) => (mainView as GridView)?.PaintCell(e);
             Display.CurrentCellChanged += (s, e) => { if (!syncing && mainView is ColumnView v && Display.CurrentCell != null) v.FocusedRowHandle = v.GetVisibleRowHandle(Display.CurrentCell.RowIndex); };
             Display.MouseDown += (s, e) => { OnMouseDown(e); mainView?.OnMouse(0, e); };
             Display.MouseUp += (s, e) => { OnMouseUp(e); mainView?.OnMouse(1, e); if (e.Button == MouseButtons.Right) (mainView as GridView)?.ShowGridMenu(e.Location); };

@@ -9,6 +9,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
+using DevExpress.Utils;
+using DevExpress.Utils.Drawing;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
@@ -157,6 +159,26 @@ namespace DevExpress.XtraGrid.Views.Grid
             var args = new PopupMenuShowingEventArgs(hi.InColumn ? GridMenuType.Column : GridMenuType.Row, menu, hi);
             PopupMenuShowing?.Invoke(this, args);
             if (args.Allow && menu.Items.Count > 0) menu.CreateStrip().Show(GridControl, pt);
+        }
+        // The on-screen table's data cells: RowCellStyle sets a cell's colours and font, CustomDrawCell may paint it.
+        internal void FormatCell(DataGridViewCellFormattingEventArgs e)
+        {
+            int h = GetVisibleRowHandle(e.RowIndex); var col = GetVisibleColumn(e.ColumnIndex);
+            if (RowCellStyle == null || col == null || !IsDataRow(h)) return;
+            var a = new AppearanceObject { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor, Font = e.CellStyle.Font };
+            RowCellStyle(this, new RowCellStyleEventArgs(h, col, GridRowCellState.Default, a, GetRowCellValue(h, col)));
+            if (!a.BackColor.IsEmpty) e.CellStyle.BackColor = a.BackColor;
+            if (!a.ForeColor.IsEmpty) e.CellStyle.ForeColor = a.ForeColor;
+            e.CellStyle.Font = a.Font;
+        }
+        internal void PaintCell(DataGridViewCellPaintingEventArgs e)
+        {
+            int h = GetVisibleRowHandle(e.RowIndex); var col = GetVisibleColumn(e.ColumnIndex);
+            if (CustomDrawCell == null || col == null || !IsDataRow(h)) return;
+            var a = new AppearanceObject { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor, Font = e.CellStyle.Font };
+            var args = new RowCellCustomDrawEventArgs(new GraphicsCache(e.Graphics), h, col, GetRowCellValue(h, col), Convert.ToString(e.FormattedValue), e.CellBounds, a);
+            CustomDrawCell(this, args);
+            e.Handled = args.Handled;
         }
         public void InvalidateColumnHeader(GridColumn column) { }
         public void InvalidateRowCell(int rowHandle, GridColumn column) { }
