@@ -523,5 +523,29 @@ namespace Proteus.Tests
             Assert.False(lChooser.ShouldColumnBeVisible(lView.Columns["_ProgressDate"], "_ProgressDate"));
             Assert.True(lChooser.ShouldColumnBeVisible(lView.Columns["Status"], "Status"));
         }
+
+        [Fact]
+        public void TheCompletionMatrixPaintsALateTaskInItsGroupColour()
+        {
+            MainWindow();
+            MainDataSet lData = LoadWorkspace();
+            gWorkspace.DataSets.Find(0).CompletionReports.Add(new CompletionReport { Title = "Finish", DateField = "Finish", CellTextFormatString = "{Name}",
+                FormattingGroupList = { new CompletionReportFormattingGroup { Caption = "Late", CompareField = "Status", Operator = "=", Value = "Late", BackColor = "Red" } } });
+            CompletionControl lMatrix = new CompletionControl { Dock = DockStyle.Fill };
+            gForm = new Form { Width = 800, Height = 400 };
+            gForm.Controls.Add(lMatrix);
+            gForm.Show();
+            lMatrix.Init(gWorkspace, lData.PDSTableList, D, D.AddDays(34), false);
+            lMatrix.RefreshReport();
+
+            // Design (late) finishes in week 24-02, the first week column: its cell is drawn red.
+            DataGridView lTable = Descendants(lMatrix.GridControl).OfType<DataGridView>().Single();
+            System.Drawing.Rectangle lCell = lTable.GetCellDisplayRectangle(1, 0, false);
+            using (System.Drawing.Bitmap lImage = new System.Drawing.Bitmap(lTable.Width, lTable.Height))
+            {
+                lTable.DrawToBitmap(lImage, new System.Drawing.Rectangle(0, 0, lTable.Width, lTable.Height));
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), lImage.GetPixel(lCell.X + 3, lCell.Y + 3).ToArgb());
+            }
+        }
     }
 }
