@@ -229,11 +229,11 @@ namespace DevExpress.XtraTreeList
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(c, node, value));
         }
 
-        // The tree shows the text of the first visible column.
+        // The tree shows the texts of the visible columns in column order (else of the first column).
         string NodeText(TreeListNode n)
         {
-            var c = VisibleColumns.FirstOrDefault() ?? Columns.FirstOrDefault();
-            if (c != null) return n.GetDisplayText(c);
+            var cols = VisibleColumns.Count > 0 ? VisibleColumns : Columns.Take(1).ToList();
+            if (cols.Count > 0) return string.Join("    ", cols.Select(c => n.GetDisplayText(c))).TrimEnd();
             return (n.values != null && n.values.Length > 0 ? n.values[0] : n.record)?.ToString() ?? "";
         }
 
