@@ -55,8 +55,8 @@ namespace DevExpress.XtraCharts
         public event HotTrackEventHandler ObjectHotTracked;
         public event ChartScrollEventHandler Scroll;
 
-        /// <summary>Bound series build their points again from their data on next use.</summary>
-        public void RefreshData() { foreach (Series s in Series) s.dirty = true; }
+        /// <summary>Bound series build their points again from their data on next use; the chart draws them again.</summary>
+        public void RefreshData() { foreach (Series s in Series) s.dirty = true; Invalidate(); }
 
         protected override void OnPaint(PaintEventArgs e)
         {

@@ -14,12 +14,12 @@ namespace DevExpress.XtraCharts
     public class Series : SeriesBase
     {
         object dataSource;
-        SeriesPointCollection points = new SeriesPointCollection();
-        public Series() { }
-        public Series(string name, ViewType viewType) { Name = name; ChangeView(viewType); }
+        SeriesPointCollection points;
+        public Series() { points = new SeriesPointCollection(this); }
+        public Series(string name, ViewType viewType) : this() { Name = name; ChangeView(viewType); }
         internal Native.Chart Owner { get; set; }
         public object Tag { get; set; }
-        public object DataSource { get => dataSource; set { dataSource = value; dirty = true; } }
+        public object DataSource { get => dataSource; set { dataSource = value; dirty = true; Owner?.Invalidate(); } }
         public SeriesPointCollection Points
         {
             get
@@ -49,7 +49,7 @@ namespace DevExpress.XtraCharts
         {
             Series clone = (Series)base.Clone();
             clone.Owner = null;
-            clone.points = new SeriesPointCollection();
+            clone.points = new SeriesPointCollection(clone);
             foreach (SeriesPoint point in points) clone.points.Add((SeriesPoint)point.Clone());
             return clone;
         }

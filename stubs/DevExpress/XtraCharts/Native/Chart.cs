@@ -35,6 +35,8 @@ namespace DevExpress.XtraCharts.Native
             set { diagram = value; if (value != null) value.Chart = this; }
         }
         internal Rectangle Bounds => Container is Control control ? control.ClientRectangle : Rectangle.Empty;
+        /// <summary>A control container draws its series again (its series, points or data changed).</summary>
+        internal void Invalidate() => (Container as Control)?.Invalidate();
 
         /// <summary>Series made from the template for the cells of the pivot grid that is the DataSource.</summary>
         readonly List<Series> pivotSeries = new List<Series>();
