@@ -29,7 +29,17 @@ namespace DevExpress.Spreadsheet
         public Cell this[int rowOffset, int columnOffset] => new Cell(Worksheet, TopRowIndex + rowOffset, LeftColumnIndex + columnOffset);
         public Cell this[int position] => this[position / ColumnCount, position % ColumnCount];
         public virtual CellValue Value { get => this[0, 0].Value; set { foreach (var c in this) c.SetValue(value?.ToObject()); } }
-        public string DisplayText => First.GetFormattedString();
+        // The value as its number format shows it (a date under a format for numbers as a short date); a boolean as TRUE or FALSE.
+        public string DisplayText
+        {
+            get
+            {
+                var value = this[0, 0].Value; var format = new ExcelNumberFormat.NumberFormat(First.Style.NumberFormat.Format);
+                if (value.IsBoolean) return value.BooleanValue ? "TRUE" : "FALSE";
+                if (value.IsDateTime && !format.IsDateTimeFormat) return value.DateTimeValue.ToShortDateString();
+                return value.IsNumeric || value.IsDateTime ? format.Format(value.ToObject(), System.Globalization.CultureInfo.CurrentCulture) : value.ToString();
+            }
+        }
         // A formula starting with "=" is kept as a formula (in R1C1 style where the workbook uses it); other text is a value.
         public string Formula
         {
