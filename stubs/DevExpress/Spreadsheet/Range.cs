@@ -105,6 +105,7 @@ namespace DevExpress.Spreadsheet
             for (int r = 0; r < RowCount; r++) for (int c = 0; c < ColumnCount; c++) yield return this[r, c];
         }
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-        internal static Color ToColor(XLColor color) { try { return color == null || color == XLColor.NoColor ? Color.Empty : color.Color; } catch (Exception) { return Color.Empty; } }
+        // A plain ARGB colour (ClosedXML gives a named one, such as Color.Red, for a colour read from a file).
+        internal static Color ToColor(XLColor color) { try { return color == null || color == XLColor.NoColor ? Color.Empty : Color.FromArgb(color.Color.ToArgb()); } catch (Exception) { return Color.Empty; } }
     }
 }
