@@ -386,5 +386,43 @@ namespace Proteus.Tests
             Assert.Equal("Build", lRoot.Control.Text);
             Assert.Empty(lRoot.Children);
         }
+
+        [Fact]
+        public void AValueTypedIntoADataLayoutsSpreadsheetFilledFromItsGridGoesIntoTheGridRow()
+        {
+            ProteusDataLayout lDefinition = new ProteusDataLayout
+            {
+                EntityID = "TaskSheet", Caption = "Task sheet", DataSetNames = "Tasks",
+                EditorControlMappingList =
+                {
+                    new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "GRID", EntityID = "Grid" },
+                    new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "SPREADSHEET", EntityID = "Sheet",
+                        ControlAttributes = ControlAttributes("cInitializeExpression", "ShowGridData(Grid.GridView, \"A1\", true, \"\", \"\", \"\", true, \"\", \"\")").OuterXml }
+                }
+            };
+            MainDataSet lData = LoadWorkspace(w => w.ProteusDataLayouts.Add(lDefinition));
+            List<PDSTable> lTables = new List<PDSTable> { Table(lData, "Tasks") };
+            string lLayoutFile = Path.Combine(gFolder, "Plan_TaskSheet.xml");
+            // The table's group placed on the form and saved; the layout opened again runs the sheet's initialize expression.
+            ProteusDataLayoutControl lFirst = Own(new ProteusDataLayoutControl());
+            lFirst.Init(lTables, gWorkspace, lData, lDefinition, lData.ActiveFilterStrings, lLayoutFile, new ImageList(), "TaskSheet", "");
+            lFirst.DataLayoutControl.Root.Add(lFirst.DataLayoutControl.HiddenItems.First(i => i.Name == "LayoutGroup_Tasks"));
+            File.WriteAllText(lLayoutFile, lFirst.DataLayoutControl.GetLayout());
+            ProteusDataLayoutControl lLayout = Own(new ProteusDataLayoutControl());
+            lLayout.Init(lTables, gWorkspace, lData, lDefinition, lData.ActiveFilterStrings, lLayoutFile, new ImageList(), "TaskSheet", "");
+            QSSpreadsheetControl lSheet = lLayout.Controls.Find("Spreadsheet_Tasks", true).OfType<QSSpreadsheetControl>().Single();
+            QSGridUserControl lGrid = lLayout.Controls.Find("Grid_Tasks", true).OfType<QSGridUserControl>().Single();
+
+            // The grid's captions head the sheet and its rows follow; the user types 250 into Build's cost and presses Enter.
+            Func<string, int> lColumn = pCaption => Enumerable.Range(0, 50).First(c => lSheet.Worksheet.Cells[0, c].Value.TextValue == pCaption);
+            Assert.Equal("Build", lSheet.Worksheet.Cells[2, lColumn("Name")].Value.TextValue);
+            lSheet.Worksheet.SelectedCell = lSheet.Worksheet.Cells[2, lColumn("Cost")];
+            Call(lSheet.SpreadsheetControl, "OnKeyPress", new KeyPressEventArgs('2'));
+            TextBox lEditor = lSheet.SpreadsheetControl.Controls.OfType<TextBox>().Single();
+            lEditor.Text = "250";
+            Call(lEditor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Assert.Equal(250.0, lGrid.GridView.GetRowCellValue(1, "Cost"));
+            Assert.Equal(250.0, Row(lData, "Tasks", "T2")["Cost"]);
+        }
     }
 }
