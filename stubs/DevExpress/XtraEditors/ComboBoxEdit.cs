@@ -7,7 +7,7 @@ namespace DevExpress.XtraEditors
 {
     public class ComboBoxEdit : PopupBaseEdit
     {
-        int lastIndex = -1;
+        internal int lastIndex = -1;
         internal override RepositoryItem CreateProperties() => new RepositoryItemComboBox();
         public new RepositoryItemComboBox Properties => (RepositoryItemComboBox)base.Properties;
         // the value an item stands for (image items carry their own)

@@ -6,5 +6,11 @@ namespace DevExpress.XtraEditors
     {
         internal override RepositoryItem CreateProperties() => new RepositoryItemMRUEdit();
         public new RepositoryItemMRUEdit Properties => (RepositoryItemMRUEdit)base.Properties;
+        // a validated text goes to the top of the items, once (its index is now 0)
+        protected override void OnValidated(System.EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(Text)) { Properties.Items.Remove(Text); Properties.Items.Insert(0, Text); lastIndex = 0; }
+            base.OnValidated(e);
+        }
     }
 }

@@ -8,11 +8,13 @@ namespace DevExpress.XtraEditors
     public class TextEdit : BaseEdit
     {
         internal readonly TextBox Box = new TextBox { Dock = DockStyle.Fill };
-        bool syncing;
+        bool syncing, typing;
         public TextEdit()
         {
             Controls.Add(Box);
-            Box.TextChanged += (s, e) => { if (!syncing) { IsModified = true; ParseText(Box.Text); } OnTextChanged(e); };
+            // typed text stays as typed while its parsed value becomes the EditValue; leaving the editor shows the value
+            Box.TextChanged += (s, e) => { if (!syncing) { IsModified = true; typing = true; ParseText(Box.Text); typing = false; } OnTextChanged(e); };
+            Box.Leave += (s, e) => ShowValue();
             Size = new System.Drawing.Size(100, 20);
         }
         internal override RepositoryItem CreateProperties() => new RepositoryItemTextEdit();
@@ -24,7 +26,7 @@ namespace DevExpress.XtraEditors
             syncing = true;
             try { Box.Text = Properties.GetDisplayText(EditValue); } finally { syncing = false; }
         }
-        internal override void OnEditValueChanged() { ShowValue(); base.OnEditValueChanged(); }
+        internal override void OnEditValueChanged() { if (!typing) ShowValue(); typing = false; base.OnEditValueChanged(); }
         internal override void OnPropertiesChanged() => Box.ReadOnly = Properties.ReadOnly;
         // text set from code counts as modified, as typed text does
         public override string Text { get => Box.Text; set { IsModified = true; ParseText(value); } }
