@@ -5,10 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using BRAVEBEX.Proteus;
 using BRAVEBEX.Proteus.Configuration;
 using BRAVEBEX.Proteus.Configuration.Data;
 using BRAVEBEX.Proteus.Configuration.Editors;
 using BRAVEBEX.Proteus.Configuration.Security;
+using BRAVEBEX.Proteus.Configuration.Storage;
 using BRAVEBEX.Proteus.Controls;
 using BRAVEBEX.Proteus.OpenXML;
 using BRAVEBEX.Proteus.Util;
@@ -344,6 +346,21 @@ namespace Proteus.Tests
             vConditions.Close();
             Assert.Equal(2, vView.FormatConditions.Count);
             Assert.Same(vView.Columns["Amount"], vView.FormatConditions[1].Column);
+        }
+
+        [Fact]
+        public void TheLoginFormOffersAtTheNextStartTheRepositoryFolderAWorkspaceWasOpenedFrom()
+        {
+            NewRepository();
+            gStorage.SaveWorkspace(NewWorkspace(), null);
+            LoginForm vLogin = new LoginForm(new FileStorageProvider(), false);
+            vLogin.Show();
+            MRUEdit vBox = Field<MRUEdit>(vLogin, "cRepositoryLink");
+            vBox.Text = gStorage.RepositoryFolder; // the folder typed in, then the box left
+            vBox.DoValidate();
+            vLogin.SetSelectedWorkspaceByName("Plan");
+            Field<SimpleButton>(vLogin, "cOKButton").PerformClick();
+            Assert.Equal(new object[] { gStorage.RepositoryFolder }, Field<MRUEdit>(new LoginForm(new FileStorageProvider(), false), "cRepositoryLink").Properties.Items);
         }
     }
 }
