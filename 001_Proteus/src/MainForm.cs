@@ -306,6 +306,7 @@ namespace Proteus
             frmMain.Current.ShowProgressForm("Reload Data");
             MainDataSet.ReloadData((p, ex) => frmMain.Current.SetProgress(p, ex == null ? "Reloading data..." : ex.Message));
             ApplyFilter(MainDataSet.ActiveFilterStrings);
+            GridGanttControl?.RefreshData();
             frmMain.Current.SetProgress(1, "Data reloaded", true);
         }
 
