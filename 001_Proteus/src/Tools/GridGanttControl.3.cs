@@ -101,7 +101,7 @@ public partial class GridGanttControl : ProteusToolControl
 						// Without a link type column every link is FinishToStart.
 						string vLinkTypeVal = "FinishToStart";
                         vColumnName = vPDSTableRow.Table.ColumnLinkType;
-                        if (vPDSTableRow.Table.Columns.Contains(vColumnName))
+                        if (vColumnName != null && vPDSTableRow.Table.Columns.Contains(vColumnName))
                             vLinkTypeVal = vPDSTableRow.GetStringValue(vColumnName);
                         // The two-letter codes match in any case; any other text goes to
                         // Enum.Parse unchanged, where the name match is case-sensitive.
