@@ -376,7 +376,7 @@ namespace Proteus
                         if (vControl is DevExpress.XtraEditors.BaseEdit && !vHasImageControl)
                         {
                             vControl.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", vQSBindingSource, vColumnName, true));
-                            System.Windows.Forms.Binding vEnableBinding = new System.Windows.Forms.Binding("Enabled", vQSBindingSource, null);
+                            System.Windows.Forms.Binding vEnableBinding = new System.Windows.Forms.Binding("Enabled", vQSBindingSource, null, false, System.Windows.Forms.DataSourceUpdateMode.Never);
                             vEnableBinding.Format += new ConvertEventHandler(vEnableBinding_Format);
                             vControl.DataBindings.Add(vEnableBinding);
                             vControl.Size = new System.Drawing.Size(131, 20);
@@ -1412,7 +1412,7 @@ namespace Proteus
                                                 new System.Windows.Forms.Binding("EditValue", vQSBindingSource, vColumnName, true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged)
                                                 );
                                         }
-                                        System.Windows.Forms.Binding vEnableBinding = new System.Windows.Forms.Binding("Enabled", vQSBindingSource, null);
+                                        System.Windows.Forms.Binding vEnableBinding = new System.Windows.Forms.Binding("Enabled", vQSBindingSource, null, false, System.Windows.Forms.DataSourceUpdateMode.Never);
                                         // Rich text editors get no Enabled binding, so they stay
                                         // enabled when there is no current row.
                                         if (!(vBaseEdit is BRAVEBEX.Proteus.Configuration.Editors.QSRichTextEdit))
