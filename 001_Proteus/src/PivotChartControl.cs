@@ -34,7 +34,7 @@ namespace Proteus
 	/// </summary>
 	public class PivotChartControl : DevExpress.XtraEditors.XtraUserControl
 	{
-        private int gSplitPercentage;
+        private int gSplitPercentage = -1;
         private GridView gGridViewSource;
         private Object gChartSource;
         private Cursor gDefaultCursor;
