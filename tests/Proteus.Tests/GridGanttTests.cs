@@ -523,5 +523,27 @@ namespace Proteus.Tests
             Assert.False(lChooser.ShouldColumnBeVisible(lView.Columns["_ProgressDate"], "_ProgressDate"));
             Assert.True(lChooser.ShouldColumnBeVisible(lView.Columns["Status"], "Status"));
         }
+
+        [Fact]
+        public void MoveXDaysOnALinkedTaskWithoutALinkTypeColumnMovesItsSuccessorsAndBuildsFinishToStartLinks()
+        {
+            LoadWorkspace();
+            gWorkspace.DataSets[2].ColumnLinkType = null;
+            MainDataSet lData = Load(gWorkspace);
+            GridGanttControl lControl = Open(lData);
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+            lGrid.ClearSelection();
+            lGrid.SelectRow(Handle(lGrid, "T1"));
+
+            Answer<DialogMoveXDays>(d => { d.MoveXDaysSpinEdit.EditValue = 3; d.DialogResult = DialogResult.OK; });
+            AnswerAll("Do you wish to update linked", DialogResult.OK);
+            Click(ShowMenu(lGrid, null), "Move X Days");
+
+            // T1 (1 - 10 Jan) moves 3 working days, and T3 after it; both links are drawn as FinishToStart.
+            Assert.Equal(D.AddDays(3), Row(lData, "Tasks", "T1").Start);
+            Assert.Equal(D.AddDays(15), Row(lData, "Tasks", "T3").Start);
+            Series lPlanned = Chart(lControl).Series.Cast<Series>().First(s => s.Name == "Planned");
+            Assert.Equal(new[] { "FinishToStart", "FinishToStart" }, lPlanned.Points.Cast<SeriesPoint>().SelectMany(p => p.Relations.Cast<TaskLink>()).Select(l => l.LinkType.ToString()));
+        }
     }
 }

@@ -429,5 +429,45 @@ namespace Proteus.Tests
             }
             Assert.Null(Program("License"));
         }
+
+        [Fact]
+        public void ReloadDataRedrawsTheGanttBarsAtOnce()
+        {
+            MainForm vForm = OpenInFrmMain(PlanWorkspace());
+            GanttChartControl vChart = Descendants(vForm.GridGanttControl).OfType<GanttChartControl>().Single();
+            DevExpress.XtraCharts.Series Planned() => vChart.Series.Cast<DevExpress.XtraCharts.Series>().SingleOrDefault(s => s.Name == "Planned");
+            for (DateTime vEnd = DateTime.Now.AddSeconds(10); DateTime.Now < vEnd && Planned() == null;) Application.DoEvents(); // the first bars
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double));
+            vTasks.Rows.Add("T1", "Design", D.AddDays(3), D.AddDays(5), 100.0);
+            new DataSet("Data") { Tables = { vTasks } }.WriteXml(Path.Combine(gFolder, "Tasks.xml"), XmlWriteMode.WriteSchema);
+            MenuItem("&Workspace", "&Reload Data").PerformClick();
+
+            Assert.Equal(new object[] { D.AddDays(3) }, ((GanttDataTable)Planned().DataSource).Rows.Cast<GanttDataRow>().Select(r => (object)r.Start));
+        }
+
+        [Fact]
+        public void WorkspaceCloseAndFileExitCloseAWorkspaceWindowWhoseDataLayoutHoldsEditors()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w =>
+            {
+                w.ProteusDataLayouts[0].IncludeTheseFieldTypes = "sql";
+                w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "LOOKUPEDIT", ControlAttributes = "Design§Design;Build§Build|Name" });
+            }));
+            MenuItem("&Workspace", "&Close").PerformClick();
+            Assert.True(vForm.IsDisposed);
+            // The first frmMain, where the group was placed, still shows its window with the editors.
+            frmMain vMain = Application.OpenForms.OfType<frmMain>().First();
+            Menu(vMain, "&File").DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "E&xit").PerformClick();
+            Assert.True(vMain.IsDisposed);
+        }
+
+        [Fact]
+        public void ADataLayoutsPivotChartOpensWithItsChartShown()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "PIVOTCHART" })));
+            ((DockPanel)Descendants(vForm).OfType<ProteusDataLayoutControl>().Single().Parent.Parent).Show();
+            PivotChartControl vPivot = Descendants(vForm).OfType<PivotChartControl>().Single(c => c.Name.StartsWith("PivotChart_"));
+            Assert.InRange(Descendants(vPivot).OfType<DevExpress.XtraCharts.ChartControl>().Single().Height, 100, vPivot.Height);
+        }
     }
 }
