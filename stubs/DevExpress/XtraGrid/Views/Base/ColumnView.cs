@@ -318,10 +318,11 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 EnsureData();
                 int old = focusedHandle;
-                if (value != GridControl.InvalidRowHandle && !IsValidRowHandle(value)) value = RowCount > 0 ? (value < 0 ? GetVisibleRowHandle(0) : GetVisibleRowHandle(RowCount - 1)) : GridControl.InvalidRowHandle;
+                // A multi-select view focused on no row (a negative handle that is no group row) keeps its selection.
+                if (value != GridControl.InvalidRowHandle && !IsValidRowHandle(value)) value = RowCount > 0 && !(value < 0 && MultiSelectEnabled) ? (value < 0 ? GetVisibleRowHandle(0) : GetVisibleRowHandle(RowCount - 1)) : GridControl.InvalidRowHandle;
                 focusedHandle = value;
                 if (old == value) return;
-                selected.Clear();
+                if (IsValidRowHandle(value) || !MultiSelectEnabled) selected.Clear();
                 if (IsValidRowHandle(value)) selected.Add(value);
                 GridControl?.SyncFocus(this);
                 // A grid over a binding source moves its current row along (the bound editors follow).
