@@ -6,7 +6,7 @@ using DevExpress.XtraPrinting.Preview;
 
 namespace DevExpress.XtraPrinting
 {
-    // Preview and printing are plain: the preview is an empty window, printing creates the document only.
+    // Preview and printing are plain: the preview shows the pages (PrintControl), printing creates the document only.
     public class PrintTool : IDisposable
     {
         PrintPreviewFormEx previewForm;

@@ -10,6 +10,7 @@ namespace DevExpress.XtraPrinting.Preview
         public PrintPreviewFormEx()
         {
             Text = "Print Preview";
+            Size = new System.Drawing.Size(880, 800);
             Controls.Add(PrintControl);
             PrintControl.Dock = DockStyle.Fill;
         }
