@@ -409,7 +409,7 @@ namespace DevExpress.XtraGrid.Views.Base
             BeginUpdate();
             foreach (PropertyDescriptor p in props)
             {
-                if (!p.IsBrowsable) continue;
+                if (!p.IsBrowsable || IsRelation(p)) continue;
                 var col = Columns.AddField(p.Name);
                 col.Caption = CaptionOf(list, p.Name) ?? p.DisplayName;
                 col.OptionsColumn.ReadOnly = p.IsReadOnly;
@@ -423,9 +423,11 @@ namespace DevExpress.XtraGrid.Views.Base
             if (list == null) return;
             BeginUpdate();
             Columns.Clear();
-            foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(list)) if (p.IsBrowsable) { var col = Columns.AddField(p.Name); col.Caption = CaptionOf(list, p.Name) ?? p.DisplayName; col.OptionsColumn.ReadOnly = p.IsReadOnly; }
+            foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(list)) if (p.IsBrowsable && !IsRelation(p)) { var col = Columns.AddField(p.Name); col.Caption = CaptionOf(list, p.Name) ?? p.DisplayName; col.OptionsColumn.ReadOnly = p.IsReadOnly; }
             EndUpdate();
         }
+        // A list property (a DataView's child relation) is a detail level of the row, never a column.
+        static bool IsRelation(PropertyDescriptor p) => typeof(IList).IsAssignableFrom(p.PropertyType) && !p.PropertyType.IsArray;
         // A column of a DataTable or DataView is captioned with its DataColumn.Caption, where one is set.
         static string CaptionOf(IList list, string fieldName) { var c = (list as DataView)?.Table.Columns[fieldName]; return c != null && c.Caption != c.ColumnName ? c.Caption : null; }
         internal string FieldCaption(string fieldName) => CaptionOf(list, fieldName);
