@@ -4,7 +4,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
@@ -40,6 +42,18 @@ namespace DevExpress.XtraGrid
             Display.DoubleClick += (s, e) => { OnDoubleClick(e); mainView?.OnClick(e, true); };
             Display.KeyDown += (s, e) => { OnKeyDown(e); mainView?.OnKey(e, null); };
             Display.KeyPress += (s, e) => { OnKeyPress(e); mainView?.OnKey(null, e); };
+            // A header click sorts the view by that column alone (Shift: added), toggling its order, and tells the view's Layout
+            // listeners; the on-screen table itself sorts nothing.
+            Display.ColumnHeaderMouseClick += (s, e) =>
+            {
+                if (e.Button != MouseButtons.Left || !(mainView is ColumnView v) || e.ColumnIndex >= v.VisibleColumns.Count) return;
+                var c = v.VisibleColumns[e.ColumnIndex];
+                if (c.OptionsColumn.AllowSort == DefaultBoolean.False) return;
+                var order = c.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
+                if (ModifierKeys != Keys.Shift) foreach (var si in v.SortInfo.Where(si => si.Column != c && si.Column.GroupIndex < 0).ToList()) v.SortInfo.Remove(si);
+                c.SortOrder = order;
+                (v as GridView)?.RaiseLayout();
+            };
         }
 
         [AttributeProvider(typeof(IListSource))]
@@ -114,7 +128,11 @@ namespace DevExpress.XtraGrid
                 var cols = v.VisibleColumns;
                 Display.RowCount = 0;
                 if (Display.ColumnCount != cols.Count) Display.ColumnCount = cols.Count;
-                for (int i = 0; i < cols.Count; i++) { Display.Columns[i].HeaderText = cols[i].GetTextCaption(); Display.Columns[i].Width = Math.Max(5, cols[i].Width); }
+                for (int i = 0; i < cols.Count; i++)
+                {
+                    Display.Columns[i].HeaderText = cols[i].GetTextCaption(); Display.Columns[i].Width = Math.Max(5, cols[i].Width);
+                    Display.Columns[i].SortMode = DataGridViewColumnSortMode.Programmatic; Display.Columns[i].HeaderCell.SortGlyphDirection = (SortOrder)cols[i].SortOrder;
+                }
                 Display.RowCount = cols.Count == 0 ? 0 : v.RowCount;
                 int idx = v.GetVisibleIndex(v.FocusedRowHandle);
                 if (idx >= 0 && idx < Display.RowCount && Display.ColumnCount > 0) Display.CurrentCell = Display.Rows[idx].Cells[0];

@@ -204,6 +204,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event FilterControlEventHandler FilterEditorCreated;
         public event EventHandler TopRowChanged, ColumnWidthChanged, ColumnPositionChanged, EndSorting, EndGrouping;
         public event EventHandler Layout, RowCountChanged;
+        internal void RaiseLayout() => Layout?.Invoke(this, EventArgs.Empty);
         public event RowEventHandler GroupRowExpanded, GroupRowCollapsed;
     }
 }
