@@ -569,5 +569,23 @@ namespace Proteus.Tests
             Series lPlanned = Chart(lControl).Series.Cast<Series>().First(s => s.Name == "Planned");
             Assert.Equal(new[] { "FinishToStart", "FinishToStart" }, lPlanned.Points.Cast<SeriesPoint>().SelectMany(p => p.Relations.Cast<TaskLink>()).Select(l => l.LinkType.ToString()));
         }
+
+        [Fact]
+        public void TheTasksGridShowsNoRelationColumnsAndAHeaderClickSortsItsRowsByName()
+        {
+            GridGanttControl lControl = OpenWindow(out _);
+            DataGridView lTable = Descendants(lControl.GetPDSGridControl(0).GridControl).OfType<DataGridView>().Single();
+            List<string> lHeaders = lTable.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToList();
+            Assert.DoesNotContain("Items", lHeaders);
+            Assert.DoesNotContain("Links", lHeaders);
+
+            // A click on the Name header sorts the rows by name; a second click turns the order round.
+            int lName = lHeaders.IndexOf("Name");
+            List<string> Names() => Enumerable.Range(0, lTable.RowCount).Select(i => Convert.ToString(lTable.Rows[i].Cells[lName].Value)).Where(n => !n.StartsWith("Orphans")).ToList();
+            Call(lTable, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(lName, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+            Assert.Equal(new[] { "Build", "Design", "Test" }, Names());
+            Call(lTable, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(lName, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+            Assert.Equal(new[] { "Test", "Design", "Build" }, Names());
+        }
     }
 }
