@@ -605,5 +605,24 @@ namespace Proteus.Tests
             Assert.Contains("cReportType", vWizard.ReportLayout.ControlXML);
             vWizard.Dispose();
         }
+
+        [Fact]
+        public void ATabularReportBuiltPageByPageNumbersItsPagesOfTheWholeReport()
+        {
+            NewRepository();
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime));
+            for (int i = 1; i <= 89; i++) vTasks.Rows.Add("T" + i, "Task " + i, D.AddDays(i), D.AddDays(i + 9));
+            AddXmlSource(vTasks);
+            NewWorkspace();
+            gWorkspace.DataSets.Add(new ProteusDataSet { Index = 0, Caption = "Tasks", DataSourceID = "dsTasks", ColumnUniqueID = "ID", ColumnDescription = "Name", ColumnStart = "Start", ColumnFinish = "Finish", DefaultColor = "Blue" });
+            gStorage.SaveWorkspace(gWorkspace, null);
+            GridLayout vLayout = new GridLayout { Caption = "Task grid" };
+            gRepository.Storage.SaveGridLayout(gWorkspace, vLayout);
+            RunWizard(new MainForm(gWorkspace, "user"), "tabular", vLayout, "file", "ExportTxt", "tasks");
+            // The page footers read "1 of N" ... "N of N".
+            List<string> vPages = System.Text.RegularExpressions.Regex.Matches(ReadReportFile(Path.Combine(gFolder, "tasks.txt"), "ExportTxt"), @"\d+ of \d+").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value).ToList();
+            Assert.True(vPages.Count > 1, string.Join(", ", vPages));
+            Assert.Equal(Enumerable.Range(1, vPages.Count).Select(i => i + " of " + vPages.Count), vPages);
+        }
     }
 }

@@ -5,7 +5,7 @@ using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraReports.UI
 {
-    // Its brick gets the page number when the pages are known (XtraReport.CreateDocument).
+    // Its brick gets the page number when the pages are known (XtraReport.CreateDocument, and PageList when pages are added).
     public class XRPageInfo : XRControl
     {
         public PageInfo PageInfo { get; set; } = PageInfo.NumberOfTotal;

@@ -82,12 +82,8 @@ namespace DevExpress.XtraReports.UI
             if (!e.Cancel)
                 foreach (var block in GetContentBlocks(PrintingSystem, Dpi, area.Width)) builder.Add(block);
             builder.Finish();
-            for (int i = 0; i < pages.Count; i++)
-            {
-                pages[i].Watermark = Watermark;
-                foreach (var p in PrintingSystemBase.GetBricks(pages[i]))
-                    if (p.Key.Value is XRPageInfo info) p.Key.Text = info.GetText(i + 1, pages.Count);
-            }
+            foreach (var page in pages) page.Watermark = Watermark;
+            pages.Number();
             OnAfterPrint(EventArgs.Empty);
         }
         // A page header or footer band with the margin band's bricks above it (offset -top) or below it.
