@@ -20,10 +20,12 @@ namespace DevExpress.XtraEditors
             base.OnEditValueChanged();
             SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
         }
-        // one plain radio button per item, in Properties.Columns columns
+        // one plain radio button per item, in Properties.Columns columns, in the appearance's font where it's set
+        // (the designer may lay icons over the blank of an item's leading spaces, measured in that font)
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
+            if (Properties.Appearance.Options.UseFont) Font = Properties.Appearance.Font;
             int n = Properties.Items.Count, cols = Math.Max(1, Properties.Columns), rows = (n + cols - 1) / cols;
             for (int i = 0; i < n; i++)
             {
