@@ -116,6 +116,8 @@ namespace Proteus
             gTools.Initialize(this);
             foreach (Action lInit in gInits) lInit();
             gTools.InitEvents();
+            // The tool's grids hold their events (PDSGridControl.HandlingEvent) until started; then a sort or resize of a grid redraws the Gantt bars.
+            GridGanttControl?.StartEvents();
             // Rows changed in the grid + Gantt (a bar drag, Move X Days) are handed on to the histogram.
             if (GridGanttControl != null) GridGanttControl.PDSTableRowValueChanged += (s, e) => HistogramControl?.DoCalculation(e.PDSTableRowList);
             if (MainDataSet.ActiveFilterStrings.HasFilter()) ApplyFilter(MainDataSet.ActiveFilterStrings);

@@ -434,8 +434,8 @@ namespace Proteus.Tests
         public void ReloadDataRedrawsTheGanttBarsAtOnce()
         {
             MainForm vForm = OpenInFrmMain(PlanWorkspace());
-            GanttChartControl vChart = Descendants(vForm.GridGanttControl).OfType<GanttChartControl>().Single();
-            DevExpress.XtraCharts.Series Planned() => vChart.Series.Cast<DevExpress.XtraCharts.Series>().SingleOrDefault(s => s.Name == "Planned");
+            // Looked up at each read: a resize of the grid (the window's first layout too) builds a new chart.
+            DevExpress.XtraCharts.Series Planned() => Descendants(vForm.GridGanttControl).OfType<GanttChartControl>().Single().Series.Cast<DevExpress.XtraCharts.Series>().SingleOrDefault(s => s.Name == "Planned");
             for (DateTime vEnd = DateTime.Now.AddSeconds(10); DateTime.Now < vEnd && Planned() == null;) Application.DoEvents(); // the first bars
             DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double));
             vTasks.Rows.Add("T1", "Design", D.AddDays(3), D.AddDays(5), 100.0);
