@@ -571,7 +571,7 @@ namespace Proteus.Tests
         }
 
         [Fact]
-        public void TheTasksGridShowsNoRelationColumnsAndAHeaderClickSortsItsRowsByName()
+        public void TheTasksGridShowsNoRelationColumnsAndAHeaderClickSortsItsRowsAndGanttBarsByName()
         {
             GridGanttControl lControl = OpenWindow(out _);
             DataGridView lTable = Descendants(lControl.GetPDSGridControl(0).GridControl).OfType<DataGridView>().Single();
@@ -579,13 +579,17 @@ namespace Proteus.Tests
             Assert.DoesNotContain("Items", lHeaders);
             Assert.DoesNotContain("Links", lHeaders);
 
-            // A click on the Name header sorts the rows by name; a second click turns the order round.
+            // A click on the Name header sorts the rows by name, and the Gantt bars follow them once the tool's
+            // layout timer has run; a second click turns the order round.
             int lName = lHeaders.IndexOf("Name");
             List<string> Names() => Enumerable.Range(0, lTable.RowCount).Select(i => Convert.ToString(lTable.Rows[i].Cells[lName].Value)).Where(n => !n.StartsWith("Orphans")).ToList();
+            List<object> Bars() { Pump(); return ((Proteus.Data.GanttDataTable)Chart(lControl).Series.Cast<Series>().First(s => s.Name == "Planned").DataSource).Rows.Cast<Proteus.Data.GanttDataRow>().Select(r => r.RowID).Where(i => i.ToString().StartsWith("T")).ToList(); }
             Call(lTable, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(lName, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
             Assert.Equal(new[] { "Build", "Design", "Test" }, Names());
+            Assert.Equal(new object[] { "T2", "T1", "T3" }, Bars());
             Call(lTable, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(lName, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
             Assert.Equal(new[] { "Test", "Design", "Build" }, Names());
+            Assert.Equal(new object[] { "T3", "T1", "T2" }, Bars());
         }
     }
 }
