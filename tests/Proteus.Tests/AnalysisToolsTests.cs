@@ -139,7 +139,7 @@ namespace Proteus.Tests
         [Fact]
         public void SplitBarHistogramSplitsTheCostByAField()
         {
-            MainDataSet lData = LoadWorkspace();
+            MainDataSet lData = LoadWorkspace(w => w.TimeUnits.Add(new TimeUnit("Month", "yy-MM", DateTimeMeasureUnit.Month, false)));
             SplitBarHistogramControl lHistogram = Own(new SplitBarHistogramControl());
             lHistogram.Init(true, lData, gWorkspace, "user", 8, lData.ActiveFilterStrings, lData.Calendars, false);
             // The toolbar: the Tasks level (which picks its first periodized field, Cost) and Status as split field.
@@ -155,6 +155,11 @@ namespace Proteus.Tests
             Assert.Equal(200, lTotals["Open"], 6);
             Assert.Equal(350, lTotals.Values.Sum(), 6);
             Assert.Equal(lChart.Series.Count, lHistogram.GridView.RowCount);
+
+            // By month all of it stacks in January: the value axis reaches the stack's top (150 late + 200 open).
+            lHistogram.TimeResolutionBarEditItem.EditValue = lHistogram.TimeResolutionRepositoryItemComboBox.Items.Cast<DevExpress.XtraEditors.Controls.ImageComboBoxItem>().Select(i => i.Value).OfType<BaseTimeUnit>().First(u => u.Caption == "Month");
+            lHistogram.DoRefreshClick();
+            Assert.Equal(350, (double)lHistogram.SplitHistogramChartControl.XYDiagram.AxisY.VisualRange.MaxValue, 6);
         }
 
         static PivotGridField Field(PivotChartControl pPivot, string pName) { return pPivot.PivotGridControl.Fields.First(f => f.Name == pName); }

@@ -79,16 +79,20 @@ namespace DevExpress.XtraCharts
                 default: return value;
             }
         }
-        /// <summary>The extent of the data: arguments with half their spacing on each side (room for bars), numerical values with their zero level.</summary>
+        /// <summary>The extent of the data: arguments with half their spacing on each side (room for bars), numerical values (and the stacks' sums) with their zero level.</summary>
         internal double AutoInternal(bool isMax)
         {
             if (Scale == ScaleType.Qualitative) return isMax ? Categories.Count - 0.5 : -0.5;
-            double[] values = AxisObjects.Select(SeriesPoint.ToDouble).Where(v => !double.IsNaN(v)).ToArray();
+            double[] values = AxisObjects.Select(SeriesPoint.ToDouble).Concat(IsArgumentAxis ? Enumerable.Empty<double>() : Stacks).Where(v => !double.IsNaN(v)).ToArray();
             if (values.Length == 0) return isMax ? 1 : 0;
             if (!IsArgumentAxis && Scale == ScaleType.Numerical && WholeRange.AlwaysShowZeroLevel) values = values.Concat(new[] { 0d }).ToArray();
             double margin = IsArgumentAxis ? Spacing / 2 : 0;
             return isMax ? values.Max() + margin : values.Min() - margin;
         }
+        /// <summary>The tops of the stacked bars on a value axis, as the chart stacks them: per argument, the sum of its stacked points' positive values and that of its negative ones.</summary>
+        IEnumerable<double> Stacks => AxisSeries.Where(s => s.View is StackedBarSeriesView).SelectMany(s => s.Points).Where(p => p.RawValues.Length > 0)
+            .Select(p => new { At = Diagram.ArgumentAxis.ToInternal(p.ArgumentObject), Value = SeriesPoint.ToDouble(p.RawValues[0]) }).Where(p => !double.IsNaN(p.At) && !double.IsNaN(p.Value))
+            .GroupBy(p => (p.At, p.Value < 0)).Select(g => g.Sum(p => p.Value));
         /// <summary>The smallest distance between two arguments (1 for categories or a single argument): the room a bar has.</summary>
         internal double Spacing
         {
