@@ -4,6 +4,7 @@ namespace DevExpress.XtraCharts
     /// <summary>
     /// An axis range. Values not set fall back (visual range to the axis Range, that to the whole
     /// range, that to the extent of the data), so reading them always gives the range in use.
+    /// Internal values give the range as shown: those of a range set by values keep its side margins.
     /// </summary>
     public class AxisRange : ChartElement
     {
@@ -25,13 +26,15 @@ namespace DevExpress.XtraCharts
         object Get(object value, double? internalValue, bool isMax) =>
             value ?? (internalValue.HasValue ? axis.FromInternal(internalValue.Value) : fallback != null ? (isMax ? fallback.MaxValue : fallback.MinValue) : axis.FromInternal(axis.AutoInternal(isMax)));
         double GetInternal(object value, double? internalValue, bool isMax) =>
-            internalValue ?? (value != null ? axis.ToInternal(value) : fallback != null ? (isMax ? fallback.MaxValueInternal : fallback.MinValueInternal) : axis.AutoInternal(isMax));
+            internalValue ?? (value != null ? axis.ToInternal(value) + (isMax ? SideMargin : -SideMargin) : fallback != null ? (isMax ? fallback.MaxValueInternal : fallback.MinValueInternal) : axis.AutoInternal(isMax));
 
         public bool Auto { get; set; } = true;
         public bool AutoSideMargins { get; set; } = true;
         public double SideMarginsValue { get; set; }
         public bool SideMarginsEnabled { get; set; } = true;
         public bool AlwaysShowZeroLevel { get; set; } = true;
+        /// <summary>The room on each side of an argument axis' range: half the arguments' spacing (SideMarginsValue when not automatic), so that the bars at its ends show whole.</summary>
+        double SideMargin => !axis.IsArgumentAxis || !SideMarginsEnabled ? 0 : AutoSideMargins ? axis.Spacing / 2 : SideMarginsValue;
         public AxisRange ScrollingRange => scrollingRange ?? (scrollingRange = new AxisRange(axis, this));
     }
 }
