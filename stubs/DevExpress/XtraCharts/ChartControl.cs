@@ -119,7 +119,7 @@ namespace DevExpress.XtraCharts
             return shapes;
         }
 
-        /// <summary>With points to show, draws the diagram's frame and, clipped to it, the series (bars as rectangles, points as dots, the other views' points joined by a line) and the axes' labels.</summary>
+        /// <summary>With points to show, draws the diagram's frame and, clipped to it, the series (bars as rectangles, points as dots, the other views' points joined by a line), the Gantt task links and the axes' labels.</summary>
         void Draw(Graphics graphics, XYDiagram2D diagram)
         {
             Rectangle plot = diagram.Plot;
@@ -134,8 +134,25 @@ namespace DevExpress.XtraCharts
             foreach (IGrouping<Series, Shape> line in shapes.Where(s => !s.Bar && s.Series.View.viewType != ViewType.Point).GroupBy(s => s.Series).Where(l => l.Count() > 1))
                 using (Pen pen = new Pen(line.First().Color, 2))
                     graphics.DrawLines(pen, line.Select(s => new PointF(s.Bounds.X + 3, s.Bounds.Y + 3)).ToArray());
+            DrawLinks(graphics, diagram.IsRotated, shapes.Where(s => s.Color.A > 0).ToList());
             if (!diagram.IsRotated) DrawLabels(graphics, diagram, plot);
             graphics.Restore(state);
+        }
+
+        /// <summary>
+        /// The task links of Gantt series that show them: each from the bar of its ChildPoint (the predecessor) to the bar of
+        /// the point that holds it, from the end and to the end its link type names.
+        /// </summary>
+        void DrawLinks(Graphics graphics, bool rotated, List<Shape> shapes)
+        {
+            PointF End(RectangleF b, bool finish) => rotated ? new PointF(finish ? b.Right : b.Left, b.Top + b.Height / 2) : new PointF(b.Left + b.Width / 2, finish ? b.Top : b.Bottom);
+            foreach (Shape to in shapes.Where(s => s.Series.View is GanttSeriesView view && view.LinkOptions.Visible))
+                foreach (TaskLink link in to.Point.Relations.OfType<TaskLink>())
+                {
+                    Shape from = shapes.FirstOrDefault(s => s.Point == link.ChildPoint);
+                    if (from != null) ((GanttSeriesView)to.Series.View).LinkOptions.Draw(graphics, End(from.Bounds, link.LinkType == TaskLinkType.FinishToStart || link.LinkType == TaskLinkType.FinishToFinish),
+                        End(to.Bounds, link.LinkType == TaskLinkType.FinishToFinish || link.LinkType == TaskLinkType.StartToFinish), to.Color);
+                }
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for DevExpress Relation: only the members this code calls.
 namespace DevExpress.XtraCharts
 {
-    /// <summary>A link from the point that holds it to ChildPoint.</summary>
+    /// <summary>A link between the point that holds it and ChildPoint (a Gantt chart draws a task link from ChildPoint to the holder).</summary>
     public class Relation : ChartElement
     {
         public Relation() { }
