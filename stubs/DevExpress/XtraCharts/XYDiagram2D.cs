@@ -5,9 +5,8 @@ using System.Drawing;
 namespace DevExpress.XtraCharts
 {
     /// <summary>
-    /// A 2D XY diagram. Its coordinate conversions map the axes' visual ranges linearly onto the
-    /// chart's client area less Margins (arguments run down when rotated); the chart draws its
-    /// series there.
+    /// A 2D XY diagram. Its coordinate conversions map the axes' visual ranges linearly onto its
+    /// pane (arguments run down when rotated); the chart draws its series there.
     /// </summary>
     public class XYDiagram2D : Diagram
     {
@@ -30,12 +29,13 @@ namespace DevExpress.XtraCharts
         /// <summary>The axis that carries a series' values (the diagram's value axis here).</summary>
         internal virtual Axis2D AxisYOf(Series series) => ValueAxis;
 
+        /// <summary>The pane: the chart's client area less Margins and less the room the diagram keeps above (6 px) and below (8 px) its pane, as the callers lay the pane's rows out.</summary>
         internal Rectangle Plot
         {
             get
             {
                 Rectangle b = Chart?.Bounds ?? Rectangle.Empty;
-                return Rectangle.FromLTRB(b.Left + Margins.Left, b.Top + Margins.Top, b.Right - Margins.Right, b.Bottom - Margins.Bottom);
+                return Rectangle.FromLTRB(b.Left + Margins.Left, b.Top + Margins.Top + 6, b.Right - Margins.Right, b.Bottom - Margins.Bottom - 8);
             }
         }
         static double Fraction(Axis2D axis, double v)
