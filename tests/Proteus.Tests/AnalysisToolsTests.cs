@@ -387,8 +387,11 @@ namespace Proteus.Tests
             Assert.Empty(lRoot.Children);
         }
 
-        [Fact]
-        public void AValueTypedIntoADataLayoutsSpreadsheetFilledFromItsGridGoesIntoTheGridRow()
+        [Theory]
+        [InlineData("ShowGridData(Grid.GridView, \"A1\", true, \"\", \"\", \"\", true, \"\", \"\")", 0)]
+        // The settings form writes the header above its bookmark cell.
+        [InlineData("ShowGridData(Grid.GridView, \"B3\", \"\")", 1)]
+        public void AValueTypedIntoADataLayoutsSpreadsheetFilledFromItsGridGoesIntoTheGridRow(string pInitializeExpression, int pHeaderRow)
         {
             ProteusDataLayout lDefinition = new ProteusDataLayout
             {
@@ -397,7 +400,7 @@ namespace Proteus.Tests
                 {
                     new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "GRID", EntityID = "Grid" },
                     new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "SPREADSHEET", EntityID = "Sheet",
-                        ControlAttributes = ControlAttributes("cInitializeExpression", "ShowGridData(Grid.GridView, \"A1\", true, \"\", \"\", \"\", true, \"\", \"\")").OuterXml }
+                        ControlAttributes = ControlAttributes("cInitializeExpression", pInitializeExpression).OuterXml }
                 }
             };
             MainDataSet lData = LoadWorkspace(w => w.ProteusDataLayouts.Add(lDefinition));
@@ -414,9 +417,9 @@ namespace Proteus.Tests
             QSGridUserControl lGrid = lLayout.Controls.Find("Grid_Tasks", true).OfType<QSGridUserControl>().Single();
 
             // The grid's captions head the sheet and its rows follow; the user types 250 into Build's cost and presses Enter.
-            Func<string, int> lColumn = pCaption => Enumerable.Range(0, 50).First(c => lSheet.Worksheet.Cells[0, c].Value.TextValue == pCaption);
-            Assert.Equal("Build", lSheet.Worksheet.Cells[2, lColumn("Name")].Value.TextValue);
-            lSheet.Worksheet.SelectedCell = lSheet.Worksheet.Cells[2, lColumn("Cost")];
+            Func<string, int> lColumn = pCaption => Enumerable.Range(0, 50).First(c => lSheet.Worksheet.Cells[pHeaderRow, c].Value.TextValue == pCaption);
+            Assert.Equal("Build", lSheet.Worksheet.Cells[pHeaderRow + 2, lColumn("Name")].Value.TextValue);
+            lSheet.Worksheet.SelectedCell = lSheet.Worksheet.Cells[pHeaderRow + 2, lColumn("Cost")];
             Call(lSheet.SpreadsheetControl, "OnKeyPress", new KeyPressEventArgs('2'));
             TextBox lEditor = lSheet.SpreadsheetControl.Controls.OfType<TextBox>().Single();
             lEditor.Text = "250";

@@ -247,6 +247,7 @@ namespace Proteus.Tools
                         {
                             lChildRowHandle = lChildRow;
                             if (lHasGrouping) lChildRowHandle = pGridView.GetChildRowHandle(lGroupRow, lChildRow);
+                            gGridRowIndexLookup.Add(lExcelRow, lChildRowHandle);
                             bool lForceExcelInsert = true;
                             lColOffset = 0;
                             foreach (GridColumn lColumn in pGridView.VisibleColumns)
