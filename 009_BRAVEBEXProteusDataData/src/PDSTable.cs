@@ -209,7 +209,8 @@ namespace BRAVEBEX.Proteus.Data.Data
 
         /// <summary>
         /// Keeps the writable shadow rows of a changed row in step with it, then raises
-        /// QSDataRowChanged unless row-changed events are disabled.
+        /// QSDataRowChanged unless row-changed events are disabled or the row's changes are only
+        /// accepted (Commit changes no value).
         /// </summary>
         protected override void OnRowChanged(DataRowChangeEventArgs e)
         {
@@ -224,7 +225,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                             if (lShadowRow.Table.Columns.Contains(lColumn.ColumnName))
                                 lShadowRow.SetValue(lColumn.ColumnName, lRow[lColumn.ColumnName]);
                 }
-            if (gRowChangedDisabled == 0 && QSDataRowChanged != null)
+            if (gRowChangedDisabled == 0 && QSDataRowChanged != null && e.Action != DataRowAction.Commit)
                 QSDataRowChanged(this, e);
         }
 

@@ -396,6 +396,20 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void RestoreOriginalDatesInTheWorkspaceWindowLeavesTheRestoredRowUnchanged()
+        {
+            GridGanttControl lControl = OpenWindow(out MainDataSet lData);
+            PDSTableRow lT2 = Row(lData, "Tasks", "T2");
+            // T2 edited in the window, whose tool marks a changed row modified, then restored from the grid's row menu.
+            lT2["Start"] = D.AddDays(16);
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+            lGrid.SelectRow(Handle(lGrid, "T2"));
+            Click(ShowMenu(lGrid, null), "Restore Original Dates");
+            Assert.Equal(D.AddDays(14), lT2.Start);
+            Assert.Equal(DataRowState.Unchanged, lT2.RowState);
+        }
+
+        [Fact]
         public void GridMenuOffersLevelsOfDetailTablesAndExportsToAnExcelFile()
         {
             GridGanttControl lControl = Open(LoadWorkspace());
