@@ -157,6 +157,8 @@ namespace Proteus
         private MainForm ShowMainForm(MainForm pMainForm)
         {
             pMainForm.MdiParent = this;
+            // Mono takes a closed child's merged menus off the bar only when no MDI child is left (the hidden log window is one).
+            pMainForm.FormClosed += (s, e) => ToolStripManager.RevertMerge(MainMenuStrip, pMainForm.MainMenuStrip);
             pMainForm.WindowState = FormWindowState.Maximized;
             pMainForm.Show();
             return pMainForm;

@@ -462,6 +462,21 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AfterWorkspaceCloseTheBarShowsFrmMainsMenusAndAWorkspaceOpenedAgainAddsItsOwnOnce()
+        {
+            string vFile = PlanWorkspace();
+            OpenInFrmMain(vFile);
+            // The menus' texts on the bar (the maximized window's control box has none).
+            IEnumerable<string> Bar() => frmMain.Current.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Select(i => i.Text).Where(t => t != null);
+            MenuItem("&Workspace", "&Close").PerformClick();
+            Assert.Equal(new[] { "&File", "&Tools", "&Window", "&Help" }, Bar());
+            using (new Answerer<LoginForm>(f => Field<Button>(f, "cOKButton").PerformClick(), f => f.SelectedWorkspace != null))
+                frmMain.Current.OpenFile(vFile);
+            Assert.Equal(new[] { "&File", "&Tools", "&Window", "&Help", "&Workspace", "&View" }, Bar());
+            MenuItem("&Workspace", "&Reload Data").PerformClick();
+        }
+
+        [Fact]
         public void ADataLayoutsPivotChartOpensWithItsChartShown()
         {
             MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "PIVOTCHART" })));
