@@ -462,6 +462,20 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void ADateTypedKeyByKeyIntoADataLayoutsStartEditorLeavesTheLaterFinishAsItWas()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "Start", ControlType = "DATEEDIT" })));
+            // once the first Gantt bars are drawn, the grid + Gantt moves a Finish that the Start passes
+            for (DateTime vEnd = DateTime.Now.AddSeconds(10); DateTime.Now < vEnd && !Descendants(vForm.GridGanttControl).OfType<GanttChartControl>().Any(c => c.Series.Cast<DevExpress.XtraCharts.Series>().Any(s => s.Name == "Planned"));) Application.DoEvents();
+            Descendants(vForm).OfType<BindingNavigator>().Single().MoveNextItem.PerformClick(); // to T2 (Start D+10, Finish D+30)
+            TextBox vBox = Descendants(vForm).OfType<DateEdit>().Single(e => e.Name == "ctl_Tasks_Start").Controls.OfType<TextBox>().Single();
+            string vTyped = D.AddDays(19).ToShortDateString();
+            for (int i = 1; i <= vTyped.Length; i++) vBox.Text = vTyped.Substring(0, i); // typed key by key
+            PDSTableRow vT2 = (PDSTableRow)vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks").Rows.Find("T2");
+            Assert.Equal(new[] { D.AddDays(19), D.AddDays(30) }, new[] { vT2.Start, vT2.Finish });
+        }
+
+        [Fact]
         public void ADataLayoutsPivotChartOpensWithItsChartShown()
         {
             MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "PIVOTCHART" })));

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
-    // Shows its links as a plain context menu.
+    // Shows its links as a plain context menu; without links to show it shows nothing.
     public class PopupMenu : PopupControl, ISupportInitialize
     {
         bool linksCreated;
@@ -29,7 +29,7 @@ namespace DevExpress.XtraBars
             Popup?.Invoke(this, EventArgs.Empty);
             var menu = new ContextMenuStrip();
             AddLinks(menu.Items, ItemLinks);
-            menu.Show(p);
+            if (menu.Items.Count > 0) menu.Show(p);
         }
         internal static void AddLinks(ToolStripItemCollection target, BarItemLinkCollection source)
         {

@@ -21,7 +21,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
         // typed text becomes the EditValue; editors with lists or numbers override this
         internal virtual void ParseText(string text) => EditValue = text;
-        void ShowValue()
+        internal void ShowValue()
         {
             syncing = true;
             try { Box.Text = Properties.GetDisplayText(EditValue); } finally { syncing = false; }
