@@ -1,11 +1,14 @@
 // Stand-in for DevExpress XRChart: only the members this code calls.
+using System;
+using System.Drawing;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Native;
 using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraReports.UI
 {
-    // Keeps its chart (series, diagram, legend) as the chart control does; it prints as an empty box.
+    // Keeps its chart (series, diagram, legend) as the chart control does; it prints as an image of a chart control of its
+    // size drawing that chart, whose CustomDrawSeriesPoint and CustomPaint it raises as its own.
     public class XRChart : XRControl, IChartContainer
     {
         readonly Chart chart;
@@ -19,6 +22,20 @@ namespace DevExpress.XtraReports.UI
         public object DataSource { get => chart.DataSource; set => chart.DataSource = value; }
         public event CustomDrawSeriesPointEventHandler CustomDrawSeriesPoint;
         public event CustomPaintEventHandler CustomPaint;
-        protected override VisualBrick CreateBrick(VisualBrick[] childrenBricks) => new PanelBrick(this);
+        protected override VisualBrick CreateBrick(VisualBrick[] childrenBricks) => new ImageBrick(this);
+        protected override void PutStateToBrick(VisualBrick brick, PrintingSystemBase ps)
+        {
+            base.PutStateToBrick(brick, ps);
+            float k = 96f / (RootReport?.Dpi ?? 100f);
+            using (var control = new ChartControl { Size = new Size(Math.Max(1, (int)(WidthF * k)), Math.Max(1, (int)(HeightF * k))) })
+            {
+                ((IChartContainer)control).Chart.Assign(chart);
+                control.CustomDrawSeriesPoint += (s, e) => CustomDrawSeriesPoint?.Invoke(this, e);
+                control.CustomPaint += (s, e) => CustomPaint?.Invoke(this, e);
+                var bmp = new Bitmap(control.Width, control.Height);
+                control.DrawToBitmap(bmp, new Rectangle(0, 0, control.Width, control.Height));
+                ((ImageBrick)brick).Image = bmp;
+            }
+        }
     }
 }
