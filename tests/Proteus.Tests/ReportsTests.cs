@@ -389,6 +389,19 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void ATabularReportOfASavedGridLayoutPrintsTheLayoutsVisibleColumnsOnly()
+        {
+            MainForm vMain = OpenWorkspace();
+            // Saved as the Grid Layouts tab's Add saves it: the grid and Gantt tool's columns, its internal "_" columns hidden.
+            FolderHierarchyData vItem = new FolderHierarchyData(FolderType.GridLayout, Guid.NewGuid(), Guid.Empty, "Grid", "", false, 1, false);
+            vMain.GridGanttControl.SaveGridLayouts(vItem, true, true);
+            RunWizard(vMain, "tabular", (GridLayout)vItem.UserData, "file", "ExportCsv", "columns");
+            // Its header row (below the title row) names the visible columns in their order.
+            Assert.Equal("ID,Start,Finish,Name,Status,Cost", File.ReadLines(Path.Combine(gFolder, "columns.csv")).ElementAt(1));
+            vMain.Close();
+        }
+
+        [Fact]
         public void ReportWizardSendsAHistogramReportToAFileInEachFormat()
         {
             CreateRepository(false);

@@ -477,9 +477,15 @@ namespace DevExpress.XtraGrid.Views.Base
             doc.Save(w); w.Flush();
         }
 
-        // Reads the stand-in's own layout (property elements under XtraSerializer); anything else is ignored.
+        // Without options, the view's own OptionsLayout decides which columns are kept and made.
+        public new void RestoreLayoutFromStream(Stream stream) => RestoreLayoutFromStream(stream, OptionsLayout);
+
+        // Reads the stand-in's own layout (property elements under XtraSerializer); anything else is ignored. With the
+        // full layout (or no options) the view holds just the layout's columns afterwards, those it lacked made anew;
+        // with grid layout options, their Columns decide.
         public override void RestoreLayoutFromStream(Stream stream, OptionsLayoutBase options)
         {
+            var columnOptions = (options as OptionsLayoutGrid)?.Columns;
             var doc = new XmlDocument { XmlResolver = null };
             try { doc.Load(stream); } catch (XmlException) { return; }
             var root = doc.DocumentElement;
@@ -500,7 +506,7 @@ namespace DevExpress.XtraGrid.Views.Base
                         var col = (string.IsNullOrEmpty(name) ? null : Columns.ColumnByName(name)) ?? (string.IsNullOrEmpty(field) ? null : Columns.ColumnByFieldName(field));
                         if (col == null)
                         {
-                            if (OptionsLayout.Columns.RemoveOldColumns || string.IsNullOrEmpty(field)) continue;
+                            if (columnOptions?.RemoveOldColumns == true || string.IsNullOrEmpty(field)) continue;
                             col = new GridColumn { Name = name ?? "", FieldName = field };
                             Columns.Add(col);
                         }
@@ -519,7 +525,7 @@ namespace DevExpress.XtraGrid.Views.Base
                         col.VisibleIndex = -1;
                         if (vis) order.Add(new KeyValuePair<GridColumn, int>(col, vi));
                     }
-                    if (!OptionsLayout.Columns.AddNewColumns)
+                    if (columnOptions?.AddNewColumns != true)
                         foreach (var c in Columns.Where(c => !seen.Contains(c)).ToList()) Columns.Remove(c);
                     foreach (var kv in order.OrderBy(k => k.Value)) kv.Key.VisibleIndex = kv.Value;
                     SortInfo.Clear();
