@@ -9,11 +9,13 @@ namespace DevExpress.XtraCharts
     /// <summary>
     /// A series keeps its points. Bound to a list (its own DataSource, else the chart's) through
     /// ArgumentDataMember/ValueDataMembers, it builds one point per list item (Tag = the item,
-    /// SeriesPointID = its index) when the binding changes or the chart refreshes its data.
+    /// SeriesPointID = its index) when the binding changes or the chart refreshes its data; with the list gone
+    /// (no data source left) those points go too.
     /// </summary>
     public class Series : SeriesBase
     {
         object dataSource;
+        bool bound;
         SeriesPointCollection points;
         public Series() { points = new SeriesPointCollection(this); }
         public Series(string name, ViewType viewType) : this() { Name = name; ChangeView(viewType); }
@@ -33,11 +35,18 @@ namespace DevExpress.XtraCharts
         {
             dirty = false;
             object source = DataSource ?? Owner?.DataSource;
-            if (source == null || string.IsNullOrEmpty(ArgumentDataMember) || !(ListBindingHelper.GetList(source) is IList list)) return;
+            if (source == null || string.IsNullOrEmpty(ArgumentDataMember) || !(ListBindingHelper.GetList(source) is IList list))
+            {
+                // Points built from a list that is gone go with it; points added by hand stay.
+                if (bound) points.Clear();
+                bound = false;
+                return;
+            }
             PropertyDescriptorCollection props = ListBindingHelper.GetListItemProperties(source);
             PropertyDescriptor arg = props.Find(ArgumentDataMember, true);
             PropertyDescriptor[] values = ValueDataMembers.Select(m => props.Find(m, true)).ToArray();
             points.Clear();
+            bound = true;
             for (int i = 0; i < list.Count; i++)
             {
                 object item = list[i];
