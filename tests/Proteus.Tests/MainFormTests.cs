@@ -191,6 +191,36 @@ namespace Proteus.Tests
             Assert.Equal("[Progress] < 100", vForm.MainDataSet.ActiveFilterStrings.GetActiveFilterString(0));
         }
 
+        [Fact]
+        public void AFilterLoadedFromTheFiltersTreeLeavesTheGanttBarsOfTheFilteredRowsOnly()
+        {
+            // A second tab, the task links, whose rows have no dates to draw.
+            MainForm vForm = OpenInFrmMain(PlanWorkspace(w =>
+            {
+                DataTable vLinks = NewTable("Links", "LinkID", typeof(string), "TaskID", typeof(string), "Pred", typeof(string), "Succ", typeof(string));
+                vLinks.Rows.Add("L1", "T2", "T2", "T3");
+                AddXmlSource(vLinks);
+                gStorage.SaveRepository(gRepository);
+                w.DataSets.Add(new ProteusDataSet { Index = 1, ParentIndex = 0, Caption = "Links", DataSourceID = "dsLinks", ColumnUniqueID = "LinkID", ColumnParentID = "TaskID", IsLinkData = true, ColumnPredecessor = "Pred", ColumnSuccessor = "Succ" });
+            }));
+            DevExpress.XtraGrid.Views.Grid.GridView vGrid = vForm.GridGanttControl.GetPDSGridControl(0).GridView;
+            vGrid.ActiveFilterString = "[Progress] < 100";
+            Add(Tree(vForm, "Filters"), "Open");
+            vGrid.ActiveFilterString = "";
+            // The rows of the Gantt's bars after pSeconds in which the tool may draw it again.
+            List<object> Bars(int pSeconds)
+            {
+                for (DateTime vEnd = DateTime.Now.AddSeconds(pSeconds); DateTime.Now < vEnd;) Application.DoEvents();
+                return Descendants(vForm.GridGanttControl).OfType<GanttChartControl>().Single().Series.Cast<DevExpress.XtraCharts.Series>().Single(s => s.Name == "Planned").Points
+                    .Cast<DevExpress.XtraCharts.SeriesPoint>().Select(p => ((GanttDataRow)((DataRowView)p.Tag).Row).RowID).ToList();
+            }
+            Assert.Equal(new object[] { "T1", "T2", "T3", "Orphan_Links" }, Bars(3));
+            Load(Tree(vForm, "Filters"), Repository.Current.Storage.GetFilters(vForm.Workspace).Single());
+            // The bar of the row filtered out goes at once; the filtered rows' bars show when the tool has drawn again.
+            Assert.DoesNotContain("T1", Bars(0));
+            Assert.Equal(new object[] { "T2", "T3" }, Bars(1));
+        }
+
         /// <summary>The editor that follows the caption pCaption on the tool strip of pTool.</summary>
         static ComboBoxEdit ToolbarCombo(Control pTool, string pCaption)
         {

@@ -205,6 +205,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event EventHandler TopRowChanged, ColumnWidthChanged, ColumnPositionChanged, EndSorting, EndGrouping;
         public event EventHandler Layout, RowCountChanged;
         internal void RaiseLayout() => Layout?.Invoke(this, EventArgs.Empty);
+        /// <summary>The rows are read again from the data source; as they may have changed, the Layout listeners are told.</summary>
+        public override void RefreshData() { base.RefreshData(); RaiseLayout(); }
         public event RowEventHandler GroupRowExpanded, GroupRowCollapsed;
     }
 }
