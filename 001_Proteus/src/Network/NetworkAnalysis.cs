@@ -593,7 +593,9 @@ namespace Proteus.Network
 
                         //This lets us override our default behavior (evaluating the LATE dates, instead of the EARLY dates) for the REVERSE pass.   Any node that will only use Early dates and will be shifted by the algo
                         //into some extreme time on the schedule based on the user preferences.
-                        if (objVisitor.UseLateDates)
+                        // So does a node the forward pass gave no early dates (one reached only through a
+                        // successor), as the node comparer sorts it.
+                        if (objVisitor.UseLateDates || objLinkedNode.dtEarlyStart == DateTime.MinValue)
                             objLinkedNode.UseLateDates = true;
 
 
