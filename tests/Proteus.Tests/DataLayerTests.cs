@@ -220,6 +220,24 @@ namespace Proteus.Tests
             Assert.Equal(new[] { D.AddDays(15), D.AddDays(15) }, new[] { lT4._LateStart, lT4._LateFinish });
         }
 
+        [Fact]
+        public void NetworkAnalysisKeepsTheLinksOfAMovedTasksOtherLinkedTasks()
+        {
+            MainDataSet lData = LoadWorkspace(w => w.CalendarMarginDays = 60);
+            object lAnalysis = Activator.CreateInstance(typeof(GanttDataTable).Assembly.GetType("Proteus.Network.NetworkAnalysis"), true);
+            // T3 (Thu 11 - Fri 12) dragged to Mon 22 - Tue 23: T2 follows it; T1 comes before it and before
+            // T4, which T2 also follows. T4 is offered real dates and T1, moved to finish late, stays before it.
+            PDSTableRow lT1 = Row(lData, "Tasks", "T1"), lT3 = Row(lData, "Tasks", "T3"), lT4 = Row(lData, "Tasks", "T4");
+            lT3.Start = D.AddDays(21);
+            lT3.Finish = D.AddDays(22);
+            List<object> lMoved = new List<object> { "T3" };
+            Assert.True((bool)Call(lAnalysis, "ReBuildNodeAndLinkStructure", Table(lData, "Tasks"), Table(lData, "Links"), lMoved, lData.Calendars));
+            Assert.True((bool)Call(lAnalysis, "AnalyzeNetwork", lMoved, DateTime.MinValue, DateTime.MinValue, false));
+            Assert.DoesNotContain("0001", (string)Call(lAnalysis, "GetAnalyzedDatesText", false, lMoved, 10));
+            Assert.True((bool)Call(lAnalysis, "CommittChanges"));
+            Assert.True(lT1.Finish < lT4.Start);
+        }
+
         OdbcDataConnection AddSqlite()
         {
             OdbcDataConnection lConnection = AddSqlSources(new DataTable[0]);
