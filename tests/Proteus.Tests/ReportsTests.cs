@@ -620,6 +620,22 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void WizardsLayoutPageShowsTheChosenTypesLayoutsInOpenFolders()
+        {
+            MainDataSet vData = LoadWorkspace();
+            gRepository.Storage.SavePivotLayout(gWorkspace, new PivotLayout { Caption = "Costs", Public = true });
+            ReportWizard vWizard = new ReportWizard(vData, gWorkspace, "user", null, new FolderHierarchyDataList());
+            vWizard.Show();
+            // The type is chosen on the open wizard; the layout page is shown afterwards.
+            Field<RadioGroup>(vWizard, "cReportType").EditValue = "pivot";
+            Field<DevExpress.XtraWizard.WizardControl>(vWizard, "cWizardControl").SelectedPage = Field<DevExpress.XtraWizard.WizardPage>(vWizard, "cWizardPage4");
+            var vTree = Field<DevExpress.XtraTreeList.TreeList>(Field<ObjectTree>(vWizard, "gLayoutObjectTree"), "gObjectTreeList");
+            Assert.Equal(1, vTree.Nodes[0].Nodes.Count);
+            Assert.True(vTree.Nodes[0].Expanded);
+            vWizard.Dispose();
+        }
+
+        [Fact]
         public void ATabularReportBuiltPageByPageNumbersItsPagesOfTheWholeReport()
         {
             NewRepository();

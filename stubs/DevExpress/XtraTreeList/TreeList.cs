@@ -48,7 +48,8 @@ namespace DevExpress.XtraTreeList
                 AfterCheckNode?.Invoke(this, new NodeEventArgs(n));
             };
             view.AfterExpand += (s, e) => ((TreeListNode)e.Node.Tag).SetExpandedFromView(true);
-            view.AfterCollapse += (s, e) => ((TreeListNode)e.Node.Tag).SetExpandedFromView(false);
+            // the view collapses the nodes it clears when it is rebuilt: they stay expanded
+            view.AfterCollapse += (s, e) => { if (!syncing) ((TreeListNode)e.Node.Tag).SetExpandedFromView(false); };
             view.MouseDown += (s, e) => OnMouseDown(e);
             view.MouseUp += (s, e) => OnMouseUp(e);
             view.MouseMove += (s, e) => OnMouseMove(e);
