@@ -1,5 +1,6 @@
 // Stand-in for DevExpress Series: only the members this code calls.
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
@@ -9,7 +10,8 @@ namespace DevExpress.XtraCharts
     /// <summary>
     /// A series keeps its points. Bound to a list (its own DataSource, else the chart's) through
     /// ArgumentDataMember/ValueDataMembers, it builds one point per list item (Tag = the item,
-    /// SeriesPointID = its index) when the binding changes or the chart refreshes its data; with the list gone
+    /// SeriesPointID = its index) when the binding changes or the chart refreshes its data, keeping the relations
+    /// between the points of items still in the list; with the list gone
     /// (no data source left) those points go too.
     /// </summary>
     public class Series : SeriesBase
@@ -45,13 +47,23 @@ namespace DevExpress.XtraCharts
             PropertyDescriptorCollection props = ListBindingHelper.GetListItemProperties(source);
             PropertyDescriptor arg = props.Find(ArgumentDataMember, true);
             PropertyDescriptor[] values = ValueDataMembers.Select(m => props.Find(m, true)).ToArray();
+            List<SeriesPoint> old = points.Where(p => p.Tag != null).ToList();
+            Dictionary<object, SeriesPoint> built = new Dictionary<object, SeriesPoint>();
             points.Clear();
             bound = true;
             for (int i = 0; i < list.Count; i++)
             {
                 object item = list[i];
-                points.Add(new SeriesPoint(arg?.GetValue(item), values.Select(p => p?.GetValue(item)).ToArray(), i) { Tag = item });
+                points.Add(built[item] = new SeriesPoint(arg?.GetValue(item), values.Select(p => p?.GetValue(item)).ToArray(), i) { Tag = item });
             }
+            // The new point of an item takes the relations its old point had to old points of items still in the list.
+            foreach (SeriesPoint was in old.Where(p => built.ContainsKey(p.Tag)))
+                foreach (Relation relation in was.Relations.Where(r => old.Contains(r.ChildPoint) && built.ContainsKey(r.ChildPoint.Tag)))
+                {
+                    Relation copy = (Relation)relation.Clone();
+                    copy.ChildPoint = built[relation.ChildPoint.Tag];
+                    built[was.Tag].Relations.Add(copy);
+                }
         }
 
         public override object Clone()
