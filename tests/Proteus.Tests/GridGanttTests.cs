@@ -585,6 +585,18 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void ATaskEditedInItsRowMovesItsGanttBarAndKeepsItsLinks()
+        {
+            GridGanttControl lControl = OpenWindow(out MainDataSet lData);
+            // T3 (11 - 12 Jan) starts a day later, as a data layout's editor writes it: its bar moves, T1 -> T3 -> T2 stay linked.
+            Row(lData, "Tasks", "T3")["Start"] = D.AddDays(11);
+            Series lPlanned = Chart(lControl).Series.Cast<Series>().First(s => s.Name == "Planned");
+            object ID(SeriesPoint pPoint) => ((Proteus.Data.GanttDataRow)((DataRowView)pPoint.Tag).Row).RowID;
+            Assert.Equal(D.AddDays(11), lPlanned.Points.Cast<SeriesPoint>().Single(p => "T3".Equals(ID(p))).DateTimeValues[0]);
+            Assert.Equal(new[] { "T1>T3", "T3>T2" }, lPlanned.Points.Cast<SeriesPoint>().SelectMany(p => p.Relations.Cast<TaskLink>().Select(l => ID(l.ChildPoint) + ">" + ID(p))).OrderBy(l => l));
+        }
+
+        [Fact]
         public void TheTasksGridShowsNoRelationColumnsAndAHeaderClickSortsItsRowsAndGanttBarsByName()
         {
             GridGanttControl lControl = OpenWindow(out _);
