@@ -402,6 +402,17 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void ATabularReportPrintsADateColumnWithoutAFormatAsTheShortDate()
+        {
+            MainForm vMain = OpenWorkspace();
+            GridLayout vLayout = new GridLayout { Caption = "Grid" };
+            gRepository.Storage.SaveGridLayout(gWorkspace, vLayout);
+            RunWizard(vMain, "tabular", vLayout, "file", "ExportCsv", "dates");
+            Assert.Contains("T1," + D.ToString("d") + "," + D.AddDays(9).ToString("d") + ",", File.ReadAllText(Path.Combine(gFolder, "dates.csv")));
+            vMain.Close();
+        }
+
+        [Fact]
         public void ReportWizardSendsAHistogramReportToAFileInEachFormat()
         {
             CreateRepository(false);

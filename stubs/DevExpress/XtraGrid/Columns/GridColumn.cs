@@ -28,7 +28,9 @@ namespace DevExpress.XtraGrid.Columns
         public int ColumnHandle { get; set; } = -1;
         public Type ColumnType => View?.GetFieldType(FieldName) ?? (UnboundType == UnboundColumnType.Bound ? typeof(object) : UnboundTypeToType());
         public RepositoryItem ColumnEdit { get; set; }
-        public RepositoryItem RealColumnEdit => ColumnEdit;
+        // The column's editor, else the grid's default one for its type: a date editor for a DateTime column.
+        public RepositoryItem RealColumnEdit => ColumnEdit ?? (ColumnType == typeof(DateTime) ? DefaultDateEdit : null);
+        static readonly RepositoryItemDateEdit DefaultDateEdit = new RepositoryItemDateEdit();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo GroupFormat { get; } = new FormatInfo();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
@@ -94,10 +96,10 @@ namespace DevExpress.XtraGrid.Columns
             for (int i = 0; i < s.Length; i++) { if (i > 0 && char.IsUpper(s[i]) && !char.IsUpper(s[i - 1])) sb.Append(' '); sb.Append(s[i]); }
             return sb.ToString();
         }
-        // The column's display format wins; else the editor's text; else the value's own text.
+        // The column's display format wins; else the (default) editor's text; else the value's own text.
         internal string GetDisplayText(object value)
         {
-            if (DisplayFormat.FormatType == FormatType.None && ColumnEdit != null) return ColumnEdit.GetDisplayText(value);
+            if (DisplayFormat.FormatType == FormatType.None && RealColumnEdit != null) return RealColumnEdit.GetDisplayText(value);
             try { return DisplayFormat.GetDisplayText(value); } catch (FormatException) { return value?.ToString() ?? ""; }
         }
         public void BestFit() { }
