@@ -124,7 +124,7 @@ namespace DevExpress.XtraPrinting
         public static string ColumnName(int index) => index < 26 ? ((char)('A' + index)).ToString() : ColumnName(index / 26 - 1) + (char)('A' + index % 26);
 
         public void ExportToPdf(string filePath) { using (var s = File.Create(filePath)) ExportToPdf(s); }
-        // A plain PDF: Helvetica texts, background fills, borders and JPEG images at the bricks' places.
+        // A plain PDF: Helvetica texts (clipped to their bricks, as the preview draws them), background fills, borders and JPEG images at the bricks' places.
         public void ExportToPdf(Stream stream)
         {
             var enc = Encoding.GetEncoding(1252);
@@ -157,12 +157,14 @@ namespace DevExpress.XtraPrinting
                     if (!string.IsNullOrEmpty(b.Text))
                     {
                         float size = b.Style.Font.SizeInPoints, y = h - p.Value.Y * k - size;
+                        content.Append(r.Width > 0 && r.Height > 0 ? Inv($"q {r.X:0.##} {r.Y:0.##} {r.Width:0.##} {r.Height:0.##} re W n\n") : "q\n");
                         foreach (string line in b.Text.Replace("\r", "").Split('\n'))
                         {
                             string t = string.Concat(line.Select(c => c == '(' || c == ')' || c == '\\' ? "\\" + c : c.ToString()));
                             content.Append(Inv($"BT /F1 {size:0.##} Tf {r.X + 1:0.##} {y:0.##} Td (")).Append(t).Append(") Tj ET\n");
                             y -= size * 1.2f;
                         }
+                        content.Append("Q\n");
                     }
                 }
                 string mark = PdfWatermark(page.Watermark, page.PageSize.Width * k, h);
