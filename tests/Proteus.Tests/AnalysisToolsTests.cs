@@ -115,6 +115,23 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void MonthHistogramShowsJanuarysBarAtItsLabel()
+        {
+            MainDataSet lData = LoadWorkspace(w => w.TimeUnits.Add(new TimeUnit("Month", "MM_yy", DateTimeMeasureUnit.Month, false)));
+            HistogramControl lHistogram = Own(new HistogramControl());
+            lHistogram.Init(true, lData, gWorkspace, "user", lData.ActiveFilterStrings, lData.Calendars, false);
+            lHistogram.TimeResolutionBarEditItem.EditValue = lHistogram.TimeResolutionRepositoryItemComboBox.Items.Cast<DevExpress.XtraEditors.Controls.ImageComboBoxItem>().Select(i => i.Value).OfType<BaseTimeUnit>().First(u => u.Caption == "Month");
+            lHistogram.DoRefreshClick();
+
+            // January's bar (put on the 1st) stands where the axis reads 01_24 (labelled on the 31st).
+            HistogramChartControl lChart = lHistogram.HistogramChartControl;
+            XYDiagram lDiagram = (XYDiagram)lChart.Diagram;
+            CustomAxisLabel lLabel = lDiagram.AxisX.CustomLabels.Cast<CustomAxisLabel>().Single(l => l.Name == "01_24");
+            Assert.Equal(lDiagram.DiagramToPoint(D, 0).Point.X, lDiagram.DiagramToPoint(lLabel.AxisValue, 0).Point.X);
+            Assert.Contains(SeriesByType(lChart)[SeriesTypeEnum.Periodic], p => p.DateTimeArgument == D && p.Values[1] - p.Values[0] == 350);
+        }
+
+        [Fact]
         public void HistogramValuesPanelShowsTheCostOfTheSelectedWeekInTheChosenUnitAndValueType()
         {
             MainDataSet lData = LoadWorkspace(w => w.TimeNowDate = "DateTime.Parse(\"2024-01-17\")");

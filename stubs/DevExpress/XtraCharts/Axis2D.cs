@@ -8,8 +8,8 @@ namespace DevExpress.XtraCharts
 {
     /// <summary>
     /// An axis of a 2D XY diagram. It converts axis values to internal numbers (dates as OLE
-    /// dates, categories as their index) for the diagram's coordinate conversions and drawing;
-    /// not set, its ranges fit the points of the series on it.
+    /// dates of the start of their measure unit, categories as their index) for the diagram's
+    /// coordinate conversions and drawing; not set, its ranges fit the points of the series on it.
     /// </summary>
     public class Axis2D : ChartElementNamed
     {
@@ -66,7 +66,18 @@ namespace DevExpress.XtraCharts
                 int index = Categories.IndexOf(s);
                 if (index >= 0) return index;
             }
-            return SeriesPoint.ToDouble(value);
+            return SeriesPoint.ToDouble(value is DateTime d ? UnitStart(d) : value);
+        }
+        /// <summary>The start of a date's measure unit (month, quarter, year), where a date-time axis places it; on a day or week scale a date stays as it is.</summary>
+        DateTime UnitStart(DateTime d)
+        {
+            switch (DateTimeScaleOptions.MeasureUnit)
+            {
+                case DateTimeMeasureUnit.Month: return new DateTime(d.Year, d.Month, 1);
+                case DateTimeMeasureUnit.Quarter: return new DateTime(d.Year, (d.Month - 1) / 3 * 3 + 1, 1);
+                case DateTimeMeasureUnit.Year: return new DateTime(d.Year, 1, 1);
+                default: return d;
+            }
         }
         internal object FromInternal(double value)
         {
@@ -83,7 +94,7 @@ namespace DevExpress.XtraCharts
         internal double AutoInternal(bool isMax)
         {
             if (Scale == ScaleType.Qualitative) return isMax ? Categories.Count - 0.5 : -0.5;
-            double[] values = AxisObjects.Select(SeriesPoint.ToDouble).Concat(IsArgumentAxis ? Enumerable.Empty<double>() : Stacks).Where(v => !double.IsNaN(v)).ToArray();
+            double[] values = AxisObjects.Select(ToInternal).Concat(IsArgumentAxis ? Enumerable.Empty<double>() : Stacks).Where(v => !double.IsNaN(v)).ToArray();
             if (values.Length == 0) return isMax ? 1 : 0;
             if (!IsArgumentAxis && Scale == ScaleType.Numerical && WholeRange.AlwaysShowZeroLevel) values = values.Concat(new[] { 0d }).ToArray();
             double margin = IsArgumentAxis ? Spacing / 2 : 0;
@@ -99,7 +110,7 @@ namespace DevExpress.XtraCharts
             get
             {
                 if (Scale == ScaleType.Qualitative) return 1;
-                double[] values = AxisObjects.Select(SeriesPoint.ToDouble).Where(v => !double.IsNaN(v)).Distinct().OrderBy(v => v).ToArray();
+                double[] values = AxisObjects.Select(ToInternal).Where(v => !double.IsNaN(v)).Distinct().OrderBy(v => v).ToArray();
                 return values.Zip(values.Skip(1), (a, b) => b - a).DefaultIfEmpty(1).Min();
             }
         }
