@@ -306,7 +306,10 @@ namespace Proteus
         public void ReloadData()
         {
             frmMain.Current.ShowProgressForm("Reload Data");
+            // The merge changes every row; held grid events keep the grid + Gantt from taking that for edits (marking the rows modified).
+            GridGanttControl?.StopEvents();
             MainDataSet.ReloadData((p, ex) => frmMain.Current.SetProgress(p, ex == null ? "Reloading data..." : ex.Message));
+            GridGanttControl?.StartEvents();
             ApplyFilter(MainDataSet.ActiveFilterStrings);
             GridGanttControl?.RefreshData();
             frmMain.Current.SetProgress(1, "Data reloaded", true);
