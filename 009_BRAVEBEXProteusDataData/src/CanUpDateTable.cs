@@ -106,7 +106,9 @@ namespace BRAVEBEX.Proteus.Data.Data
                 deletedRows.ForEach(v => v.Delete());
                 this.AcceptChanges();
 
-                // bring over the updated/new rows from the imported new data for this table.
+                // bring over the updated/new rows from the imported new data for this table, as
+                // read (an XML source's rows come Added, which the merge would take for changes).
+                pNewData.AcceptChanges();
                 if (pNewData.Rows.Count > 0)
                     this.Merge(pNewData);
             }
