@@ -402,6 +402,27 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void ReloadDataLeavesTheRowsOfXmlAndSqlDataSetsUnchanged()
+        {
+            string vFile = PlanWorkspace();
+            DataTable vAssignments = NewTable("Assignments", "AsgID", typeof(string), "TaskID", typeof(string), "Text", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime));
+            vAssignments.Rows.Add("A1", "T1", "Sketch", D, D.AddDays(2));
+            AddXmlSource(vAssignments);
+            DataTable vResources = NewTable("Resources", "ResID", typeof(string), "Name", typeof(string), "Hours", typeof(double));
+            vResources.Rows.Add("R1", "Alice", 9.0);
+            AddSqlSources(new[] { vResources }, "Hours");
+            gStorage.SaveRepository(gRepository);
+            Workspace vWorkspace = gStorage.LoadWorkspace(vFile);
+            vWorkspace.DataSets.Add(new ProteusDataSet { Index = 1, ParentIndex = 0, Caption = "Assignments", DataSourceID = "dsAssignments", ColumnUniqueID = "AsgID", ColumnParentID = "TaskID", ColumnDescription = "Text", ColumnStart = "Start", ColumnFinish = "Finish" });
+            vWorkspace.DataSets.Add(new ProteusDataSet { Index = 2, Caption = "Resources", DataSourceID = "dsResources", ColumnUniqueID = "ResID", ColumnDescription = "Name" });
+            gStorage.SaveWorkspace(vWorkspace, null);
+            PDSTableList vTables = OpenInFrmMain(vFile).MainDataSet.PDSTableList;
+            MenuItem("&Workspace", "&Reload Data").PerformClick();
+
+            Assert.Empty(Enumerable.Range(0, vTables.Count).Select(vTables.GetPDSTable).Where(t => t.DataHasChanged()).Select(t => t.TableName));
+        }
+
+        [Fact]
         public void TheExpressionTesterIsOfferedOnceARepositoryIsOpen()
         {
             new frmMain(null).Show();
