@@ -389,6 +389,27 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AGridGanttReportPrintsItsChartRightBesideTheGrid()
+        {
+            MainForm vMain = OpenWorkspace();
+            Proteus.Tools.GridGanttControl vTool = vMain.GridGanttControl;
+            FolderHierarchyData vItem = new FolderHierarchyData(FolderType.GridLayout, Guid.NewGuid(), Guid.Empty, "Grid", "", false, 1, false);
+            vTool.SaveGridLayouts(vItem, true, true);
+            GridLayout vLayout = (GridLayout)vItem.UserData;
+            vLayout.GridVsGanttSplitterPercent = 60;
+            XtraReport vReport = vTool.ExportToGridGantt(vMain.MainDataSet.PDSTableList.GetPDSTableByIndex(0), true, gWorkspace.ReportHeaderFooter, new ProteusReportSettings(gWorkspace.PrinterPageSettings),
+                vLayout, D.AddDays(-7), D.AddDays(35), false, false, vMain.MainDataSet.ActiveFilterStrings, "Plan", "");
+            // The chart is placed at the grid's width and made as high as the grid plus 1.6 mm, as the report
+            // measures the grid on its first page (in 1/300 inch).
+            var vBricks = PrintingSystemBase.GetBricks(vReport.Pages[0]).ToList();
+            System.Drawing.RectangleF vChart = vBricks.Single(p => p.Key.BrickOwner is GanttXRChart).Value;
+            List<System.Drawing.RectangleF> vCells = vBricks.Where(p => p.Key is TextBrick && p.Key.BrickOwner == null).Select(p => p.Value).ToList();
+            Assert.Equal(vCells.Max(r => r.Right), vChart.Left, 1.0);
+            Assert.Equal(vCells.Max(r => r.Bottom) + 16 * 300 / 254f, vChart.Bottom, 1.0);
+            vMain.Close();
+        }
+
+        [Fact]
         public void ATabularReportOfASavedGridLayoutPrintsTheLayoutsVisibleColumnsOnly()
         {
             MainForm vMain = OpenWorkspace();

@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace DevExpress.XtraPrinting
 {
-    // Rect is relative to the parent brick; pages hold bricks with page coordinates.
+    // Rect is relative to the parent brick; a page's bricks are placed from the page's Origin.
     public class Brick
     {
         public virtual RectangleF Rect { get; set; }

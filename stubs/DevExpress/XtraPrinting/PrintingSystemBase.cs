@@ -31,7 +31,7 @@ namespace DevExpress.XtraPrinting
         public void ClearContent() => Pages.Clear();
 
         // The visual bricks of a page with their page rectangles, each parent before its children.
-        public static IEnumerable<KeyValuePair<VisualBrick, RectangleF>> GetBricks(Page page) => Flatten(page.Bricks, PointF.Empty);
+        public static IEnumerable<KeyValuePair<VisualBrick, RectangleF>> GetBricks(Page page) => Flatten(page.Bricks, page.Origin);
         static IEnumerable<KeyValuePair<VisualBrick, RectangleF>> Flatten(BrickCollection bricks, PointF offset)
         {
             foreach (Brick b in bricks)
