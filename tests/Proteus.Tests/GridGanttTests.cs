@@ -617,5 +617,18 @@ namespace Proteus.Tests
             Assert.Equal(new[] { "Test", "Design", "Build" }, Names());
             Assert.Equal(new object[] { "T3", "T1", "T2" }, Bars());
         }
+
+        [Fact]
+        public void TheGanttsTimeScaleFillsTheRoomAboveTheGridsFirstShownRow()
+        {
+            GridGanttControl lControl = OpenWindow(out _);
+            GanttChartControl lChart = Chart(lControl);
+            DataGridView lTable = Descendants(lControl.GetPDSGridControl(0).GridControl).OfType<DataGridView>().Single();
+            // The first row's top the Gantt measured from the grid is where the grid shows it, below the group panel
+            // and the 25 px column header; its time units' bands share that room, each tall enough for their 10 pt text.
+            int lTop = Field<int>(lChart, "gGridRowInfoTop");
+            Assert.Equal(lTable.Top + lTable.GetRowDisplayRectangle(0, false).Top, lTop);
+            Assert.True((lTop - 6) / lChart.TimeUnits.Count >= new System.Drawing.Font("Arial", 10f).Height);
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress GridControl: only the members this code calls.
-// Shows its main view's rows in a docked DataGridView (virtual mode, display texts from the view).
+// Shows its main view's rows in a docked DataGridView (virtual mode, display texts from the view), below a plain group
+// panel with the view's hint text while its ShowGroupPanel is on (no grouping by drag). Mouse points are the control's.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -26,18 +27,24 @@ namespace DevExpress.XtraGrid
             Dock = DockStyle.Fill, VirtualMode = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersWidth = 24,
             SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoGenerateColumns = false, BorderStyle = BorderStyle.None, ReadOnly = true
         };
+        internal readonly Label GroupPanel = new Label
+        {
+            Dock = DockStyle.Top, Height = 2 * Control.DefaultFont.Height + 8, TextAlign = ContentAlignment.MiddleLeft, Padding = new Padding(6, 0, 0, 0),
+            BackColor = SystemColors.ControlDark, ForeColor = SystemColors.ControlLightLight, Visible = false
+        };
         object dataSource; string dataMember = ""; BaseView mainView; InfoCollection availableViews; bool syncing;
 
         public GridControl()
         {
             Controls.Add(Display);
+            Controls.Add(GroupPanel);
             Display.CellValueNeeded += (s, e) => { if (mainView is ColumnView v) e.Value = v.DisplayCellText(e.RowIndex, e.ColumnIndex); };
             Display.CellFormatting += (s, e) => (mainView as GridView)?.FormatCell(e);
             Display.CellPainting += (s, e) => (mainView as GridView)?.PaintCell(e);
             Display.CurrentCellChanged += (s, e) => { if (!syncing && mainView is ColumnView v && Display.CurrentCell != null) v.FocusedRowHandle = v.GetVisibleRowHandle(Display.CurrentCell.RowIndex); };
-            Display.MouseDown += (s, e) => { OnMouseDown(e); mainView?.OnMouse(0, e); };
-            Display.MouseUp += (s, e) => { OnMouseUp(e); mainView?.OnMouse(1, e); if (e.Button == MouseButtons.Right) (mainView as GridView)?.ShowGridMenu(e.Location); };
-            Display.MouseMove += (s, e) => { OnMouseMove(e); mainView?.OnMouse(2, e); };
+            Display.MouseDown += (s, e) => { e = At(e); OnMouseDown(e); mainView?.OnMouse(0, e); };
+            Display.MouseUp += (s, e) => { e = At(e); OnMouseUp(e); mainView?.OnMouse(1, e); if (e.Button == MouseButtons.Right) (mainView as GridView)?.ShowGridMenu(e.Location); };
+            Display.MouseMove += (s, e) => { e = At(e); OnMouseMove(e); mainView?.OnMouse(2, e); };
             Display.Click += (s, e) => { OnClick(e); mainView?.OnClick(e, false); };
             Display.DoubleClick += (s, e) => { OnDoubleClick(e); mainView?.OnClick(e, true); };
             Display.KeyDown += (s, e) => { OnKeyDown(e); mainView?.OnKey(e, null); };
@@ -122,6 +129,7 @@ namespace DevExpress.XtraGrid
         internal void RefreshDisplay()
         {
             if (syncing || IsLoading || !(mainView is ColumnView v)) return;
+            SyncPanels();
             syncing = true;
             try
             {
@@ -148,6 +156,15 @@ namespace DevExpress.XtraGrid
             syncing = true;
             try { Display.CurrentCell = Display.Rows[idx].Cells[Math.Max(0, Display.CurrentCell?.ColumnIndex ?? 0)]; } catch (InvalidOperationException) { } finally { syncing = false; }
         }
-        internal DataGridView.HitTestInfo HitTest(Point pt) => Display.HitTest(pt.X, pt.Y);
+        // The group panel and the column header as the main view sets them: shown with its hint text, ColumnPanelRowHeight high.
+        internal void SyncPanels()
+        {
+            if (!(mainView is GridView g)) return;
+            GroupPanel.Text = !string.IsNullOrEmpty(g.GroupPanelText) ? g.GroupPanelText : "Drag a column header here to group by that column";
+            GroupPanel.Visible = g.OptionsView.ShowGroupPanel;
+            if (g.ColumnPanelRowHeight > 0) Display.ColumnHeadersHeight = g.ColumnPanelRowHeight;
+        }
+        MouseEventArgs At(MouseEventArgs e) => new MouseEventArgs(e.Button, e.Clicks, e.X + Display.Left, e.Y + Display.Top, e.Delta);
+        internal DataGridView.HitTestInfo HitTest(Point pt) => Display.HitTest(pt.X - Display.Left, pt.Y - Display.Top);
     }
 }

@@ -43,11 +43,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override bool MultiSelectEnabled => OptionsSelection.MultiSelect;
 
         public string ChildGridLevelName { get; set; } = "";
-        public string GroupPanelText { get; set; } = "";
+        public string GroupPanelText { get => groupPanelText; set { groupPanelText = value; if (Display != null) GridControl.SyncPanels(); } }
+        string groupPanelText = "";
         public string GroupFormat { get; set; } = "{0}: [#image]{1} {2}";
         public int RowHeight { get; set; } = -1;
         public int GroupRowHeight { get; set; } = -1;
-        public int ColumnPanelRowHeight { get; set; } = -1;
+        public int ColumnPanelRowHeight { get => columnPanelRowHeight; set { columnPanelRowHeight = value; if (Display != null) GridControl.SyncPanels(); } }
+        int columnPanelRowHeight = -1;
         public int FooterPanelHeight { get; set; } = -1;
         public int IndicatorWidth { get; set; } = -1;
         public int LevelIndent { get; set; } = -1;

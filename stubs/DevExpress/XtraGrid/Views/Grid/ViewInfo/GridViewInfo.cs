@@ -7,15 +7,16 @@ using DevExpress.XtraGrid.Views.Base.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-    // Row places as the on-screen table lays them out: header, then rows of the view's row height.
+    // Row places as the on-screen table lays them out: group panel, header, then rows of the view's row height.
     public class GridViewInfo : BaseViewInfo
     {
         public GridViewInfo(GridView view) : base(view) { }
         public new GridView View => (GridView)base.View;
         public virtual ScrollBarPresence HScrollBarPresence => ScrollBarPresence.Calculate;
         public virtual ScrollBarPresence VScrollBarPresence => ScrollBarPresence.Calculate;
-        // Data rows start below the column headers and, when shown, the auto filter row (which RowsInfo lists first).
-        int HeaderBottom => View.ColumnPanelRowHeight > 0 ? View.ColumnPanelRowHeight : View.Display?.ColumnHeadersHeight ?? 23;
+        // Data rows start below the group panel and column headers and, when shown, the auto filter row (which RowsInfo lists first).
+        int HeaderBottom => (View.Display != null && View.OptionsView.ShowGroupPanel ? View.GridControl.GroupPanel.Height : 0)
+            + (View.ColumnPanelRowHeight > 0 ? View.ColumnPanelRowHeight : View.Display?.ColumnHeadersHeight ?? 23);
         internal int RowsTop => HeaderBottom + (View.OptionsView.ShowAutoFilterRow ? View.EffectiveRowHeight : 0);
         int IndicatorWidth => View.IndicatorWidth > 0 ? View.IndicatorWidth : View.Display?.RowHeadersWidth ?? 24;
         public List<GridRowInfo> RowsInfo
