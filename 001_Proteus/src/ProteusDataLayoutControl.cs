@@ -2171,8 +2171,9 @@ namespace Proteus
                             foreach (System.Windows.Forms.Binding vBinding in ((DevExpress.XtraEditors.BaseEdit)vControl).DataBindings)
                             {
                                 // EndEdit after WriteValue finishes the row edit the write opened
-                                // on the binding source.
-                                vBinding.WriteValue();
+                                // on the binding source. A binding with no data member (Enabled)
+                                // writes nothing; Mono's WriteValue of one throws, where .NET's does nothing.
+                                if (!String.IsNullOrEmpty(vBinding.BindingMemberInfo.BindingField)) vBinding.WriteValue();
                                 if (vBinding.DataSource is System.Windows.Forms.BindingSource) ((System.Windows.Forms.BindingSource)vBinding.DataSource).EndEdit();
                             }
                             vCancel = true;

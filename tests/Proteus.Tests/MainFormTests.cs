@@ -407,6 +407,7 @@ namespace Proteus.Tests
             new frmMain(null).Show();
             MenuItem("&Tools").ShowDropDown();
             Assert.False(MenuItem("&Tools", "&Expression Tester").Enabled);
+            MenuItem("&Tools").HideDropDown(); // left open, it breaks the next frmMain's opening under Mono
 
             OpenInFrmMain(PlanWorkspace());
             MenuItem("&Tools").ShowDropDown();
@@ -528,5 +529,16 @@ namespace Proteus.Tests
             PivotChartControl vPivot = Descendants(vForm).OfType<PivotChartControl>().Single(c => c.Name.StartsWith("PivotChart_"));
             Assert.InRange(Descendants(vPivot).OfType<DevExpress.XtraCharts.ChartControl>().Single().Height, 100, vPivot.Height);
         }
+
+        [Fact]
+        public void SaveDataAfterTypingIntoADataLayoutsEditorKeepsTheTypedValue()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "TEXTEDIT" })));
+            Descendants(vForm).OfType<BindingNavigator>().Single().MoveNextItem.PerformClick(); // to T2
+            Descendants(vForm).OfType<TextEdit>().Single(e => e.Name == "ctl_Tasks_Name").Controls.OfType<TextBox>().Single().Text = "Build v3"; // the editor keeps the focus
+            MenuItem("&Workspace", "&Save Data").PerformClick();
+            Assert.Equal("Build v3", vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks").Rows.Find("T2")["Name"]);
+        }
+
     }
 }
