@@ -540,5 +540,19 @@ namespace Proteus.Tests
             Assert.Equal("Build v3", vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks").Rows.Find("T2")["Name"]);
         }
 
+        [Fact]
+        public void MovingBetweenTheRowsOfADataLayoutLeavesThemUnchangedAndATypedValueChangesItsRow()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "TEXTEDIT" })));
+            BindingNavigator vRows = Descendants(vForm).OfType<BindingNavigator>().Single();
+            vRows.MoveNextItem.PerformClick(); // to T2, then T3
+            vRows.MoveNextItem.PerformClick();
+            DataTable vTasks = vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks");
+            Assert.All(vTasks.Rows.Cast<DataRow>(), r => Assert.Equal(DataRowState.Unchanged, r.RowState));
+            Descendants(vForm).OfType<TextEdit>().Single(e => e.Name == "ctl_Tasks_Name").Controls.OfType<TextBox>().Single().Text = "Test v2";
+            vRows.MovePreviousItem.PerformClick();
+            Assert.Equal(new[] { DataRowState.Unchanged, DataRowState.Unchanged, DataRowState.Modified }, vTasks.Rows.Cast<DataRow>().Select(r => r.RowState).ToArray());
+            Assert.Equal("Test v2", vTasks.Rows.Find("T3")["Name"]);
+        }
     }
 }

@@ -26,7 +26,14 @@ namespace DevExpress.XtraEditors.Repository
         public ExportMode ExportMode { get; set; }
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
         public event EventHandler EditValueChanged;
-        internal void RaiseEditValueChanged(object sender) => EditValueChanged?.Invoke(sender, EventArgs.Empty);
+        // Mono's Binding writes back the value it has just set into the editor from the row (.NET's ignores the change it
+        // makes itself), and a DataRow takes even the value it holds as a change: a binding is told only of a value its row does not hold
+        internal void RaiseEditValueChanged(object sender)
+        {
+            foreach (EventHandler h in EditValueChanged?.GetInvocationList() ?? new Delegate[0])
+                if (!(h.Target is Binding b && b.IsBinding && Equals(b.BindingManagerBase.GetItemProperties().Find(b.BindingMemberInfo.BindingField, true)?.GetValue(b.BindingManagerBase.Current), ((BaseEdit)sender).EditValue ?? DBNull.Value)))
+                    h(sender, EventArgs.Empty);
+        }
         internal virtual BaseEdit CreateEditor() => new TextEdit();
         internal virtual string GetDisplayText(object editValue) => editValue == null || editValue == DBNull.Value ? NullText : DisplayFormat.GetDisplayText(editValue);
         public virtual void BeginInit() { }
