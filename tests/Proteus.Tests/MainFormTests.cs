@@ -428,6 +428,7 @@ namespace Proteus.Tests
             new frmMain(null).Show();
             MenuItem("&Tools").ShowDropDown();
             Assert.False(MenuItem("&Tools", "&Expression Tester").Enabled);
+            MenuItem("&Tools").HideDropDown(); // left open, it breaks the next frmMain's opening under Mono
 
             OpenInFrmMain(PlanWorkspace());
             MenuItem("&Tools").ShowDropDown();
@@ -548,6 +549,31 @@ namespace Proteus.Tests
             ((DockPanel)Descendants(vForm).OfType<ProteusDataLayoutControl>().Single().Parent.Parent).Show();
             PivotChartControl vPivot = Descendants(vForm).OfType<PivotChartControl>().Single(c => c.Name.StartsWith("PivotChart_"));
             Assert.InRange(Descendants(vPivot).OfType<DevExpress.XtraCharts.ChartControl>().Single().Height, 100, vPivot.Height);
+        }
+
+        [Fact]
+        public void SaveDataAfterTypingIntoADataLayoutsEditorKeepsTheTypedValue()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "TEXTEDIT" })));
+            Descendants(vForm).OfType<BindingNavigator>().Single().MoveNextItem.PerformClick(); // to T2
+            Descendants(vForm).OfType<TextEdit>().Single(e => e.Name == "ctl_Tasks_Name").Controls.OfType<TextBox>().Single().Text = "Build v3"; // the editor keeps the focus
+            MenuItem("&Workspace", "&Save Data").PerformClick();
+            Assert.Equal("Build v3", vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks").Rows.Find("T2")["Name"]);
+        }
+
+        [Fact]
+        public void MovingBetweenTheRowsOfADataLayoutLeavesThemUnchangedAndATypedValueChangesItsRow()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "TEXTEDIT" })));
+            BindingNavigator vRows = Descendants(vForm).OfType<BindingNavigator>().Single();
+            vRows.MoveNextItem.PerformClick(); // to T2, then T3
+            vRows.MoveNextItem.PerformClick();
+            DataTable vTasks = vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks");
+            Assert.All(vTasks.Rows.Cast<DataRow>(), r => Assert.Equal(DataRowState.Unchanged, r.RowState));
+            Descendants(vForm).OfType<TextEdit>().Single(e => e.Name == "ctl_Tasks_Name").Controls.OfType<TextBox>().Single().Text = "Test v2";
+            vRows.MovePreviousItem.PerformClick();
+            Assert.Equal(new[] { DataRowState.Unchanged, DataRowState.Unchanged, DataRowState.Modified }, vTasks.Rows.Cast<DataRow>().Select(r => r.RowState).ToArray());
+            Assert.Equal("Test v2", vTasks.Rows.Find("T3")["Name"]);
         }
     }
 }
