@@ -570,8 +570,14 @@ namespace Proteus.Tests
             vRows.MoveNextItem.PerformClick();
             DataTable vTasks = vForm.MainDataSet.PDSTableList.GetPDSTableByName("Tasks");
             Assert.All(vTasks.Rows.Cast<DataRow>(), r => Assert.Equal(DataRowState.Unchanged, r.RowState));
-            Descendants(vForm).OfType<TextEdit>().Single(e => e.Name == "ctl_Tasks_Name").Controls.OfType<TextBox>().Single().Text = "Test v2";
+            TextBox vName = Descendants(vForm).OfType<TextEdit>().Single(e => e.Name == "ctl_Tasks_Name").Controls.OfType<TextBox>().Single();
+            vName.Focus();
+            vName.Text = "Test v2";
+            ((ToolStripTextBox)vRows.PositionItem).Focus(); // the editor is left, and so validated
             vRows.MovePreviousItem.PerformClick();
+            // Save Data's commit of modified editors no longer takes the left editor for one: T2 stays as it was.
+            ProteusDataLayoutControl vLayout = Descendants(vForm).OfType<ProteusDataLayoutControl>().Single();
+            vLayout.CommitFocusedControls(vLayout.DataLayoutControl.Root.Items);
             Assert.Equal(new[] { DataRowState.Unchanged, DataRowState.Unchanged, DataRowState.Modified }, vTasks.Rows.Cast<DataRow>().Select(r => r.RowState).ToArray());
             Assert.Equal("Test v2", vTasks.Rows.Find("T3")["Name"]);
         }

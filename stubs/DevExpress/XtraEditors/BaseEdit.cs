@@ -37,10 +37,11 @@ namespace DevExpress.XtraEditors
             OnValidating(e);
             if (e.Cancel) return false;
             foreach (Binding b in DataBindings) if (b.PropertyName == "EditValue") b.WriteValue();
-            IsModified = false;
             OnValidated(EventArgs.Empty);
             return true;
         }
+        // validated (by DoValidate or by focus leaving it), the value counts as posted: the editor is no longer modified
+        protected override void OnValidated(EventArgs e) { IsModified = false; base.OnValidated(e); }
         public void Reset() => EditValue = null;
         public BindingManagerBase BindingManager => DataBindings.Count > 0 ? DataBindings[0].BindingManagerBase : null;
         public IStyleController StyleController { get; set; }
