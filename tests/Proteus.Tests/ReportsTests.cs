@@ -410,6 +410,26 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AGridGanttReportPrintsTheTimeScaleAboveItsBars()
+        {
+            MainForm vMain = OpenWorkspace();
+            Proteus.Tools.GridGanttControl vTool = vMain.GridGanttControl;
+            FolderHierarchyData vItem = new FolderHierarchyData(FolderType.GridLayout, Guid.NewGuid(), Guid.Empty, "Grid", "", false, 1, false);
+            vTool.SaveGridLayouts(vItem, true, true);
+            GridLayout vLayout = (GridLayout)vItem.UserData;
+            vLayout.GridVsGanttSplitterPercent = 60;
+            XtraReport vReport = vTool.ExportToGridGantt(vMain.MainDataSet.PDSTableList.GetPDSTableByIndex(0), true, gWorkspace.ReportHeaderFooter, new ProteusReportSettings(gWorkspace.PrinterPageSettings),
+                vLayout, D.AddDays(-7), D.AddDays(35), false, false, vMain.MainDataSet.ActiveFilterStrings, "Plan", "");
+            // Above the bars, beside the grid's column header, the time scale's years, months and days are drawn across the
+            // chart image (light grey cells, lines and labels at the dates' places), not left as the background below its pane.
+            var vImage = (System.Drawing.Bitmap)((ImageBrick)PrintingSystemBase.GetBricks(vReport.Pages[0]).Single(p => p.Key.BrickOwner is GanttXRChart).Key).Image;
+            int vBackground = vImage.GetPixel(vImage.Width - 1, vImage.Height - 1).ToArgb();
+            int vDrawn = Enumerable.Range(0, vImage.Width).Count(x => vImage.GetPixel(x, 2).ToArgb() != vBackground);
+            Assert.True(vDrawn > vImage.Width * 9 / 10, vDrawn + " of " + vImage.Width);
+            vMain.Close();
+        }
+
+        [Fact]
         public void ATabularReportOfASavedGridLayoutPrintsTheLayoutsVisibleColumnsOnly()
         {
             MainForm vMain = OpenWorkspace();

@@ -34,7 +34,9 @@ namespace DevExpress.XtraCharts.Native
             }
             set { diagram = value; if (value != null) value.Chart = this; }
         }
-        internal Rectangle Bounds => Container is Control control ? control.ClientRectangle : Rectangle.Empty;
+        /// <summary>Set while a report chart is drawn: the client area of the chart control that draws it.</summary>
+        internal Rectangle Drawn;
+        internal Rectangle Bounds => Container is Control control ? control.ClientRectangle : Drawn;
         /// <summary>A control container draws its series again (its series, points or data changed).</summary>
         internal void Invalidate() => (Container as Control)?.Invalidate();
 

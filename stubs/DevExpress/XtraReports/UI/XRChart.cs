@@ -33,7 +33,10 @@ namespace DevExpress.XtraReports.UI
                 control.CustomDrawSeriesPoint += (s, e) => CustomDrawSeriesPoint?.Invoke(this, e);
                 control.CustomPaint += (s, e) => CustomPaint?.Invoke(this, e);
                 var bmp = new Bitmap(control.Width, control.Height);
+                // Meanwhile its own diagram (the one CustomPaint handlers read) maps values onto the drawn chart.
+                chart.Drawn = control.ClientRectangle;
                 control.DrawToBitmap(bmp, new Rectangle(0, 0, control.Width, control.Height));
+                chart.Drawn = Rectangle.Empty;
                 ((ImageBrick)brick).Image = bmp;
             }
         }
