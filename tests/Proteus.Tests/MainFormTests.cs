@@ -552,6 +552,20 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AReopenedDataLayoutShowsItsCaptionsInFullAlignedBeforeTheirEditors()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.AddRange(new[] {
+                new EditorControlMapping { DataSetName = "Tasks", FieldName = "ID", ControlType = "TEXTEDIT" }, new EditorControlMapping { DataSetName = "Tasks", FieldName = "Progress", ControlType = "TEXTEDIT" } })));
+            ProteusDataLayoutControl vLayout = Descendants(vForm).OfType<ProteusDataLayoutControl>().Single();
+            ((DockPanel)vLayout.Parent.Parent).Show();
+            List<DevExpress.XtraLayout.LayoutControlItem> vItems = vLayout.DataLayoutControl.Items.OfType<DevExpress.XtraLayout.LayoutControlItem>().Where(i => i.Control is BaseEdit && i.Control.Visible).ToList();
+            // Reopened, the mapped editors' items have TextSize 1x1; the layout aligns their captions (AlignInLayoutControl) at the widest one's width.
+            Assert.Equal(new[] { "Tasks_ID", "Tasks_Progress" }, vItems.Select(i => i.Text));
+            Assert.Single(vItems.Select(i => i.Control.Left).Distinct());
+            Assert.True(vItems[0].Control.Left > TextRenderer.MeasureText("Tasks_Progress", vLayout.DataLayoutControl.Font).Width);
+        }
+
+        [Fact]
         public void SaveDataAfterTypingIntoADataLayoutsEditorKeepsTheTypedValue()
         {
             MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "TEXTEDIT" })));

@@ -20,7 +20,7 @@ namespace DevExpress.XtraLayout
     {
         const int CaptionHeight = 20, Indent = 4;
         LayoutControlGroup root;
-        int updateCount;
+        int updateCount, alignedTextWidth;
         bool arranging;
         readonly List<KeyValuePair<Rectangle, string>> captions = new List<KeyValuePair<Rectangle, string>>();
         readonly List<Rectangle> borders = new List<Rectangle>();
@@ -91,6 +91,8 @@ namespace DevExpress.XtraLayout
             }
         }
         static int Header(LayoutGroup g) => g.GroupBordersVisible && g.TextVisible ? CaptionHeight : 0;
+        // A caption left of its control is as wide as its text, or its TextSize under CustomSize.
+        int TextWidth(LayoutControlItem c) => OptionsItemText.TextAlignMode == TextAlignMode.CustomSize && c.TextSize.Width > 0 ? c.TextSize.Width : TextRenderer.MeasureText(c.Text, Font).Width + 2;
 
         protected override void OnLayout(LayoutEventArgs e)
         {
@@ -100,6 +102,8 @@ namespace DevExpress.XtraLayout
             captions.Clear();
             borders.Clear();
             var shown = new HashSet<Control>();
+            // AlignInLayoutControl: all captions left of their controls take the widest one's width.
+            alignedTextWidth = Flatten(new[] { root }).OfType<LayoutControlItem>().Where(i => i.Control != null && HasCaption(i) && i.TextLocation != Locations.Top && i.Visibility != LayoutVisibility.Never).Select(TextWidth).DefaultIfEmpty(0).Max();
             var area = new Rectangle(AutoScrollPosition, new Size(ClientSize.Width, Math.Max(ClientSize.Height, ItemHeight(root))));
             Arrange(root, area, shown);
             foreach (var i in Items.OfType<LayoutControlItem>())
@@ -119,7 +123,7 @@ namespace DevExpress.XtraLayout
                         if (c.TextLocation == Locations.Top) { captions.Add(new KeyValuePair<Rectangle, string>(new Rectangle(r.X, r.Y, r.Width, 16), c.Text)); cr = new Rectangle(r.X, r.Y + 16, r.Width, r.Height - 16); }
                         else
                         {
-                            int w = c.TextSize.Width > 0 ? c.TextSize.Width : TextRenderer.MeasureText(c.Text, Font).Width + 2;
+                            int w = OptionsItemText.TextAlignMode == TextAlignMode.AlignInLayoutControl ? alignedTextWidth : TextWidth(c);
                             captions.Add(new KeyValuePair<Rectangle, string>(new Rectangle(r.X, r.Y, w, r.Height), c.Text));
                             cr = new Rectangle(r.X + w + c.TextToControlDistance, r.Y, Math.Max(0, r.Width - w - c.TextToControlDistance), r.Height);
                         }
