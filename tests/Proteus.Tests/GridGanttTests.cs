@@ -196,6 +196,35 @@ namespace Proteus.Tests
             Assert.Equal("yyyy", lChart.TimeUnitDefinitions[0].DateFormat);
             Assert.Equal(DateTimeMeasureUnit.Year, lChart.TimeUnitDefinitions[0].MeasurementUnit);
         }
+
+        [Fact]
+        public void DraggingTheTimeRangeSelectorsLeftHandleStartsTheGanttThereAndTheFullRangeButtonBringsBackTheWholeRange()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            GanttChartControl lChart = Chart(lControl);
+            RangeControl lRange = Field<RangeControl>(lControl, "cTimelineRangeControl");
+            // The program's TimelineRangeClient maps the control's width to its dates.
+            int At(DateTime pDate) => (int)Math.Ceiling(lRange.Client.GetNormalizedValue(pDate) * lRange.Width);
+            MethodInfo lOn(string pName) => typeof(Control).GetMethod(pName, BindingFlags.NonPublic | BindingFlags.Instance);
+            void Drag(int pFrom, int pTo)
+            {
+                lOn("OnMouseDown").Invoke(lRange, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pFrom, 20, 0) });
+                lOn("OnMouseMove").Invoke(lRange, new object[] { new MouseEventArgs(MouseButtons.Left, 0, pTo, 20, 0) });
+                lOn("OnMouseUp").Invoke(lRange, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pTo, 20, 0) });
+            }
+            // The client's year and month ruler is drawn (the year band over the background).
+            System.Drawing.Bitmap lImage = new System.Drawing.Bitmap(lRange.Width, lRange.Height);
+            lRange.DrawToBitmap(lImage, lRange.ClientRectangle);
+            Assert.NotEqual(lRange.BackColor.ToArgb(), lImage.GetPixel(At(D.AddDays(20)), 5).ToArgb());
+
+            // The left handle dragged to 15 Jan starts the Gantt there; "<..>" shows the full range and puts the handle back at the left end.
+            Drag(At((DateTime)lRange.SelectedRange.Minimum) + 3, At(D.AddDays(14)));
+            Assert.Equal(D.AddDays(14), lChart.CurrMinDate);
+            Field<SimpleButton>(lControl, "cBtnShowFullRange").PerformClick();
+            Assert.Equal(lChart.MinDate, lChart.CurrMinDate);
+            Drag(3, At(D.AddDays(7)));
+            Assert.Equal(D.AddDays(7), lChart.CurrMinDate);
+        }
     
 
         /// <summary>Presses on a bar of pRow at pFrom and drags it to pTo, as the mouse does.</summary>
