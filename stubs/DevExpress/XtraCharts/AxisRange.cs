@@ -16,10 +16,11 @@ namespace DevExpress.XtraCharts
         internal AxisRange(Axis2D axis, AxisRange fallback) { this.axis = axis; this.fallback = fallback; }
         internal bool IsSet => min != null || minInternal.HasValue;
 
-        public object MinValue { get => Get(min, minInternal, false); set { min = value; minInternal = null; } }
-        public object MaxValue { get => Get(max, maxInternal, true); set { max = value; maxInternal = null; } }
-        public double MinValueInternal { get => GetInternal(min, minInternal, false); set { minInternal = value; min = null; } }
-        public double MaxValueInternal { get => GetInternal(max, maxInternal, true); set { maxInternal = value; max = null; } }
+        // A range set anew redraws the chart.
+        public object MinValue { get => Get(min, minInternal, false); set { min = value; minInternal = null; axis.Diagram?.Chart?.Invalidate(); } }
+        public object MaxValue { get => Get(max, maxInternal, true); set { max = value; maxInternal = null; axis.Diagram?.Chart?.Invalidate(); } }
+        public double MinValueInternal { get => GetInternal(min, minInternal, false); set { minInternal = value; min = null; axis.Diagram?.Chart?.Invalidate(); } }
+        public double MaxValueInternal { get => GetInternal(max, maxInternal, true); set { maxInternal = value; max = null; axis.Diagram?.Chart?.Invalidate(); } }
         public void SetMinMaxValues(object minValue, object maxValue) { MinValue = minValue; MaxValue = maxValue; }
         public void SetInternalMinMaxValues(double minValue, double maxValue) { MinValueInternal = minValue; MaxValueInternal = maxValue; }
 
