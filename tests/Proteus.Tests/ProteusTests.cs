@@ -111,6 +111,29 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void TheExecuteActionDialogListsTheRowsTheActionRunsOn()
+        {
+            NewRepository();
+            System.Data.DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime));
+            vTasks.Rows.Add("T1", "Design", D, D.AddDays(9));
+            vTasks.Rows.Add("T2", "Build", D.AddDays(14), D.AddDays(25));
+            vTasks.Rows.Add("T3", "Test", D.AddDays(10), D.AddDays(11));
+            AddXmlSource(vTasks);
+            NewWorkspace().DataSets.Add(new ProteusDataSet { Index = 0, Caption = "Tasks", DataSourceID = "dsTasks", ColumnUniqueID = "ID", ColumnDescription = "Name", ColumnStart = "Start", ColumnFinish = "Finish" });
+            BRAVEBEX.Proteus.Data.Data.MainDataSet vData = Load(gWorkspace);
+            var vAction = new BRAVEBEX.Proteus.Configuration.Action.PublishGridActionData { EntityID = "g1", ActiveFilter = "[ID] <> 'T1'" };
+
+            // The dialog's grid is given only its rows as data source: it shows them.
+            using (var vDialog = new Proteus.Actions.DialogExecuteAction(vAction, vData.ActiveFilterStrings, gRepository.Connections, Table(vData, "Tasks"), false, ""))
+            {
+                vDialog.Show();
+                Application.DoEvents();
+                DataGridView vTable = Descendants(vDialog).OfType<DataGridView>().Single();
+                Assert.Equal(new object[] { "T2", "T3" }, Enumerable.Range(0, vTable.RowCount).Select(r => vTable[0, r].Value));
+            }
+        }
+
+        [Fact]
         public void OdbcDataConnectionReadsThroughUnixOdbc()
         {
             Repository vRepository = NewRepository();

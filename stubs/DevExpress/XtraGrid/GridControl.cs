@@ -66,7 +66,8 @@ namespace DevExpress.XtraGrid
         [AttributeProvider(typeof(IListSource))]
         public object DataSource { get => dataSource; set { if (dataSource == value) return; dataSource = value; OnDataSourceChanged(); } }
         public string DataMember { get => dataMember; set { dataMember = value ?? ""; OnDataSourceChanged(); } }
-        void OnDataSourceChanged() { foreach (BaseView v in ViewCollection) if (v.GridControl == this) v.DataSourceChangedCore(); }
+        // A grid given a data source shows it through its default view, made then (designer code sets its own view in BeginInit).
+        void OnDataSourceChanged() { if (mainView == null && dataSource != null && !IsLoading) MainView = CreateDefaultView(); else foreach (BaseView v in ViewCollection) if (v.GridControl == this) v.DataSourceChangedCore(); }
 
         public BaseView MainView
         {
@@ -107,7 +108,7 @@ namespace DevExpress.XtraGrid
         public BaseView CreateView(string viewName) => AvailableViews[viewName]?.CreateView(this);
 
         public void BeginInit() => IsLoading = true;
-        public void EndInit() { IsLoading = false; RefreshDisplay(); }
+        public void EndInit() { IsLoading = false; if (mainView == null && dataSource != null) MainView = CreateDefaultView(); RefreshDisplay(); }
         public void BeginUpdate() { }
         public void EndUpdate() => RefreshDisplay();
         public void ForceInitialize() { var v = MainView; RefreshDisplay(); }
