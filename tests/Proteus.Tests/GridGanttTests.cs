@@ -437,6 +437,40 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AConditionalFormatAddedFromTheGridMenuPaintsTheCellsItMatches()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+
+            // The Name column's conditions window: a condition added, its property grid's rows typed into (the back colour
+            // under the opened Appearance): Name Equal Build on yellow.
+            void Enter(object pObject, System.ComponentModel.PropertyDescriptorCollection pRows, string pName, string pText) { pRows[pName].SetValue(pObject, pRows[pName].Converter.ConvertFromString(pText)); }
+            Answer<ConditionsEditor>(f =>
+            {
+                Descendants(f).OfType<SimpleButton>().Single(b => b.Text == "Add").PerformClick();
+                object lCondition = Find<PropertyGrid>(f).SelectedObject;
+                var lRows = System.ComponentModel.TypeDescriptor.GetProperties(lCondition);
+                Enter(lCondition, lRows, "Condition", "Equal");
+                Enter(lCondition, lRows, "Value1", "Build");
+                object lAppearance = lRows["Appearance"].GetValue(lCondition);
+                Enter(lAppearance, lRows["Appearance"].Converter.GetProperties(lAppearance), "BackColor", "Yellow");
+                f.Close();
+            });
+            Click(ShowMenu(lGrid, lGrid.Columns["Name"]), "Conditional Formatting - Simple");
+            Pump();
+
+            DataGridView lTable = Find<DataGridView>(lControl.GetPDSGridControl(0).GridControl);
+            int lName = lGrid.VisibleColumns.IndexOf(lGrid.Columns["Name"]);
+            using (System.Drawing.Bitmap lImage = new System.Drawing.Bitmap(lTable.Width, lTable.Height))
+            {
+                lTable.DrawToBitmap(lImage, new System.Drawing.Rectangle(0, 0, lTable.Width, lTable.Height));
+                int Back(string pID) { System.Drawing.Rectangle lCell = lTable.GetCellDisplayRectangle(lName, lGrid.GetVisibleIndex(Handle(lGrid, pID)), false); return lImage.GetPixel(lCell.Right - 3, lCell.Y + 3).ToArgb(); }
+                Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), Back("T2"));
+                Assert.NotEqual(System.Drawing.Color.Yellow.ToArgb(), Back("T3"));
+            }
+        }
+
+        [Fact]
         public void AFilterOnTheTasksFiltersTheTabsOfTheirItemsAndLinks()
         {
             GridGanttControl lControl = Open(LoadWorkspace());

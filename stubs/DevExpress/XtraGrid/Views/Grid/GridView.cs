@@ -162,13 +162,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             PopupMenuShowing?.Invoke(this, args);
             if (args.Allow && menu.Items.Count > 0) menu.CreateStrip().Show(GridControl, pt);
         }
-        // The on-screen table's data cells: RowCellStyle sets a cell's colours and font, CustomDrawCell may paint it.
+        // The on-screen table's data cells: the enabled format conditions its row meets (those of its column, of no column
+        // or applied to the row) and then RowCellStyle set a cell's colours and font, CustomDrawCell may paint it.
         internal void FormatCell(DataGridViewCellFormattingEventArgs e)
         {
             int h = GetVisibleRowHandle(e.RowIndex); var col = GetVisibleColumn(e.ColumnIndex);
-            if (RowCellStyle == null || col == null || !IsDataRow(h)) return;
+            if (col == null || !IsDataRow(h)) return;
             var a = new AppearanceObject { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor, Font = e.CellStyle.Font };
-            RowCellStyle(this, new RowCellStyleEventArgs(h, col, GridRowCellState.Default, a, GetRowCellValue(h, col)));
+            foreach (var c in FormatConditions.Where(c => c.Enabled && (c.ApplyToRow || c.Column == null || c.Column == col)))
+                if (c.Fits(GetRowCellValue(h, c.Column ?? col), n => GetRowCellValue(h, n))) a.Combine(c.Appearance);
+            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(h, col, GridRowCellState.Default, a, GetRowCellValue(h, col)));
             if (!a.BackColor.IsEmpty) e.CellStyle.BackColor = a.BackColor;
             if (!a.ForeColor.IsEmpty) e.CellStyle.ForeColor = a.ForeColor;
             e.CellStyle.Font = a.Font;
