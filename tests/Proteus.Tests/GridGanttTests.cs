@@ -471,6 +471,46 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void GridMenuShowsColumnFootersWithTheColumnsSumsAndFitsTheColumnsToTheGridsWidth()
+        {
+            GridGanttControl lControl = Open(LoadWorkspace());
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+            DevExpress.XtraGrid.GridControl lGridControl = lControl.GetPDSGridControl(0).GridControl;
+            DataGridView lTable = Find<DataGridView>(lGridControl);
+            Proteus.Util.PDSGridUtil.SetDefaultNumericSummaryAndNumberformat(lGrid); // Progress (50, 0, 0): a Sum
+
+            // The grid's footer is on: the menu item hides it, then shows it again with 50 under Progress.
+            Click(ShowMenu(lGrid, null), "Show Column Footers");
+            Pump();
+            Assert.Equal(lGridControl.ClientSize.Height, lTable.Bottom);
+            Click(ShowMenu(lGrid, null), "Show Column Footers");
+            Pump();
+            Panel lFooter = lGridControl.Controls.OfType<Panel>().Single();
+            Assert.Equal(lFooter.Top, lTable.Bottom);
+            Assert.Equal(50m, lGrid.Columns["Progress"].SummaryItem.SummaryValue);
+            using (System.Drawing.Bitmap lImage = new System.Drawing.Bitmap(lFooter.Width, lFooter.Height))
+            {
+                lFooter.DrawToBitmap(lImage, new System.Drawing.Rectangle(0, 0, lFooter.Width, lFooter.Height));
+                int Inked(string pColumn)
+                {
+                    System.Drawing.Rectangle lColumn = lTable.GetColumnDisplayRectangle(lGrid.VisibleColumns.IndexOf(lGrid.Columns[pColumn]), false);
+                    return Enumerable.Range(lColumn.X, lColumn.Width).Sum(x => Enumerable.Range(0, lFooter.Height).Count(y => lImage.GetPixel(x, y).ToArgb() != lFooter.BackColor.ToArgb()));
+                }
+                Assert.True(Inked("Progress") > 0);
+                Assert.Equal(0, Inked("Name"));
+            }
+
+            // Columns Auto Width (on) is turned off: the columns have their widths; on again, they share the table's width.
+            int Widths() => lTable.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width);
+            Click(ShowMenu(lGrid, null), "Columns Auto Width");
+            Pump();
+            Assert.Equal(lGrid.VisibleColumns.Sum(c => c.Width), Widths());
+            Click(ShowMenu(lGrid, null), "Columns Auto Width");
+            Pump();
+            Assert.InRange(lTable.RowHeadersWidth + Widths(), lTable.ClientSize.Width - SystemInformation.VerticalScrollBarWidth, lTable.ClientSize.Width + lTable.ColumnCount); // (Mono rounds up)
+        }
+
+        [Fact]
         public void AFilterOnTheTasksFiltersTheTabsOfTheirItemsAndLinks()
         {
             GridGanttControl lControl = Open(LoadWorkspace());

@@ -32,12 +32,18 @@ namespace DevExpress.XtraGrid
             Dock = DockStyle.Top, Height = 2 * Control.DefaultFont.Height + 8, TextAlign = ContentAlignment.MiddleLeft, Padding = new Padding(6, 0, 0, 0),
             BackColor = SystemColors.ControlDark, ForeColor = SystemColors.ControlLightLight, Visible = false
         };
+        // The footer: each visible column's summary below its column (the main view's ShowFooter).
+        internal readonly Panel Footer = new Panel { Dock = DockStyle.Bottom, Height = Control.DefaultFont.Height + 8, BackColor = SystemColors.ControlLight, Visible = false };
         object dataSource; string dataMember = ""; BaseView mainView; InfoCollection availableViews; bool syncing;
 
         public GridControl()
         {
             Controls.Add(Display);
             Controls.Add(GroupPanel);
+            Controls.Add(Footer);
+            Footer.Paint += (s, e) => (mainView as GridView)?.PaintFooter(e.Graphics);
+            Display.Scroll += (s, e) => Footer.Invalidate();
+            Display.ColumnWidthChanged += (s, e) => Footer.Invalidate();
             Display.CellValueNeeded += (s, e) => { if (mainView is ColumnView v) e.Value = v.DisplayCellText(e.RowIndex, e.ColumnIndex); };
             Display.CellFormatting += (s, e) => (mainView as GridView)?.FormatCell(e);
             Display.CellPainting += (s, e) => (mainView as GridView)?.PaintCell(e);
@@ -142,6 +148,7 @@ namespace DevExpress.XtraGrid
                     Display.Columns[i].HeaderText = cols[i].GetTextCaption(); Display.Columns[i].Width = Math.Max(5, cols[i].Width);
                     Display.Columns[i].SortMode = DataGridViewColumnSortMode.Programmatic; Display.Columns[i].HeaderCell.SortGlyphDirection = (SortOrder)cols[i].SortOrder;
                 }
+                SyncWidths(v as GridView);
                 Display.RowCount = cols.Count == 0 ? 0 : v.RowCount;
                 int idx = v.GetVisibleIndex(v.FocusedRowHandle);
                 if (idx >= 0 && idx < Display.RowCount && Display.ColumnCount > 0) Display.CurrentCell = Display.Rows[idx].Cells[0];
@@ -164,6 +171,16 @@ namespace DevExpress.XtraGrid
             GroupPanel.Text = !string.IsNullOrEmpty(g.GroupPanelText) ? g.GroupPanelText : "Drag a column header here to group by that column";
             GroupPanel.Visible = g.OptionsView.ShowGroupPanel;
             if (g.ColumnPanelRowHeight > 0) Display.ColumnHeadersHeight = g.ColumnPanelRowHeight;
+            Footer.Visible = g.OptionsView.ShowFooter; Footer.Invalidate();
+        }
+        // ColumnAutoWidth: the visible columns fill the table's width in proportion to their widths (Mono fills on layout).
+        void SyncWidths(GridView g)
+        {
+            if (g == null) return;
+            var cols = g.VisibleColumns;
+            for (int i = 0; i < Display.ColumnCount; i++) Display.Columns[i].FillWeight = Math.Max(1, cols[i].Width);
+            Display.AutoSizeColumnsMode = g.OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+            Display.PerformLayout();
         }
         MouseEventArgs At(MouseEventArgs e) => new MouseEventArgs(e.Button, e.Clicks, e.X + Display.Left, e.Y + Display.Top, e.Delta);
         internal DataGridView.HitTestInfo HitTest(Point pt) => Display.HitTest(pt.X - Display.Left, pt.Y - Display.Top);

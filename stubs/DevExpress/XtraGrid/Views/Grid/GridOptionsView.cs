@@ -7,14 +7,19 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public class GridOptionsView
     {
+        readonly GridView view; bool showFooter, columnAutoWidth = true;
+        public GridOptionsView() { }
+        internal GridOptionsView(GridView view) => this.view = view;
+        // The footer and auto width show at once on the view's grid.
+        void Changed() => view?.GridControl?.RefreshDisplay();
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowColumnHeaders { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
         public DefaultBoolean ShowHorizontalLines { get; set; }
         public DefaultBoolean ShowVerticalLines { get; set; }
-        public bool ShowFooter { get; set; }
+        public bool ShowFooter { get => showFooter; set { showFooter = value; Changed(); } }
         public bool ShowAutoFilterRow { get; set; }
-        public bool ColumnAutoWidth { get; set; } = true;
+        public bool ColumnAutoWidth { get => columnAutoWidth; set { columnAutoWidth = value; Changed(); } }
         public bool RowAutoHeight { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }

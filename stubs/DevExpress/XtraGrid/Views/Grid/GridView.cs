@@ -25,7 +25,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridView() { }
         public GridView(GridControl ownerGrid) : base(ownerGrid) { }
 
-        public GridOptionsView OptionsView { get; } = new GridOptionsView();
+        public GridOptionsView OptionsView => optionsView ?? (optionsView = new GridOptionsView(this));
+        GridOptionsView optionsView;
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
         public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
@@ -102,10 +103,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public object GetGroupSummaryValue(int rowHandle, GridGroupSummaryItem item)
         {
             var col = Columns.ColumnByFieldName(item.FieldName);
-            var values = (col == null ? Enumerable.Empty<object>() : GroupValues(rowHandle, col)).Where(v => v != null).ToList();
-            switch (item.SummaryType)
+            return Summarize(item.SummaryType, col == null ? Enumerable.Empty<object>() : GroupValues(rowHandle, col), GetChildRowDataCount(rowHandle));
+        }
+        static object Summarize(SummaryItemType type, IEnumerable<object> cells, int count)
+        {
+            var values = cells.Where(v => v != null).ToList();
+            switch (type)
             {
-                case SummaryItemType.Count: return GetChildRowDataCount(rowHandle);
+                case SummaryItemType.Count: return count;
                 case SummaryItemType.Sum: return values.Count == 0 ? (object)0m : values.Sum(v => Convert.ToDecimal(v));
                 case SummaryItemType.Average: return values.Count == 0 ? null : (object)values.Average(v => Convert.ToDecimal(v));
                 case SummaryItemType.Min: return values.Count == 0 ? null : values.Aggregate((a, b) => CriteriaEvaluator.Compare(a, b) <= 0 ? a : b);
@@ -184,6 +189,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             var args = new RowCellCustomDrawEventArgs(new GraphicsCache(e.Graphics), h, col, GetRowCellValue(h, col), Convert.ToString(e.FormattedValue), e.CellBounds, a);
             CustomDrawCell(this, args);
             e.Handled = args.Handled;
+        }
+        // The footer: each visible column's summary over the view's data rows, in its display format, below the column.
+        internal void PaintFooter(Graphics g)
+        {
+            var cols = VisibleColumns; var d = Display;
+            for (int i = 0; d != null && i < cols.Count && i < d.ColumnCount; i++)
+            {
+                var item = cols[i].SummaryItem; var r = d.GetColumnDisplayRectangle(i, false);
+                if (item.SummaryType == SummaryItemType.None || r.Width == 0) continue;
+                item.SummaryValue = Summarize(item.SummaryType, Enumerable.Range(0, DataRowCount).Select(h => GetRowCellValue(h, cols[i])).Where(v => !(v is DBNull)), DataRowCount);
+                TextRenderer.DrawText(g, item.GetDisplayText(item.SummaryValue, true), d.Font, new Rectangle(r.X + 2, 0, r.Width - 4, GridControl.Footer.Height),
+                    SystemColors.ControlText, (item.SummaryValue is string ? TextFormatFlags.Left : TextFormatFlags.Right) | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
         }
         public void InvalidateColumnHeader(GridColumn column) { }
         public void InvalidateRowCell(int rowHandle, GridColumn column) { }
