@@ -454,6 +454,28 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AWorkspaceOpenedWithAStartupFilterDrawsItsGanttBarsWithoutErrors()
+        {
+            // Its startup filter shows T2 and T3: the Gantt table holds only their rows while the chart draws.
+            LoadWorkspace();
+            gWorkspace.DataSets.Find(0).StartupFilter = "[Progress] < 50";
+            gStorage.SaveWorkspace(gWorkspace, null);
+            List<string> lErrors = new List<string>();
+            BRAVEBEX.QA.MessageEventHandler lLogged = (s, e) => { if (e.Type >= BRAVEBEX.QA.LogInfoType.Error) lErrors.Add(e.Message); };
+            BRAVEBEX.QA.Log.Message += lLogged;
+            try
+            {
+                MainForm lForm = new MainForm(gWorkspace, "user") { Bounds = new System.Drawing.Rectangle(0, 0, 1280, 900) };
+                lForm.Show();
+                for (DateTime lEnd = DateTime.Now.AddSeconds(10); DateTime.Now < lEnd && !Chart(lForm.GridGanttControl).Series.Cast<Series>().Any(s => s.Name == "Planned" && s.DataSource != null);) Pump();
+                Pump();
+                Assert.Equal(2, lForm.GridGanttControl.GetPDSGridControl(0).GridView.RowCount);
+            }
+            finally { BRAVEBEX.QA.Log.Message -= lLogged; }
+            Assert.Empty(lErrors);
+        }
+
+        [Fact]
         public void ObjectTreeListsTheWorkspacesGridLayouts()
         {
             LoadWorkspace();
@@ -630,5 +652,6 @@ namespace Proteus.Tests
             Assert.Equal(lTable.Top + lTable.GetRowDisplayRectangle(0, false).Top, lTop);
             Assert.True((lTop - 6) / lChart.TimeUnits.Count >= new System.Drawing.Font("Arial", 10f).Height);
         }
+
     }
 }

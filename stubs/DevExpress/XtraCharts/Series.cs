@@ -12,7 +12,8 @@ namespace DevExpress.XtraCharts
     /// ArgumentDataMember/ValueDataMembers, it builds one point per list item (Tag = the item,
     /// SeriesPointID = its index) when the binding changes or the chart refreshes its data, keeping the relations
     /// between the points of items still in the list; with the list gone
-    /// (no data source left) those points go too.
+    /// (no data source left) those points go too, as do points added by hand once a list was given (even one gone
+    /// again before the points were read).
     /// </summary>
     public class Series : SeriesBase
     {
@@ -23,7 +24,7 @@ namespace DevExpress.XtraCharts
         public Series(string name, ViewType viewType) : this() { Name = name; ChangeView(viewType); }
         internal Native.Chart Owner { get; set; }
         public object Tag { get; set; }
-        public object DataSource { get => dataSource; set { dataSource = value; dirty = true; Owner?.Invalidate(); } }
+        public object DataSource { get => dataSource; set { dataSource = value; dirty = true; bound |= value != null; Owner?.Invalidate(); } }
         public SeriesPointCollection Points
         {
             get
