@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BRAVEBEX.Licensing.QafLicenseService;
 using BRAVEBEX.Proteus.Configuration;
@@ -118,6 +120,30 @@ namespace Proteus.Tests
             Assert.Equal("\"Source\";\"Type\";\"Log Text\";\"Log Time\"", vLines[0]);
             Assert.Contains(vLines, l => l.StartsWith("Plan;") && l.Contains("Disk almost full"));
             File.Delete(vFile);
+            vLogForm.Close();
+        }
+
+        [Fact]
+        public void LogWindowsPdfExportFitsEveryColumnOnThePage()
+        {
+            LogForm vLogForm = new LogForm(frmMain.Current);
+            Log.AddLogMessage("Plan", LogInfoType.Warning, "Disk almost full");
+            vLogForm.Show();
+            Application.DoEvents();
+
+            // Right click > Export To Pdf: the columns (Log Text alone 1010 px wide) are fitted into the page's width.
+            GridView vView = Field<GridView>(vLogForm, "gLogInfoGridView");
+            var vMenu = new DevExpress.XtraGrid.Menu.GridViewMenu(vView);
+            Call(vLogForm, "gLogInfoGridView_PopupMenuShowing", vView, new DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs(GridMenuType.Row, vMenu, null));
+            DateTime vBefore = DateTime.Now.AddSeconds(-1);
+            vMenu.Items.Cast<DXMenuItem>().Single(i => i.Caption == "Export To Pdf").OnClick();
+            string vFile = Directory.GetFiles(Path.GetTempPath(), "Proteus_LogGridExport_*.pdf").Where(f => File.GetLastWriteTime(f) >= vBefore).Single();
+            string vPdf = ReadReportFile(vFile, "ExportPdf");
+            File.Delete(vFile);
+            // The "Log Time" header cell (its text's clip rectangle: x, y, width, height) ends within the page.
+            float N(string pPattern, int pGroup) => float.Parse(Regex.Match(vPdf, pPattern).Groups[pGroup].Value, CultureInfo.InvariantCulture);
+            const string vCell = @"q ([\d.]+) [\d.]+ ([\d.]+) [\d.]+ re W n\nBT [^\n]*\(Log Time\)";
+            Assert.True(N(vCell, 1) + N(vCell, 2) <= N(@"/MediaBox \[0 0 ([\d.]+)", 1));
             vLogForm.Close();
         }
 

@@ -546,6 +546,9 @@ namespace DevExpress.XtraGrid.Views.Base
             var cols = VisibleColumns;
             float x0 = 20, rowH = 20, top = 40;
             XtraPrinting.Page page = null; float y = 0;
+            // With OptionsPrint.AutoWidth on, columns wider than the page together are narrowed to fit between its margins.
+            float sum = cols.Sum(c => Math.Max(30, c.Width)), room = new XtraPrinting.Page().PageSize.Width - 2 * x0;
+            float k = (this as Grid.GridView)?.OptionsPrint.AutoWidth != false && sum > room ? room / sum : 1;
             void Line(IEnumerable<string> texts)
             {
                 if (page == null || y + rowH > page.PageSize.Height - 40) { page = new XtraPrinting.Page(); ps.Pages.Add(page); y = top; }
@@ -553,7 +556,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 int i = 0;
                 foreach (var t in texts)
                 {
-                    float w = i < cols.Count ? Math.Max(30, cols[i].Width) : 100;
+                    float w = (i < cols.Count ? Math.Max(30, cols[i].Width) : 100) * k;
                     page.Bricks.Add(new XtraPrinting.TextBrick { Text = t ?? "", Rect = new RectangleF(x, y, w, rowH) });
                     x += w; i++;
                 }
