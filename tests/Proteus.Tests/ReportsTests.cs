@@ -415,6 +415,28 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AGridGanttReportOfWideColumnsPrintsTheGridInItsShareAndTheChartBesideIt()
+        {
+            MainForm vMain = OpenWorkspace();
+            Proteus.Tools.GridGanttControl vTool = vMain.GridGanttControl;
+            // A layout whose columns together are far wider than the page; the grid gets 60 % of the printable width.
+            foreach (DevExpress.XtraGrid.Columns.GridColumn vColumn in vTool.GetPDSGridControl(0).GridView.VisibleColumns) vColumn.Width = 400;
+            FolderHierarchyData vItem = new FolderHierarchyData(FolderType.GridLayout, Guid.NewGuid(), Guid.Empty, "Grid", "", false, 1, false);
+            vTool.SaveGridLayouts(vItem, true, true);
+            GridLayout vLayout = (GridLayout)vItem.UserData;
+            vLayout.GridVsGanttSplitterPercent = 60;
+            XtraReport vReport = vTool.ExportToGridGantt(vMain.MainDataSet.PDSTableList.GetPDSTableByIndex(0), true, gWorkspace.ReportHeaderFooter, new ProteusReportSettings(gWorkspace.PrinterPageSettings),
+                vLayout, D.AddDays(-7), D.AddDays(35), false, false, vMain.MainDataSet.ActiveFilterStrings, "Plan", "");
+            var vBricks = PrintingSystemBase.GetBricks(vReport.Pages[0]).ToList();
+            System.Drawing.RectangleF vChart = vBricks.Single(p => p.Key.BrickOwner is GanttXRChart).Value;
+            List<System.Drawing.RectangleF> vCells = vBricks.Where(p => p.Key is TextBrick && p.Key.BrickOwner == null).Select(p => p.Value).ToList();
+            // The chart starts where the grid's cells end and keeps well over a third of the width they share.
+            Assert.Equal(vCells.Max(r => r.Right), vChart.Left, 1.0);
+            Assert.True(vChart.Width > (vChart.Right - vCells.Min(r => r.Left)) / 3);
+            vMain.Close();
+        }
+
+        [Fact]
         public void AGridGanttReportPrintsItsChartRightBesideTheGrid()
         {
             MainForm vMain = OpenWorkspace();

@@ -26,6 +26,8 @@ namespace DevExpress.XtraPrinting
             {
                 var cols = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
                 var widths = cols.Select(c => (float)c.Width).ToList();
+                // With its view's OptionsPrint.AutoWidth off a grid prints as wide as it shows: no wider than its control.
+                if (((control as XtraGrid.GridControl)?.MainView as XtraGrid.Views.Grid.GridView)?.OptionsPrint.AutoWidth == false) width = Math.Min(width, control.Width * dpi / 96f);
                 width = Math.Min(width, widths.Sum() * dpi / 96f);
                 blocks.Add(CreateRow(cols.Select(c => c.HeaderText).ToList(), widths, width, dpi, true));
                 foreach (DataGridViewRow r in grid.Rows)
