@@ -170,6 +170,32 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void TheExpressionTestersTestButtonAndResultStayInItsTopPanelAndAnErrorShowsInTheMemberPanel()
+        {
+            NewRepository().Expressions.Add(new Expression { EntityID = "Gross", ValueExpression = "100" });
+            Proteus.Editors.ExpressionTester vTester = new Proteus.Editors.ExpressionTester();
+            vTester.Show();
+            foreach (System.Drawing.Size vSize in new[] { vTester.ClientSize, new System.Drawing.Size(1100, 700) })
+            {
+                vTester.ClientSize = vSize;
+                foreach (string vName in new[] { "cBtnTestExpression", "cResult", "cBtnResetDialog" })
+                {
+                    Control vControl = Field<Control>(vTester, vName);
+                    Assert.True(vControl.Parent.ClientRectangle.Contains(vControl.Bounds), vName + " " + vControl.Bounds + " lies outside its panel " + vControl.Parent.ClientRectangle);
+                }
+            }
+            Field<MemoEdit>(vTester, "cExpression").Text = "Gross";
+            Field<SimpleButton>(vTester, "cBtnTestExpression").PerformClick();
+            Assert.Equal("100", Field<MemoExEdit>(vTester, "cResult").Text);
+
+            Field<MemoEdit>(vTester, "cExpression").Text = "NoSuchThing.Run(";
+            Field<SimpleButton>(vTester, "cBtnTestExpression").PerformClick();
+            string vShown = Descendants(Field<RichTextEdit>(vTester, "cMemberDeclarations")).OfType<RichTextBox>().Single().Text;
+            Assert.Contains("Exception", vShown);
+            Assert.DoesNotContain("<font", vShown);
+        }
+
+        [Fact]
         public void DataLayoutHelpersAskTheUser()
         {
             Repository vRepository = NewRepository();

@@ -32,7 +32,9 @@ namespace DevExpress.XtraEditors
             Controls.Add(fill); Controls.Add(splitter); Controls.Add(Fixed);
             ResumeLayout();
         }
-        public void BeginInit() { }
-        public void EndInit() { }
+        // the panels take the container's designed size and splitter position at EndInit, and their anchored children keep
+        // the distances they were designed with there (ResumeLayout(false) records them), whatever the panels' size before
+        public void BeginInit() { Panel1.SuspendLayout(); Panel2.SuspendLayout(); }
+        public void EndInit() { LayoutEngine.Layout(this, new LayoutEventArgs(this, null)); Panel1.ResumeLayout(false); Panel2.ResumeLayout(false); }
     }
 }
