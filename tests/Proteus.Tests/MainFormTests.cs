@@ -282,6 +282,27 @@ namespace Proteus.Tests
             Assert.Equal(3, vOverlay.AreaOverLayControl.Shapes.Count(s => !(s is BRAVEBEX.Diagrams.AreaOverlay.EmptyShape)));
         }
 
+        [Fact]
+        public void KeysTypedAfterATabFromTheTaskCardsNameLandInTheNextEditor()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.AddRange(new[] {
+                new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "TEXTEDIT" }, new EditorControlMapping { DataSetName = "Tasks", FieldName = "Area", ControlType = "LOOKUPEDIT" } })));
+            ProteusDataLayoutControl vLayout = Descendants(vForm).OfType<ProteusDataLayoutControl>().Single();
+            ((DockPanel)vLayout.Parent.Parent).Show();
+            TextBox vName = Descendants(vLayout).Single(c => c.Name == "ctl_Tasks_Name").Controls.OfType<TextBox>().Single();
+            vName.Focus();
+            // Tab, then "Bob": each key message handed to the focused control, as the message loop does
+            Message vKey = Message.Create(vName.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.Tab, IntPtr.Zero);
+            vName.PreProcessMessage(ref vKey);
+            foreach (char vChar in "Bob")
+            {
+                Control vFocused = Descendants(vLayout).Single(c => c.Focused);
+                vKey = Message.Create(vFocused.Handle, 0x102 /* WM_CHAR */, (IntPtr)vChar, IntPtr.Zero);
+                Call(vFocused, "WndProc", vKey);
+            }
+            Assert.Equal("Bob", Descendants(vLayout).Single(c => c.Name == "ctl_Tasks_Area").Text);
+        }
+
         /// <summary>Opens the tree of the folder browser pDialog down to pFolder (Desktop, My Computer, the disk, its folders), picks it and presses OK.</summary>
         static void PickFolder(Form pDialog, string pFolder)
         {
