@@ -196,6 +196,24 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AProgressEditorShowsItsValueAsABarBetweenItsMinimumAndMaximum()
+        {
+            foreach (double vProgress in new[] { 100.0, 40.0 })
+            {
+                ProgressBarControl vBar = (ProgressBarControl)CreateControls.CreateBaseControlFromStringDef("PROGRESSBAR", null, "", "Progress", "{0}", vProgress);
+                vBar.Size = new System.Drawing.Size(200, 20);
+                using (System.Drawing.Bitmap vImage = new System.Drawing.Bitmap(200, 20))
+                {
+                    vBar.DrawToBitmap(vImage, new System.Drawing.Rectangle(0, 0, 200, 20));
+                    int vEnd = (int)(2 * vProgress);
+                    Assert.NotEqual(vBar.BackColor.ToArgb(), vImage.GetPixel(5, 10).ToArgb());
+                    Assert.Equal(vImage.GetPixel(5, 10), vImage.GetPixel(vEnd - 5, 10));
+                    if (vEnd < 200) Assert.Equal(vBar.BackColor.ToArgb(), vImage.GetPixel(vEnd + 5, 10).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
         public void DataLayoutHelpersAskTheUser()
         {
             Repository vRepository = NewRepository();
