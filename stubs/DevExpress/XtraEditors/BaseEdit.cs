@@ -42,9 +42,9 @@ namespace DevExpress.XtraEditors
         }
         // validated (by DoValidate or by focus leaving it), the value counts as posted: the editor is no longer modified
         protected override void OnValidated(EventArgs e) { IsModified = false; base.OnValidated(e); }
-        // an editor holding an inner box is no tab stop of its own: a Tab goes into the box (and a Shift+Tab out of it);
-        // given the focus (a click, Focus()), the editor passes it to the box
-        protected override void OnControlAdded(ControlEventArgs e) { base.OnControlAdded(e); SetStyle(ControlStyles.Selectable, false); }
+        // an editor holding an inner box (a tab stop) is no tab stop of its own: a Tab goes into the box (and a Shift+Tab
+        // out of it); given the focus (a click, Focus()), the editor passes it to the box
+        protected override void OnControlAdded(ControlEventArgs e) { base.OnControlAdded(e); if (e.Control.TabStop) SetStyle(ControlStyles.Selectable, false); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); foreach (Control c in Controls) if (c.CanSelect) { c.Focus(); break; } }
         public void Reset() => EditValue = null;
         public BindingManagerBase BindingManager => DataBindings.Count > 0 ? DataBindings[0].BindingManagerBase : null;
