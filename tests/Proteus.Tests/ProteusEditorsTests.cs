@@ -170,6 +170,50 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void TheExpressionTestersTestButtonAndResultStayInItsTopPanelAndAnErrorShowsInTheMemberPanel()
+        {
+            NewRepository().Expressions.Add(new Expression { EntityID = "Gross", ValueExpression = "100" });
+            Proteus.Editors.ExpressionTester vTester = new Proteus.Editors.ExpressionTester();
+            vTester.Show();
+            foreach (System.Drawing.Size vSize in new[] { vTester.ClientSize, new System.Drawing.Size(1100, 700) })
+            {
+                vTester.ClientSize = vSize;
+                foreach (string vName in new[] { "cBtnTestExpression", "cResult", "cBtnResetDialog" })
+                {
+                    Control vControl = Field<Control>(vTester, vName);
+                    Assert.True(vControl.Parent.ClientRectangle.Contains(vControl.Bounds), vName + " " + vControl.Bounds + " lies outside its panel " + vControl.Parent.ClientRectangle);
+                }
+            }
+            Field<MemoEdit>(vTester, "cExpression").Text = "Gross";
+            Field<SimpleButton>(vTester, "cBtnTestExpression").PerformClick();
+            Assert.Equal("100", Field<MemoExEdit>(vTester, "cResult").Text);
+
+            Field<MemoEdit>(vTester, "cExpression").Text = "NoSuchThing.Run(";
+            Field<SimpleButton>(vTester, "cBtnTestExpression").PerformClick();
+            string vShown = Descendants(Field<RichTextEdit>(vTester, "cMemberDeclarations")).OfType<RichTextBox>().Single().Text;
+            Assert.Contains("Exception", vShown);
+            Assert.DoesNotContain("<font", vShown);
+        }
+
+        [Fact]
+        public void AProgressEditorShowsItsValueAsABarBetweenItsMinimumAndMaximum()
+        {
+            foreach (double vProgress in new[] { 100.0, 40.0 })
+            {
+                ProgressBarControl vBar = (ProgressBarControl)CreateControls.CreateBaseControlFromStringDef("PROGRESSBAR", null, "", "Progress", "{0}", vProgress);
+                vBar.Size = new System.Drawing.Size(200, 20);
+                using (System.Drawing.Bitmap vImage = new System.Drawing.Bitmap(200, 20))
+                {
+                    vBar.DrawToBitmap(vImage, new System.Drawing.Rectangle(0, 0, 200, 20));
+                    int vEnd = (int)(2 * vProgress);
+                    Assert.NotEqual(vBar.BackColor.ToArgb(), vImage.GetPixel(5, 10).ToArgb());
+                    Assert.Equal(vImage.GetPixel(5, 10), vImage.GetPixel(vEnd - 5, 10));
+                    if (vEnd < 200) Assert.Equal(vBar.BackColor.ToArgb(), vImage.GetPixel(vEnd + 5, 10).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
         public void DataLayoutHelpersAskTheUser()
         {
             Repository vRepository = NewRepository();
