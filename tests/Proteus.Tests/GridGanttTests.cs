@@ -597,6 +597,35 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void ACellTypedIntoTakesItsTextAsAValueOfItsColumnsTypeUnlessItsRowIsLocked()
+        {
+            GridGanttControl lControl = OpenWindow(out MainDataSet lData);
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+            DataGridView lTable = Descendants(lControl.GetPDSGridControl(0).GridControl).OfType<DataGridView>().Single();
+            // A key typed on a cell opens its editor, which takes the whole text; Enter posts it. The editor, or null.
+            TextBox Type(string pID, string pField, string pText)
+            {
+                lTable.CurrentCell = lTable.Rows[lGrid.GetVisibleIndex(Handle(lGrid, pID))].Cells[lGrid.VisibleColumns.IndexOf(lGrid.VisibleColumns[pField])];
+                Call(lTable, "OnKeyPress", new KeyPressEventArgs(pText[0]));
+                TextBox lEditor = lTable.Controls.OfType<TextBox>().SingleOrDefault();
+                if (lEditor == null) return null;
+                lEditor.Text = pText;
+                Call(lEditor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                return lEditor;
+            }
+            // T1's Finish typed as 20 Jan: the row and its Gantt bar take it.
+            Assert.NotNull(Type("T1", "Finish", D.AddDays(19).ToShortDateString()));
+            Assert.Equal(D.AddDays(19), Row(lData, "Tasks", "T1").Finish);
+            Assert.Equal(D.AddDays(19), Bar(lControl, "T1").Finish);
+            // "abc" is no Progress: T2 stays as it was. T3, locked by its _RowLocked column, opens no editor.
+            Type("T2", "Progress", "abc");
+            Assert.Equal(DataRowState.Unchanged, Row(lData, "Tasks", "T2").RowState);
+            Table(lData, "Tasks").Columns.Add("_RowLocked", typeof(bool), "ID = 'T3'");
+            Assert.Null(Type("T3", "Name", "Tests"));
+            Assert.True(lGrid.IsDefaultState);
+        }
+
+        [Fact]
         public void TheTasksGridShowsNoRelationColumnsAndAHeaderClickSortsItsRowsAndGanttBarsByName()
         {
             GridGanttControl lControl = OpenWindow(out _);

@@ -61,6 +61,16 @@ namespace DevExpress.XtraGrid
                 c.SortOrder = order;
                 (v as GridView)?.RaiseLayout();
             };
+            // A double click on a cell, F2 or a typed character opens the main view's editor on that cell.
+            Display.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) EditCell(e.ColumnIndex, null); };
+            Display.KeyDown += (s, e) => { if (e.KeyCode == Keys.F2 && !e.Handled && Display.CurrentCell != null) EditCell(Display.CurrentCell.ColumnIndex, null); };
+            Display.KeyPress += (s, e) => { if (!e.Handled && !char.IsControl(e.KeyChar) && Display.CurrentCell != null) EditCell(Display.CurrentCell.ColumnIndex, e.KeyChar.ToString()); };
+        }
+        void EditCell(int column, string typed)
+        {
+            if (!(mainView is ColumnView v) || column < 0 || column >= v.VisibleColumns.Count) return;
+            v.FocusedColumn = v.VisibleColumns[column];
+            v.ShowEditor(typed);
         }
 
         [AttributeProvider(typeof(IListSource))]
@@ -134,6 +144,7 @@ namespace DevExpress.XtraGrid
             try
             {
                 var cols = v.VisibleColumns;
+                int col = Display.CurrentCell?.ColumnIndex ?? 0; // kept, so a posted editor leaves the table on its cell
                 Display.RowCount = 0;
                 if (Display.ColumnCount != cols.Count) Display.ColumnCount = cols.Count;
                 for (int i = 0; i < cols.Count; i++)
@@ -143,7 +154,7 @@ namespace DevExpress.XtraGrid
                 }
                 Display.RowCount = cols.Count == 0 ? 0 : v.RowCount;
                 int idx = v.GetVisibleIndex(v.FocusedRowHandle);
-                if (idx >= 0 && idx < Display.RowCount && Display.ColumnCount > 0) Display.CurrentCell = Display.Rows[idx].Cells[0];
+                if (idx >= 0 && idx < Display.RowCount && Display.ColumnCount > 0) Display.CurrentCell = Display.Rows[idx].Cells[Math.Min(col, Display.ColumnCount - 1)];
                 Display.Invalidate();
             }
             finally { syncing = false; }

@@ -385,10 +385,58 @@ namespace DevExpress.XtraGrid.Views.Base
         public virtual void RefreshRow(int rowHandle) { }
         public void InvalidateRow(int rowHandle) { }
         public void InvalidateRows() { }
-        public virtual bool PostEditor() => true;
-        public virtual void CloseEditor() { }
-        public virtual void ShowEditor() { }
-        public virtual void HideEditor() { }
+
+        // ---- in-place editor: a text box over the focused cell of the on-screen table ----
+        internal TextBox editor; int editHandle; GridColumn editColumn; string editText;
+        public virtual void ShowEditor() => ShowEditor(null);
+        // Opens on the focused cell of an editable view and column unless ShowingEditor cancels; typed: the text it starts with.
+        internal void ShowEditor(string typed)
+        {
+            var display = GridControl?.MainView == this ? GridControl.Display : null;
+            GridColumn col = FocusedColumn; int h = FocusedRowHandle, r = GetVisibleIndex(h), c = VisibleColumns.IndexOf(col);
+            if (editor != null || display == null || c < 0 || r < 0 || r >= display.RowCount || !IsDataRow(h) || (this as Grid.GridView)?.OptionsBehavior.Editable == false || !col.OptionsColumn.AllowEdit || col.OptionsColumn.ReadOnly) return;
+            var a = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, a);
+            if (a.Cancel) return;
+            editHandle = h; editColumn = col; editText = GetRowCellDisplayText(h, col);
+            editor = new CellEditor { Bounds = display.GetCellDisplayRectangle(c, r, false), Font = display.Font, Text = typed ?? editText };
+            editor.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.Escape) { e.SuppressKeyPress = true; if (e.KeyCode == Keys.Escape) HideEditor(); else CloseEditor(); } };
+            editor.Leave += (s, e) => CloseEditor();
+            display.Controls.Add(editor);
+            editor.Focus(); editor.SelectionStart = editor.Text.Length;
+            ShownEditor?.Invoke(this, EventArgs.Empty);
+        }
+        // A changed text goes to the row as SetRowCellValue puts it, parsed to the column's type; one that doesn't parse, nowhere.
+        public virtual bool PostEditor()
+        {
+            if (editor == null || editor.Text == editText) return true;
+            if (!ParseCell(editor.Text, GetFieldType(editColumn.FieldName), out object value)) return false;
+            editText = editor.Text;
+            SetRowCellValue(editHandle, editColumn, value);
+            return true;
+        }
+        public virtual void CloseEditor() { PostEditor(); HideEditor(); }
+        public virtual void HideEditor()
+        {
+            var e = editor;
+            if (e == null) return;
+            editor = null;
+            if (e.ContainsFocus) e.Parent.Focus();
+            e.Dispose();
+            HiddenEditor?.Invoke(this, EventArgs.Empty);
+        }
+        // Empty is no value; a date only a whole date (its year written in full), as the date editor takes it.
+        static bool ParseCell(string text, Type type, out object value)
+        {
+            value = null;
+            if (text == "") return true;
+            if (type == typeof(DateTime)) { bool ok = DateTime.TryParse(text, out var d) && text.Contains(d.Year.ToString("D4")); value = d; return ok; }
+            try { value = Convert.ChangeType(text, type ?? typeof(string), CultureInfo.CurrentCulture); return true; }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { return false; }
+        }
+        // Enter, Tab and Escape reach the box's KeyDown rather than the table's or the form's.
+        class CellEditor : TextBox { protected override bool IsInputKey(Keys keyData) => keyData == Keys.Enter || keyData == Keys.Tab || keyData == Keys.Escape || base.IsInputKey(keyData); }
+
         public virtual bool UpdateCurrentRow() { (GetFocusedRow() as DataRowView)?.EndEdit(); return true; }
         public virtual void AddNewRow()
         {

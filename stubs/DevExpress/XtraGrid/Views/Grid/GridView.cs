@@ -62,9 +62,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public Customization.CustomizationForm CustomizationForm { get; protected set; }
         public int TopRowIndex { get; set; }
         public string VertScrollTipFieldName { get; set; } = "";
-        public bool IsEditing => false;
-        public Control ActiveEditor => null;
-        public override bool IsDefaultState => true;
+        public bool IsEditing => editor != null;
+        public Control ActiveEditor => editor;
+        public override bool IsDefaultState => editor == null;
 
         // ---- the on-screen layout ----
         internal DataGridView Display => GridControl?.MainView == this ? GridControl.Display : null;
