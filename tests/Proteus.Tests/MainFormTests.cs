@@ -562,6 +562,14 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void ADataLayoutsGridFocusesTheRowTheNavigatorMovesTo()
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "GRID" })));
+            Descendants(vForm).OfType<BindingNavigator>().Single().MoveNextItem.PerformClick(); // to T2
+            Assert.Equal("T2", Descendants(vForm).OfType<QSGridUserControl>().Single().GridView.GetFocusedDataRow()["ID"]);
+        }
+
+        [Fact]
         public void MovingBetweenTheRowsOfADataLayoutLeavesThemUnchangedAndATypedValueChangesItsRow()
         {
             MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.Add(new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "TEXTEDIT" })));

@@ -24,7 +24,7 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         internal class GroupRow { public int Level, Parent; public object Value; public GridColumn Column; public List<int> Children = new List<int>(); public List<int> DataRows = new List<int>(); }
 
-        IList list; IBindingList listEvents; PropertyDescriptorCollection props;
+        IList list; IBindingList listEvents; PropertyDescriptorCollection props; CurrencyManager currency;
         bool dirty = true, building, needReload = true;
         List<int> dataRows = new List<int>();
         internal List<GroupRow> groups = new List<GroupRow>();
@@ -70,6 +70,9 @@ namespace DevExpress.XtraGrid.Views.Base
             props = list == null ? null : ListBindingHelper.GetListItemProperties(list);
             listEvents = list as IBindingList;
             if (listEvents != null) listEvents.ListChanged += OnListChanged;
+            if (currency != null) currency.PositionChanged -= OnPositionChanged;
+            currency = (DataSource as ICurrencyManagerProvider)?.CurrencyManager;
+            if (currency != null) currency.PositionChanged += OnPositionChanged;
             // Within BeginInit/EndInit (designer code) columns are populated only once the view is complete.
             if (list != null && Columns.Count == 0 && props != null && props.Count > 0) { if (IsLoading || GridControl?.IsLoading == true) needReload = true; else PopulateColumns(); }
         }
@@ -88,6 +91,8 @@ namespace DevExpress.XtraGrid.Views.Base
             var g = GridControl;
             if (g != null && g.MainView == this && g.IsHandleCreated) g.BeginInvoke((Action)(() => { if (updateCount == 0) g.RefreshDisplay(); }));
         }
+        // A grid over a binding source focuses its current row (the navigator moves it).
+        void OnPositionChanged(object sender, EventArgs e) { int h = GetRowHandle(currency.Position); if (h != GridControl.InvalidRowHandle) FocusedRowHandle = h; }
         static IList ResolveList(object src, string member)
         {
             if (src == null) return null;
