@@ -37,7 +37,7 @@ namespace DevExpress.XtraGrid.Columns
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
-        public GridColumnSummaryItem SummaryItem { get; } = new GridColumnSummaryItem();
+        [TypeConverter(typeof(ExpandableObjectConverter))] public GridColumnSummaryItem SummaryItem { get; } = new GridColumnSummaryItem();
         public FixedStyle Fixed { get; set; }
         public ColumnSortMode SortMode { get; set; }
         public int MaxWidth { get; set; }
