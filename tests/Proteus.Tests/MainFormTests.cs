@@ -254,6 +254,15 @@ namespace Proteus.Tests
             Assert.True(vHistogram.GridView.Columns.Count > 40);
         }
 
+        /// <summary>The Task card of the Plan workspace with pMappings, its Tasks group placed and saved, reopened and shown.</summary>
+        ProteusDataLayoutControl ShownTaskCard(params EditorControlMapping[] pMappings)
+        {
+            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.AddRange(pMappings)));
+            ProteusDataLayoutControl vLayout = Descendants(vForm).OfType<ProteusDataLayoutControl>().Single();
+            ((DockPanel)vLayout.Parent.Parent).Show();
+            return vLayout;
+        }
+
         /// <summary>Opens pFile in frmMain, where the user places the Tasks group on the data layout and saves the layout; then opens pFile again.</summary>
         static MainForm OpenWithTheTasksGroupPlaced(string pFile)
         {
@@ -285,10 +294,7 @@ namespace Proteus.Tests
         [Fact]
         public void KeysTypedAfterATabFromTheTaskCardsNameLandInTheNextEditor()
         {
-            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.AddRange(new[] {
-                new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "TEXTEDIT" }, new EditorControlMapping { DataSetName = "Tasks", FieldName = "Area", ControlType = "LOOKUPEDIT" } })));
-            ProteusDataLayoutControl vLayout = Descendants(vForm).OfType<ProteusDataLayoutControl>().Single();
-            ((DockPanel)vLayout.Parent.Parent).Show();
+            ProteusDataLayoutControl vLayout = ShownTaskCard(new EditorControlMapping { DataSetName = "Tasks", FieldName = "Name", ControlType = "TEXTEDIT" }, new EditorControlMapping { DataSetName = "Tasks", FieldName = "Area", ControlType = "LOOKUPEDIT" });
             TextBox vName = Descendants(vLayout).Single(c => c.Name == "ctl_Tasks_Name").Controls.OfType<TextBox>().Single();
             vName.Focus();
             // Tab, then "Bob": each key message handed to the focused control, as the message loop does
@@ -575,10 +581,7 @@ namespace Proteus.Tests
         [Fact]
         public void AReopenedDataLayoutShowsItsCaptionsInFullAlignedBeforeTheirEditors()
         {
-            MainForm vForm = OpenWithTheTasksGroupPlaced(PlanWorkspace(w => w.ProteusDataLayouts[0].EditorControlMappingList.AddRange(new[] {
-                new EditorControlMapping { DataSetName = "Tasks", FieldName = "ID", ControlType = "TEXTEDIT" }, new EditorControlMapping { DataSetName = "Tasks", FieldName = "Progress", ControlType = "TEXTEDIT" } })));
-            ProteusDataLayoutControl vLayout = Descendants(vForm).OfType<ProteusDataLayoutControl>().Single();
-            ((DockPanel)vLayout.Parent.Parent).Show();
+            ProteusDataLayoutControl vLayout = ShownTaskCard(new EditorControlMapping { DataSetName = "Tasks", FieldName = "ID", ControlType = "TEXTEDIT" }, new EditorControlMapping { DataSetName = "Tasks", FieldName = "Progress", ControlType = "TEXTEDIT" });
             List<DevExpress.XtraLayout.LayoutControlItem> vItems = vLayout.DataLayoutControl.Items.OfType<DevExpress.XtraLayout.LayoutControlItem>().Where(i => i.Control is BaseEdit && i.Control.Visible).ToList();
             // Reopened, the mapped editors' items have TextSize 1x1; the layout aligns their captions (AlignInLayoutControl) at the widest one's width.
             Assert.Equal(new[] { "Tasks_ID", "Tasks_Progress" }, vItems.Select(i => i.Text));

@@ -414,19 +414,25 @@ namespace Proteus.Tests
             vMain.Close();
         }
 
-        [Fact]
-        public void AGridGanttReportOfWideColumnsPrintsTheGridInItsShareAndTheChartBesideIt()
+        /// <summary>The grid and Gantt tool's report of a layout saved from it (pColumnWidth: each column's width first), the grid given 60 % of the width.</summary>
+        XtraReport GridGanttReport(MainForm pMain, int pColumnWidth = 0)
         {
-            MainForm vMain = OpenWorkspace();
-            Proteus.Tools.GridGanttControl vTool = vMain.GridGanttControl;
-            // A layout whose columns together are far wider than the page; the grid gets 60 % of the printable width.
-            foreach (DevExpress.XtraGrid.Columns.GridColumn vColumn in vTool.GetPDSGridControl(0).GridView.VisibleColumns) vColumn.Width = 400;
+            Proteus.Tools.GridGanttControl vTool = pMain.GridGanttControl;
+            if (pColumnWidth > 0) foreach (DevExpress.XtraGrid.Columns.GridColumn vColumn in vTool.GetPDSGridControl(0).GridView.VisibleColumns) vColumn.Width = pColumnWidth;
             FolderHierarchyData vItem = new FolderHierarchyData(FolderType.GridLayout, Guid.NewGuid(), Guid.Empty, "Grid", "", false, 1, false);
             vTool.SaveGridLayouts(vItem, true, true);
             GridLayout vLayout = (GridLayout)vItem.UserData;
             vLayout.GridVsGanttSplitterPercent = 60;
-            XtraReport vReport = vTool.ExportToGridGantt(vMain.MainDataSet.PDSTableList.GetPDSTableByIndex(0), true, gWorkspace.ReportHeaderFooter, new ProteusReportSettings(gWorkspace.PrinterPageSettings),
-                vLayout, D.AddDays(-7), D.AddDays(35), false, false, vMain.MainDataSet.ActiveFilterStrings, "Plan", "");
+            return vTool.ExportToGridGantt(pMain.MainDataSet.PDSTableList.GetPDSTableByIndex(0), true, gWorkspace.ReportHeaderFooter, new ProteusReportSettings(gWorkspace.PrinterPageSettings),
+                vLayout, D.AddDays(-7), D.AddDays(35), false, false, pMain.MainDataSet.ActiveFilterStrings, "Plan", "");
+        }
+
+        [Fact]
+        public void AGridGanttReportOfWideColumnsPrintsTheGridInItsShareAndTheChartBesideIt()
+        {
+            MainForm vMain = OpenWorkspace();
+            // A layout whose columns together are far wider than the page; the grid gets 60 % of the printable width.
+            XtraReport vReport = GridGanttReport(vMain, 400);
             var vBricks = PrintingSystemBase.GetBricks(vReport.Pages[0]).ToList();
             System.Drawing.RectangleF vChart = vBricks.Single(p => p.Key.BrickOwner is GanttXRChart).Value;
             List<System.Drawing.RectangleF> vCells = vBricks.Where(p => p.Key is TextBrick && p.Key.BrickOwner == null).Select(p => p.Value).ToList();
@@ -440,13 +446,7 @@ namespace Proteus.Tests
         public void AGridGanttReportPrintsItsChartRightBesideTheGrid()
         {
             MainForm vMain = OpenWorkspace();
-            Proteus.Tools.GridGanttControl vTool = vMain.GridGanttControl;
-            FolderHierarchyData vItem = new FolderHierarchyData(FolderType.GridLayout, Guid.NewGuid(), Guid.Empty, "Grid", "", false, 1, false);
-            vTool.SaveGridLayouts(vItem, true, true);
-            GridLayout vLayout = (GridLayout)vItem.UserData;
-            vLayout.GridVsGanttSplitterPercent = 60;
-            XtraReport vReport = vTool.ExportToGridGantt(vMain.MainDataSet.PDSTableList.GetPDSTableByIndex(0), true, gWorkspace.ReportHeaderFooter, new ProteusReportSettings(gWorkspace.PrinterPageSettings),
-                vLayout, D.AddDays(-7), D.AddDays(35), false, false, vMain.MainDataSet.ActiveFilterStrings, "Plan", "");
+            XtraReport vReport = GridGanttReport(vMain);
             // The chart is placed at the grid's width and made as high as the grid plus 1.6 mm, as the report
             // measures the grid on its first page (in 1/300 inch).
             var vBricks = PrintingSystemBase.GetBricks(vReport.Pages[0]).ToList();
@@ -461,13 +461,7 @@ namespace Proteus.Tests
         public void AGridGanttReportPrintsTheTimeScaleAboveItsBars()
         {
             MainForm vMain = OpenWorkspace();
-            Proteus.Tools.GridGanttControl vTool = vMain.GridGanttControl;
-            FolderHierarchyData vItem = new FolderHierarchyData(FolderType.GridLayout, Guid.NewGuid(), Guid.Empty, "Grid", "", false, 1, false);
-            vTool.SaveGridLayouts(vItem, true, true);
-            GridLayout vLayout = (GridLayout)vItem.UserData;
-            vLayout.GridVsGanttSplitterPercent = 60;
-            XtraReport vReport = vTool.ExportToGridGantt(vMain.MainDataSet.PDSTableList.GetPDSTableByIndex(0), true, gWorkspace.ReportHeaderFooter, new ProteusReportSettings(gWorkspace.PrinterPageSettings),
-                vLayout, D.AddDays(-7), D.AddDays(35), false, false, vMain.MainDataSet.ActiveFilterStrings, "Plan", "");
+            XtraReport vReport = GridGanttReport(vMain);
             // Above the bars, beside the grid's column header, the time scale's years, months and days are drawn across the
             // chart image (light grey cells, lines and labels at the dates' places), not left as the background below its pane.
             var vImage = (System.Drawing.Bitmap)((ImageBrick)PrintingSystemBase.GetBricks(vReport.Pages[0]).Single(p => p.Key.BrickOwner is GanttXRChart).Key).Image;
