@@ -190,9 +190,12 @@ namespace Proteus.Tests
 
             Field<MemoEdit>(vTester, "cExpression").Text = "NoSuchThing.Run(";
             Field<SimpleButton>(vTester, "cBtnTestExpression").PerformClick();
-            string vShown = Descendants(Field<RichTextEdit>(vTester, "cMemberDeclarations")).OfType<RichTextBox>().Single().Text;
-            Assert.Contains("Exception", vShown);
-            Assert.DoesNotContain("<font", vShown);
+            RichTextBox vShown = Descendants(Field<RichTextEdit>(vTester, "cMemberDeclarations")).OfType<RichTextBox>().Single();
+            Assert.Contains("Exception", vShown.Text);
+            Assert.DoesNotContain("<font", vShown.Text);
+            // in red, as its <font color='red'> gives it
+            vShown.Select(vShown.Text.IndexOf("Exception"), 1);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), vShown.SelectionColor.ToArgb());
         }
 
         [Fact]
