@@ -472,6 +472,19 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AGridGanttReportPrintsTheTimeScaleInTheGridsHeaderRowAndTheBarsOnTheRowsBelow()
+        {
+            MainForm vMain = OpenWorkspace();
+            // The program makes the grid's header row 60 pixels high (here in 1/300 inch), room for the year, month and day rows
+            // that the chart image (96 dpi, level with the header) draws in it; the first task's bar lies on the first row below.
+            var vBricks = PrintingSystemBase.GetBricks(GridGanttReport(vMain).Pages[0]).ToList();
+            Assert.Equal(60 * 300 / 96f, vBricks.First(p => p.Key is TextBrick && p.Key.BrickOwner == null).Value.Height, 1.0);
+            var vImage = (System.Drawing.Bitmap)((ImageBrick)vBricks.Single(p => p.Key.BrickOwner is GanttXRChart).Key).Image;
+            Assert.InRange(Enumerable.Range(0, vImage.Height).First(y => Enumerable.Range(0, vImage.Width).Any(x => vImage.GetPixel(x, y) == System.Drawing.Color.FromArgb(255, 0, 0))), 60, 60 + 19);
+            vMain.Close();
+        }
+
+        [Fact]
         public void ATabularReportOfASavedGridLayoutPrintsTheLayoutsVisibleColumnsOnly()
         {
             MainForm vMain = OpenWorkspace();

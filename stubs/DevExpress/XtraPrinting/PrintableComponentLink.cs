@@ -26,12 +26,14 @@ namespace DevExpress.XtraPrinting
             {
                 var cols = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
                 var widths = cols.Select(c => (float)c.Width).ToList();
+                var view = (control as XtraGrid.GridControl)?.MainView as XtraGrid.Views.Grid.GridView;
                 // With its view's OptionsPrint.AutoWidth off a grid prints as wide as it shows: no wider than its control.
-                if (((control as XtraGrid.GridControl)?.MainView as XtraGrid.Views.Grid.GridView)?.OptionsPrint.AutoWidth == false) width = Math.Min(width, control.Width * dpi / 96f);
+                if (view?.OptionsPrint.AutoWidth == false) width = Math.Min(width, control.Width * dpi / 96f);
                 width = Math.Min(width, widths.Sum() * dpi / 96f);
-                blocks.Add(CreateRow(cols.Select(c => c.HeaderText).ToList(), widths, width, dpi, true));
+                // The header row is the view's ColumnPanelRowHeight high (pixels) where one is set.
+                blocks.Add(CreateRow(cols.Select(c => c.HeaderText).ToList(), widths, width, view?.ColumnPanelRowHeight > 0 ? view.ColumnPanelRowHeight * dpi / 96f : dpi / 5f, true));
                 foreach (DataGridViewRow r in grid.Rows)
-                    if (!r.IsNewRow && r.Visible) blocks.Add(CreateRow(cols.Select(c => Convert.ToString(r.Cells[c.Index].FormattedValue)).ToList(), widths, width, dpi, false));
+                    if (!r.IsNewRow && r.Visible) blocks.Add(CreateRow(cols.Select(c => Convert.ToString(r.Cells[c.Index].FormattedValue)).ToList(), widths, width, dpi / 5f, false));
             }
             else if (control != null && control.Width > 0 && control.Height > 0)
             {
@@ -42,10 +44,10 @@ namespace DevExpress.XtraPrinting
             }
             return blocks;
         }
-        // One table row: the texts side by side over width, in proportion to the given column widths.
-        internal static PageBuilder.Block CreateRow(List<string> texts, List<float> widths, float width, float dpi, bool header)
+        // One table row of the given height: the texts side by side over width, in proportion to the given column widths.
+        internal static PageBuilder.Block CreateRow(List<string> texts, List<float> widths, float width, float height, bool header)
         {
-            var block = new PageBuilder.Block { Height = dpi / 5f };
+            var block = new PageBuilder.Block { Height = height };
             float total = Math.Max(1f, widths.Sum()), x = 0;
             for (int i = 0; i < texts.Count; i++)
             {
