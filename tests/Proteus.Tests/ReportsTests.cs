@@ -472,6 +472,18 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AGridGanttReportGivesItsGridTheShareOfThePrintableWidthTheChartLeaves()
+        {
+            MainForm vMain = OpenWorkspace();
+            // The layout gives the chart 0.4: the grid prints over 60 % of the printable width, the chart beside it to the right margin.
+            var vBricks = PrintingSystemBase.GetBricks(GridGanttReport(vMain).Pages[0]).ToList();
+            System.Drawing.RectangleF vChart = vBricks.Single(p => p.Key.BrickOwner is GanttXRChart).Value;
+            List<System.Drawing.RectangleF> vCells = vBricks.Where(p => p.Key is TextBrick && p.Key.BrickOwner == null).Select(p => p.Value).ToList();
+            Assert.Equal(0.6, (vCells.Max(r => r.Right) - vCells.Min(r => r.Left)) / (vChart.Right - vCells.Min(r => r.Left)), 2);
+            vMain.Close();
+        }
+
+        [Fact]
         public void AGridGanttReportPrintsTheTimeScaleInTheGridsHeaderRowAndTheBarsOnTheRowsBelow()
         {
             MainForm vMain = OpenWorkspace();

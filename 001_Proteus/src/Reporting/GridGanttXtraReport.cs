@@ -117,7 +117,7 @@ namespace Proteus.Reporting
             if (gGanttPercent > 0)
             {
                 int vAvailWidth = this.PageWidth - this.Margins.Left - this.Margins.Right;
-                float vGridWidth = GraphicsUnitConverter.Convert((float)(vAvailWidth * (1d - gGanttPercent)), GraphicsUnit.Document, GraphicsUnit.Pixel);
+                float vGridWidth = GraphicsUnitConverter.Convert((float)(vAvailWidth * (1d - gGanttPercent)) / 10, GraphicsUnit.Millimeter, GraphicsUnit.Pixel);
                 if (gWinControlContainer.PrintableComponent != null) ((GridControl)gWinControlContainer.PrintableComponent).Width = (int)vGridWidth;
             }
 

@@ -27,9 +27,10 @@ namespace DevExpress.XtraPrinting
                 var cols = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
                 var widths = cols.Select(c => (float)c.Width).ToList();
                 var view = (control as XtraGrid.GridControl)?.MainView as XtraGrid.Views.Grid.GridView;
-                // With its view's OptionsPrint.AutoWidth off a grid prints as wide as it shows: no wider than its control.
+                // With its view's OptionsPrint.AutoWidth off a grid prints as wide as it shows: no wider than its control,
+                // and as wide as it where its columns fill it (OptionsView.ColumnAutoWidth).
                 if (view?.OptionsPrint.AutoWidth == false) width = Math.Min(width, control.Width * dpi / 96f);
-                width = Math.Min(width, widths.Sum() * dpi / 96f);
+                if (view?.OptionsPrint.AutoWidth != false || !view.OptionsView.ColumnAutoWidth) width = Math.Min(width, widths.Sum() * dpi / 96f);
                 // The header row is the view's ColumnPanelRowHeight high (pixels) where one is set.
                 blocks.Add(CreateRow(cols.Select(c => c.HeaderText).ToList(), widths, width, view?.ColumnPanelRowHeight > 0 ? view.ColumnPanelRowHeight * dpi / 96f : dpi / 5f, true));
                 foreach (DataGridViewRow r in grid.Rows)
