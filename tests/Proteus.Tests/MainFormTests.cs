@@ -43,10 +43,10 @@ namespace Proteus.Tests
         string PlanWorkspace(Action<Workspace> pConfigure = null)
         {
             NewRepository();
-            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double), "Area", typeof(string));
-            vTasks.Rows.Add("T1", "Design", D, D.AddDays(9), 100.0, "Polygon: {[100,100], [300,100], [300,300], [100,300]}");
-            vTasks.Rows.Add("T2", "Build", D.AddDays(10), D.AddDays(30), 40.0, "Polygon: {[400,400], [600,400], [600,600], [400,600]}");
-            vTasks.Rows.Add("T3", "Test", D.AddDays(20), D.AddDays(40), 0.0, "Polygon: {[700,700], [900,700], [900,900], [700,900]}");
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Start", typeof(DateTime), "Finish", typeof(DateTime), "Progress", typeof(double), "Area", typeof(string), "Lat", typeof(double), "Long", typeof(double));
+            vTasks.Rows.Add("T1", "Design", D, D.AddDays(9), 100.0, "Polygon: {[100,100], [300,100], [300,300], [100,300]}", 51.5, -0.12);
+            vTasks.Rows.Add("T2", "Build", D.AddDays(10), D.AddDays(30), 40.0, "Polygon: {[400,400], [600,400], [600,600], [400,600]}", 48.85, 2.35);
+            vTasks.Rows.Add("T3", "Test", D.AddDays(20), D.AddDays(40), 0.0, "Polygon: {[700,700], [900,700], [900,900], [700,900]}", 52.52, 13.4);
             AddXmlSource(vTasks);
             gStorage.SaveRepository(gRepository);
 
@@ -289,6 +289,24 @@ namespace Proteus.Tests
             ((DockPanel)Descendants(vForm).OfType<ProteusDataLayoutControl>().Single().Parent.Parent).Show();
             Assert.True(vOverlay.Visible);
             Assert.Equal(3, vOverlay.AreaOverLayControl.Shapes.Count(s => !(s is BRAVEBEX.Diagrams.AreaOverlay.EmptyShape)));
+        }
+
+        [Fact]
+        public void ADataLayoutsMapOpensWithoutAnErrorAndItsCentreFollowsTheRowTheNavigatorMovesTo()
+        {
+            List<string> vErrors = new List<string>();
+            BRAVEBEX.QA.MessageEventHandler vLogged = (s, e) => { if (e.Type >= BRAVEBEX.QA.LogInfoType.Error) vErrors.Add(e.Message); };
+            BRAVEBEX.QA.Log.Message += vLogged;
+            ProteusDataLayoutControl vLayout;
+            try { vLayout = ShownTaskCard(new EditorControlMapping { DataSetName = "Tasks", FieldName = "", ControlType = "MAP", EntityID = "Map",
+                ControlAttributes = "<Controls><Control Name='cFieldName_Latitude' Value='Lat'/><Control Name='cFieldName_Longitude' Value='Long'/></Controls>" }); }
+            finally { BRAVEBEX.QA.Log.Message -= vLogged; }
+            Assert.Empty(vErrors);
+            QSMapControl vMap = Descendants(vLayout).OfType<QSMapControl>().Single();
+            Assert.True(vMap.Visible);
+            Descendants(vLayout).OfType<BindingNavigator>().Single().MoveNextItem.PerformClick(); // to T2
+            Assert.Equal(new[] { "48.85", "2.35" }, new[] { "cLatitude", "cLongitude" }.Select(n => Field<TextEdit>(vMap, n).Text));
+            Assert.Equal(48.85, vMap.MapControl.CenterPoint.GetY());
         }
 
         [Fact]

@@ -20,6 +20,7 @@ namespace DevExpress.XtraMap
     {
         double zoomLevel = 1;
         CoordPoint centerPoint = new GeoPoint();
+        public MapControl() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
         public void BeginInit() { }
         public void EndInit() { }
         public void SuspendRender() { }
