@@ -31,10 +31,10 @@ namespace DevExpress.XtraPrinting
                 // and as wide as it where its columns fill it (OptionsView.ColumnAutoWidth).
                 if (view?.OptionsPrint.AutoWidth == false) width = Math.Min(width, control.Width * dpi / 96f);
                 if (view?.OptionsPrint.AutoWidth != false || !view.OptionsView.ColumnAutoWidth) width = Math.Min(width, widths.Sum() * dpi / 96f);
-                // The header row is the view's ColumnPanelRowHeight high (pixels) where one is set.
+                // The header row is the view's ColumnPanelRowHeight high and the rows RowHeight (pixels) where one is set.
                 blocks.Add(CreateRow(cols.Select(c => c.HeaderText).ToList(), widths, width, view?.ColumnPanelRowHeight > 0 ? view.ColumnPanelRowHeight * dpi / 96f : dpi / 5f, true));
                 foreach (DataGridViewRow r in grid.Rows)
-                    if (!r.IsNewRow && r.Visible) blocks.Add(CreateRow(cols.Select(c => Convert.ToString(r.Cells[c.Index].FormattedValue)).ToList(), widths, width, dpi / 5f, false));
+                    if (!r.IsNewRow && r.Visible) blocks.Add(CreateRow(cols.Select(c => Convert.ToString(r.Cells[c.Index].FormattedValue)).ToList(), widths, width, view?.RowHeight > 0 ? view.RowHeight * dpi / 96f : dpi / 5f, false));
             }
             else if (control != null && control.Width > 0 && control.Height > 0)
             {
