@@ -751,6 +751,32 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void F2OpensACellsEditorOnItsValueNotOnItsRoundedText()
+        {
+            GridGanttControl lControl = OpenWindow(out MainDataSet lData);
+            GridView lGrid = lControl.GetPDSGridControl(0).GridView;
+            DataGridView lTable = Descendants(lControl.GetPDSGridControl(0).GridControl).OfType<DataGridView>().Single();
+            Proteus.Util.PDSGridUtil.SetDefaultNumericSummaryAndNumberformat(lGrid); // Progress shows as "{0:n0}"
+            Row(lData, "Tasks", "T2")["Progress"] = 7.5;
+            TextBox F2(string pID, string pField)
+            {
+                lTable.CurrentCell = lTable.Rows[lGrid.GetVisibleIndex(Handle(lGrid, pID))].Cells[lGrid.VisibleColumns.IndexOf(lGrid.VisibleColumns[pField])];
+                Call(lTable, "OnKeyDown", new KeyEventArgs(Keys.F2));
+                return lTable.Controls.OfType<TextBox>().Single();
+            }
+            // T2's 7.5 (shown "8") opens as 7.5 and takes 7.75; T1's Finish opens as its whole date, and Enter on it posts nothing.
+            TextBox lEditor = F2("T2", "Progress");
+            Assert.Equal("7.5", lEditor.Text);
+            lEditor.Text = "7.75";
+            Call(lEditor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Assert.Equal(7.75, Row(lData, "Tasks", "T2")["Progress"]);
+            lEditor = F2("T1", "Finish");
+            Assert.Equal(D.AddDays(9), DateTime.Parse(lEditor.Text));
+            Call(lEditor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Assert.Equal(DataRowState.Unchanged, Row(lData, "Tasks", "T1").RowState);
+        }
+
+        [Fact]
         public void TheTasksGridShowsNoRelationColumnsAndAHeaderClickSortsItsRowsAndGanttBarsByName()
         {
             GridGanttControl lControl = OpenWindow(out _);

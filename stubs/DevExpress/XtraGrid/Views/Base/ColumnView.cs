@@ -403,7 +403,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var a = new CancelEventArgs();
             ShowingEditor?.Invoke(this, a);
             if (a.Cancel) return;
-            editHandle = h; editColumn = col; editText = GetRowCellDisplayText(h, col);
+            editHandle = h; editColumn = col; editText = PlainText(GetRowCellValue(h, col));
             editor = new CellEditor { Bounds = display.GetCellDisplayRectangle(c, r, false), Font = display.Font, Text = typed ?? editText };
             editor.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.Escape) { e.SuppressKeyPress = true; if (e.KeyCode == Keys.Escape) HideEditor(); else CloseEditor(); } };
             editor.Leave += (s, e) => CloseEditor();
@@ -430,6 +430,8 @@ namespace DevExpress.XtraGrid.Views.Base
             e.Dispose();
             HiddenEditor?.Invoke(this, EventArgs.Empty);
         }
+        // The value as ParseCell takes it back: a number in full, a date as the date editor shows it.
+        static string PlainText(object v) => v is DateTime d ? d.ToString("d") : Convert.ToString(v, CultureInfo.CurrentCulture);
         // Empty is no value; a date only a whole date (its year written in full), as the date editor takes it.
         static bool ParseCell(string text, Type type, out object value)
         {
