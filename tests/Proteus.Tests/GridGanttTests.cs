@@ -758,9 +758,12 @@ namespace Proteus.Tests
             DataGridView lTable = Descendants(lControl.GetPDSGridControl(0).GridControl).OfType<DataGridView>().Single();
             Proteus.Util.PDSGridUtil.SetDefaultNumericSummaryAndNumberformat(lGrid); // Progress shows as "{0:n0}"
             Row(lData, "Tasks", "T2")["Progress"] = 7.5;
+            // A click on the cell (as the window gets it: the form holds no focus, as after a menu), then F2.
             TextBox F2(string pID, string pField)
             {
-                lTable.CurrentCell = lTable.Rows[lGrid.GetVisibleIndex(Handle(lGrid, pID))].Cells[lGrid.VisibleColumns.IndexOf(lGrid.VisibleColumns[pField])];
+                System.Drawing.Rectangle lCell = lTable.GetCellDisplayRectangle(lGrid.VisibleColumns.IndexOf(lGrid.VisibleColumns[pField]), lGrid.GetVisibleIndex(Handle(lGrid, pID)), true);
+                foreach (int lMsg in new[] { 0x201, 0x202 }) Call(lTable, "WndProc", Message.Create(lTable.Handle, lMsg, (IntPtr)(0x202 - lMsg), (IntPtr)((lCell.Y + 5 << 16) | lCell.X + 5)));
+                Assert.True(lTable.Focused); // so F2 reaches the table
                 Call(lTable, "OnKeyDown", new KeyEventArgs(Keys.F2));
                 return lTable.Controls.OfType<TextBox>().Single();
             }

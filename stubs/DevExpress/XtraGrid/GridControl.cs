@@ -48,7 +48,8 @@ namespace DevExpress.XtraGrid
             Display.CellFormatting += (s, e) => (mainView as GridView)?.FormatCell(e);
             Display.CellPainting += (s, e) => (mainView as GridView)?.PaintCell(e);
             Display.CurrentCellChanged += (s, e) => { if (!syncing && mainView is ColumnView v && Display.CurrentCell != null) v.FocusedRowHandle = v.GetVisibleRowHandle(Display.CurrentCell.RowIndex); };
-            Display.MouseDown += (s, e) => { e = At(e); OnMouseDown(e); mainView?.OnMouse(0, e); };
+            // A click focuses the table even where Mono moves no focus (its form holding none, as after a menu), so F2 reaches it.
+            Display.MouseDown += (s, e) => { Display.Focus(); e = At(e); OnMouseDown(e); mainView?.OnMouse(0, e); };
             Display.MouseUp += (s, e) => { e = At(e); OnMouseUp(e); mainView?.OnMouse(1, e); if (e.Button == MouseButtons.Right) (mainView as GridView)?.ShowGridMenu(e.Location); };
             Display.MouseMove += (s, e) => { e = At(e); OnMouseMove(e); mainView?.OnMouse(2, e); };
             Display.Click += (s, e) => { OnClick(e); mainView?.OnClick(e, false); };
