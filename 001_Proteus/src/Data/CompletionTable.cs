@@ -121,12 +121,14 @@ namespace Proteus.Data {
 						{
 							TimeData data = basetimeunit[iCount2];
 							strCurrent = data.Value;
-							// The first entry cannot close a column. Later, data.Changed closes
-							// the previous run under its label, which is held in strNext.
+							// The first entry cannot close a column. Later, a Changed entry with a
+							// new label closes the previous run under its label, which is held in
+							// strNext. A general time unit also marks the last day of its first run
+							// Changed; that day stays in its run.
 							if (iCount2 == 0)
 								bAdd = false;
 							else
-								bAdd = data.Changed;
+								bAdd = data.Changed && strCurrent != strNext;
 
 							if (bAdd)
 							{
@@ -144,10 +146,10 @@ namespace Proteus.Data {
 							{
 								newDataColumn = AddDataColumn(strCurrent, typeof(string), basetimeunit);
 								newDataColumn.MinDateTime = dateTime1;
-								newDataColumn.MaxDateTime = minDateTime;
+								newDataColumn.MaxDateTime = data.Date;
 							}
-							// minDateTime lags one entry behind, so a closed column's MaxDateTime
-							// is the date of the previous entry. The loop also stops once that
+							// minDateTime lags one entry behind, so a column closed by a change has
+							// as MaxDateTime the date of the previous entry. The loop also stops once that
 							// date passes pMaxDateTime.
 							minDateTime = data.Date;
 						}
