@@ -89,7 +89,7 @@ namespace Proteus.Data
         private bool   gReady = false;
 
         private BRAVEBEX.Proteus.Data.Data.PDSTable gTopLevelPDSTable = null;
-        private int gColumn_Offset = 6;
+        private int gColumn_Offset = 8;
 
         private GridDataColumnListList gGridDataColumnListList = new GridDataColumnListList();	// A collection of lists referencing columns in the gridview, processed from highest to lowest
         private List<int> gLevels = new List<int>();
@@ -304,13 +304,12 @@ namespace Proteus.Data
                 while ( i< lFromGridDataColumnList.Count)
                 {
                     lFromGridDataColumn = lFromGridDataColumnList[i];
-                    // The top-level list is indexed by the same position as this row's list, and
-                    // this happens outside the try. So the top-level list needs at least as many
-                    // entries as this row's list.
-                    lToGridDataColumn = lToGridDataColumnList[i];
+                    // The top-level list is indexed by the same position as this row's list. When
+                    // the top-level list is shorter, there is no entry at this position.
+                    lToGridDataColumn = (i < lToGridDataColumnList.Count) ? lToGridDataColumnList[i] : null;
 
                     string lFromBindingPath = lFromGridDataColumn.GridColumn.FieldName;
-                    string lToBindingPath = lToGridDataColumn.GridColumn.FieldName;
+                    string lToBindingPath = (lToGridDataColumn != null) ? lToGridDataColumn.GridColumn.FieldName : null;
 
                     // Copy values
                     // If Unique ID set the PDSID column in the gdt
