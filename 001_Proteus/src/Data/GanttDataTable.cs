@@ -214,15 +214,15 @@ namespace Proteus.Data
           GanttLevelInfo LevelInfo = this.gGanttLevelInfoList.FindOrAdd(LEVEL.Index);
           if (LevelInfo != null)
           {
-            LevelInfo.Column_UniqueID = pPDSTable.Column_UniqueID;
-            LevelInfo.Column_Start = pPDSTable.Column_Start;
-            LevelInfo.Column_Finish = pPDSTable.Column_Finish;
-            LevelInfo.Column_Progress = pPDSTable.Column_Progress;
-            LevelInfo.Column_Description = pPDSTable.Column_Description;
-            LevelInfo.Gantt_AllowUpdate = pPDSTable.Gantt_AllowUpdate;
-            LevelInfo.Gantt_Column_EarliestStart = pPDSTable.Gantt_Column_EarliestStart;
-            LevelInfo.Gantt_Column_LatestFinish = pPDSTable.Gantt_Column_LatestFinish;
-            LevelInfo.Gantt_Column_ExecuteSQL = pPDSTable.Gantt_Column_ExecuteSQL;
+            LevelInfo.Column_UniqueID = LEVEL.Column_UniqueID;
+            LevelInfo.Column_Start = LEVEL.Column_Start;
+            LevelInfo.Column_Finish = LEVEL.Column_Finish;
+            LevelInfo.Column_Progress = LEVEL.Column_Progress;
+            LevelInfo.Column_Description = LEVEL.Column_Description;
+            LevelInfo.Gantt_AllowUpdate = LEVEL.Gantt_AllowUpdate;
+            LevelInfo.Gantt_Column_EarliestStart = LEVEL.Gantt_Column_EarliestStart;
+            LevelInfo.Gantt_Column_LatestFinish = LEVEL.Gantt_Column_LatestFinish;
+            LevelInfo.Gantt_Column_ExecuteSQL = LEVEL.Gantt_Column_ExecuteSQL;
             // Columns for a level are created once per level info, so a repeated Init does not add
             // them again.
             if (LevelInfo.CreatedColumns == false)
