@@ -34,6 +34,7 @@ namespace Proteus.Data
     public void Clear()
     {
       gData.Clear();
+      gGroupColumns = new GridDataColumnList(0, null);
     }
 
     public GridDataColumnList Find(int pIndex)
