@@ -29,7 +29,7 @@ namespace Proteus.Data
 
         /// <summary>
         /// Orders series by Value when both sides have one, otherwise by Caption. A series with a
-        /// Value is not ranked ahead of one without; the pair falls back to caption order.
+        /// Value is ranked ahead of one without; a pair with no Values falls back to caption order.
         /// </summary>
         private class SeriesDataComparer : IComparer
         {
@@ -49,6 +49,11 @@ namespace Proteus.Data
                     // Comparer.Default needs both values to be mutually comparable, so mixed value
                     // types throw ArgumentException during the sort.
                     result = Comparer.Default.Compare(c.Value, d.Value);
+                    isCompared = true;
+                }
+                else if (cValueNull != dValueNull)
+                {
+                    result = cValueNull ? 1 : -1;
                     isCompared = true;
                 }
 
