@@ -353,7 +353,7 @@ namespace Proteus.Data
             // Totals combine per column. The first row's value is taken as is, and later doubles
             // are added. A non-double running value is replaced by the next double. Example:
             // DBNull, 4, 3 gives 7. Example: 2, DBNull, 3 gives 5.
-            if (pAddSummaryColumn)
+            if (pAddSummaryColumn && Columns.Count > 0)
             {
                 // Add a Total Row
                 Object[] lValues = new Object[Columns.Count];
