@@ -41,10 +41,10 @@ namespace Proteus.Data {
 		#region AddRowList
 
 		public PDSTableRowList Add(GridView pGridView, int pCurrRowHandle) {
-			// The ID is taken before the null check, so it is consumed even when no list is added.
+			// The ID is taken before the row check, so it is consumed even when no list is added.
 			PDSTableRowList sel = new PDSTableRowList(NextID);
 			DataRowView dataRowView = (DataRowView)pGridView.GetRow(pCurrRowHandle);
-			if(dataRowView != null) {
+			if(dataRowView != null || pGridView.IsGroupRow(pCurrRowHandle)) {
 				List<DataRowView> childRows = new List<DataRowView>();
 				GetChildRows(pGridView, pCurrRowHandle, ref childRows);
 				PDSTableRow pRow = null;

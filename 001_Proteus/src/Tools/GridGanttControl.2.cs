@@ -168,7 +168,7 @@ namespace Proteus.Tools
 			int retVal = 0;
 			DataRowView dataRowView = (DataRowView)pGridView.GetRow(pCurrRowHandle);
 
-			if (dataRowView != null)
+			if (dataRowView != null || pGridView.IsGroupRow(pCurrRowHandle))
 			{
 				List<DataRowView> childRows = new List<DataRowView>();
 				GetChildRows(pGridView, pCurrRowHandle, ref childRows, false);
