@@ -135,7 +135,7 @@ namespace Proteus.Data
             set
             {
                 gValue3 = value;
-                if (gValueType == ValueType.Periodic)
+                if (gValueType == ValueType.Accumulated)
                     this.OnPropertyChanged("Value");
             }
         }
