@@ -211,7 +211,7 @@ namespace Proteus.Data
             {
                 foreach (PDSValue lPDSValue in this)
                 {
-                    if ((lPDSValue.Index == pPDSValue.Index) && (pPDSValue.Status == RecordType.Category))
+                    if ((lPDSValue.Index == pPDSValue.Index) && (pPDSValue.Status == RecordType.Category) && (lPDSValue.Status == RecordType.Category))
                     {
                         lPDSValue.Value1 = pPDSValue.Value1;
                         lPDSValue.Value2 = pPDSValue.Value2;
