@@ -249,6 +249,8 @@ namespace Proteus.Data
                         }
 
                         //Init Periodic data
+                        // Slot 0: a split group holds its one PFP there, as PeriodizableRowSplit
+                        // does above, and the split readers ask for data index 0.
                         InitPeriodicHistData(lPDSTable, new ActivityKey(lPageData.Name, 0, this.SplitDataList.SplitField), lRowIncludedInView, pPFP, 0, pDateTimeNow);
                     }
                 }
@@ -302,7 +304,7 @@ namespace Proteus.Data
                             lValues[lDay].Value += lValue;
                         }
                         else
-                            lValues.Add(lDay, new CumulatedDataInfo { CalendarID = pRowIncludedInView[lUniqueID], Value = lValue });
+                            lValues.Add(lDay, new CumulatedDataInfo { CalendarID = lActualCalendarID, Value = lValue });
                     }
                 }
             }
@@ -583,6 +585,8 @@ namespace Proteus.Data
                     // GetRowsWithOutFilter, so a parent table must come before its children in the
                     // list.
                     lSelectedTable.ResetAllRowsWithOutFilter();
+                    if (lDataView == null)
+                        continue;
                     SetRowsWithOutFilter(lSelectedTable, lDataView);
                     lSelectedTable.ResetValidData();
 
