@@ -485,6 +485,7 @@ namespace Proteus.Data {
 									if(row[aDependentRotatedHistDataColumn] is double) {
 										currentValue = (double)row[aDependentRotatedHistDataColumn];
 									}
+									aPeriodicValue = currentValue;
 									firstTime = false;
 								}
 								else {
