@@ -503,20 +503,21 @@ namespace Proteus.Data
                     // days earlier and maps to the period ending that month; n=1 gives the 18th
                     // against a cutoff no earlier than the 22nd. From the start: the nth weekday
                     // is never after day 7n, so 3 + 7n lies after it and maps to the period ending
-                    // the next month; n=1 gives the 10th. Day mode from the end uses the first
-                    // month's length minus n, at least 1, so n=5 in a 31-day month gives the 26th.
+                    // the next month; n=1 gives the 10th. An index of 4 or more uses day 1, which
+                    // never passes the cutoff. Day mode from the end uses 28 minus n, at least 1,
+                    // so n=5 gives the 23rd; from the start it uses n, at most 28.
                     if (gDayOfMonth)
                     {
                         if (gIndexFromEndOfMonth) 
                         {
-                            lDayOfMonth = System.Math.Max(gCalendar.GetDaysInMonth(lYear, lMonth) - gWeekOfMonthIndex, 1);
+                            lDayOfMonth = System.Math.Max(28 - gWeekOfMonthIndex, 1);
                         }
-                        else lDayOfMonth = gWeekOfMonthIndex;
+                        else lDayOfMonth = System.Math.Min(gWeekOfMonthIndex, 28);
                     }
                     else
                     {
-                        if (gIndexFromEndOfMonth) lDayOfMonth = 25 - gWeekOfMonthIndex * 7;
-                        else lDayOfMonth = 3 + gWeekOfMonthIndex * 7;
+                        if (gIndexFromEndOfMonth) lDayOfMonth = System.Math.Max(25 - gWeekOfMonthIndex * 7, 1);
+                        else lDayOfMonth = (gWeekOfMonthIndex >= 4) ? 1 : 3 + gWeekOfMonthIndex * 7;
                     }
                     
                     //register the first months string
@@ -561,6 +562,13 @@ namespace Proteus.Data
                     //finish by registering string for last unit
                     if (gData.Count > 0)
                     {
+                        // The period holding MaxDateTime can start after the last period added,
+                        // when the day chosen in its month lies past MaxDateTime; it is added too.
+                        if (gData[gData.Count - 1].Date < MaxDateTime)
+                        {
+                            lCurrDate = MaxDateTime;
+                            gData.Add(new TimeData(GetFirstDayInPeriod(lCurrDate), GetLastDayInPeriod(lCurrDate), GetUnitStr(lCurrDate), true));
+                        }
                         // If the last date or its period runs past MaxDateTime, the last record's
                         // Date becomes MaxDateTime; otherwise that record is removed.
                         if ((lCurrDate > MaxDateTime) || (GetLastDayInPeriod(lCurrDate) > MaxDateTime))
@@ -767,12 +775,11 @@ namespace Proteus.Data
                     gData.Add(new TimeData(MinDateTime, GetLastDayInPeriod(lCurrDate), lStr, true));
 
                     //loop through all the quarters for the x axis until the end quarter is reached
-                    lCurrDate = lCurrDate.AddMonths(3);
-                    // Stepping from MinDateTime by three months lands once in each later quarter.
-                    // AddMonths clamps the day to the target month's length, e.g. the 31st becomes
-                    // the 30th, which never leaves the quarter.
+                    lCurrDate = GetFirstDayInPeriod(lCurrDate).AddMonths(3);
+                    // Stepping from the first day of MinDateTime's quarter by three months lands
+                    // on the first day of each later quarter.
                     lStr = GetUnitStr(lCurrDate);
-                    while (lCurrDate < MaxDateTime)
+                    while (lCurrDate <= MaxDateTime)
                     {
                         gData.Add(new TimeData(GetFirstDayInPeriod(lCurrDate), GetLastDayInPeriod(lCurrDate), lStr, true));
                         lCurrDate = lCurrDate.AddMonths(3);
@@ -780,13 +787,9 @@ namespace Proteus.Data
                     }
                     if (gData.Count > 0)
                     {
-                        // The record for the last quarter reached ends at MaxDateTime when the
-                        // stepped date passed it. When the step lands exactly on MaxDateTime, that
-                        // record is removed.
-                        if (lCurrDate > MaxDateTime)
-                            gData[gData.Count - 1].Date = MaxDateTime;
-                        else
-                            gData.RemoveAt(gData.Count - 1);
+                        // The loop adds the quarter that holds MaxDateTime, even one starting on
+                        // it, and that last record ends at MaxDateTime.
+                        gData[gData.Count - 1].Date = MaxDateTime;
                     }
                 }
                 lRet = true;
