@@ -236,6 +236,11 @@ namespace Proteus.Data
           vPreviusStr = vStr;
           vDateTime = vDateTime + new TimeSpan(1, 0, 0, 0);
           }
+        if (vCutOffCount == 0 && gData.Count > 0)
+          {
+          gData[gData.Count - 1].Changed = true;
+          gData[gData.Count - 1].StartDate = gData[0].Date;
+          }
         vInited = true;
         if (pAutoDetectDateTimeMeasurementUnit)
           {
@@ -270,7 +275,8 @@ namespace Proteus.Data
       }
     }
   /// <summary>
-  /// Week periods keyed by the "ww-yy" string, with extra handling where a week spans a year end.
+  /// Week periods keyed by the "ww-yy" format, whose text puts the year first (28 Dec 2020 gives
+  /// "20-53"), with extra handling where a week spans a year end.
   /// </summary>
   public class WeekTimeUnit : BaseTimeUnit
     {
