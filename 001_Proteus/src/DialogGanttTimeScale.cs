@@ -152,7 +152,7 @@ namespace Proteus
         /// <summary>
         /// The unit is chosen from the lookup value, case-insensitively, but the stored format is
         /// always the typed text. pDateFormat must not be null. For example, "Qq" gives Quarter,
-        /// "MM" gives Month, "D1" gives Week, and "dd" gives Day. An empty format under no matching
+        /// "MM" gives Month, "ww" gives Week, and "D1" or "dd" gives Day. An empty format under no matching
         /// unit adds nothing, so the list may hold fewer than three units.
         /// </summary>
         void AddTimeUnit(string pDateFormat, string pDateFormat2)
@@ -181,7 +181,7 @@ namespace Proteus
                 TimeUnits.Add(new TimeUnit(sDefaultHeaderFormat, pDateFormat2, DevExpress.XtraCharts.DateTimeMeasureUnit.Month, false));
 
             }
-            else if ((pDateFormatUsed == "[week]") || (pDateFormatUsed == "d1"))
+            else if ((pDateFormatUsed == "[week]") || (pDateFormatUsed == "ww"))
             {
                 //Week
                 TimeUnits.Add(new TimeUnit(sDefaultHeaderFormat, pDateFormat2, DevExpress.XtraCharts.DateTimeMeasureUnit.Week, false));
