@@ -326,7 +326,7 @@ namespace Proteus.Network
                     break;
                 default:
                     MessageBox.Show(string.Format("Incorrect Type of Link: {0}", linkType));
-                    break;
+                    return null;
             }
             l.SourceRow = pPDSTableRow;
 
@@ -492,10 +492,10 @@ namespace Proteus.Network
 
                     // The forward pass keeps the latest date offered by any predecessor, or
                     // accepts the first one when the node has none yet. Once a node has had its
-                    // own outgoing links processed it is never updated or queued again, even if a
-                    // later predecessor offers a later date.
+                    // own outgoing links processed it is only updated and queued again when a
+                    // later predecessor offers a strictly later date.
                     bValid = (dtLinkDateFromObject >= dtNodeLinkObjectStart) || (dtNodeLinkObjectStart == DateTime.MinValue);
-                    if (objLinkedNode.ForwardPassComplete)
+                    if (objLinkedNode.ForwardPassComplete && dtLinkDateFromObject <= dtNodeLinkObjectStart)
                         bValid = false;
 
                     //Don't need to perform the updating on the end node, before we enqueue it below
