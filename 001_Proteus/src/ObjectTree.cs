@@ -995,6 +995,7 @@ namespace Proteus
             if (lNodeChosen != null)
             {
                 gObjectTreeList.FocusedNode = lNodeChosen;
+                Success = true;
             }
             return Success;
 		}
