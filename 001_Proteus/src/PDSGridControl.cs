@@ -606,7 +606,8 @@ namespace Proteus
         {
             gDatailMasterRowCollapsing = false;
             ActiveObject = gGanttGridView;
-            Layout(this, e);
+            if (Layout != null)
+                Layout(this, e);
         
         }
 
@@ -1168,6 +1169,8 @@ namespace Proteus
                 if (gridView != null)
                 {
                     gridView.BeginUpdate();
+                    try
+                    {
                     PDSGridUtil.RestoreGridViewLayout(gridView, pGridLayoutItem.Layout);
                     if (gridView is GridView)
                     {
@@ -1210,7 +1213,11 @@ namespace Proteus
                         if (pDSGridInfo.ParentGridView == null) // Button to Embedded Navigator designation will only apply to top level Grid
                             gridView.GridControl.UseEmbeddedNavigator = (GeneralUtil.SafeConvertToBoolean(vGridView.ChildGridLevelName, false));
                     }
-                    gridView.EndUpdate();
+                    }
+                    finally
+                    {
+                        gridView.EndUpdate();
+                    }
                     lFlag = true;
                 }
             }
@@ -2149,6 +2156,7 @@ namespace Proteus
             // Clears HandlingEvent whether or not it was set on expanding. This also ends the
             // initial true state of the flag.
             HandlingEvent = false;
+            ClearLayoutEvent();
             SetLayoutEvent();
             ActiveObject = sender;
             if (lLayout && DoLayoutOnExpand)
