@@ -228,17 +228,23 @@ namespace Proteus
              {
                  this.PivotGridControl.SuspendLayout();
                  this.PivotGridControl.BeginUpdate();
-                 PivotGridControl.RestoreLayoutFromStream(stream, DevExpress.Utils.OptionsLayoutBase.FullLayout);
-
-                 // Image lists are reapplied after the restore so restored fields use the lists
-                 // passed to Init.
-                 if (ImageList != null)
+                 try
                  {
-                     this.PivotGridControl.HeaderImages = ImageList;
-                     this.PivotGridControl.ValueImages = ImageList;
+                     PivotGridControl.RestoreLayoutFromStream(stream, DevExpress.Utils.OptionsLayoutBase.FullLayout);
+
+                     // Image lists are reapplied after the restore so restored fields use the lists
+                     // passed to Init.
+                     if (ImageList != null)
+                     {
+                         this.PivotGridControl.HeaderImages = ImageList;
+                         this.PivotGridControl.ValueImages = ImageList;
+                     }
                  }
-                 this.PivotGridControl.EndUpdate();
-                 this.PivotGridControl.ResumeLayout();
+                 finally
+                 {
+                     this.PivotGridControl.EndUpdate();
+                     this.PivotGridControl.ResumeLayout();
+                 }
                  // Runs after the restore because editors are derived from the UnboundExpression
                  // values the layout brings back.
                  SetColumnEditorControls();
@@ -1186,6 +1192,25 @@ namespace Proteus
         }
 
 
+        private List<FieldNameAndValue> GetPivotCellRawValueList(int pColumnIndex, int pRowIndex)
+        {
+            List<FieldNameAndValue> finalList = new List<FieldNameAndValue>();
+            PivotCellEventArgs cell = PivotGridControl.Cells.GetCellInfo(pColumnIndex, pRowIndex);
+            if (cell != null)
+            {
+                List<PivotGridField> fields = new List<PivotGridField>(cell.GetRowFields());
+                fields.AddRange(cell.GetColumnFields());
+                foreach (PivotGridField pivotField in fields)
+                {
+                    // Interval fields have no column of their own, so only base fields are used.
+                    if (pivotField.Name.EndsWith(pivotField.FieldName))
+                        finalList.Add(new FieldNameAndValue { FieldName = pivotField.FieldName, FieldValue = cell.GetFieldValue(pivotField) });
+                }
+            }
+
+            return finalList;
+        }
+
       private void pivotGridControl1_CellDoubleClick(object sender, PivotCellEventArgs e)
       {
          try
@@ -1295,15 +1320,15 @@ namespace Proteus
                             // Rows are located by the table's unique ID column, so the drill-down
                             // source must expose that column as well as the edited data field.
                             sourceTable.SetColumnValueFromUniqueID(source[rowIndex][sourceTable.Column_UniqueID],
-                                e.DataField.FieldName, rowValue * ratio, false);
+                                e.DataField.FieldName, oldQty == 0 ? ratio : rowValue * ratio, false);
                         }
                     }
                     else
                     {
                         // With no rows behind the cell, a new source row is added instead. It
                         // takes the edited value plus the row and column field values that
-                        // identify the cell, taken from the same list used to build SQL filters.
-                        List<FieldNameAndValue> nameAndValue =  GetPivotCellFilterList(e.ColumnIndex, e.RowIndex, "SQL");
+                        // identify the cell, as raw values of its row and column fields.
+                        List<FieldNameAndValue> nameAndValue =  GetPivotCellRawValueList(e.ColumnIndex, e.RowIndex);
                         DataRow newRow = sourceTable.NewRow();
                         newRow.BeginEdit();
                         newRow[e.DataField.FieldName] = e.Editor.EditValue;
@@ -1750,7 +1775,7 @@ namespace Proteus
 
         /// <summary>
         /// FieldValue holds either SQL literal text for dates and strings, or the raw cell value
-        /// for other types.
+        /// for other types. When filling a new row it holds the raw cell value for every type.
         /// </summary>
         private class FieldNameAndValue
         {
