@@ -1150,7 +1150,7 @@ namespace Proteus
                                     if (vEvalObject != null) vLabelControl.ToolTip = vEvalObject.ToString();
                                 }
                                 vLabelControl.AllowHtmlString = true;
-                                vControlNameToCreate = vPDSTable.Name + "_" + vEditorControlMapping.FieldName.Replace("<", "").Replace(">", "");
+                                vControlNameToCreate = vPDSTable.Name + "_" + vColumnName.Replace("<", "").Replace(">", "");
                                 
                                 vLabelControl.Name = vControlNameToCreate;
 
@@ -1988,7 +1988,7 @@ namespace Proteus
             if (Directory.Exists(vReportFolderPath))
             {
                 cReportList.Properties.Items.Clear();
-                String[] vFileNames = Directory.GetFiles(gProteusDataLayout.ReportFolderPath, "*.repx");
+                String[] vFileNames = Directory.GetFiles(vReportFolderPath, "*.repx");
 
                 foreach (String vFileName in vFileNames)
                 {
@@ -2050,7 +2050,8 @@ namespace Proteus
         {
             if (!String.IsNullOrEmpty(cReportList.Text))
             {
-                String vReportPath = gProteusDataLayout.ReportFolderPath + (gProteusDataLayout.ReportFolderPath.EndsWith("\\") ? "" : "\\") + cReportList.Text + ".repx";
+                String vReportFolderPath = BRAVEBEX.Proteus.Util.GeneralUtil.GetRelativeRepositoryFolder(gProteusDataLayout.ReportFolderPath);
+                String vReportPath = vReportFolderPath + (vReportFolderPath.EndsWith("\\") ? "" : "\\") + cReportList.Text + ".repx";
                 DevExpress.XtraReports.UI.XtraReport vXtraReport = DevExpress.XtraReports.UI.XtraReport.FromFile(vReportPath, true);
                 vXtraReport.DataSource = this.MainForm.GetDataSet();
                 vXtraReport.CreateDocument();
