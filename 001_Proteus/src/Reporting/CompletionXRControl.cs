@@ -306,7 +306,7 @@ namespace Proteus.Reporting
         protected override VisualBrick CreateBrick(VisualBrick[] childrenBricks)
         {
             // Starts as an empty panel. Create fills it with headings and cells when
-            // PutStateToBrick finds the counts changed.
+            // PutStateToBrick runs.
             var pBrick = new PanelBrick(this);
 
             return pBrick;
@@ -420,14 +420,11 @@ namespace Proteus.Reporting
             // nothing is drawn without it.
             if (CompletionReport == null) return;
             int vCol = 0;
-            // Column 0 holds each row's heading text, so the top heading for column n comes from
-            // table column n + 1.
+            // Each table column's caption is the top heading for the grid column of the same
+            // index, matching the cells drawn below.
             foreach (System.Data.DataColumn vDataColumn in CompletionTable.Columns)
             {
-                if (vCol > 0)
-                {
-                    SetTopHeadingText(vCol - 1, vDataColumn.Caption);
-                }
+                SetTopHeadingText(vCol, vDataColumn.Caption);
                 vCol++;
             }
             int vRow = 0;
@@ -461,9 +458,9 @@ namespace Proteus.Reporting
             {
                 RowCount = CompletionTable.Rows.Count;
                 ColumnCount = CompletionTable.Columns.Count;
-                // Recreate the VisualBrick's Bricks:
-                Create((PanelBrick)brick);
             }
+            // Recreate the VisualBrick's Bricks:
+            Create((PanelBrick)brick);
             Init();
         }
 
