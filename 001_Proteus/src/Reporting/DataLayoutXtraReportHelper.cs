@@ -38,6 +38,7 @@ namespace Proteus.Reporting
         public void DoShowPreview(bool pGenerateReportHeaderFooter, ProteusDataLayoutControl pProteusDataLayoutControl, 
             ActiveFilterStringList pActiveFilterStringList, string pTitle, string pFilter)
         {
+            ProteusDataLayoutControl = pProteusDataLayoutControl;
             // The images are loaded once and shared by the report and the print tool.
             Image[] vImages = Repository.Current.Storage.GetReportImages().Select(v => v.GetImage()).ToArray();
 
@@ -97,6 +98,8 @@ namespace Proteus.Reporting
 
                 DataLayoutXtraReport v2 = new DataLayoutXtraReport(e.GenerateReportHeaderFooter, 
                     e.ReportHeaderFooter, vReportSettings, vTitle, vReadableFilter, vImages, "");
+                v2.AddDataLayoutControl(ProteusDataLayoutControl.DataLayoutControl);
+                v2.CreateDocuments(false);
                 vReportPrintTool = new PSReportPrintTool(v2, Repository.Current.Storage.GetReportImages().Select(v => v.GetImage()).ToArray());
                 // Re-subscribing keeps later header/footer switches working on the new tool.
                 vReportPrintTool.ReportHeaderFooterChanged += new ReportHeaderFooterChangedEventArgsEventHandler(vReportPrintTool_ReportHeaderFooterChanged);
