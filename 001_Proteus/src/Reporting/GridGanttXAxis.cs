@@ -67,7 +67,7 @@ namespace Proteus.Reporting
                     SizeF vFirstTextSize = vGraphics.MeasureString(vFirstTimeData.Value, vFont);
 
                     // The first label's width is taken as typical for the band.
-                    int vMaxFitInWidth = (int)(pRect.Width / vFirstTextSize.Width);
+                    int vMaxFitInWidth = Math.Max(1, (int)(pRect.Width / vFirstTextSize.Width));
                     int vNoOfTimeUnitsPerPanel = 1;
 
                     // When the labels don't all fit, adjacent units are grouped into one cell. The
