@@ -82,7 +82,10 @@ namespace Proteus.Reporting
                 Report.ExportOptions.Image.Format = System.Drawing.Imaging.ImageFormat.Png;
                 Report.ExportOptions.Image.Resolution = 300;
                 Report.ExportToImage(vTempFullFilename);
-                string[] vFiles = Directory.GetFiles(Path.GetDirectoryName(vTempFullFilename), "Page*.png");
+                string[] vFiles = Directory.GetFiles(Path.GetDirectoryName(vTempFullFilename), "Page*.png")
+                    .OrderBy(vF => Path.GetFileNameWithoutExtension(vF).Length)
+                    .ThenBy(vF => Path.GetFileNameWithoutExtension(vF), StringComparer.OrdinalIgnoreCase)
+                    .ToArray();
 
                 // Template order: the workspace expression value under the template path, else
                 // ReportTemplate.pptx there if present; a path that does not exist falls back to a
