@@ -89,6 +89,8 @@ namespace Proteus.Tools
         {
             DevExpress.XtraGrid.Views.Base.ColumnView v;
             v = (DevExpress.XtraGrid.Views.Base.ColumnView)gAlertGrid.FocusedView;
+            if (!v.IsValidRowHandle(v.FocusedRowHandle))
+                return;
 
             // These names must match the FieldName values set in InitializeComponent; the index
             // value is unboxed straight to int.
