@@ -1643,6 +1643,8 @@ namespace Proteus.Tools
 
             bool lResult = false;
             pPeriodizationEngineChartControl.CalculatingHistogram = true;
+            try
+            {
             if (!pPeriodizationEngineChartControl.HistogramInitDone)
             {
                 // A changed page field forces the chart collection to be rebuilt even when nothing
@@ -1673,8 +1675,11 @@ namespace Proteus.Tools
             }
             else
                 HistogramInit(pPeriodizationEngineChartControl, pPFPVisibilityItems, false);
-
+            }
+            finally
+            {
             pPeriodizationEngineChartControl.CalculatingHistogram = false;
+            }
 
             // DateTime.MinValue means no date has been selected yet, so the evaluated "time now"
             // is used.
@@ -1835,9 +1840,9 @@ namespace Proteus.Tools
 
             TimephasedDataCollection lTimephasedDataCollection = new TimephasedDataCollection();
 
-            // The period start comes from this control's TimeUnit, while the data itself is
-            // fetched with the chart's TimeUnit.
-            DateTime lPeriodStart = TimeUnit.GetFirstDayInPeriod(pFromDate);
+            // The period start comes from this control's TimeUnit when set, otherwise from the
+            // chart's TimeUnit, while the data itself is fetched with the chart's TimeUnit.
+            DateTime lPeriodStart = (TimeUnit ?? pPeriodizationEngineChartControl.TimeUnit).GetFirstDayInPeriod(pFromDate);
 
             foreach (TimephasedDataItem timephasedDataItem in lTempTimephasedDataCollection)
                 if ((timephasedDataItem.Date >= pFromDate && timephasedDataItem.Date <= pToDate) || timephasedDataItem.Date == lPeriodStart)
