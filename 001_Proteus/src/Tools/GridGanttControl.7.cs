@@ -749,8 +749,8 @@ namespace Proteus.Tools
                         if (aPDSTableRow != null)
                         {
 
-                            DateTime aNewStart = DateTime.MaxValue;
-                            DateTime aNewFinish = DateTime.MinValue;
+                            DateTime aNewStart = aPDSTableRow.Start;
+                            DateTime aNewFinish = aPDSTableRow.Finish;
 
                             // The configured column takes precedence, and the parent is consulted
                             // only when the column name is null or empty.
@@ -855,6 +855,7 @@ namespace Proteus.Tools
 
                         if (aPDSTableRow != null && aCalendar != null)
                         {
+                            aNewStart = aPDSTableRow.Start;
 
                             if (!String.IsNullOrEmpty(aPDSTable.Gantt_Column_EarliestStart))
                                 aNewStart = aPDSTableRow.GetDateTimeValue(aPDSTable.Gantt_Column_EarliestStart, DateTime.MaxValue);
@@ -936,6 +937,7 @@ namespace Proteus.Tools
                         if (aPDSTableRow != null && aCalendar != null)
                         {
 
+                            aNewFinish = aPDSTableRow.Finish;
                             // The configured column takes precedence over the parent Finish.
                             if (!String.IsNullOrEmpty(aPDSTable.Gantt_Column_LatestFinish))
                                 aNewFinish = aPDSTableRow.GetDateTimeValue(aPDSTable.Gantt_Column_LatestFinish, DateTime.MinValue);
