@@ -392,7 +392,7 @@ namespace Proteus.Tools
                             lSeriesView.MaxValueMarker.BorderColor = System.Drawing.Color.Empty;
                             lSeriesView.MaxValueMarker.BorderVisible = false;
                             lSeriesView.MaxValueMarker.FillStyle.FillMode = FillMode.Solid;
-                            lSeriesView.MaxValueMarkerVisibility = DefaultBoolean.False;
+                            lSeriesView.MaxValueMarkerVisibility = DefaultBoolean.True;
                             pGanttDataTable.FixDateTimeColumnValues(lDate1);
                         }
                         else
