@@ -262,7 +262,7 @@ namespace Proteus.Tools
 
             // A paging field already set means paging values are generated for the selected table.
             // When none are produced, the method returns false and the existing charts stay.
-            if (!string.IsNullOrEmpty(PageField))
+            if (!string.IsNullOrEmpty(PageField) && dtfs != null)
             {
                 doPaging = GeneratePagingValues(dtfs.DataTableIndex, true);
 
@@ -1269,7 +1269,7 @@ namespace Proteus.Tools
         /// <param name="e">RowCellStyleEventArgs</param>
         private void GridView_RowCellStyle(object sender, RowCellStyleEventArgs e)
         {
-            HistDataRow histDataRow = (HistDataRow)GridView.GetDataRow(e.RowHandle);
+            HistDataRow histDataRow = (HistDataRow)((GridView)sender).GetDataRow(e.RowHandle);
 
             // The first column is painted stronger, at alpha 180, and the others at 128. For
             // example, red becomes ARGB(128,255,0,0) outside the first column.
