@@ -175,10 +175,7 @@ namespace Proteus.Tools
                         lColumnIndexHash.Add(lDataColumn.ColumnName, lColumnIndex);
                         if (lStartCell.Offset(0, lColumnIndex).GetMergedRanges().Count > 0)
                         {
-                            while (lStartCell.Offset(0, lColumnIndex).GetMergedRanges().Count > 0)
-                            {
-                                lColumnIndex++;
-                            }
+                            lColumnIndex = lStartCell.Offset(0, lColumnIndex).GetMergedRanges()[0].RightColumnIndex - lStartCell.ColumnIndex + 1;
                         }
                         else lColumnIndex++;
                     }
