@@ -437,7 +437,7 @@ namespace Proteus.Tools
                 if (gGridView.OptionsView.NewItemRowPosition == NewItemRowPosition.Bottom)
                 {
                     gGridRowIndexLookup.Add(lSheetBookmarCell.RowIndex + gGridView.RowCount-1 + lHeaderIndentCorrectionRows, -1);
-                    Worksheet.Range.FromLTRB(lSheetBookmarCell.ColumnIndex, gGridView.RowCount - 1, lSheetBookmarCell.ColumnIndex + pGridView.VisibleColumns.Count - 1, gGridView.RowCount + 100).Protection.Locked = false;
+                    Worksheet.Range.FromLTRB(lSheetBookmarCell.ColumnIndex, lSheetBookmarCell.RowIndex + gGridView.RowCount - 1, lSheetBookmarCell.ColumnIndex + pGridView.VisibleColumns.Count - 1, lSheetBookmarCell.RowIndex + gGridView.RowCount + 100).Protection.Locked = false;
                 }
                 if (!string.IsNullOrEmpty(lColumnWidths))
                 {
