@@ -141,7 +141,7 @@ namespace Proteus.Tools
 					gGridRowIndexLookup.Add (ULCell.RowIndex + gGridView.RowCount - 1 + HeaderRowCount, -1);
 					// Runs before Protect below, so these cells stay editable once protection is
 					// turned on.
-					Worksheet.Range.FromLTRB(ULCell.ColumnIndex,gGridView.RowCount - 1,ULCell.ColumnIndex + pGridView.VisibleColumns.Count -1, gGridView.RowCount + 100).Protection.Locked = false;
+					Worksheet.Range.FromLTRB(ULCell.ColumnIndex,ULCell.RowIndex + gGridView.RowCount - 1 + HeaderRowCount,ULCell.ColumnIndex + pGridView.VisibleColumns.Count -1, ULCell.RowIndex + gGridView.RowCount + 100 + HeaderRowCount).Protection.Locked = false;
 				}
 				// Protection is only changed when a password is given, here and in the Unprotect
 				// above.
@@ -192,7 +192,7 @@ namespace Proteus.Tools
 					// result is "#,##0.00". A non-numeric second character gives the 0 default,
 					// which means no decimals.
 					string ParsedFormatString = pGridColumn.DisplayFormat.FormatString.Replace ("{", "").Replace ("}", "").Replace ("0:", "");
-					int Decimals = GeneralUtil.SafeConvertToInt (ParsedFormatString.Substring(1,1),0);
+					int Decimals = GeneralUtil.SafeConvertToInt (ParsedFormatString.Length > 1 ? ParsedFormatString.Substring(1,1) : "0",0);
 					Result = "#,##0" + (Decimals > 0 ? ".".PadRight (Decimals + 1, '0') : "");
 				}
 			}
@@ -241,6 +241,10 @@ namespace Proteus.Tools
 				catch (Exception) 
 				{  
 				} // Formula had probably an error in it -> ignore
+				finally
+				{
+					Workbook.DocumentSettings.R1C1ReferenceStyle = false;
+				}
 			}
 			else 
 			{
@@ -625,10 +629,10 @@ namespace Proteus.Tools
 						DevExpress.Spreadsheet.Charts.Chart diagram = ws.Charts[CurrentChartIndex];
 						foreach (DevExpress.Spreadsheet.Charts.Series CurrentSeries in diagram.Series)
 						{
-							string ArgumentReference = (CurrentSeries.Arguments.RangeValue.Worksheet.Name != Worksheet.Name ? "'" + CurrentSeries.Arguments.RangeValue.Worksheet.Name + "'" : "") + CurrentSeries.Arguments.RangeValue.GetReferenceA1();
+							string ArgumentReference = CurrentSeries.Arguments.RangeValue == null ? "" : (CurrentSeries.Arguments.RangeValue.Worksheet.Name != Worksheet.Name ? "'" + CurrentSeries.Arguments.RangeValue.Worksheet.Name + "'" : "") + CurrentSeries.Arguments.RangeValue.GetReferenceA1();
 							Range ValueRange = CurrentSeries.Values.RangeValue;
 							Range ArgumentRange = CurrentSeries.Arguments.RangeValue;
-							CurrentSeries.Values = ChartData.FromRange(CurrentSeries.Arguments.RangeValue.Worksheet.Range.FromLTRB(pLeftColumnIndex, ValueRange.TopRowIndex, pRightColumnIndex, ValueRange.TopRowIndex));
+							CurrentSeries.Values = ChartData.FromRange((ArgumentRange != null ? ArgumentRange.Worksheet : ValueRange.Worksheet).Range.FromLTRB(pLeftColumnIndex, ValueRange.TopRowIndex, pRightColumnIndex, ValueRange.TopRowIndex));
 							if (CurrentSeries.Arguments.RangeValue != null)
 								CurrentSeries.Arguments = ChartData.FromRange(CurrentSeries.Arguments.RangeValue.Worksheet.Range.FromLTRB(pLeftColumnIndex, CurrentSeries.Arguments.RangeValue.TopRowIndex, pRightColumnIndex, CurrentSeries.Arguments.RangeValue.TopRowIndex));
 						}
