@@ -326,7 +326,7 @@ namespace Proteus.Tools
                     lConn = Repository.Current.Connections.Find(lConnection);
 
                 string[] lSheetNames = lSheetList.Split(';');
-                lRetVal = ExecuteSQLsForEachSheetInArray(pConnection, lULBookMark, lSQL, lSheetNames, pFilter, pWriteSQLtoThisFile, pWriteToFileOnly, lIgnoreFieldList);
+                lRetVal = ExecuteSQLsForEachSheetInArray(lConn, lULBookMark, lSQL, lSheetNames, pFilter, pWriteSQLtoThisFile, pWriteToFileOnly, lIgnoreFieldList);
             }
             else      // No <Data> so program should assume multiple SQL Statements by Row with active sheet
             {
