@@ -520,8 +520,8 @@ namespace Proteus.Tools
                     // branches put the header on lTopRow.
                     showHeaderRow(pShowSummaryAtTop ? lRowIndex - 1 : lTopRow, gCMDataULCell.ColumnIndex, pHeaderAppearanceString, pHeaderTimeNowAppearanceString, pHeaderToolTips, pPreserveHTMLFormatting);
                     int finalRowIndex = 0;
-                    finalRowIndex = ShowCompletionSummary(lRowIndex + gCMDataULCell.RowIndex - 1, gCMDataULCell.ColumnIndex);
-                    ShowCompletionMatrix(pShowSummaryAtTop ? finalRowIndex + gCMDataULCell.RowIndex - 1 : lTopRow + 1, gCMDataULCell.ColumnIndex, pPreserveHTMLFormatting);
+                    finalRowIndex = ShowCompletionSummary(pShowSummaryAtTop ? lRowIndex : lRowIndex + gCMDataULCell.RowIndex - 1, gCMDataULCell.ColumnIndex);
+                    ShowCompletionMatrix(pShowSummaryAtTop ? finalRowIndex : lTopRow + 1, gCMDataULCell.ColumnIndex, pPreserveHTMLFormatting);
                     //Title
                     if (lTopRow > 0 && !string.IsNullOrEmpty(pTitleFormatString))
                     {
