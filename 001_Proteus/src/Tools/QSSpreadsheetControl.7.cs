@@ -782,18 +782,21 @@ namespace Proteus.Tools
                 else 
                  if (lValueText.StartsWith("="))
                 {
+                    bool lOldValue = this.Workbook.DocumentSettings.R1C1ReferenceStyle;
                     try
                     {
-                        bool lOldValue = this.Workbook.DocumentSettings.R1C1ReferenceStyle;
                         // Formula text starting with "=" is parsed in R1C1 style, so "=R[-1]C"
                         // refers to the cell above. The workbook setting is put back to its
                         // previous value once the formula is assigned.
                         this.Workbook.DocumentSettings.R1C1ReferenceStyle = true;
                         pCell.Formula = pValue.ToString();
-                        this.Workbook.DocumentSettings.R1C1ReferenceStyle = lOldValue;
                     }
                     catch
                     {
+                    }
+                    finally
+                    {
+                        this.Workbook.DocumentSettings.R1C1ReferenceStyle = lOldValue;
                     }
                 }
                 else if (lValueText.ToLower().StartsWith("<hyperlink>:"))
