@@ -62,9 +62,9 @@ namespace Proteus.Tools
                 // The completion table is re-read from the worksheet Tag on every double-click, so
                 // the Tag must hold the CompletionTable of the sheet being shown.
                 this.gCompletionTable = (Proteus.Data.CompletionTable)this.Worksheet.Tag;
-                // Clicks above or left of the data block's upper-left cell are headers and are
-                // ignored.
-                if (this.SpreadsheetControl.ActiveCell.RowIndex < this.gCMDataULCell.RowIndex || this.SpreadsheetControl.ActiveCell.ColumnIndex < this.gCMDataULCell.ColumnIndex)
+                // Clicks on or above the upper-left row, or left of its column, are headers and
+                // are ignored.
+                if (this.SpreadsheetControl.ActiveCell.RowIndex <= this.gCMDataULCell.RowIndex || this.SpreadsheetControl.ActiveCell.ColumnIndex < this.gCMDataULCell.ColumnIndex)
                 {
                     return;
                 }
