@@ -1037,9 +1037,9 @@ namespace Proteus.Tools
         vMaxDate = pHistogramLayout.SplitEndDate;
       }
 
-      SplitHistogramChartControl vSplitHistogramChartControl = new SplitHistogramChartControl(pMainDataSet, pWorkspace, pValidMinMaxDate, pActiveFilterStrings, gCalendars, vMinDate, vMaxDate, PageIndex, PageField, pPageValue);
+      SplitHistogramChartControl vSplitHistogramChartControl = new SplitHistogramChartControl(pMainDataSet, pWorkspace, pValidMinMaxDate, pActiveFilterStrings, gCalendars, vMinDate, vMaxDate, pHistogramLayout.SplitDataSetIndex, pHistogramLayout.SplitPagingField, pPageValue);
       InitializeComponent(vSplitHistogramChartControl, pHistogramLayout.SplitLegend);
-      vSplitHistogramChartControl.Init(pValidMinMaxDate, pMainDataSet, pWorkspace, pActiveFilterStrings, gCalendars, vMinDate, vMaxDate, PageIndex, PageField, pPageValue);
+      vSplitHistogramChartControl.Init(pValidMinMaxDate, pMainDataSet, pWorkspace, pActiveFilterStrings, gCalendars, vMinDate, vMaxDate, pHistogramLayout.SplitDataSetIndex, pHistogramLayout.SplitPagingField, pPageValue);
 
       vSplitHistogramChartControl.SetTimeUnit(pHistogramLayout.SplitTimeUnit, pHistogramLayout.SplitTimeUnitFormat, pHistogramLayout.SplitTimeUnitString == "Cutoff");
 
