@@ -339,7 +339,7 @@ namespace Proteus.Util
                 // never takes the minus-one shift used below.
                 if(pOffsetWorkDays == 0) return pStartDate;
                 if (pCalendar == null)
-                    return pStartDate.AddDays(pOffsetWorkDays - 1);
+                    return pStartDate.AddDays(pOffsetWorkDays - ((pOffsetWorkDays < 0) ? 0 : 1));
                 DateTime rtn = pStartDate;
                 // The bound check uses a calendar-day estimate. A positive offset counts the start
                 // day as the first workday, so offset 3 from the 10th checks the 12th. A negative
