@@ -336,7 +336,7 @@ namespace Garlevan.Project.Timephasing.Interfaces {
                             object oRestUntil = RestRow["rest_until"];
                             object oDoW = RestRow["day_of_week"];
                             float Hours = 0;
-                            if (RestRow.Table.Columns.Contains("hours")) {
+                            if (RestRow.Table.Columns.Contains("hours") && !(RestRow["hours"] is DBNull)) {
                                 // Cast direct from the boxed value, so the column must hold double
                                 // for this to work.
                                 Hours = (float)(double)RestRow["hours"];
