@@ -24,7 +24,7 @@ namespace Garlevan.Project.Timephasing.Interfaces
 						float? lHoursPerDay = null;
 						
 						// day_hr_cnt is optional. Without it, the hours per day stay null.
-						if (lRow.Table.Columns.Contains("day_hr_cnt"))
+						if (lRow.Table.Columns.Contains("day_hr_cnt") && !lRow.IsNull("day_hr_cnt"))
 						{
 							lHoursPerDay = Convert.ToSingle(lRow["day_hr_cnt"]);
 						}
