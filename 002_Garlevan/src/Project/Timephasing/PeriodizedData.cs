@@ -149,10 +149,10 @@ namespace Garlevan.Project.Timephasing
             if (gPeriodizedDataArray == null) return;
             foreach (IPeriodizable lActivity in pActivities)
             {
-                // An activity that begins before StartDate is clamped to index 0 while the date
-                // still starts at the activity start, so early days fall onto the first slots.
+                // An activity that begins before StartDate is clamped to index 0 and its dates
+                // start at StartDate, so each day stays on its own slot.
                 int lAbsStartIndex = Math.Max((lActivity.Start - this.StartDate).Days,0);
-                DateTime lCurrentDate = lActivity.Start;
+                DateTime lCurrentDate = (lActivity.Start < this.StartDate) ? this.StartDate : lActivity.Start;
                 int lDayIndex = 0;
                 // Stops at the activity finish or the array end, whichever comes first.
                 for (; (lCurrentDate <= lActivity.Finish) && !((lAbsStartIndex+lDayIndex) >= gPeriodizedDataArray.Length); lCurrentDate = lCurrentDate.AddDays(1), lDayIndex++)
