@@ -169,9 +169,9 @@ namespace Garlevan.Project.Timephasing
                         // would be 0 and the division below would give NaN.
                         if (lTotalHoursInPeriod == 0)
                         {
-                            lWorkDayHours = new float[(lFinish - lStart).Days + 1];
+                            lWorkDayHours = new float[(lFinish.Date - lStart.Date).Days + 1];
                             int lCount = 0;
-                            for (DateTime lDate = lStart; lDate <= lFinish; lDate = lDate.AddDays(1))
+                            for (DateTime lDate = lStart.Date; lDate <= lFinish.Date; lDate = lDate.AddDays(1))
                             {
                                 lWorkDayHours[lCount++] = this.WorkingHours;
                             }
@@ -334,8 +334,8 @@ namespace Garlevan.Project.Timephasing
                 }
             }
 
-            int lLength = (pTo - pFrom).Days + 1;
-            int lIndex = (pFrom - gStartDate).Days;
+            int lLength = (pTo.Date - pFrom.Date).Days + 1;
+            int lIndex = (pFrom.Date - gStartDate).Days;
 
             if (lLength <= 1)
             {
