@@ -544,8 +544,8 @@ namespace Garlevan.Reporting.Designer
 
 		public virtual void SaveReportAs()
 		{
-			this.ActiveXRDesignPanel.SaveReportAs();
-			this.ActiveXRDesignPanel.ReportState = ReportState.Saved;
+			if (this.ActiveXRDesignPanel.SaveReportAs() == DialogResult.OK)
+				this.ActiveXRDesignPanel.ReportState = ReportState.Saved;
 		}
 
 		public virtual void Exit()

@@ -28,10 +28,14 @@ namespace DevExpress.XtraReports.UserDesigner
                 if (d.ShowDialog(this) == DialogResult.OK) OpenReport(d.FileName);
         }
         public void SaveReport(string fileName) { Report.SaveLayout(fileName); FileName = fileName; ReportState = ReportState.Saved; }
-        public void SaveReportAs()
+        public DialogResult SaveReportAs()
         {
             using (var d = new SaveFileDialog { Filter = "Report files (*.repx)|*.repx", FileName = FileName })
-                if (d.ShowDialog(this) == DialogResult.OK) SaveReport(d.FileName);
+            {
+                DialogResult result = d.ShowDialog(this);
+                if (result == DialogResult.OK) SaveReport(d.FileName);
+                return result;
+            }
         }
         protected override void Dispose(bool disposing) { if (disposing) surface.Dispose(); base.Dispose(disposing); }
     }
