@@ -55,7 +55,7 @@ namespace Garlevan.Reporting.Designer
             else if (gUseHandler)
             {
                 // Close is checked independently of the Save chain below; SaveAll is accepted by
-                // CanHandleCommand but no branch acts on it, so it is swallowed.
+                // CanHandleCommand but no branch acts on it, so it goes on to the next handler.
                 if (command == ReportCommand.Close)
                 {
                     gDesigner.Exit();
@@ -85,9 +85,12 @@ namespace Garlevan.Reporting.Designer
                 || (int)command == 128
                 || command == DevExpress.XtraReports.UserDesigner.ReportCommand.OpenSubreport
                 || command == DevExpress.XtraReports.UserDesigner.ReportCommand.Closing;
-            // Every listed command stops the chain, even when gUseHandler is false and
-            // HandleCommand does nothing with it.
-            useNextHandler = !v;
+            // Listed commands stop the chain, except SaveAll, and Save, Save As and Close
+            // when gUseHandler is false, since HandleCommand does nothing with them.
+            useNextHandler = !v || command == ReportCommand.SaveAll
+                || (!gUseHandler && (command == ReportCommand.SaveFile
+                    || command == ReportCommand.SaveFileAs
+                    || command == ReportCommand.Close));
             Console.WriteLine(string.Format("CanHandleCommand: {0} , {1}", command, v));
             return v;
         }
