@@ -16,11 +16,11 @@ namespace BRAVEBEX.UriExtensions
 
             if (!string.IsNullOrEmpty(pUriBuilder.Query))
             {
-                // Each pair is split on the first two '=' pieces only, so "a=b=c" keeps the value
-                // "b".
+                // Each pair is split at its first '=' only, so "a=b=c" keeps the value
+                // "b=c".
                 foreach (var queryEntry in pUriBuilder.Query.TrimStart('?').Split('&'))
                 {
-                    var queryEntryArray = queryEntry.Split('=');                    
+                    var queryEntryArray = queryEntry.Split(new[] { '=' }, 2);
                     // A name that appears twice makes Add throw, so a query with duplicate names
                     // cannot be rewritten here.
                     if (queryEntryArray.Length == 1)
@@ -58,8 +58,8 @@ namespace BRAVEBEX.UriExtensions
                     if( res[i].Contains('=') )
                     {
                         string nameEncoded = res[i].Split( '=' )[0];
-                        // Only the second piece is kept, so "a=b=c" decodes to "a=b".
-                        string valueEncoded = res[i].Split( '=' )[1];
+                        // Everything after the first '=' is kept, so "a=b=c" decodes to "a=b=c".
+                        string valueEncoded = res[i].Split( new[] { '=' }, 2 )[1];
                         
                         res[i] = string.Format("{0}={1}", DecodeName(nameEncoded), DecodeValue(valueEncoded));
                     }
@@ -86,7 +86,7 @@ namespace BRAVEBEX.UriExtensions
             {
                 if( parameter.Contains('=') )
                 {
-                    var values = parameter.Split( '=' );
+                    var values = parameter.Split( new[] { '=' }, 2 );
                     if( string.Compare( DecodeName( values[0] ), pName, pIgnoreCase) == 0)
                         return DecodeValue(values[ 1 ]);
                 }
