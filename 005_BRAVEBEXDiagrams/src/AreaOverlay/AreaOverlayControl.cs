@@ -509,8 +509,11 @@ namespace BRAVEBEX.Diagrams.AreaOverlay
           {
             PropertyDescriptorCollection vProperties = gShapeDataManager.GetItemProperties();
             PropertyDescriptor vShapeImageKeyField = vProperties.Find(this.ShapeImageKeyFieldName, true);
-            string vShapeName = vShapeImageKeyField.GetValue(gShapeDataManager.List[i]) as string;
-            vAdd = string.Compare(vName, vShapeName, true) == 0;
+            if (vShapeImageKeyField != null)
+            {
+              string vShapeName = vShapeImageKeyField.GetValue(gShapeDataManager.List[i]) as string;
+              vAdd = string.Compare(vName, vShapeName, true) == 0;
+            }
           }
           if (vAdd)
             vRet.Add(Shapes[i]);
@@ -699,7 +702,7 @@ namespace BRAVEBEX.Diagrams.AreaOverlay
       Shape vShape = CreateShape(vRow);
       vShape.PropertyChanged += new PropertyChangedEventHandler(vShape_Changed);
 
-      Shapes.Add(vShape);
+      Shapes.Insert(i, vShape);
     }
 
     private void UpdateItem(int i)
@@ -955,9 +958,10 @@ namespace BRAVEBEX.Diagrams.AreaOverlay
       {
         int vIndex = GetFirstMatchIndex(this.KeyFieldName, this.ParentKeyFieldName, gShapeDataManager.Current);
         int vRoot = -1;
+        HashSet<int> vSeen = new HashSet<int>();
         // vRoot always holds the last row found, so when the chain ends it is the topmost
         // ancestor.
-        while (vIndex >= 0)
+        while (vIndex >= 0 && vSeen.Add(vIndex))
         {
           vRoot = vIndex;
 
@@ -1232,6 +1236,8 @@ namespace BRAVEBEX.Diagrams.AreaOverlay
       // Raised before any row is written. Each SetValue below can fire ItemChanged, and UpdateItem
       // must ignore those events.
       gShapeIsChanging = true;
+      try
+      {
       Shape vWho = (Shape)sender;
       int i = Shapes.IndexOf(vWho);
       if (i >= 0 && i < gShapeDataManager.Count)
@@ -1261,7 +1267,11 @@ namespace BRAVEBEX.Diagrams.AreaOverlay
           vTextOffsetField.SetValue(vRow, vTextOffsetValue);
         }
       }
-      gShapeIsChanging = false;
+      }
+      finally
+      {
+        gShapeIsChanging = false;
+      }
     }
 
     private void vShape_PropertyChanged(object sender, PropertyChangedEventArgs e)
