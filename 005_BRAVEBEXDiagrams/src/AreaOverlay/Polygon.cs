@@ -129,7 +129,7 @@ namespace BRAVEBEX.Diagrams.AreaOverlay {
             if (translated.Length > 2) path.AddPolygon(translated);
             else if (translated.Length == 2) {
                 path.AddLine(translated[0], translated[1]);
-                path.Widen(this.Outline);
+                if (this.Outline != null) path.Widen(this.Outline);
             }
             // The handles and the caption rectangle count as hits only when the point is outside
             // the shape itself.
@@ -191,7 +191,7 @@ namespace BRAVEBEX.Diagrams.AreaOverlay {
                         if (translated.Length > 2) path.AddPolygon(translated);
                         else if (translated.Length == 2) {
                             path.AddLine(translated[0], translated[1]);
-                            path.Widen(this.Outline);
+                            if (this.Outline != null) path.Widen(this.Outline);
                         }
                         if (path.IsVisible(e.Location)) {
                             this.gIsMovingShape = true;
@@ -381,7 +381,7 @@ namespace BRAVEBEX.Diagrams.AreaOverlay {
                 case BRAVEBEX.Windows.Utilities.PolygonGradientMode.TopLeftToBottomRight:
                     return 225.0f;
                 case BRAVEBEX.Windows.Utilities.PolygonGradientMode.TopRightToBottomLeft:
-                    return 225.0f;
+                    return 315.0f;
                 case BRAVEBEX.Windows.Utilities.PolygonGradientMode.TopToBottom:
                     return 270.0f;
 
