@@ -404,6 +404,7 @@ namespace BRAVEBEX.Diagrams
 					case DiagramOrientation.BottomToTop:
 						P.Offset((Width - vSize.Width) / 2, Height);
 						P.Offset(0, -Padding.Bottom);
+						if (P.Y < vSize.Height) P.Offset(0, vSize.Height - P.Y);
 						break;
 					case DiagramOrientation.LeftToRight:
 						P.Offset(0, (Height - vSize.Height) / 2);
@@ -412,6 +413,7 @@ namespace BRAVEBEX.Diagrams
 					case DiagramOrientation.RightToLeft:
 						P.Offset(Width, (Height - vSize.Height) / 2);
 						P.Offset(-Padding.Right, 0);
+						if (P.X < vSize.Width) P.Offset(vSize.Width - P.X, 0);
 						break;
 				}
 
