@@ -56,9 +56,12 @@ namespace BRAVEBEX.Evaluator
 
 		public Expression AddExpression(string pExpression)
 		{
-			// Auto IDs are "$" plus the current count, for example "$3". After a removal, that ID
-			// can clash with an existing one and replace it.
-			return AddExpression(pExpression, string.Format("${0}", this.gExpressions.Count));
+			// Auto IDs are "$" plus the first unused number from the current count upwards,
+			// for example "$3".
+			int loc_n = this.gExpressions.Count;
+			while (this.gExpressions.ContainsKey(string.Format("${0}", loc_n)))
+				loc_n++;
+			return AddExpression(pExpression, string.Format("${0}", loc_n));
 		}
 
 		public Expression AddExpression(string pExpression, string pEntityID)
