@@ -17,10 +17,10 @@ namespace BRAVEBEX.Evaluator
 
 		protected const string ARGUMENT_SEPARATOR = ",";
 		/// <summary>
-		/// Names allow only letters, '#' and '_'; the parentheses group is what marks a method
-		/// call.
+		/// Names start with a letter, '#' or '_' and may then contain digits; the parentheses
+		/// group is what marks a method call.
 		/// </summary>
-		protected const string REGEXP_MODIFIER = @"^(?<FunctionName>[a-zA-Z#_]+)\s*(?<MethodCall>\(\s*(?<Arguments>(.|\n)*)\s*\))?$";
+		protected const string REGEXP_MODIFIER = @"^(?<FunctionName>[a-zA-Z#_][a-zA-Z0-9#_]*)\s*(?<MethodCall>\(\s*(?<Arguments>(.|\n)*)\s*\))?$";
 		protected const string REGEXP_INDEXER = @"^\[\s*(?<Index>.+)\s*\]$";
 
 		#endregion
