@@ -261,6 +261,24 @@ namespace BRAVEBEX.Evaluator
                     foreach (ExpressionModifier modifier in gOperands[i+1].Modifiers)
                         temp = modifier.Evaluate(temp, pVariables);
                 }
+                // A leading minus, as in "-a + 1", leaves an empty first operand: a number after it
+                // is negated.
+                if (i == 0 && gOperators[0] == "-" && gResult == null && gOperands[0] is ExpressionValue && (temp is int || temp is double))
+                    gResult = 0;
+                // A unary "!" after another operator applies to the operand that follows it first.
+                if (gOperators[i] != "!" && i + 1 < gOperators.Count && gOperators[i + 1] == "!")
+                {
+                    object negated = gOperands[i + 2].Evaluate(pVariables);
+                    if (gOperands[i + 2].Modifiers != null && gOperands[i + 2].Modifiers.Count > 0)
+                    {
+                        foreach (ExpressionModifier modifier in gOperands[i + 2].Modifiers)
+                            negated = modifier.Evaluate(negated, pVariables);
+                    }
+                    temp = Calculate(temp, negated, "!");
+                    gResult = Calculate(gResult, temp, gOperators[i]);
+                    i++;
+                    continue;
+                }
                 // gResult keeps the running value and also shows up in ToString output after
                 // evaluation.
                 gResult = Calculate(gResult, temp, gOperators[i]);
@@ -283,7 +301,7 @@ namespace BRAVEBEX.Evaluator
             if (pOperand1 == null) return pOperand2;
             else if (pOperand2 == null) return pOperand1;
             else if (pOperand1 is Array && pOperand2 is Array) return GetSumValue((Array)pOperand1, (Array)pOperand2);
-            else if (pOperand1 is Array) return GetSumValue(pOperand2, (Array)pOperand1);
+            else if (pOperand1 is Array) return GetSumValueArrayLeft((Array)pOperand1, pOperand2);
             else if (pOperand2 is Array) return GetSumValue(pOperand1, (Array)pOperand2);
             else if (pOperand1 is string) return (string)pOperand1 + pOperand2;
             else if (pOperand2 is string) return pOperand1 + (string)pOperand2;
@@ -310,6 +328,14 @@ namespace BRAVEBEX.Evaluator
             object[] gResultTemp = new object[(pOperand2).Length];
             for (int i = 0; i < gResultTemp.Length; i++)
                 gResultTemp.SetValue(GetSumValue(pOperand1, pOperand2.GetValue(i)), i);
+            return ExpressionArrayNode.GetAutoCastedArray(gResultTemp);
+        }
+
+        private static Array GetSumValueArrayLeft(Array pOperand1, object pOperand2)
+        {
+            object[] gResultTemp = new object[pOperand1.Length];
+            for (int i = 0; i < gResultTemp.Length; i++)
+                gResultTemp.SetValue(GetSumValue(pOperand1.GetValue(i), pOperand2), i);
             return ExpressionArrayNode.GetAutoCastedArray(gResultTemp);
         }
 
@@ -370,8 +396,8 @@ namespace BRAVEBEX.Evaluator
         /// <returns></returns>
         private object GetSubtractValue(object pOperand1, object pOperand2)
         {
-            // Unlike addition, a null left operand yields null rather than the negated right
-            // operand.
+            // Unlike addition, a null left value yields null rather than the negated right
+            // operand; a leading minus is negated in Evaluate.
             if (pOperand1 == null) return null;
             else if (pOperand2 == null) return pOperand1;
             else if (pOperand1 is int && pOperand2 is int) return (int) pOperand1 - (int) pOperand2;
@@ -562,9 +588,12 @@ namespace BRAVEBEX.Evaluator
             else if (pOperand1Value is IComparable && pOperand2Value is IComparable)
             {
                 // When the types differ, the right value is converted to the left value's type, so
-                // the left operand decides the comparison: 1 == 1.9 converts 1.9 to an int first.
+                // the left operand decides the comparison, except that an int is compared with a
+                // double as a double.
                 if (pOperand1Value.GetType().Equals(pOperand2Value.GetType()))
                     return ((IComparable)pOperand1Value).CompareTo(pOperand2Value);
+                else if (pOperand1Value is int && pOperand2Value is double)
+                    return ((double)(int)pOperand1Value).CompareTo((double)pOperand2Value);
                 else
                     return ((IComparable)pOperand1Value).CompareTo(Convert.ChangeType(pOperand2Value, pOperand1Value.GetType()));
             }
