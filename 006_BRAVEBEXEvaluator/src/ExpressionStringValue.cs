@@ -29,16 +29,20 @@ namespace BRAVEBEX.Evaluator
                 // Drops the surrounding quotes; the constructor already checked that they are
                 // there.
                 string temp = gExpression.Substring(1, gExpression.Length - 2);
-                // Letter escapes are undone before numeric ones, and placeholders are filled only
-                // after both, so text supplied by a value is never unescaped.
-                temp = Regex.Replace(temp, @"\\(?<char>[a-z\\""])", new MatchEvaluator(UnescapeChar));
-                temp = Regex.Replace(temp, @"\\(?<num>\d{1,4})", new MatchEvaluator(UnescapeNum));
-                gResult = Regex.Replace(temp, FIELD_PATTERN, new MatchEvaluator(ReplaceStringVariables));
-                // Escaped braces are restored only after placeholder substitution, so \{ never
-                // starts a placeholder.
-                gResult = ((string)gResult).Replace(@"\{", "{").Replace(@"\}", "}");
+                // Letter escapes, numeric escapes, escaped braces and placeholders are handled in
+                // one left-to-right pass, so text supplied by a value is never unescaped.
+                // An escaped brace is consumed as an escape, so \{ never starts a placeholder.
+                gResult = Regex.Replace(temp, @"\\(?<char>[a-z\\""])|\\(?<num>\d{1,4})|\\(?<brace>[{}])|" + FIELD_PATTERN, new MatchEvaluator(ReplaceToken));
             }
             return gResult;            
+        }
+
+        private string ReplaceToken(Match pMatch)
+        {
+            if (pMatch.Groups["char"].Success) return UnescapeChar(pMatch);
+            if (pMatch.Groups["num"].Success) return UnescapeNum(pMatch);
+            if (pMatch.Groups["brace"].Success) return pMatch.Groups["brace"].Value;
+            return ReplaceStringVariables(pMatch);
         }
 
         private string UnescapeNum(Match pMatch)
