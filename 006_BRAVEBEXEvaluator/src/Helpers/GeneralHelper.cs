@@ -299,21 +299,23 @@ namespace BRAVEBEX.Evaluator.Helpers
 		}
 
 		/// <summary>
-		/// Only boxed double values are added, but the divisor is the full length, so {2.0, 4, 6.0}
-		/// gives 8 / 3. An empty array gives NaN rather than null.
+		/// Only boxed numeric values are added and counted, so {2.0, 4, "x"} gives 6 / 2. An empty
+		/// array gives NaN rather than null.
 		/// </summary>
 		public object Avg(Array pArray)
 		{
 			double lSum = 0;
+			int lCount = 0;
 			try
 			{
 				foreach(object lValue in pArray)
-					if(lValue is double)
+					if(lValue is double || lValue is float || lValue is int || lValue is long || lValue is short || lValue is decimal)
 					{
-						lSum += (double) lValue;
+						lSum += Convert.ToDouble(lValue);
+						lCount++;
 					}
 
-				return (lSum / pArray.Length);
+				return (lSum / lCount);
 			}
 			catch 
 			{
@@ -507,32 +509,35 @@ namespace BRAVEBEX.Evaluator.Helpers
 			string lElseStringSign = (pElseAddQuotes ? "'" : "");
 
 			string lSqlMapExpression = "";
+			int lBracketCount = 0;
 			object lFromValue = null;
 			object lToValue = null;
 			// An odd array length means the last entry is the else value. With an even length, the
-			// field name itself is used, inside the else quotes.
+			// field itself is used, unquoted.
 			object lElseValue = pMapDefinitionArray[pMapDefinitionArray.Length-1];
 
 			// If no else value is given, the input field is the return value
 			if(pMapDefinitionArray.Length % 2 == 0) 
-				lElseValue = pFieldName;
+			{
+				lElseValue = "[" + pFieldName + "]";
+				lElseStringSign = "";
+			}
 
 			for(int lIndex = 0; lIndex < pMapDefinitionArray.Length - 1; lIndex+= 2)
 			{
 				lFromValue = pMapDefinitionArray[lIndex];
 				lToValue = pMapDefinitionArray[lIndex+1];
 
-				// Pairs with a null target are left out, but the closing bracket count below still
-				// includes them, so such pairs give unbalanced brackets.
+				// Pairs with a null target are left out and add no closing bracket.
 				if(!(lToValue == null))
 				{
 					lSqlMapExpression += "IIF([" + pFieldName + "] = " + lFromStringSign + lFromValue.ToString() + lFromStringSign + ", " + lToStringSign + lToValue.ToString() + lToStringSign + ", ";
+					lBracketCount++;
 				}
 			}
 			lSqlMapExpression += lElseStringSign + lElseValue.ToString() + lElseStringSign + "";
-			// Integer division sets the number of closing brackets, one per pair: length 5 gives 2
-			// and length 4 gives 2.
-			lSqlMapExpression += "".PadRight(((int) Math.Floor((double) (pMapDefinitionArray.Length / 2))), ')');
+			// One closing bracket is added per IIF written above.
+			lSqlMapExpression += "".PadRight(lBracketCount, ')');
 
 			return lSqlMapExpression;
 		}
@@ -544,6 +549,7 @@ namespace BRAVEBEX.Evaluator.Helpers
 		public string GetDynamicIifExpression(object[] pMapDefinitionArray)
 		{
 			string lIifExpression = "";
+			int lBracketCount = 0;
 			object lFromValue = null;
 			object lToValue = null;
 			object lElseValue = pMapDefinitionArray[pMapDefinitionArray.Length-1];
@@ -560,10 +566,11 @@ namespace BRAVEBEX.Evaluator.Helpers
 				if(!(lToValue == null))
 				{
 					lIifExpression += "IIF(" + lFromValue + ", " + lToValue.ToString() + ", ";
+					lBracketCount++;
 				}
 			}
 			lIifExpression += lElseValue.ToString();
-			lIifExpression += "".PadRight(((int) Math.Floor((double) (pMapDefinitionArray.Length / 2))), ')');
+			lIifExpression += "".PadRight(lBracketCount, ')');
 
 			return lIifExpression;
 		}
@@ -772,7 +779,10 @@ namespace BRAVEBEX.Evaluator.Helpers
 
 			// If no else value is given, return the test field as it is
 			if(pMapDefinitionArray.Length % 2 == 0) 
+			{
 				lElseValue = pTestFieldName;
+				lElseStringSign = "";
+			}
 
 			for(int lIndex = 0; lIndex < pMapDefinitionArray.Length - 1; lIndex+= 2)
 			{
@@ -807,7 +817,7 @@ namespace BRAVEBEX.Evaluator.Helpers
 					string lPath = lDir;
 
 					if(! pFullPath)
-						lPath = Path.GetFileNameWithoutExtension(lPath);
+						lPath = Path.GetFileName(lPath);
 
 					lFolderList.Add(lPath);
 				}
