@@ -19,7 +19,7 @@ namespace BRAVEBEX.Evaluator.Helpers
 		public string UrlEncode(string pText)
 		{
 			// Spaces are encoded as %20 instead of '+'.
-			return HttpUtility.UrlEncode(pText, System.Text.Encoding.UTF7).Replace("+", "%20");
+			return HttpUtility.UrlEncode(pText, System.Text.Encoding.UTF8).Replace("+", "%20");
 		}
 	}
 }
