@@ -102,8 +102,13 @@ namespace BRAVEBEX.Proteus.Configuration.CodeExtensions.GridEditors
         {
             GridViewInfo vViewInfo = View.GetViewInfo() as GridViewInfo;
             // Each bitmap is as wide as the column's visible width and a fixed 25 pixels high. A
-            // column with zero visible width makes the Bitmap constructor throw.
+            // column with zero visible width gets no bitmap.
             int vHeight = 25;
+            if (e.Column.VisibleWidth <= 0)
+            {
+                e.Value = null;
+                return;
+            }
             Bitmap vBitmap = new Bitmap(e.Column.VisibleWidth, vHeight);
             using (Graphics vGraphics = Graphics.FromImage(vBitmap))
             {
