@@ -252,13 +252,13 @@ namespace BRAVEBEX.Proteus.Configuration.Data
       ShadowDataItem tmp = new ShadowDataItem();
       tmp.DataConnectionID = this.DataConnectionID;
       tmp.ExecuteSQL = this.ExecuteSQL;
-      tmp.FieldListSelect = this.FieldListSelect;
-      tmp.FieldListUpdate = this.FieldListUpdate;
+      tmp.FieldListSelect = this.FieldListSelect == null ? null : new List<string>(this.FieldListSelect);
+      tmp.FieldListUpdate = this.FieldListUpdate == null ? null : new List<string>(this.FieldListUpdate);
       tmp.FieldNamePrefix = this.FieldNamePrefix;
       tmp.KeepInSync = this.KeepInSync;
       tmp.SelectWhere = this.SelectWhere;
       tmp.SnapshotID = this.SnapshotID;
-      tmp.SnapshotLastFieldList = this.SnapshotLastFieldList;
+      tmp.SnapshotLastFieldList = this.SnapshotLastFieldList == null ? null : new List<string>(this.SnapshotLastFieldList);
       tmp.TableNameSelect = this.TableNameSelect;
       tmp.TableNameUpdate = this.TableNameUpdate;
       tmp.RolesThatCanUpdate = this.RolesThatCanUpdate;
