@@ -19,7 +19,7 @@ namespace BRAVEBEX.Proteus.Configuration
 				{
 					// Both sides are lowered, so "Main" and "MAIN" match; the first match wins
 					// when IDs differ only by case.
-					if( vDataConnection.EntityID.ToLower().CompareTo( pEntityID.ToLower() )== 0 )
+					if( vDataConnection.EntityID != null && vDataConnection.EntityID.ToLower().CompareTo( pEntityID.ToLower() )== 0 )
 					{
 						 lResult = vDataConnection;
 						 break;
