@@ -283,29 +283,29 @@ namespace BRAVEBEX.Proteus.Configuration
         {
             try
             {
-                // Only one dictionary is kept: asking for a different value field replaces the
-                // whole list. The cache is keyed by value field name alone, so a later call with
-                // the same value field but another key field reuses the first dictionary.
-                if (gDictionaryList == null || !gDictionaryList.ContainsKey(pValueFieldName))
+                // Only one dictionary is kept: asking for a different key or value field replaces
+                // the whole list. The cache is keyed by both the key and the value field names.
+                string vCacheKey = pKeyFieldName + "\0" + pValueFieldName;
+                if (gDictionaryList == null || !gDictionaryList.ContainsKey(vCacheKey))
                 {
                     gDictionaryList = new Dictionary<string, Dictionary<object, object>>();
                     Dictionary<object, object> vDictionary = new Dictionary<object, object>();
 
                     foreach (DataRow vRow in GetDataTable(true).Rows)
                     {
-                        // With no key field name, column 0 maps to column 1, cached under the
-                        // value field name given. A duplicate key makes Add throw, which is caught
+                        // With no key field name, column 0 maps to column 1, cached under the empty key
+                        // name and the value field name given. A duplicate key makes Add throw, which is caught
                         // and returns pReturnIfNotFound. The half-built dictionary is not added,
                         // so the next call rebuilds it.
                         if (string.IsNullOrEmpty(pKeyFieldName)) vDictionary.Add(vRow[0], vRow[1]);
                         else vDictionary.Add(vRow[pKeyFieldName], vRow[pValueFieldName]);
                     }
-                    gDictionaryList.Add(pValueFieldName, vDictionary);
+                    gDictionaryList.Add(vCacheKey, vDictionary);
                 }
 
                 // See if it exists in dictionary.
-                if ((pKeyValue != null) && gDictionaryList[pValueFieldName].ContainsKey(pKeyValue))
-                    return gDictionaryList[pValueFieldName][pKeyValue];
+                if ((pKeyValue != null) && gDictionaryList[vCacheKey].ContainsKey(pKeyValue))
+                    return gDictionaryList[vCacheKey][pKeyValue];
 
                 return pReturnIfNotFound;
             }
@@ -378,7 +378,8 @@ namespace BRAVEBEX.Proteus.Configuration
 
                     }
                     else if (GetDataTable(true).Columns[pKeyFieldName].DataType.Name == "String" ||
-                        GetDataTable(true).Columns[pKeyFieldName].DataType.Name == "Guid")
+                        GetDataTable(true).Columns[pKeyFieldName].DataType.Name == "Guid" ||
+                        GetDataTable(true).Columns[pKeyFieldName].DataType.Name == "DateTime")
                         vObjectFromDictionary = GetDataTable(true).Select(pKeyFieldName + " = '" + vHashedKeyValue.Replace("'", "''") + "'")[0][pValueFieldName];
                     else
                         vObjectFromDictionary = GetDataTable(true).Select(pKeyFieldName + " = " + vHashedKeyValue)[0][pValueFieldName];
