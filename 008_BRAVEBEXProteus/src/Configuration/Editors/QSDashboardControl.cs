@@ -177,6 +177,8 @@ namespace BRAVEBEX.Proteus.Configuration.Editors {
 
         private void cBtnEdit_Click(object sender, EventArgs e) {
             // Open the designer
+            if (Dashboard == null)
+                return;
             Dashboard vClone = CreateCopy(Dashboard);
             QSDashboardDesign vDesigner = new QSDashboardDesign();
             vDesigner.Dashboard = vClone;
