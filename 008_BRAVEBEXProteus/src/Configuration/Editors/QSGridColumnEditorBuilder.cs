@@ -538,6 +538,18 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
 
             // Only DataTable and DataView sources fill the field pickers. For any other source the
             // pickers are left as they are.
+            if (oDataSource is DataTable || oDataSource is DataView)
+            {
+                cValueField.Properties.Items.Clear();
+                cDisplayField.Properties.Items.Clear();
+                cKeyField.Properties.Items.Clear();
+                cParentField.Properties.Items.Clear();
+                cImageIndexField.Properties.Items.Clear();
+                cReturnField.Properties.Items.Clear();
+                cTreeLookupEdit_KeyField.Properties.Items.Clear();
+                cTreeLookupEdit_ParentField.Properties.Items.Clear();
+                cTreeLookupEdit_ImageIndexField.Properties.Items.Clear();
+            }
             if (oDataSource is DataTable)
             {
                 for (int i = 0; i < ((DataTable)oDataSource).Columns.Count; i++)
