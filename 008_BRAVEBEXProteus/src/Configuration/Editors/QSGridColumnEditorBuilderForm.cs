@@ -404,7 +404,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
             // every index twice.
             for (int vIndex = 0; vIndex < pImageList.Images.Count; vIndex++)
             {
-                ImageComboBoxItem vNewItem = new ImageComboBoxItem(vIndex);
+                ImageComboBoxItem vNewItem = new ImageComboBoxItem(vIndex, vIndex);
                 pRepositoryImageComboBox.Items.Add(vNewItem);
             }
         }
