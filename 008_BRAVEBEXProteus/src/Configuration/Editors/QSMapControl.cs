@@ -629,8 +629,10 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
 
 
 
-            // The matching SuspendLayout and SuspendRender calls have no resume here.
+            // The SuspendLayout and SuspendRender calls above are resumed here.
             MapControl.EndInit();
+            MapControl.ResumeRender();
+            MapControl.ResumeLayout();
         }
 
 
@@ -774,6 +776,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
                     UpdateShapeProperties(null, gDataRowView, MapItemStorage);
                 else if (e.PropertyDescriptor.DisplayName == FieldName_ShapeText || e.PropertyDescriptor.DisplayName == FieldName_ShapeDescription)
                 {
+                    UpdateShapeProperties(null, gDataRowView, MapItemStorage);
                     SetTitlesTextVisibility(ShowTitles);
                 }
             }
@@ -1130,15 +1133,15 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
         private string GetCoordStringFromMapItem(CoordPointCollection pPoints)
         {
             string vStr = "";
+            int vIndex = 0;
             foreach (CoordPoint c in pPoints)
             {
                 // Each point is written as "Y X", that is latitude then longitude, with a dot as
                 // the decimal separator whatever the culture. For example, 58.97 and 5.73 give
                 // "58.97 5.73".
                 vStr = vStr + c.GetY().ToString().Replace(",", ".") + " " + c.GetX().ToString().Replace(",", ".");
-                // The comma goes after every point that is not equal to the last one. A point that
-                // equals the last point by value also gets no separator.
-                if (!c.Equals(pPoints[pPoints.Count - 1]))
+                // The comma goes after every point except the last one.
+                if (++vIndex < pPoints.Count)
                     vStr = vStr + ", ";
             }
             return vStr;
@@ -1528,9 +1531,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
             dataItem.Visible = true;
             dataItem.Location = pGeoPoint;
             SetMapItemAttributes(dataItem, pRow);
-            // The pin is added to the active level's storage here. Callers that add it again place
-            // the same item twice.
-            DataSetMarkersStorage.Items.Add(dataItem);
+            // Callers add the pin to the active level's storage.
             return dataItem;
         }
 
@@ -2071,7 +2072,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
             // Midpoint dots (Index -1) are skipped. The shape returns to the positions shown when
             // the dots were last created. During a whole-shape move, the dots are not moved, so
             // the drag is undone.
-            if ((e.KeyCode == Keys.Escape || (e.KeyCode == Keys.Z && e.Control)) && gShapePoints != null) // (Esc key or CntrlZ)
+            if ((e.KeyCode == Keys.Escape || (e.KeyCode == Keys.Z && e.Control)) && gShapePoints != null && this.gMarkerStorage.Items.Count > 0) // (Esc key or CntrlZ)
             {
                 gShapePoints.Clear();
                 foreach (MapItem vItem in this.gMarkerStorage.Items)
@@ -2116,9 +2117,9 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
             {
                 // The row edit wraps shape creation so the coordinate and colour writes are
                 // committed together.
-                gDataRowView.BeginEdit();
+                if (gDataRowView != null) gDataRowView.BeginEdit();
                 this.gSelectedMapPolyline = (MapPolyline)CreateShapeAtCenterPoint(gDataRowView, gPopupMenuMouseLocation, "LINESTRING");
-                gDataRowView.EndEdit();
+                if (gDataRowView != null) gDataRowView.EndEdit();
                 this.gSelectedMapPolygon = null;
             }
         }
@@ -2217,6 +2218,9 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
         private void cBarItemSetRowLocation_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             SetGeoPointToDataRow(gDataRowView, gPopupMenuMouseLocation);
+            foreach (MapItem m in GetMapItemsFromDataRow(gDataRowView, DataSetMarkersStorage)) DataSetMarkersStorage.Items.Remove(m);
+            foreach (MapItem m in GetMapItemsFromDataRow(gDataRowView, TitlesStorage)) TitlesStorage.Items.Remove(m);
+            foreach (MapItem m in GetMapItemsFromDataRow(gDataRowView, MapItemStorage)) MapItemStorage.Items.Remove(m);
             MapPushpin dataItem = NewMapPushpin(gDataRowView[FieldName_ShapeText].ToString(), "", gPopupMenuMouseLocation, gDataRowView);
             DataSetMarkersStorage.Items.Add(dataItem);
             CreateShape(gDataRowView);
@@ -2401,7 +2405,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
                 MapItem mI = (MapItem)e.SelectedObject;
                 if (mI.Layer.Name == "Markers") return;
 
-                var oVal = mI.Attributes[gAttrName_BoundRow].Value;
+                var oVal = (mI.Attributes[gAttrName_BoundRow] != null ? mI.Attributes[gAttrName_BoundRow].Value : null);
                 if (oVal is DataRowView)
                 {
                     DataRowView drv = (DataRowView)oVal;
