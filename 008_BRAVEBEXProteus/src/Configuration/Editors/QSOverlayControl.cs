@@ -171,15 +171,15 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
                     gCanEditHotSpots = gCanEditHotSpots && GeneralUtil.SafeConvertToBoolean(lRes, true);
             }
 
-            // A column in the bound table that cannot be written overrides every earlier decision
-            // on editing, in either direction. If the lookup fails, for example because the column
+            // A column in the bound table that cannot be written turns editing off; a writable one
+            // keeps the earlier decision. If the lookup fails, for example because the column
             // name is missing, editing is turned off.
             if (pHotSpotDataSource is BindingSource)
             {
                 try
                 {
                     if (((BindingSource)pHotSpotDataSource).DataSource is DataView)
-                        gCanEditHotSpots = !(((DataView)((BindingSource)pHotSpotDataSource).DataSource).Table.Columns[cOverlayControl.ShapeDataFieldName].ReadOnly);
+                        gCanEditHotSpots = gCanEditHotSpots && !(((DataView)((BindingSource)pHotSpotDataSource).DataSource).Table.Columns[cOverlayControl.ShapeDataFieldName].ReadOnly);
                 }
                 catch { gCanEditHotSpots = false; }
             }
@@ -633,8 +633,8 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
 
             // Re-centres on the captured point at the new zoom. With H = 400, zoom 3 and scroller
             // 800 wide, the scroll value becomes 400 * 3 - 400 = 800.
-            cScroller.HorizontalScroll.Value = (int)(lCenter.H * Zoom - cScroller.Width / 2f);
-            cScroller.VerticalScroll.Value = (int)(lCenter.V * Zoom - cScroller.Height / 2f);
+            cScroller.HorizontalScroll.Value = Math.Max(0, (int)(lCenter.H * Zoom - cScroller.Width / 2f));
+            cScroller.VerticalScroll.Value = Math.Max(0, (int)(lCenter.V * Zoom - cScroller.Height / 2f));
 
 
             cScroller.ResumeLayout();
