@@ -98,7 +98,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
               string fileToLoad = sFile.Trim();
 
               // file path contains abslute path and should not be transformed
-              if (fileToLoad.StartsWith("\\"))
+              if (fileToLoad.StartsWith("\\") && !fileToLoad.StartsWith(@"\\"))
                 fileToLoad = GeneralUtil.GetRelativeRepositoryFolder(
                              ImageFolder) + fileToLoad;
               else if ((fileToLoad.Length > 0) &&
