@@ -120,7 +120,7 @@ namespace BRAVEBEX.Proteus.Configuration.Layout
             PFPVisibilityItemCollection lResult = new PFPVisibilityItemCollection();
             foreach (PFPVisibilityItem item in this)
             {
-                // Unlike HistogramLayout.Clone, this copy keeps PFPEntityID.
+                // Like HistogramLayout.Clone, this copy keeps PFPEntityID.
                 lResult.Add(new PFPVisibilityItem(item.DataSetIndex, item.PFPIndex,item.PFPEntityID, item.ShowPeriodic, item.ShowCumulated));
             }
             return lResult;
@@ -210,6 +210,8 @@ namespace BRAVEBEX.Proteus.Configuration.Layout
             lResult.HistogramEndDate = this.HistogramEndDate;
             lResult.HistogramZoom = this.HistogramZoom;
             lResult.HistogramLegend = this.HistogramLegend;
+            lResult.DataSetIndex = this.DataSetIndex;
+            lResult.PagingField = this.PagingField;
             lResult.SplitAutoRefresh = this.SplitAutoRefresh;
             lResult.SplitValueUnit = this.SplitValueUnit;
             lResult.SplitTimeUnit = this.SplitTimeUnit;
@@ -225,18 +227,12 @@ namespace BRAVEBEX.Proteus.Configuration.Layout
             lResult.HistogramOrSplit = this.HistogramOrSplit;
             lResult.HistogramRefreshType = this.HistogramRefreshType;
             lResult.SplitRefreshType = this.SplitRefreshType;
+            lResult.SplitPagingField = this.SplitPagingField;
 
-            // Entity IDs are not copied here, so after cloning ContainsEntityID returns false
-            // whenever an item has a non-negative index, and lookups fall back to PFP index.
+            // Entity IDs are copied here, so the clone keeps the same lookup mode as the original.
             foreach (PFPVisibilityItem item in Items)
             {
-                lResult.Items.Add(new PFPVisibilityItem
-                {
-                    DataSetIndex = item.DataSetIndex,
-                    PFPIndex = item.PFPIndex,
-                    ShowCumulated = item.ShowCumulated,
-                    ShowPeriodic = item.ShowPeriodic
-                });
+                lResult.Items.Add(new PFPVisibilityItem(item.DataSetIndex, item.PFPIndex, item.PFPEntityID, item.ShowPeriodic, item.ShowCumulated));
             }
 
             return lResult;
