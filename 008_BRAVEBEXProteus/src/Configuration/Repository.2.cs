@@ -539,7 +539,7 @@ namespace BRAVEBEX.Proteus.Configuration
                     {
                         bool vShowDialog = true;
                         if(!String.IsNullOrEmpty(vDialog.ShowDialogExpression))
-                            vShowDialog = Current.Evaluate(vDialog.ShowDialogExpression).Equals(true);
+                            vShowDialog = true.Equals(Current.Evaluate(vDialog.ShowDialogExpression));
 
                         if(vShowDialog)
                         {
@@ -607,8 +607,10 @@ namespace BRAVEBEX.Proteus.Configuration
             string vFieldName = pMatch.Groups["FieldName"].Value;
             string vFormatString = pMatch.Groups["FormatString"].Value;
             object vValue = GetEvaluator().EvaluateExpression(vFieldName);
+            if(vValue == null && pMatch.Groups["NullValue"].Success)
+                return pMatch.Groups["NullValue"].Value;
             // An empty format gives "{0:}", which formats the value with its default ToString; a
-            // null value gives an empty string.
+            // null value without a NullValue part gives an empty string.
             return String.Format("{0:" + vFormatString +"}", vValue);
         }
 
@@ -778,7 +780,7 @@ namespace BRAVEBEX.Proteus.Configuration
             String vCodeDllLocation = CombinePath(Path.GetTempPath(), "Proteus", RepositoryPath, "CodeExtensions.dll");
             if(pLastChange != null && Directory.Exists(Path.GetDirectoryName(vCodeDllLocation)))
             {
-                if(File.Exists(vCodeDllLocation) && File.GetLastWriteTime(vCodeDllLocation) > pLastChange.Value)
+                if(CodeExtensionAssembly != null && File.Exists(vCodeDllLocation) && File.GetLastWriteTime(vCodeDllLocation) > pLastChange.Value)
                     return;
             }
 
