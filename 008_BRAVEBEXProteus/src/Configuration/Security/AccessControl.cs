@@ -193,7 +193,9 @@ namespace BRAVEBEX.Proteus.Configuration.Security
                     }
                     reader.ReadEndElement();
                 }
+                else reader.Read();
             }
+            reader.ReadEndElement();
         }
 
         public void WriteXml(XmlWriter writer)
@@ -301,7 +303,7 @@ namespace BRAVEBEX.Proteus.Configuration.Security
             {
                 System.Data.DataTable dt = new System.Data.DataTable("MyDataTable");
                 foreach (string columnName in vColumnNames)
-                    dt.Columns.Add(columnName, typeof(string), (columnName == vCalcColumnName ? vCalcColumnExpression : ""));
+                    dt.Columns.Add(columnName.Trim(), typeof(string), (columnName.Trim() == vCalcColumnName ? vCalcColumnExpression : ""));
 
                 foreach (Group item in Groups)
                 {
