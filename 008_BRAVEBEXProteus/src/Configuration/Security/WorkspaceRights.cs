@@ -29,7 +29,7 @@ namespace BRAVEBEX.Proteus.Configuration.Security
         public void UpdateWorkspaceName(string pOldName, string pNewName)
         {
             foreach (WorkspaceRight vWorkspaceRight in this)
-                if (vWorkspaceRight.WorkspaceItem.Name == pOldName) vWorkspaceRight.WorkspaceItem.Name = pNewName;
+                if (vWorkspaceRight.WorkspaceItem != null && vWorkspaceRight.WorkspaceItem.Name == pOldName) vWorkspaceRight.WorkspaceItem.Name = pNewName;
         }
 
         public WorkspaceRight this[Configuration.Workspace pWorkspace]
@@ -37,7 +37,7 @@ namespace BRAVEBEX.Proteus.Configuration.Security
             get
             {
                 foreach (WorkspaceRight vRight in this)
-                    if (vRight.WorkspaceItem.Name == pWorkspace.Title) return vRight;
+                    if (vRight.WorkspaceItem != null && vRight.WorkspaceItem.Name == pWorkspace.Title) return vRight;
                 WorkspaceRight vWorkspaceRight = new WorkspaceRight { WorkspaceItem = new Storage.WorkspaceItem { Key = pWorkspace.Key, Name = pWorkspace.Title } };
                 this.Add(vWorkspaceRight);
                 return vWorkspaceRight;
@@ -92,7 +92,7 @@ namespace BRAVEBEX.Proteus.Configuration.Security
 
         public void WriteXml(XmlWriter writer)
         {
-            writer.WriteAttributeString("Workspace", WorkspaceItem.Name);
+            if (WorkspaceItem != null) writer.WriteAttributeString("Workspace", WorkspaceItem.Name);
             foreach (WorkspaceGroupAccess vWorkspaceGroupAccess in GroupAccess)
             {
                 if (vWorkspaceGroupAccess.Group != null)
