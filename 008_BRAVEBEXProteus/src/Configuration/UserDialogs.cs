@@ -385,7 +385,7 @@ namespace BRAVEBEX.Proteus.Configuration {
 			    if ( !string.IsNullOrEmpty( uItem.VisibilityExpression ) && gRepository != null )
 			        lVisible = gRepository.Evaluate( uItem.VisibilityExpression );
 			    // A non-bool result leaves visibility unchanged; only true or false switch it.
-			    if ( lVisible is bool )
+			    if ( lVisible is bool && lLaycItem != null )
 			        lLaycItem.Visibility = lVisible.Equals(true) ? LayoutVisibility.Always : LayoutVisibility.Never;
 			}
 		}
@@ -555,10 +555,10 @@ namespace BRAVEBEX.Proteus.Configuration {
                         lCreatedEditObject =
                             CreateControls.CreateBaseControlFromStringDef(lUIItem.ControlType, null, lAttributes,
                                 lUIItem.EntityID, "{0}", lValue);
-                        // A type that cannot be created stops the whole loop, so items after it
-                        // are never built.
+                        // A type that cannot be created is skipped, so items after it are still
+                        // built.
                         if (lCreatedEditObject == null)
-                            break;
+                            continue;
 
                         lCreatedEditObject.CreateControl();
 
@@ -590,9 +590,9 @@ namespace BRAVEBEX.Proteus.Configuration {
                     BaseEdit lDependentEditObject =
                         CreateControls.CreateBaseControlFromStringDef(lDependentControl, null, "",
                             lDependentControlName, "{0}", lValue);
-                    // A failed companion control ends the loop just as a failed main control does.
+                    // A failed companion control is skipped just as a failed main control is.
                     if (lDependentEditObject == null)
-                        break;
+                        continue;
                     lDepLaycItem.Control = lDependentEditObject;
                     lDependentEditObject.Tag = lDepLaycItem;
 
