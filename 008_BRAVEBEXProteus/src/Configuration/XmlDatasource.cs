@@ -188,7 +188,8 @@ namespace BRAVEBEX.Proteus.Configuration
             // Arguments of 0 mean no row limit and no timeout are applied here.
             DataTable table = LoadData(0, 0);
             // Merging with preserveChanges set to true keeps any pending edits already in pTable.
-            pTable.Merge(table, true);
+            if (table != null)
+                pTable.Merge(table, true);
         }
 
         private Stream GetXmlData()
