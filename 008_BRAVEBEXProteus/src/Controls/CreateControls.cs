@@ -431,7 +431,7 @@ namespace BRAVEBEX.Proteus.Controls
 				default:
 					{
 						//try and create one from CreateRepositoryItemEditor
-						if (pColumnObject is GridColumn)
+						if (pColumnObject is GridColumn && attributes2.Length != 0)
 						{
 							GridColumn col = (GridColumn)pColumnObject;
 							// attributes2[0] names the code extension and the rest are passed as
