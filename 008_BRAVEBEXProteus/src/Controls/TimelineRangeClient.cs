@@ -349,11 +349,17 @@ namespace BRAVEBEX.Proteus.Controls
 		void IRangeControlClient.ValidateRange(DevExpress.XtraEditors.NormalizedRangeInfo info)
 		{
 			// Snaps both ends down to whole days. If they land on the same day, the maximum is
-			// pushed two days on. Example: BarCount 100, range 0.253..0.257 gives days 25 and 25,
+			// pushed two days on, and the pair is shifted back if that passes the last day.
+			// Example: BarCount 100, range 0.253..0.257 gives days 25 and 25,
 			// then 0.25..0.27.
 			int dayFrom = (int)(info.Range.Minimum * BarCount);
 			int dayTo = (int)(info.Range.Maximum * BarCount);
             if (dayTo == dayFrom) dayTo = dayFrom + 2;
+			if (dayTo > BarCount)
+			{
+				dayFrom = Math.Max(0, dayFrom - (dayTo - BarCount));
+				dayTo = BarCount;
+			}
 			info.Range.Minimum = (double)dayFrom / (double)BarCount;
 			info.Range.Maximum = (double)dayTo / (double)BarCount;
 		}
