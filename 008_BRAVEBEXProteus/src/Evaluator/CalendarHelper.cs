@@ -142,7 +142,7 @@ namespace BRAVEBEX.Proteus.Evaluator
                 // Only all-day events written as DTSTART;VALUE=DATE are read; events with a time
                 // or time zone are skipped.
                 string datePattern = @"^DTSTART;VALUE=DATE:(?<y>\d{4})(?<m>\d{2})(?<d>\d{2})";
-                string eventPattern = @"^SUMMARY:(?<t>.+)$";
+                string eventPattern = @"^SUMMARY:(?<t>.+?)\r?$";
 
                 // Each chunk after the split holds at most one event; the header chunk before the
                 // first event simply finds no match.
