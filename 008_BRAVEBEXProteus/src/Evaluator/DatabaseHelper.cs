@@ -92,11 +92,14 @@ namespace BRAVEBEX.Proteus.Evaluator
                     // Convert the body to a byte array.
                     
 
-                    var bodyBytes = Encoding.ASCII.GetBytes(pBody);
-                    request.ContentLength = bodyBytes.Length;
-                    var body = request.GetRequestStream();
-                    body.Write(bodyBytes, 0, bodyBytes.Length);
-                    body.Close();
+                    if (!string.Equals(sMethod, "GET", StringComparison.OrdinalIgnoreCase))
+                    {
+                        var bodyBytes = Encoding.ASCII.GetBytes(pBody);
+                        request.ContentLength = bodyBytes.Length;
+                        var body = request.GetRequestStream();
+                        body.Write(bodyBytes, 0, bodyBytes.Length);
+                        body.Close();
+                    }
 
                     var response = request.GetResponseAsync().Result;
 
@@ -116,9 +119,10 @@ namespace BRAVEBEX.Proteus.Evaluator
 
         public static bool RunMSAccessMacro(string pMSAccessFilePath, object[] pParameters)
         {
+            object maccApp = null;
             try
             {
-                object maccApp = Activator.CreateInstance(Type.GetTypeFromProgID("Access.Application"));
+                maccApp = Activator.CreateInstance(Type.GetTypeFromProgID("Access.Application"));
                 OfficeLateBindingHelper.InvokeMethod(maccApp, "OpenCurrentDatabase", new object[] { pMSAccessFilePath, false, "" });
                 OfficeLateBindingHelper.InvokeMethod(maccApp, "Run", pParameters);
                 OfficeLateBindingHelper.InvokeMethod(maccApp, "Quit");
@@ -130,6 +134,14 @@ namespace BRAVEBEX.Proteus.Evaluator
             {
                 MessageBox.Show("Error when running MSAccess Macro.\r\nMessage: " + exc.Message, "An error occurred", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
+            }
+            finally
+            {
+                if (maccApp != null)
+                {
+                    try { OfficeLateBindingHelper.InvokeMethod(maccApp, "Quit"); } catch { }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(maccApp);
+                }
             }
         }
 
@@ -429,7 +441,7 @@ namespace BRAVEBEX.Proteus.Evaluator
             }
             else
             {
-                if (bIsSQLFormat) return "Null";
+                if (bIsSQLFormat) return pValue is long ? pValue.ToString() : "Null";
                 else return pValue.ToString();
             }
 
@@ -588,7 +600,7 @@ namespace BRAVEBEX.Proteus.Evaluator
                 {
                     iCount++;
                     var sFieldValues = GetSQLInsertValues(myDataRow, 253, format);
-                    sInsert = string.Format("INSERT INTO {0}{1} VALUES ({2})", sTable, sFields, string.Format("{0},'{1}',{2}", sFieldValues, sSnapshotValue, sSnapshotDate));
+                    sInsert = string.Format("INSERT INTO {0}{1} VALUES ({2})", sTable, sFields, string.IsNullOrEmpty(sSnapDef) ? sFieldValues : string.Format("{0},'{1}',{2}", sFieldValues, sSnapshotValue, sSnapshotDate));
                     try
                     {
                         myCommand.CommandText = sInsert;
@@ -754,7 +766,7 @@ namespace BRAVEBEX.Proteus.Evaluator
                         if (string.IsNullOrEmpty(pWriteSQLtoThisFile)) pConnection.Execute(SQL);
                         else
                         {
-                            if (!pWriteSQLtoThisFile.StartsWith("SHEET:")) System.IO.File.AppendAllText(pWriteSQLtoThisFile, SQL + "\r\n");
+                            if (!pWriteSQLtoThisFile.StartsWith("<SHEET>")) System.IO.File.AppendAllText(pWriteSQLtoThisFile, SQL + "\r\n");
                         }
                         iCount++;
                     }
@@ -817,8 +829,8 @@ namespace BRAVEBEX.Proteus.Evaluator
                     }
                     if (okToExecute)
                     {
-                        SQL = sSQL.Replace("|FIELDVALUES|", GetSQLInsertValues(drvValues.Row, 0, pConnection.DatabaseType.ToString(), false, sLeftChar, sRightChar, pIgnoreFieldList));
-                        SQL = SQL.Replace("|SETFIELDVALUES|", GetSQLInsertValues(drvValues.Row, 0, pConnection.DatabaseType.ToString(), true, sLeftChar, sRightChar, pIgnoreFieldList));
+                        SQL = sSQL.Replace("|FIELDVALUES|", GetSQLInsertValues(drvValues.Row, 0, (pConnection.DatabaseType == DatabaseType.Oracle ? "SQLORA" : "SQL"), false, sLeftChar, sRightChar, pIgnoreFieldList));
+                        SQL = SQL.Replace("|SETFIELDVALUES|", GetSQLInsertValues(drvValues.Row, 0, (pConnection.DatabaseType == DatabaseType.Oracle ? "SQLORA" : "SQL"), true, sLeftChar, sRightChar, pIgnoreFieldList));
                         SQL = GridUtil.GetFormattedString(drvValues.Row, SQL);
                         SQL = SQL.Replace("<CR>", "<NEWSQL>");
                         if (!sFileName.StartsWith("<SHEET>"))
