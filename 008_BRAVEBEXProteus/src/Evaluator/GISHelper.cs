@@ -114,9 +114,9 @@ namespace BRAVEBEX.Proteus.Evaluator {
             double deltaY = pY2 - pY1;
             double angle = 0;
             if (deltaX == 0)
-                angle = (Math.PI / 2);
+                angle = (deltaY < 0 ? -(Math.PI / 2) : (Math.PI / 2));
             else
-                angle = Math.Atan(deltaY / deltaX);
+                angle = Math.Atan2(deltaY, deltaX);
 
             double scaleFactor = GetGISToKmScaleFactor(pY1, pX1, pY2, pX2);
             double moveKmA = pMoveKmA * scaleFactor;
@@ -168,9 +168,9 @@ namespace BRAVEBEX.Proteus.Evaluator {
             double deltaY = pY2 - pY1;
             double angle = 0;
             if (deltaX == 0)
-                angle = (Math.PI / 2);
+                angle = (deltaY < 0 ? -(Math.PI / 2) : (Math.PI / 2));
             else
-                angle = Math.Atan(deltaY / deltaX);
+                angle = Math.Atan2(deltaY, deltaX);
 
             double scaleFactor = GetGISToKmScaleFactor(pY1, pX1, pY2, pX2);
 
@@ -243,9 +243,9 @@ namespace BRAVEBEX.Proteus.Evaluator {
             double deltaY = pY2 - pY1;
             double angle = 0;
             if (deltaX == 0)
-                angle = (Math.PI / 2);
+                angle = (deltaY < 0 ? -(Math.PI / 2) : (Math.PI / 2));
             else
-                angle = Math.Atan(deltaY / deltaX);
+                angle = Math.Atan2(deltaY, deltaX);
 
             // The same rule applies here: shift the start by moveA and extend the end by moveB,
             // with everything in the caller's units.
