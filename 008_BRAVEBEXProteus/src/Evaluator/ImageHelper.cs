@@ -23,9 +23,9 @@ namespace BRAVEBEX.Proteus.Evaluator
 				if(pRTFControl is QSRichTextControl) _rtfControl = (QSRichTextControl) pRTFControl;
 				else _rtfControl = new QSRichTextControl();
 				
-				// The using block disposes the control even when the caller passed it in, so a
-				// supplied control is disposed on return.
-				using(_rtfControl)
+				// The using block disposes only a control created here; a supplied control is
+				// left to the caller.
+				using(pRTFControl is QSRichTextControl ? null : _rtfControl)
 				{
 
 					string _fileFormat = pFileFormatString;
@@ -55,7 +55,11 @@ namespace BRAVEBEX.Proteus.Evaluator
 						{
 							lImage = System.Drawing.Image.FromFile(lImagePath);
 							if(pMaxWidth > 0 || pMaxHeight > 0)
-								lImage = ScaleImage(lImage, pMaxWidth, pMaxHeight);
+							{
+								System.Drawing.Image lOriginal = lImage;
+								lImage = ScaleImage(lOriginal, pMaxWidth, pMaxHeight);
+								lOriginal.Dispose();
+							}
 							
 							System.Windows.Forms.Clipboard.SetImage(lImage);
 							_rtfControl.RichTextControl.Paste();
@@ -87,6 +91,7 @@ namespace BRAVEBEX.Proteus.Evaluator
 							System.Windows.Forms.Clipboard.SetText(_annotateText + "\r\n");
 							_rtfControl.RichTextControl.Paste();
 						}
+						if(lImage != null) lImage.Dispose();
 						i++;
 					}
 					
@@ -121,12 +126,11 @@ namespace BRAVEBEX.Proteus.Evaluator
 		// Scale an image using a giving max width and max height
 		private static System.Drawing.Image ScaleImage(System.Drawing.Image pImage, int pMaxWidth, int pMaxHeight)
 		{
-		    // Both limits are used together: a limit of 0 gives a ratio of 0 and a zero-size
-		    // bitmap, and ratios above 1 enlarge the image, e.g. 100x50 with limits 500x700
-		    // becomes 500x250.
-		    double ratioX = (double)pMaxWidth / pImage.Width;
-		    double ratioY = (double)pMaxHeight / pImage.Height;
-		    double ratio = Math.Min(ratioX, ratioY);
+		    // A limit of 0 leaves that side unbounded, and images already within the limits
+		    // keep their size, e.g. 100x50 with limits 500x700 stays 100x50.
+		    double ratioX = pMaxWidth > 0 ? (double)pMaxWidth / pImage.Width : 1;
+		    double ratioY = pMaxHeight > 0 ? (double)pMaxHeight / pImage.Height : 1;
+		    double ratio = Math.Min(1, Math.Min(ratioX, ratioY));
 		
 		    var newWidth = (int)(pImage.Width * ratio);
 		    var newHeight = (int)(pImage.Height * ratio);
@@ -210,8 +214,7 @@ namespace BRAVEBEX.Proteus.Evaluator
 		    if(pQuality < 0 || pQuality > 100)
 		      throw new ArgumentOutOfRangeException("quality must be between 0 and 100.");
 
-			// Scaling is always applied here, so both maximums must be positive to get a usable
-			// image.
+			// Scaling is always applied here; a maximum of 0 leaves that side unbounded.
 			using (System.Drawing.Image img = ScaleImageFromFile(pSourcePath, pMaxWidth, pMaxHeight))
 			{
 			    // Encoder parameter for image quality 
