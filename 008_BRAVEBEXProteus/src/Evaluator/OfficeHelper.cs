@@ -56,6 +56,12 @@ namespace BRAVEBEX.Proteus.Evaluator
 				if(!pKeepActive)
 				{
 					OfficeLateBindingHelper.InvokeMethod(gApp, "Quit");
+					if(gOfficeObject != null)
+						Marshal.ReleaseComObject(gOfficeObject);
+					gOfficeObject = null;
+					if(gOfficeObjects != null)
+						Marshal.ReleaseComObject(gOfficeObjects);
+					gOfficeObjects = null;
 					Marshal.ReleaseComObject(gApp);
 					gApp = null;
 				}
@@ -80,6 +86,12 @@ namespace BRAVEBEX.Proteus.Evaluator
 					// If Quit itself throws here, that exception leaves this handler and the
 					// message box is never shown.
 					OfficeLateBindingHelper.InvokeMethod(gApp, "Quit");
+					if(gOfficeObject != null)
+						Marshal.ReleaseComObject(gOfficeObject);
+					gOfficeObject = null;
+					if(gOfficeObjects != null)
+						Marshal.ReleaseComObject(gOfficeObjects);
+					gOfficeObjects = null;
 					Marshal.ReleaseComObject(gApp);
 					gApp = null;
 				}
