@@ -217,14 +217,16 @@ namespace BRAVEBEX.Proteus.Evaluator
                             {
                                 if (j < dv.Table.Columns.Count - 1)
                                 {
-                                    result.Append("\"" + columnName + "\":" + "\"" + dv[i].Row[j].ToString() + "\",");
+                                    result.Append("\"" + columnName + "\":" + EncodeJsString(dv[i].Row[j].ToString()) + ",");
                                 }
                                 else if (j == dv.Table.Columns.Count - 1)
                                 {
-                                    result.Append("\"" + columnName + "\":" + "\"" + dv[i].Row[j].ToString() + "\"");
+                                    result.Append("\"" + columnName + "\":" + EncodeJsString(dv[i].Row[j].ToString()));
                                 }
                             }
                         }
+                        if (result[result.Length - 1] == ',')
+                            result.Length--;
                         if (i == dv.Count - 1)
                         {
                             result.Append("}");
@@ -434,7 +436,7 @@ namespace BRAVEBEX.Proteus.Evaluator
             string result = "";
             foreach (string item in pArray)
             {
-                result = result + DataRow.Replace("[VALUE]", item) + "\r\n";
+                result = result + DataRow.Replace("[VALUE]", System.Security.SecurityElement.Escape(item)) + "\r\n";
             }
             result = XMLSchemaHeader.Replace("[ROWS]", result);
             return StringToDataTable(result);
@@ -502,8 +504,9 @@ namespace BRAVEBEX.Proteus.Evaluator
                     groupItemValue = dataRowView.Row[pGroupByField];
                     if (!groupItemValue.Equals(prevGroupItemValue) || (loop == pDataView.Count))
                     {
+                        bool lastRowOwnGroup = (loop == pDataView.Count) && !groupItemValue.Equals(prevGroupItemValue);
                         // Last row in DataView?
-                        if (loop == pDataView.Count)
+                        if (loop == pDataView.Count && !lastRowOwnGroup)
                         {
                             newRow["CSVList"] += ReplaceMarkersWithFieldValues(dataRowView.Row[pListField].ToString(), pReplaceMarkers, pReplaceFieldNames, dataRowView.Row, pReplaceHTMLEncoded) + pSeparator;
                             count++;
@@ -524,6 +527,17 @@ namespace BRAVEBEX.Proteus.Evaluator
                         count = 1;
                         prevDataRowView = dataRowView;
                         prevGroupItemValue = groupItemValue;
+                        if (lastRowOwnGroup)
+                        {
+                            newRow["GroupItem"] = groupItemValue.ToString();
+                            foreach (string s in additionalFields)
+                            {
+                                newRow[s] = dataRowView.Row[s];
+                            }
+                            newRow["CSVList"] = ReplaceMarkersWithFieldValues(dataRowView.Row[pListField].ToString(), pReplaceMarkers, pReplaceFieldNames, dataRowView.Row, pReplaceHTMLEncoded);
+                            newRow["ItemCount"] = count;
+                            result.Rows.Add(newRow);
+                        }
                     }
                     else
                     {
