@@ -403,6 +403,7 @@ namespace BRAVEBEX.Proteus
             {
                 cRepositoryLink.Text = Repository.ToString();
                 cRepositoryLink.ToolTip = cRepositoryLink.Text;
+                cUsername.Enabled = cPassword.Enabled = true;
 
                 if (Repository.AccessControl.SecurityModel == Configuration.Security.SecurityModelEnum.Proteus)
                 {
