@@ -19,15 +19,20 @@ namespace BRAVEBEX.Proteus.OpenXML
         /// <returns>The new inserted slide.</returns>
         public static Slide InsertSlide(PresentationPart presentationPart)
         {
-            // New slide ids start at 256 plus the current slide count, so with 3 slides the new id
-            // is 259; this assumes existing ids run contiguously from 256.
+            // New slide ids are one above the highest existing id, and never below 256.
             uint maxSlideId = 256;
 
             SlideIdList slideIdList = presentationPart.Presentation.SlideIdList;
 
             if (slideIdList != null)
             {
-                maxSlideId += Convert.ToUInt32(slideIdList.Count()); ;
+                foreach (SlideId existingSlideId in slideIdList.Elements<SlideId>())
+                {
+                    if (existingSlideId.Id != null && existingSlideId.Id.Value >= maxSlideId)
+                    {
+                        maxSlideId = existingSlideId.Id.Value + 1;
+                    }
+                }
             }
 
             Slide newSlide = new Slide(
@@ -46,9 +51,13 @@ namespace BRAVEBEX.Proteus.OpenXML
 
             //Clone commondata of layout
             slidePart.Slide.CommonSlideData = (CommonSlideData)presentationPart.SlideMasterParts.First().SlideLayoutParts.FirstOrDefault().SlideLayout.CommonSlideData.Clone();
-            // SlideIdList is used without a null check here, unlike the count above, so an empty
-            // presentation needs an existing list.
-            SlideId newSlideId = presentationPart.Presentation.SlideIdList.AppendChild(new SlideId());
+            // A presentation without a SlideIdList gets one in its schema position.
+            if (slideIdList == null)
+            {
+                OpenXmlElement previousList = (OpenXmlElement)presentationPart.Presentation.HandoutMasterIdList ?? (OpenXmlElement)presentationPart.Presentation.NotesMasterIdList ?? presentationPart.Presentation.SlideMasterIdList;
+                slideIdList = previousList != null ? presentationPart.Presentation.InsertAfter(new SlideIdList(), previousList) : presentationPart.Presentation.PrependChild(new SlideIdList());
+            }
+            SlideId newSlideId = slideIdList.AppendChild(new SlideId());
 
             newSlideId.Id = maxSlideId;
             newSlideId.RelationshipId = presentationPart.GetIdOfPart(slidePart);
