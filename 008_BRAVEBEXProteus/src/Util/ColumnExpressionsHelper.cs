@@ -16,12 +16,12 @@ namespace BRAVEBEX.Proteus.Util
     /// "a.child.x" are not treated as child references. The lookahead stops "child.x" from matching
     /// inside "child.xy". When the relation group is omitted, "child.x" matches for any relation.
     /// </summary>
-    const string REGEX_CHILD_REFERENCE = @"(?<![\.a-z_])child(\({0}\))?\.{1}(?![a-z_])";     // matches "child.column" and "child(relation).column"
-    const string REGEX_PARENT_REFERENCE = @"(?<![\.a-z_])parent(\({0}\))?\.{1}(?![a-z_])";  // matches "parent.column" and "parent(relation).column"
+    const string REGEX_CHILD_REFERENCE = @"(?<![\.a-z0-9_])child(\({0}\))?\.{1}(?![a-z0-9_])";     // matches "child.column" and "child(relation).column"
+    const string REGEX_PARENT_REFERENCE = @"(?<![\.a-z0-9_])parent(\({0}\))?\.{1}(?![a-z0-9_])";  // matches "parent.column" and "parent(relation).column"
     /// <summary>
     /// A bare column name with no parent or child prefix is read as a column of the same table.
     /// </summary>
-    const string REGEX_SIBLING_REFERENCE = @"(?<![\.a-z_]){1}(?![a-z_])";    // matches "column"
+    const string REGEX_SIBLING_REFERENCE = @"(?<![\.a-z0-9_]){1}(?![a-z0-9_])";    // matches "column"
 
     /// <summary>
     /// key: DataTable, value: struct { Values of this table when expressions were removed,
@@ -239,7 +239,7 @@ namespace BRAVEBEX.Proteus.Util
               {
                 System.Diagnostics.Debug.WriteLine(string.Format("\tReference to child: table [{0}] column [{1}]", relation.ChildTable.TableName, dynamicChildColumn.ColumnName ));
 
-                matchesLocated += CountCalculatedColumn(dynamicChildColumn, relation.ChildTable, pDynamicColumns, pLogSource);
+                matchesLocated += 1 + CountCalculatedColumn(dynamicChildColumn, relation.ChildTable, pDynamicColumns, pLogSource);
               }
             }
           }
@@ -257,7 +257,7 @@ namespace BRAVEBEX.Proteus.Util
               {
                 System.Diagnostics.Debug.WriteLine(string.Format("\tReference to parent: table [{0}] column [{1}]", relation.ParentTable.TableName, dynamicParentColumn.ColumnName ));
 
-                matchesLocated += CountCalculatedColumn(dynamicParentColumn, relation.ParentTable, pDynamicColumns, pLogSource);
+                matchesLocated += 1 + CountCalculatedColumn(dynamicParentColumn, relation.ParentTable, pDynamicColumns, pLogSource);
               }
             }
           }
@@ -269,7 +269,7 @@ namespace BRAVEBEX.Proteus.Util
             {
               System.Diagnostics.Debug.WriteLine(string.Format("\tReference to sibling: column [{0}]", dynamicSiblingColumn.ColumnName));
 
-              matchesLocated += CountCalculatedColumn(dynamicSiblingColumn, pTable, pDynamicColumns, pLogSource);
+              matchesLocated += 1 + CountCalculatedColumn(dynamicSiblingColumn, pTable, pDynamicColumns, pLogSource);
             }
           }
         }
@@ -320,12 +320,17 @@ namespace BRAVEBEX.Proteus.Util
       {
         foreach (DataRow row in vTable.Rows)
         {
+          if (row.RowState == DataRowState.Deleted)
+            continue;
+          bool wasUnchanged = row.RowState == DataRowState.Unchanged;
           row.BeginEdit();
           // ColumnExpressions keys are column indexes and also index into the ItemArray snapshot.
           // Both stay aligned only while the table's columns are not added, removed or reordered.
           foreach (var kvp in DisabledExpressions[vTable].ColumnExpressions)
             row[kvp.Key] = DisabledExpressions[vTable].RowValues[row][kvp.Key];
           row.EndEdit();
+          if (wasUnchanged)
+            row.AcceptChanges();
         }
       }
     }
@@ -352,7 +357,8 @@ namespace BRAVEBEX.Proteus.Util
       if (DisabledExpressions.ContainsKey(pTable))
       {
         foreach (DataRow row in pTable.Rows)
-          DisabledExpressions[pTable].RowValues[row] = row.ItemArray;
+          if (row.RowState != DataRowState.Deleted)
+            DisabledExpressions[pTable].RowValues[row] = row.ItemArray;
       }
     }
 
@@ -380,8 +386,9 @@ namespace BRAVEBEX.Proteus.Util
       ColumnExpressionsHelper mHelper = new ColumnExpressionsHelper(pDataSet);
       pDataSet.BeginInit();
 
-      // Constraints are off while values are rewritten column by column. They are checked again
-      // when EnforceConstraints is set back to true.
+      // Constraints are off while values are rewritten column by column. EnforceConstraints is
+      // set back to its original setting afterwards.
+      bool enforceConstraints = pDataSet.EnforceConstraints;
       pDataSet.EnforceConstraints = false;
 
       // Loading and initialisation are suspended on every table before any table is changed,
@@ -427,7 +434,7 @@ namespace BRAVEBEX.Proteus.Util
         t.EndLoadData();
         t.EndInit();
       }
-      pDataSet.EnforceConstraints = true;
+      pDataSet.EnforceConstraints = enforceConstraints;
       pDataSet.EndInit();
       QA.Log.AddLogMessage("", LogInfoType.Information,
           string.Format("Color=Gray|FontSize=7§Admin trace: Disabling expressions on dataset End..."));
@@ -442,6 +449,7 @@ namespace BRAVEBEX.Proteus.Util
     {
       DataSet.BeginInit();
 
+      bool enforceConstraints = DataSet.EnforceConstraints;
       DataSet.EnforceConstraints = false;
 
       foreach (DataTable t in DataSet.Tables)
@@ -462,7 +470,7 @@ namespace BRAVEBEX.Proteus.Util
         }
 
       }
-      DataSet.EnforceConstraints = true;
+      DataSet.EnforceConstraints = enforceConstraints;
 
       DataSet.EndInit();
 
