@@ -906,9 +906,13 @@ namespace BRAVEBEX.Proteus.Util
 					{
 						tImagePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), string.Format("Proteus_Temp_DashboardExport_{0}.png", Guid.NewGuid().ToString()));
 						QSDashboardControl dashboardViewer = (QSDashboardControl)item;
-						// A dashboard sets only the aspect ratio and the slide name here. Its
-						// tImagePath is never written, but it still ends in .png and so takes the
-						// picture path.
+						// A dashboard is drawn to a bitmap saved at tImagePath, which ends in .png
+						// and so takes the picture path.
+						using (Bitmap tBitmap = new Bitmap(((Control)dashboardViewer).Width, ((Control)dashboardViewer).Height))
+						{
+							((Control)dashboardViewer).DrawToBitmap(tBitmap, new Rectangle(0, 0, tBitmap.Width, tBitmap.Height));
+							tBitmap.Save(tImagePath, System.Drawing.Imaging.ImageFormat.Png);	// Save a copy to a temporary file on the disk
+						}
 						Graphics graphics = dashboardViewer.CreateGraphics();
 						tImageRatio = graphics.VisibleClipBounds.Width / graphics.VisibleClipBounds.Height;
 						tGridName = ((Control)dashboardViewer).Name.Replace(" ", "_");
