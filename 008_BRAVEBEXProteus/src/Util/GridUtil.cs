@@ -1256,8 +1256,8 @@ namespace BRAVEBEX.Proteus.Util
 			if (dataObject.GetDataPresent(DataFormats.Text))
 				text = (string)dataObject.GetData(DataFormats.Text);
 
-			// Windows clipboard text uses CRLF. Splitting on '\n' leaves a '\r', which the inner
-			// split on '\r' turns into an empty last value.
+			// Windows clipboard text uses CRLF. Splitting on '\n' leaves a '\r', which is trimmed
+			// from each line before the inner split.
 			string[] lines = text.Split('\n');
 			if (lines.Length < 1)
 				return 0;
@@ -1274,7 +1274,7 @@ namespace BRAVEBEX.Proteus.Util
 				}
 				if (!String.IsNullOrEmpty(s))
 				{
-					string[] vals = s.Split('\r', '\t');
+					string[] vals = s.TrimEnd('\r').Split('\r', '\t');
 					for (int i = 0; i < vals.Length; i++)
 					{
 						object val = vals[i];
