@@ -344,21 +344,24 @@ namespace BRAVEBEX.Proteus.Util
                     object backColorObj = GetProperty(fill, "BackColor", ci);
                     colorValue = ColorHelper.ConvertToInt(backColor);
                     SetProperty(backColorObj, "RGB", colorValue, ci);
-                    object gradStops = GetProperty(fill, "GradientStops", ci);
-                    // Reads stops 1 and 2, so the fill must already have at least two gradient
-                    // stops.
-                    object leftStop = GetProperty(gradStops, "Item", 1, ci);
-                    object rightStop = GetProperty(gradStops, "Item", 2, ci);
-                    if (foreColor.A > 0) SetProperty(leftStop, "Transparency", 1.0 - (foreColor.A) / 255.0, ci);
-                    // Right stop transparency comes from the back colour's own alpha and is
-                    // skipped when that colour is opaque.
-                    if (backColor.A < 255) SetProperty(rightStop, "Transparency", 1.0 - (backColor.A) / 255.0, ci);
+                    if (pGradientPattern == "GRADIENT")
+                    {
+                        object gradStops = GetProperty(fill, "GradientStops", ci);
+                        // Reads stops 1 and 2, so the fill must already have at least two gradient
+                        // stops.
+                        object leftStop = GetProperty(gradStops, "Item", 1, ci);
+                        object rightStop = GetProperty(gradStops, "Item", 2, ci);
+                        if (foreColor.A > 0) SetProperty(leftStop, "Transparency", 1.0 - (foreColor.A) / 255.0, ci);
+                        // Right stop transparency comes from the back colour's own alpha and is
+                        // skipped when that colour is opaque.
+                        if (backColor.A < 255) SetProperty(rightStop, "Transparency", 1.0 - (backColor.A) / 255.0, ci);
 
-                    // These COM references are released explicitly; intermediate objects fetched
-                    // through the path helpers are not.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(gradStops);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(leftStop);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(rightStop);
+                        // These COM references are released explicitly; intermediate objects fetched
+                        // through the path helpers are not.
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(gradStops);
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(leftStop);
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(rightStop);
+                    }
                 }
 
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(fill);
