@@ -126,7 +126,7 @@ namespace BRAVEBEX.Proteus.Util
                 if (ci.ToString() != "en-US")
                 {
                     ci = new System.Globalization.CultureInfo("en-US");
-                    presentation = OfficeLateBindingHelper.InvokeMethod(presentations, "Add", pTemplateName
+                    presentation = OfficeLateBindingHelper.InvokeMethod(presentations, "Open", new object[] { pTemplateName, false, true, true }
                                 , ci);
 
                 }
@@ -324,10 +324,10 @@ namespace BRAVEBEX.Proteus.Util
                     DevExpress.Utils.AppearanceObject appobj = null;
 
                     bool hasValue = true;
-                    string shapeName = (map.BookMarkName.StartsWith("SHAPE:") || map.BookMarkName.StartsWith("CREATESHAPE")) ? sheetName : "";
+                    string shapeName = (map.BookMarkName != null && (map.BookMarkName.StartsWith("SHAPE:") || map.BookMarkName.StartsWith("CREATESHAPE"))) ? sheetName : "";
 
                     object shape = null;
-                    if (map.BookMarkName.StartsWith("SHAPE:") || map.BookMarkName.StartsWith("CREATESHAPE"))
+                    if (map.BookMarkName != null && (map.BookMarkName.StartsWith("SHAPE:") || map.BookMarkName.StartsWith("CREATESHAPE")))
                     {
                         object shapes = OfficeLateBindingHelper.GetProperty(title, "Shapes", ci);
                         try
@@ -340,7 +340,7 @@ namespace BRAVEBEX.Proteus.Util
                         }
                     }
 
-                    if (map.BookMarkName.StartsWith("CREATESHAPE"))
+                    if (map.BookMarkName != null && map.BookMarkName.StartsWith("CREATESHAPE"))
                     {
                         shape = OfficeLateBindingHelper.CreateShape(title, shape, shapeName, tValue, cellIndex, ranges, XOffset, YOffset, XScale, YScale);
                     }
