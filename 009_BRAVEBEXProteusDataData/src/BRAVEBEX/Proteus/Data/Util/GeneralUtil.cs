@@ -28,7 +28,7 @@ namespace BRAVEBEX.Proteus.Data.Util
             string lPDSName = StripIllegalChars(pPDSName);
 
             // Get teh maximum lenght of the orkspace title so the name is not longer than MAXTABLENAMELENGTH
-            if (lWsTitle.Length + lPDSName.Length > 30) lWsTitle = lWsTitle.Substring(0, MAXTABLENAMELENGTH - lPDSName.Length - 1);
+            if (lWsTitle.Length + lPDSName.Length > 30) lWsTitle = lWsTitle.Substring(0, Math.Max(0, MAXTABLENAMELENGTH - lPDSName.Length - 1));
 
             // Create the name
             string lRetval = string.Format("{0}_{1}", lWsTitle, lPDSName);
