@@ -49,7 +49,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                 }
             }
             string result = null;
-            if (this.RowState == System.Data.DataRowState.Added)
+            if (pDataRowState == System.Data.DataRowState.Added)
             {
                 result = string.Format(@"INSERT INTO {0}({1})
 VALUES({2})
