@@ -85,6 +85,20 @@ namespace BRAVEBEX.Proteus.Data.Data
             return lFolderHierarchyData;
         }
 
+        private FolderHierarchyData FindPrivateFolder(string pName)
+        {
+            if (this.gFolderHierarchyDataList != null)
+            {
+                foreach (FolderHierarchyData lTmpFolderHierarchyData in this.gFolderHierarchyDataList)
+                {
+                    if (lTmpFolderHierarchyData.Level == 0 && !lTmpFolderHierarchyData.IsPublic && lTmpFolderHierarchyData.UserData == null
+                            && lTmpFolderHierarchyData.Name.ToLower().CompareTo(pName.ToLower()) == 0)
+                        return lTmpFolderHierarchyData;
+                }
+            }
+            return null;
+        }
+
         public FolderHierarchyData Find(UserData pUserData)
         {
             FolderHierarchyData lFolderHierarchyData = null;
@@ -331,7 +345,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                         // if path given
                         if (!String.IsNullOrEmpty(lUserData.Path))
                         {
-                            lParentFolderHierarchyData = this.Find(lUserData.Path);
+                            lParentFolderHierarchyData = this.FindPrivateFolder(lUserData.Path);
                             if (lParentFolderHierarchyData == null)
                             {
                                 lParentFolderHierarchyData = new FolderHierarchyData(FolderType.HierarchyData, Guid.NewGuid(), Guid.Empty, lUserData.Path, "", false, 0, true);
