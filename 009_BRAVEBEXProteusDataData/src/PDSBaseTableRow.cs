@@ -462,7 +462,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                     //Return all the elements for a full update
                     if (updatedFields.Contains(col.ColumnName))
                     {
-                        if (pDataRowState == DataRowState.Added)
+                        if (pDataRowState == DataRowState.Added && (this.RowState == DataRowState.Added || col != ((QSBaseTable)this.Table).PrimKeyColumn))
                         {
                             schemaColumns.Add("[" + col.ColumnName + "]");
                             values.Add(SQL.SqlFormat(this[col.ColumnName], DatabaseType));
@@ -480,9 +480,8 @@ namespace BRAVEBEX.Proteus.Data.Data
 
             // Build the statement
             string resultSQL = null;
-            // This tests the row's actual state rather than pDataRowState, so an Added row always
-            // produces a full INSERT whatever state is requested.
-            if (this.RowState == DataRowState.Added)
+            // An Added row asked for an insert produces a full INSERT from the collected columns.
+            if (pDataRowState == DataRowState.Added && this.RowState == DataRowState.Added)
             {
                 resultSQL = String.Format(@"INSERT INTO {0}({1})
 " + "VALUES({2})\r\n",
@@ -490,9 +489,8 @@ namespace BRAVEBEX.Proteus.Data.Data
             }
             else if (pDataRowState == DataRowState.Added)
             {
-                // For a row that is not itself Added, the key is written explicitly. schemaColumns
-                // already holds the UniqueID column, so that column can appear twice in the
-                // statement.
+                // For a row that is not itself Added, the key is written explicitly and is left
+                // out of schemaColumns.
                 resultSQL = String.Format(@"INSERT INTO {0}([{1}],{2})
 " + "VALUES({3},{4})\r\n",
                     ((CanUpDateTable)this.Table).SqlTableNameUpdate, this.QSBaseTable.Column_UniqueID, String.Join(", ", schemaColumns.ToArray()), SQL.SqlFormat(this.PrimKey, DatabaseType), String.Join(", ", values.ToArray()));
