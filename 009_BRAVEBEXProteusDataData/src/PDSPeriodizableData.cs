@@ -203,8 +203,8 @@ namespace BRAVEBEX.Proteus.Data.Data
             this.PDSTableRow = pPDSTableRow;
             this.PFP = pPFP;
 
-            // Setting SpreadType here marks it as already calculated, so the alternate-field check
-            // in the getter never runs for instances built this way.
+            // Setting SpreadType here marks it as already calculated, so the flag is cleared after
+            // the switch to let the alternate-field check in the getter run.
             switch (pPFP.SpreadType)
             {
                 case Configuration.Data.PFPSpreadType.StartToFinish:
@@ -226,6 +226,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                     this.SpreadType = Garlevan.Project.Timephasing.SpreadType.None;
                     break;
             }
+            gCalculatedSpreadType = false;
             this.ProfileID = pProfileId;
             this.LogSource = pLogSource;
         }
