@@ -301,8 +301,7 @@ namespace BRAVEBEX.Proteus.Data.Data
         {
             get
             {
-                // Copies the chosen entry into a new single-element array; DurationPercent is not
-                // copied.
+                // Copies the chosen entry into a new single-element array.
                 PDSPeriodizableData[] lResult = new PDSPeriodizableData[1];
 
                 PeriodizableData[] lValues = base.GetValues();
@@ -318,6 +317,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                     lPeriodisableData.SpreadType = lPeriodizableData.SpreadType;
                     lPeriodisableData.AltStart = lPeriodizableData.AltStart;
                     lPeriodisableData.AltFinish = lPeriodizableData.AltFinish;
+                    lPeriodisableData.DurationPercent = lPeriodizableData.DurationPercent;
                     lPeriodisableData.Value = lPeriodizableData.Value;
                 }
                 else
