@@ -23,7 +23,7 @@ namespace BRAVEBEX.Windows
 		{
 			// Nested calls only increase the count; redrawing is turned off only on the first
 			// call.
-			if (gSuspendCount.ContainsKey(pTarget)) gSuspendCount[pTarget]++;
+			if (gSuspendCount.ContainsKey(pTarget) && gSuspendCount[pTarget] > 0) gSuspendCount[pTarget]++;
 			else
 			{
 				gSuspendCount[pTarget] = 1;
