@@ -333,7 +333,8 @@ namespace BRAVEBEX.Windows
 		/// <returns></returns>
 		private static object GetValueLocalMachine(string pName)
 		{
-			return BaseKeyLocalMachine.GetValue(pName, null);
+			RegistryKey vKey = Registry.LocalMachine.OpenSubKey(RegistryKeyName);
+			return vKey != null ? vKey.GetValue(pName, null) : null;
 		}
 
 		/// <summary>
