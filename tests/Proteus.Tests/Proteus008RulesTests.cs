@@ -260,6 +260,7 @@ namespace Proteus.Tests
             DataView vGroups = vAccess.GetGroupsAsDataView("Name,Access,Upper", "Upper|Name + '!'", "Name = 'Data'", "");
             Assert.Equal("Data!", vGroups[0]["Upper"]);
             Assert.Equal("DataAdmin", vGroups[0]["Access"]);
+            Assert.Equal("d", vAccess.GetGroupsAsDataView("Name, Description", "", "Name = 'Data'", "")[0]["Description"]);
             Assert.Equal(new[] { "anna", "bob" }, vAccess.GetLoginList());
         }
 
@@ -359,9 +360,10 @@ namespace Proteus.Tests
             vTable.Columns.Add("Name");
             vTable.Columns.Add("Code");
             vTable.Columns.Add("Area");
-            vTable.Rows.Add("One", "1", "N");
-            vTable.Rows.Add("Two", "2", "S");
-            vTable.Rows.Add("Other'Two", "2", "N");
+            vTable.Columns.Add("Due", typeof(DateTime));
+            vTable.Rows.Add("One", "1", "N", new DateTime(2024, 1, 31));
+            vTable.Rows.Add("Two", "2", "S", new DateTime(2024, 2, 29));
+            vTable.Rows.Add("Other'Two", "2", "N", new DateTime(2024, 3, 31));
             string vFile = Path.Combine(vRepository.RepositoryPath, "codes.xml");
             vTable.WriteXml(vFile, XmlWriteMode.WriteSchema);
             vRepository.Connections.Add(new XmlDataConnection { EntityID = "c", ConnectionString = new Uri(vFile).AbsoluteUri });
@@ -370,7 +372,9 @@ namespace Proteus.Tests
             Assert.Equal("2", vSource.LookupValue("Two"));
             Assert.Equal("N", vSource.LookupValue("One", null, "Name", "Area"));
             Assert.Equal("?", vSource.LookupValue("x", "?", "Name", "Area"));
+            Assert.Equal("S", vSource.LookupValue(new DateTime(2024, 2, 29), "?", "Due", "Area")); // same value field, another key field
             Assert.Equal("Other'Two", vSource.LookupValue("2|N", "?", "Code|Area", "Name", "|"));
+            Assert.Equal("Two", vSource.LookupValue(new DateTime(2024, 2, 29), "?", "Due", "Name", "|"));
             Assert.Equal("One", vSource.LookupValue("1", "?", "Code", "Name", true));
             Assert.Equal("?", vSource.LookupValue("2'", "?", "Code", "Name", true));
             Assert.Equal(new object[] { "One", "Two", "Other'Two" }, vSource.GetColumnValues(true, "Name"));
