@@ -296,6 +296,10 @@ namespace Proteus.Tests
 
             DataTable vList = TextConverterHelper.GetCSVListForGroupField(new DataView(vTable), "Group", "Item", "N", ";", "", "", "", false);
             Assert.Equal(new[] { "A:x;y<:2", "B:z;w:2" }, vList.Rows.Cast<DataRow>().Select(r => r["GroupItem"] + ":" + r["CSVList"] + ":" + r["ItemCount"]));
+            // A last row in a group of its own gets its own group row.
+            vTable.Rows.Add("C", "v", 5);
+            vList = TextConverterHelper.GetCSVListForGroupField(new DataView(vTable), "Group", "Item", "N", ";", "", "", "", false);
+            Assert.Equal(new[] { "A:x;y<:2", "B:z;w:2", "C:v:1" }, vList.Rows.Cast<DataRow>().Select(r => r["GroupItem"] + ":" + r["CSVList"] + ":" + r["ItemCount"]));
         }
 
         [Fact]
@@ -309,6 +313,9 @@ namespace Proteus.Tests
             Assert.Equal(5, vMid.X, 4);
             Assert.Equal(2, vMid.Y, 4);
             Assert.Equal("Polygon: {[1,-1], [9,-1], [9,1], [1,1]}", GISHelper.GetRectangleBetweenTwoPoints_Pixels(0, 0, 10, 0, 0, 2, 10, 1, -1, "", 3));
+            // Leftwards and downwards lines build the shape from point one towards point two as well.
+            Assert.Equal("Polygon: {[9,1], [1,1], [1,-1], [9,-1]}", GISHelper.GetRectangleBetweenTwoPoints_Pixels(10, 0, 0, 0, 0, 2, 10, 1, -1, "", 3));
+            Assert.Equal("Polygon: {[-1,9], [-1,1], [1,1], [1,9]}", GISHelper.GetRectangleBetweenTwoPoints_Pixels(0, 10, 0, 0, 0, 2, 10, 1, -1, "", 3));
             // A world length of 5 over 10 pixels scales the world moves by 2.
             Assert.Equal("Polygon: {[2,-2], [10,-2], [10,2], [2,2]}", GISHelper.GetRectangleBetweenTwoPoints(0, 0, 10, 0, 0, 4, 5, 1, 0, "Pixels", 3));
             Assert.Equal("LINESTRING (0 0, 1 0)", GISHelper.GetShapeBetweenTwoGISPoints(0, 0, 0, 1, 0, 1, 0, 0, 4, "Polyline"));
@@ -329,6 +336,8 @@ namespace Proteus.Tests
             Assert.Equal("[When], [N]", DatabaseHelper.GetSQLInsertFieldList(vTable, "[", "]", "Name"));
             Assert.Equal("[a]", DatabaseHelper.GetWrappedFieldName("[a", "[", "]"));
             Assert.Equal("'abcdefg...'", DatabaseHelper.GetFormattedValue("abcdefghijk", "MSSQL", 10));
+            // Int64 values, as in tables read from JSON, are written as numbers.
+            Assert.Equal("7", DatabaseHelper.GetFormattedValue(7L, "SQL"));
             string vScript = DatabaseHelper.ScriptTableContents(vTable, "X", "MSAccess", false, false);
             Assert.Contains("INSERT INTO X VALUES ('O''Neil','2024-01-10',3)", vScript);
             Assert.DoesNotContain("CREATE TABLE", vScript);
