@@ -425,6 +425,20 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void SetToParentsRangeByCtrlUpLeavesATaskWithoutAParentAtItsDates()
+        {
+            MainDataSet lData = LoadWorkspace();
+            GridGanttControl lControl = Open(lData);
+            PDSGridControl lTasks = lControl.GetPDSGridControl(0);
+            // Tasks have no parent table: Ctrl+Up (Set to Parent's Range) on T2 (15 - 26 Jan) keeps its dates.
+            lTasks.GridView.SelectRow(Handle(lTasks.GridView, "T2"));
+            Call(Descendants(lTasks.GridControl).OfType<DataGridView>().Single(), "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Up));
+            PDSTableRow lT2 = Row(lData, "Tasks", "T2");
+            Assert.Equal(D.AddDays(14), lT2.Start);
+            Assert.Equal(D.AddDays(25), lT2.Finish);
+        }
+
+        [Fact]
         public void RestoreOriginalDatesInTheWorkspaceWindowLeavesTheRestoredRowUnchanged()
         {
             GridGanttControl lControl = OpenWindow(out MainDataSet lData);
