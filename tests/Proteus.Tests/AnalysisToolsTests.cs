@@ -308,6 +308,24 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void ATableWrittenBelowAdjacentMergedHeaderCellsPutsEachColumnBelowItsOwnHeader()
+        {
+            MainDataSet lData = LoadWorkspace();
+            QSSpreadsheetControl lSheet = Own(new QSSpreadsheetControl());
+            lSheet.Init("Budget", ControlAttributes(), lData.PDSTableList);
+            lSheet.Worksheet.Range["A1:B1"].Merge();
+            lSheet.Worksheet.Range["C1:D1"].Merge();
+            // Name goes below the caption merged over A1:B1, Cost below the one merged over C1:D1.
+            DataTable lTable = new DataTable();
+            lTable.Columns.Add("Name", typeof(string));
+            lTable.Columns.Add("Cost", typeof(double));
+            lTable.Rows.Add("Design", 100.0);
+            lSheet.SetCellValuesFromDataTable(lTable, "A1", true, "", "", "", false);
+            Assert.Equal("Cost", lSheet.Worksheet["C1"].Value.TextValue);
+            Assert.Equal(100, lSheet.Worksheet["C2"].Value.NumericValue);
+        }
+
+        [Fact]
         public void DataLayoutShowsItsControlsBoundToTheCurrentRowAndFollowsTheGridsRow()
         {
             ProteusDataLayout lDefinition = new ProteusDataLayout
@@ -385,6 +403,19 @@ namespace Proteus.Tests
             Assert.Equal(0, lActive.NewIndex);
             PDSTable lTasks = Table(lData, "Tasks");
             Assert.Equal(new[] { "T1", "T3" }, lTasks.GetFilteredDataView(lFilter.ActiveFilterStrings.GetParentFilter(lData.PDSTableList, lTasks)).Cast<DataRowView>().Select(r => (string)r["ID"]).OrderBy(v => v));
+        }
+
+        [Fact]
+        public void ADoubleClickOnAnEmptyAlertListDoesNothing()
+        {
+            AlertControl lAlerts = Own(new AlertControl());
+            lAlerts.LoadData();
+            // No alert row is focused, so there is no filter to raise.
+            bool lRaised = false;
+            lAlerts.FilterEvent += (s, e) => lRaised = true;
+            DevExpress.XtraGrid.GridControl lGrid = lAlerts.Controls.OfType<DevExpress.XtraGrid.GridControl>().Single();
+            Call(lGrid.Controls.OfType<DataGridView>().Single(), "OnDoubleClick", EventArgs.Empty);
+            Assert.False(lRaised);
         }
 
         [Fact]
