@@ -238,6 +238,23 @@ namespace Proteus.Tests
             Assert.True(lT1.Finish < lT4.Start);
         }
 
+        [Fact]
+        public void NetworkAnalysisStartsATaskAfterALaterPredecessorReachedOverMoreLinks()
+        {
+            MainDataSet lData = LoadWorkspace(w => w.CalendarMarginDays = 60);
+            // T1 -> T2 directly, and T1 -> T4 -> T3 (2 days lag) -> T2: the longer chain ends later.
+            Row(lData, "Links", "L1")["Pred"] = "T4";
+            Row(lData, "Links", "L4")["Pred"] = "T1";
+            object lAnalysis = Activator.CreateInstance(typeof(GanttDataTable).Assembly.GetType("Proteus.Network.NetworkAnalysis"), true);
+            List<object> lMoved = new List<object> { "T1" };
+            Assert.True((bool)Call(lAnalysis, "ReBuildNodeAndLinkStructure", Table(lData, "Tasks"), Table(lData, "Links"), lMoved, lData.Calendars));
+            Assert.True((bool)Call(lAnalysis, "AnalyzeNetwork", lMoved, DateTime.MinValue, DateTime.MinValue, false));
+            Assert.True((bool)Call(lAnalysis, "CommittChanges"));
+            // T4 Thu 11; T3 after two lag days (Fri, Mon) Tue 16 - Wed 17; T2 waits for it: Thu 18, not Thu 11.
+            Assert.Equal(D.AddDays(15), Row(lData, "Tasks", "T3").Start);
+            Assert.Equal(D.AddDays(17), Row(lData, "Tasks", "T2").Start);
+        }
+
         OdbcDataConnection AddSqlite()
         {
             OdbcDataConnection lConnection = AddSqlSources(new DataTable[0]);
