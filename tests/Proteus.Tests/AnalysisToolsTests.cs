@@ -229,6 +229,29 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AValueTypedIntoAPivotCellOfZeroGoesToTheRowsBehindIt()
+        {
+            MainDataSet lData = LoadWorkspace();
+            PDSTable lTasks = Table(lData, "Tasks");
+            Row(lData, "Tasks", "T3")["Cost"] = 0.0;
+            PivotChartControl lPivot = Own(new PivotChartControl { Workspace = gWorkspace });
+            lPivot.Init(lData.PDSTableList, lData.ActiveFilterStrings, null);
+            lPivot.PivotGridControl.DataSource = lTasks.DefaultView;
+            lPivot.PivotGridControl.PDSTable = lTasks;
+            lPivot.SetFieldList(false);
+            Field(lPivot, "Pivot_Name").Area = PivotArea.RowArea;
+            Field(lPivot, "Pivot_Name").Visible = true;
+            Field(lPivot, "Pivot_Cost").Area = PivotArea.DataArea;
+            Field(lPivot, "Pivot_Cost").Visible = true;
+
+            // 40 typed into Test's cell, which sums to 0.
+            int lRow = Enumerable.Range(0, lPivot.PivotGridControl.Cells.RowCount).First(r => "Test".Equals(lPivot.PivotGridControl.Cells.GetCellInfo(0, r).GetFieldValue(Field(lPivot, "Pivot_Name"))));
+            var lEditor = new DevExpress.XtraEditors.TextEdit { EditValue = 40.0 };
+            Call(lPivot, "pivotGridControl_EditorValueChanged", lPivot.PivotGridControl, new DevExpress.XtraPivotGrid.EditValueChangedEventArgs(lPivot.PivotGridControl, 0, lRow, lEditor));
+            Assert.Equal(40.0, Row(lData, "Tasks", "T3")["Cost"]);
+        }
+
+        [Fact]
         public void CompletionMatrixBuildsFromItsReportDefinition()
         {
             MainDataSet lData = LoadWorkspace(w => w.DataSets.Find(0).CompletionReports.Add(new CompletionReport
