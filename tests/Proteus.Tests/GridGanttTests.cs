@@ -188,6 +188,7 @@ namespace Proteus.Tests
             Answer<DialogGanttTimeScale>(d =>
             {
                 Field<LookUpEdit>(d, "cTimeUnit_Row1").EditValue = "yyyy";
+                Field<LookUpEdit>(d, "cTimeUnit_Row2").EditValue = "ww";
                 Field<Button>(d, "gOKButton").PerformClick();
                 d.DialogResult = DialogResult.OK;
             });
@@ -195,6 +196,9 @@ namespace Proteus.Tests
 
             Assert.Equal("yyyy", lChart.TimeUnitDefinitions[0].DateFormat);
             Assert.Equal(DateTimeMeasureUnit.Year, lChart.TimeUnitDefinitions[0].MeasurementUnit);
+            // The second row, "Week Number", becomes weeks.
+            Assert.Equal("ww", lChart.TimeUnitDefinitions[1].DateFormat);
+            Assert.Equal(DateTimeMeasureUnit.Week, lChart.TimeUnitDefinitions[1].MeasurementUnit);
         }
 
         [Fact]
