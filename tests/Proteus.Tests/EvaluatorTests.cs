@@ -79,7 +79,7 @@ namespace Proteus.Tests
             Assert.Equal(6, Eval("General.Sum({1,2,3})"));
             Assert.Equal(5, Eval("General.Max({1,5,3})"));
             Assert.Equal(2, Eval("General.Min({4,2,9})"));
-            Assert.Equal(8.0 / 3, Eval("General.Avg({2.0,4,6.0})"));
+            Assert.Equal(4.0, Eval("General.Avg({2.0,4,6.0})"));
             Assert.Equal(new object[] { 2, 4 }, Eval("General.EvaluateForeach({1,2}, \"Value * 2\")"));
             Assert.Equal(new[] { "a", "c" }, Eval("General.FilterArray(\"Value != \\\"b\\\"\", {\"a\",\"b\",\"c\"})"));
             Assert.Equal("IIF([X] = '1', 'A', IIF([X] = '2', 'B', 'C'))", Eval("General.GetDynamicMappingExpression({1,\"A\",2,\"B\",\"C\"}, \"X\", true)"));
