@@ -76,6 +76,11 @@ namespace Proteus.Tests
             Assert.Equal("1=60", vSpread(SpreadType.StartToStart));
             vPeriodizer.MinDateLimit = new DateTime(2024, 1, 1);
             Assert.Equal("", vSpread(SpreadType.StartToFinish));
+            // Time now Friday noon: the rest starts on Saturday at noon and runs to the whole finish day.
+            Periodizer vFriday = NewPeriodizer(new DateTime(2024, 1, 5, 12, 0, 0));
+            Func<DateTime, string> vRest = f => string.Join(" ", vFriday.GetData(vFriday.Periodize(Activities(new DateTime(2024, 1, 1), f, 60, SpreadType.TimeNowToFinish), null), 0).Select(d => d.Date.Day + "=" + d.Value));
+            Assert.Equal("8=60", vRest(new DateTime(2024, 1, 8)));
+            Assert.Equal("6=30 7=30", vRest(new DateTime(2024, 1, 7)));
         }
 
         [Fact]
