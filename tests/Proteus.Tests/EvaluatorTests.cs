@@ -45,6 +45,9 @@ namespace Proteus.Tests
             Assert.Equal(new object[] { false, false, true, false, true, true, false, true },
                 new[] { "true && false", "!true", "1 != 2", "1 <> 1", "2 >= 2", "a = 4", "2 <= 1", "1 < 2" }.Select(Eval));
             Assert.Equal(false, Eval("1 == 1.9"));
+            Assert.Equal(false, Eval("1 == 1.4"));
+            Assert.Equal(false, Eval("a > 9 && !false"));
+            Assert.Equal(-3, Eval("-a + 1"));
             Assert.Equal(5, Eval("n + 5"));
             Assert.Null(Eval("n - 5"));
             Assert.Null(Eval("n * 5"));
