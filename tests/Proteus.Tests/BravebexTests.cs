@@ -86,6 +86,11 @@ namespace Proteus.Tests
             Assert.Equal("x y", vBuilder.Uri.GetQueryParameter("B", true));
             Assert.Null(vBuilder.Uri.GetQueryParameter("B", false));
             Assert.Equal(new[] { "a=2 3", "b=x y", "c=" }, vBuilder.Uri.GetQueryParameterArray(true));
+            // A value holding '=' is kept whole.
+            vBuilder = new UriBuilder("http://host/app?t=ab==&b=1");
+            vBuilder.SetQueryValue("b", "2");
+            Assert.Equal("?t=ab%3D%3D&b=2", vBuilder.Query);
+            Assert.Equal("ab==", new Uri("http://host/app?t=ab==").GetQueryParameter("t", false));
         }
 
         [Fact]
