@@ -172,6 +172,11 @@ namespace Proteus.Tests
             Assert.Equal(5, lTable.Columns.Count);
             CompletionDataColumn lWeek2 = (CompletionDataColumn)lTable.Columns[2];
             Assert.Equal(new[] { D.AddDays(7), D.AddDays(13) }, new[] { lWeek2.MinDateTime, lWeek2.MaxDateTime });
+            // The last column runs to the last day, also when the range lies in one month.
+            Assert.Equal(D.AddDays(27), ((CompletionDataColumn)lTable.Columns[4]).MaxDateTime);
+            CompletionTable lMonths = new CompletionTable("");
+            lMonths.AddColumns(D, D.AddDays(27), "MMM-yy", "en-US", DayOfWeek.Monday);
+            Assert.Equal(new[] { D, D.AddDays(27) }, new[] { ((CompletionDataColumn)lMonths.Columns[1]).MinDateTime, ((CompletionDataColumn)lMonths.Columns[1]).MaxDateTime });
 
             foreach (PDSTableRow lRow in Table(lData, "Tasks").Rows)
                 if (!lRow._IsOrphan)
@@ -324,6 +329,10 @@ namespace Proteus.Tests
             Assert.Equal(new[] { new DateTime(2024, 2, 1), new DateTime(2024, 2, 29) }, new[] { lMonth.GetFirstDayInPeriod(lSun), lMonth.GetLastDayInPeriod(lSun) });
             var lQuarter = Proteus.Data.TimeUnits.CreateTimeUnit(lFrom, lTo, "Quarter", DateTimeMeasureUnit.Quarter, "[Quarter]", false, "", "en-US", DayOfWeek.Monday, false);
             Assert.Equal(new[] { new DateTime(2024, 1, 1), new DateTime(2024, 3, 31) }, new[] { lQuarter.GetFirstDayInPeriod(lSun), lQuarter.GetLastDayInPeriod(lSun) });
+            // Each quarter touched by the range is a period, the last one ending at the range's end.
+            Func<BaseTimeUnit, string> lPeriods = u => string.Join(" ", u.GetChanged().Select(t => t.StartDate.ToString("MM-dd") + ".." + t.Date.ToString("MM-dd")));
+            Assert.Equal("02-15..03-31 04-01..06-30 07-01..08-10", lPeriods(Proteus.Data.TimeUnits.CreateTimeUnit(new DateTime(2024, 2, 15), new DateTime(2024, 8, 10), "Quarter", DateTimeMeasureUnit.Quarter, "[Quarter]", false, "", "en-US", DayOfWeek.Monday, false)));
+            Assert.Equal("02-15..03-31 04-01..04-01", lPeriods(Proteus.Data.TimeUnits.CreateTimeUnit(new DateTime(2024, 2, 15), new DateTime(2024, 4, 1), "Quarter", DateTimeMeasureUnit.Quarter, "[Quarter]", false, "", "en-US", DayOfWeek.Monday, false)));
             var lYear = Proteus.Data.TimeUnits.CreateTimeUnit(lFrom, lTo, "Year", DateTimeMeasureUnit.Year, "yyyy", false, "", "en-US", DayOfWeek.Monday, false);
             Assert.Equal(new[] { new DateTime(2024, 1, 1), new DateTime(2024, 12, 31) }, new[] { lYear.GetFirstDayInPeriod(lSun), lYear.GetLastDayInPeriod(lSun) });
 
@@ -332,6 +341,10 @@ namespace Proteus.Tests
             Assert.Equal(3, lUnits.AddTimeUnits("dd.MM.yy;[Week];MMM-yy", "en-US", DayOfWeek.Monday, ""));
             Assert.Equal(new[] { DateTimeMeasureUnit.Day, DateTimeMeasureUnit.Week, DateTimeMeasureUnit.Month }, lUnits.Data.Select(u => u.DateTimeMeasureUnit).ToArray());
             Assert.Same(lUnits[2], lUnits.Find(DateTimeMeasureUnit.Month, "mmm-YY", false));
+            // A range within one period of a format is that one period.
+            var lOneMonth = new Proteus.Data.TimeUnits(new DateTime(2024, 1, 2), new DateTime(2024, 1, 20));
+            lOneMonth.AddTimeUnits("MMM-yy", "en-US", DayOfWeek.Monday, "");
+            Assert.Equal("01-02..01-20", lPeriods(lOneMonth[0]));
         }
 
         [Fact]
@@ -354,6 +367,12 @@ namespace Proteus.Tests
             DateTime lDay = new DateTime(2024, 2, 10);
             Assert.Equal(new[] { new DateTime(2024, 1, 29), new DateTime(2024, 2, 25) }, new[] { lCutOff.GetFirstDayInPeriod(lDay), lCutOff.GetLastDayInPeriod(lDay) });
             Assert.Equal("Feb-24", lCutOff.GetUnitStr(new DateTime(2024, 1, 30)));
+
+            // Day rules cut every month, February included, and the period holding the range's end is the last.
+            Func<string, DateTime, string> lCuts = (r, m) => string.Join(" ", Proteus.Data.TimeUnits.CreateTimeUnit(D, m, "Month", DateTimeMeasureUnit.Month, "MMM-yy", true, r, "en-US", DayOfWeek.Monday, false).GetChanged().Select(t => t.StartDate.ToString("MM-dd") + ".." + t.Date.ToString("MM-dd")));
+            Assert.Equal("12-31..01-30 01-31..02-28 02-29..03-30 03-31..04-15", lCuts("monthe1na", new DateTime(2024, 4, 15)));
+            Assert.Equal("12-31..01-30 01-31..03-01 03-02..03-30 03-31..04-15", lCuts("months30na", new DateTime(2024, 4, 15)));
+            Assert.Equal("01-01..01-28 01-29..02-05", lCuts("monthe1su", new DateTime(2024, 2, 5)));
         }
         [Fact]
         public void SplitHistogramTableHasOneRowPerSplitValue()
