@@ -229,6 +229,29 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void AValueTypedIntoAPivotCellOfZeroGoesToTheRowsBehindIt()
+        {
+            MainDataSet lData = LoadWorkspace();
+            PDSTable lTasks = Table(lData, "Tasks");
+            Row(lData, "Tasks", "T3")["Cost"] = 0.0;
+            PivotChartControl lPivot = Own(new PivotChartControl { Workspace = gWorkspace });
+            lPivot.Init(lData.PDSTableList, lData.ActiveFilterStrings, null);
+            lPivot.PivotGridControl.DataSource = lTasks.DefaultView;
+            lPivot.PivotGridControl.PDSTable = lTasks;
+            lPivot.SetFieldList(false);
+            Field(lPivot, "Pivot_Name").Area = PivotArea.RowArea;
+            Field(lPivot, "Pivot_Name").Visible = true;
+            Field(lPivot, "Pivot_Cost").Area = PivotArea.DataArea;
+            Field(lPivot, "Pivot_Cost").Visible = true;
+
+            // 40 typed into Test's cell, which sums to 0.
+            int lRow = Enumerable.Range(0, lPivot.PivotGridControl.Cells.RowCount).First(r => "Test".Equals(lPivot.PivotGridControl.Cells.GetCellInfo(0, r).GetFieldValue(Field(lPivot, "Pivot_Name"))));
+            var lEditor = new DevExpress.XtraEditors.TextEdit { EditValue = 40.0 };
+            Call(lPivot, "pivotGridControl_EditorValueChanged", lPivot.PivotGridControl, new DevExpress.XtraPivotGrid.EditValueChangedEventArgs(lPivot.PivotGridControl, 0, lRow, lEditor));
+            Assert.Equal(40.0, Row(lData, "Tasks", "T3")["Cost"]);
+        }
+
+        [Fact]
         public void CompletionMatrixBuildsFromItsReportDefinition()
         {
             MainDataSet lData = LoadWorkspace(w => w.DataSets.Find(0).CompletionReports.Add(new CompletionReport
@@ -305,6 +328,24 @@ namespace Proteus.Tests
             Assert.Equal(2, lSql.Count);
             DataTable lStored = lConnection.GetDataTable("SELECT ID, Cost FROM Budget ORDER BY ID");
             Assert.Equal(new[] { 100.0, 250.0 }, lStored.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["Cost"])));
+        }
+
+        [Fact]
+        public void ATableWrittenBelowAdjacentMergedHeaderCellsPutsEachColumnBelowItsOwnHeader()
+        {
+            MainDataSet lData = LoadWorkspace();
+            QSSpreadsheetControl lSheet = Own(new QSSpreadsheetControl());
+            lSheet.Init("Budget", ControlAttributes(), lData.PDSTableList);
+            lSheet.Worksheet.Range["A1:B1"].Merge();
+            lSheet.Worksheet.Range["C1:D1"].Merge();
+            // Name goes below the caption merged over A1:B1, Cost below the one merged over C1:D1.
+            DataTable lTable = new DataTable();
+            lTable.Columns.Add("Name", typeof(string));
+            lTable.Columns.Add("Cost", typeof(double));
+            lTable.Rows.Add("Design", 100.0);
+            lSheet.SetCellValuesFromDataTable(lTable, "A1", true, "", "", "", false);
+            Assert.Equal("Cost", lSheet.Worksheet["C1"].Value.TextValue);
+            Assert.Equal(100, lSheet.Worksheet["C2"].Value.NumericValue);
         }
 
         [Fact]
@@ -385,6 +426,19 @@ namespace Proteus.Tests
             Assert.Equal(0, lActive.NewIndex);
             PDSTable lTasks = Table(lData, "Tasks");
             Assert.Equal(new[] { "T1", "T3" }, lTasks.GetFilteredDataView(lFilter.ActiveFilterStrings.GetParentFilter(lData.PDSTableList, lTasks)).Cast<DataRowView>().Select(r => (string)r["ID"]).OrderBy(v => v));
+        }
+
+        [Fact]
+        public void ADoubleClickOnAnEmptyAlertListDoesNothing()
+        {
+            AlertControl lAlerts = Own(new AlertControl());
+            lAlerts.LoadData();
+            // No alert row is focused, so there is no filter to raise.
+            bool lRaised = false;
+            lAlerts.FilterEvent += (s, e) => lRaised = true;
+            DevExpress.XtraGrid.GridControl lGrid = lAlerts.Controls.OfType<DevExpress.XtraGrid.GridControl>().Single();
+            Call(lGrid.Controls.OfType<DataGridView>().Single(), "OnDoubleClick", EventArgs.Empty);
+            Assert.False(lRaised);
         }
 
         [Fact]

@@ -45,6 +45,9 @@ namespace Proteus.Tests
             Assert.Equal(new object[] { false, false, true, false, true, true, false, true },
                 new[] { "true && false", "!true", "1 != 2", "1 <> 1", "2 >= 2", "a = 4", "2 <= 1", "1 < 2" }.Select(Eval));
             Assert.Equal(false, Eval("1 == 1.9"));
+            Assert.Equal(false, Eval("1 == 1.4"));
+            Assert.Equal(false, Eval("a > 9 && !false"));
+            Assert.Equal(-3, Eval("-a + 1"));
             Assert.Equal(5, Eval("n + 5"));
             Assert.Null(Eval("n - 5"));
             Assert.Null(Eval("n * 5"));
@@ -79,7 +82,7 @@ namespace Proteus.Tests
             Assert.Equal(6, Eval("General.Sum({1,2,3})"));
             Assert.Equal(5, Eval("General.Max({1,5,3})"));
             Assert.Equal(2, Eval("General.Min({4,2,9})"));
-            Assert.Equal(8.0 / 3, Eval("General.Avg({2.0,4,6.0})"));
+            Assert.Equal(4.0, Eval("General.Avg({2.0,4,6.0})"));
             Assert.Equal(new object[] { 2, 4 }, Eval("General.EvaluateForeach({1,2}, \"Value * 2\")"));
             Assert.Equal(new[] { "a", "c" }, Eval("General.FilterArray(\"Value != \\\"b\\\"\", {\"a\",\"b\",\"c\"})"));
             Assert.Equal("IIF([X] = '1', 'A', IIF([X] = '2', 'B', 'C'))", Eval("General.GetDynamicMappingExpression({1,\"A\",2,\"B\",\"C\"}, \"X\", true)"));

@@ -188,6 +188,7 @@ namespace Proteus.Tests
             Answer<DialogGanttTimeScale>(d =>
             {
                 Field<LookUpEdit>(d, "cTimeUnit_Row1").EditValue = "yyyy";
+                Field<LookUpEdit>(d, "cTimeUnit_Row2").EditValue = "ww";
                 Field<Button>(d, "gOKButton").PerformClick();
                 d.DialogResult = DialogResult.OK;
             });
@@ -195,6 +196,9 @@ namespace Proteus.Tests
 
             Assert.Equal("yyyy", lChart.TimeUnitDefinitions[0].DateFormat);
             Assert.Equal(DateTimeMeasureUnit.Year, lChart.TimeUnitDefinitions[0].MeasurementUnit);
+            // The second row, "Week Number", becomes weeks.
+            Assert.Equal("ww", lChart.TimeUnitDefinitions[1].DateFormat);
+            Assert.Equal(DateTimeMeasureUnit.Week, lChart.TimeUnitDefinitions[1].MeasurementUnit);
         }
 
         [Fact]
@@ -422,6 +426,20 @@ namespace Proteus.Tests
             Assert.Equal(D.AddDays(3), lI2.Start);
             Assert.Equal(D.AddDays(4), lI2.Finish);
             Assert.Equal(DataRowState.Unchanged, lI2.RowState);
+        }
+
+        [Fact]
+        public void SetToParentsRangeByCtrlUpLeavesATaskWithoutAParentAtItsDates()
+        {
+            MainDataSet lData = LoadWorkspace();
+            GridGanttControl lControl = Open(lData);
+            PDSGridControl lTasks = lControl.GetPDSGridControl(0);
+            // Tasks have no parent table: Ctrl+Up (Set to Parent's Range) on T2 (15 - 26 Jan) keeps its dates.
+            lTasks.GridView.SelectRow(Handle(lTasks.GridView, "T2"));
+            Call(Descendants(lTasks.GridControl).OfType<DataGridView>().Single(), "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Up));
+            PDSTableRow lT2 = Row(lData, "Tasks", "T2");
+            Assert.Equal(D.AddDays(14), lT2.Start);
+            Assert.Equal(D.AddDays(25), lT2.Finish);
         }
 
         [Fact]

@@ -260,6 +260,7 @@ namespace Proteus.Tests
             DataView vGroups = vAccess.GetGroupsAsDataView("Name,Access,Upper", "Upper|Name + '!'", "Name = 'Data'", "");
             Assert.Equal("Data!", vGroups[0]["Upper"]);
             Assert.Equal("DataAdmin", vGroups[0]["Access"]);
+            Assert.Equal("d", vAccess.GetGroupsAsDataView("Name, Description", "", "Name = 'Data'", "")[0]["Description"]);
             Assert.Equal(new[] { "anna", "bob" }, vAccess.GetLoginList());
         }
 
@@ -295,6 +296,10 @@ namespace Proteus.Tests
 
             DataTable vList = TextConverterHelper.GetCSVListForGroupField(new DataView(vTable), "Group", "Item", "N", ";", "", "", "", false);
             Assert.Equal(new[] { "A:x;y<:2", "B:z;w:2" }, vList.Rows.Cast<DataRow>().Select(r => r["GroupItem"] + ":" + r["CSVList"] + ":" + r["ItemCount"]));
+            // A last row in a group of its own gets its own group row.
+            vTable.Rows.Add("C", "v", 5);
+            vList = TextConverterHelper.GetCSVListForGroupField(new DataView(vTable), "Group", "Item", "N", ";", "", "", "", false);
+            Assert.Equal(new[] { "A:x;y<:2", "B:z;w:2", "C:v:1" }, vList.Rows.Cast<DataRow>().Select(r => r["GroupItem"] + ":" + r["CSVList"] + ":" + r["ItemCount"]));
         }
 
         [Fact]
@@ -308,6 +313,9 @@ namespace Proteus.Tests
             Assert.Equal(5, vMid.X, 4);
             Assert.Equal(2, vMid.Y, 4);
             Assert.Equal("Polygon: {[1,-1], [9,-1], [9,1], [1,1]}", GISHelper.GetRectangleBetweenTwoPoints_Pixels(0, 0, 10, 0, 0, 2, 10, 1, -1, "", 3));
+            // Leftwards and downwards lines build the shape from point one towards point two as well.
+            Assert.Equal("Polygon: {[9,1], [1,1], [1,-1], [9,-1]}", GISHelper.GetRectangleBetweenTwoPoints_Pixels(10, 0, 0, 0, 0, 2, 10, 1, -1, "", 3));
+            Assert.Equal("Polygon: {[-1,9], [-1,1], [1,1], [1,9]}", GISHelper.GetRectangleBetweenTwoPoints_Pixels(0, 10, 0, 0, 0, 2, 10, 1, -1, "", 3));
             // A world length of 5 over 10 pixels scales the world moves by 2.
             Assert.Equal("Polygon: {[2,-2], [10,-2], [10,2], [2,2]}", GISHelper.GetRectangleBetweenTwoPoints(0, 0, 10, 0, 0, 4, 5, 1, 0, "Pixels", 3));
             Assert.Equal("LINESTRING (0 0, 1 0)", GISHelper.GetShapeBetweenTwoGISPoints(0, 0, 0, 1, 0, 1, 0, 0, 4, "Polyline"));
@@ -328,6 +336,8 @@ namespace Proteus.Tests
             Assert.Equal("[When], [N]", DatabaseHelper.GetSQLInsertFieldList(vTable, "[", "]", "Name"));
             Assert.Equal("[a]", DatabaseHelper.GetWrappedFieldName("[a", "[", "]"));
             Assert.Equal("'abcdefg...'", DatabaseHelper.GetFormattedValue("abcdefghijk", "MSSQL", 10));
+            // Int64 values, as in tables read from JSON, are written as numbers.
+            Assert.Equal("7", DatabaseHelper.GetFormattedValue(7L, "SQL"));
             string vScript = DatabaseHelper.ScriptTableContents(vTable, "X", "MSAccess", false, false);
             Assert.Contains("INSERT INTO X VALUES ('O''Neil','2024-01-10',3)", vScript);
             Assert.DoesNotContain("CREATE TABLE", vScript);
@@ -359,9 +369,10 @@ namespace Proteus.Tests
             vTable.Columns.Add("Name");
             vTable.Columns.Add("Code");
             vTable.Columns.Add("Area");
-            vTable.Rows.Add("One", "1", "N");
-            vTable.Rows.Add("Two", "2", "S");
-            vTable.Rows.Add("Other'Two", "2", "N");
+            vTable.Columns.Add("Due", typeof(DateTime));
+            vTable.Rows.Add("One", "1", "N", new DateTime(2024, 1, 31));
+            vTable.Rows.Add("Two", "2", "S", new DateTime(2024, 2, 29));
+            vTable.Rows.Add("Other'Two", "2", "N", new DateTime(2024, 3, 31));
             string vFile = Path.Combine(vRepository.RepositoryPath, "codes.xml");
             vTable.WriteXml(vFile, XmlWriteMode.WriteSchema);
             vRepository.Connections.Add(new XmlDataConnection { EntityID = "c", ConnectionString = new Uri(vFile).AbsoluteUri });
@@ -370,7 +381,9 @@ namespace Proteus.Tests
             Assert.Equal("2", vSource.LookupValue("Two"));
             Assert.Equal("N", vSource.LookupValue("One", null, "Name", "Area"));
             Assert.Equal("?", vSource.LookupValue("x", "?", "Name", "Area"));
+            Assert.Equal("S", vSource.LookupValue(new DateTime(2024, 2, 29), "?", "Due", "Area")); // same value field, another key field
             Assert.Equal("Other'Two", vSource.LookupValue("2|N", "?", "Code|Area", "Name", "|"));
+            Assert.Equal("Two", vSource.LookupValue(new DateTime(2024, 2, 29), "?", "Due", "Name", "|"));
             Assert.Equal("One", vSource.LookupValue("1", "?", "Code", "Name", true));
             Assert.Equal("?", vSource.LookupValue("2'", "?", "Code", "Name", true));
             Assert.Equal(new object[] { "One", "Two", "Other'Two" }, vSource.GetColumnValues(true, "Name"));
