@@ -17,7 +17,7 @@ using static Proteus.Tests.TestSupport;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 001 analysis tools (histogram, split-bar histogram, pivot, completion matrix, spreadsheet, data layout,
+    /// The analysis tools (histogram, split-bar histogram, pivot, completion matrix, spreadsheet, data layout,
     /// alerts), each created directly and started through its own Init on a MainDataSet loaded from a test
     /// workspace: Tasks (Cost spread from start to finish) and their Items, from XML files.
     /// </summary>

@@ -16,7 +16,7 @@ using DataGeneralUtil = BRAVEBEX.Proteus.Data.Util.GeneralUtil;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 009: the rules under the data jobs, on a workspace of four nested data sets
+    /// The rules under the data jobs, on a workspace of four nested data sets
     /// (Tasks, Items, Parts, Bits) read from XML files.
     /// </summary>
     public class Data009RulesTests : RepositoryTests

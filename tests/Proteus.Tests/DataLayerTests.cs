@@ -15,7 +15,7 @@ using static Proteus.Tests.TestSupport;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 001 data layer: periodization into histogram tables, Gantt rows, the completion table, PDS values,
+    /// The data layer: periodization into histogram tables, Gantt rows, the completion table, PDS values,
     /// network analysis and action buttons, on a workspace of Tasks (with Cost spread from start to
     /// finish) and their Items, loaded from XML files; SQL goes to an SQLite file through ODBC.
     /// </summary>

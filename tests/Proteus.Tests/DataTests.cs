@@ -11,7 +11,7 @@ using Xunit;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 009: a workspace of two data sets, Tasks and their Items, loaded into a MainDataSet from XML
+    /// A workspace of two data sets, Tasks and their Items, loaded into a MainDataSet from XML
     /// files (XML data sources) or from an SQLite file through ODBC (SQL data sources).
     /// </summary>
     public class DataTests : RepositoryTests

@@ -25,7 +25,7 @@ using static Proteus.Tests.TestSupport;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 001 grid and Gantt tools: the grid + Gantt view of a workspace of Tasks (with their Items and
+    /// The grid and Gantt tools: the grid + Gantt view of a workspace of Tasks (with their Items and
     /// the task Links) loaded from XML files, its time scale, bar drags, Move X Days, the grid's
     /// context menu, parent filters, network analysis of linked tasks, and the layouts' object tree.
     /// Modal dialogs are answered by a timer (see Answer).

@@ -25,7 +25,7 @@ using License = BRAVEBEX.Licensing.License;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 001 start: the licence check, frmMain opening a workspace of a repository (made here, with an
+    /// The program's start: the licence check, frmMain opening a workspace of a repository (made here, with an
     /// XML data source) into a MainForm whose tools hold the workspace's rows, and data containers.
     /// </summary>
     public class MainFormTests : RepositoryTests

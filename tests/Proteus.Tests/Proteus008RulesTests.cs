@@ -16,7 +16,7 @@ using AccessFlags = BRAVEBEX.Proteus.Configuration.Security.AccessFlags;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 008: the rules under the jobs (SQL text per dialect, operators, dates and time units,
+    /// The rules under the jobs (SQL text per dialect, operators, dates and time units,
     /// evaluator helpers, access control, serialization of form values).
     /// </summary>
     public class Proteus008RulesTests : RepositoryTests

@@ -25,7 +25,7 @@ using static Proteus.Tests.TestSupport;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 008 part 2: dialogs, editor controls, grid utilities, exports and the configuration editors.
+    /// Dialogs, editor controls, grid utilities, exports and the configuration editors.
     /// </summary>
     public class ProteusEditorsTests : RepositoryTests
     {

@@ -26,7 +26,7 @@ using static Proteus.Tests.TestSupport;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 001 issue 12: reports (wizard, report list, file/mail/PowerPoint output), the save dialog, the
+    /// Reports (wizard, report list, file/mail/PowerPoint output), the save dialog, the
     /// expression tester, the log window and the about box, on a workspace of Tasks and their Items.
     /// </summary>
     public class ReportsTests : RepositoryTests
