@@ -19,7 +19,7 @@ namespace Proteus.Tests
     /// The rules under the jobs (SQL text per dialect, operators, dates and time units,
     /// evaluator helpers, access control, serialization of form values).
     /// </summary>
-    public class Proteus008RulesTests : RepositoryTests
+    public class ProteusRulesTests : RepositoryTests
     {
         static readonly DateTime Wed = new DateTime(2024, 1, 10); // a Wednesday, far from any today
 

@@ -19,7 +19,7 @@ namespace Proteus.Tests
     /// The rules under the data jobs, on a workspace of four nested data sets
     /// (Tasks, Items, Parts, Bits) read from XML files.
     /// </summary>
-    public class Data009RulesTests : RepositoryTests
+    public class DataRulesTests : RepositoryTests
     {
         /// <summary>One level: rows of (id, parent id, start day) as an XML file behind an XML source.</summary>
         void AddLevel(string pName, string pKey, string pParentKey, params object[] pRows)
