@@ -38,10 +38,10 @@ namespace BRAVEBEX.Windows.Utilities
 		public static Color ComplementaryColor(Color pColor)
 		{
 			int vR = 255 - pColor.R;
-			int vB = 255 - pColor.G;
-			int vV = 255 - pColor.B;
+			int vV = 255 - pColor.G;
+			int vB = 255 - pColor.B;
 
-			return Color.FromArgb(pColor.A, vR, vB, vV);
+			return Color.FromArgb(pColor.A, vR, vV, vB);
 		}
 
 		/// <summary>
