@@ -320,18 +320,18 @@ namespace BRAVEBEX.Diagrams
 			}
 		}
 
-		private void InitSelected(DiagramObject gDataSource)
+		private void InitSelected(DiagramObject pObject)
 		{
-			if (gDataSource != null)
+			if (pObject != null)
 			{
-				if (gDataSource.IsSelected)
-					gSelectedItems.Add(gDataSource);
-				foreach (DiagramObject o in gDataSource.Children)
+				if (pObject.IsSelected)
+					gSelectedItems.Add(pObject);
+				foreach (DiagramObject o in pObject.Children)
 					InitSelected(o);
 			}
 		}
 
-		private void BindEvents(DiagramObject gDataSource)
+		private void BindEvents(DiagramObject pObject)
 		{
 
 		}
