@@ -123,7 +123,7 @@ namespace Garlevan.Project.Timephasing2
 
                     // Period length in minutes, floored at 1 so a zero-length period cannot divide
                     // by zero; the float cast drops precision.
-                    float sec = (float)Math.Max((periodEnd - periodStart).TotalMinutes,1d);
+                    float periodMinutes = (float)Math.Max((periodEnd - periodStart).TotalMinutes,1d);
                     var point = array[pointIndex];
                     double value = 0;
 
@@ -135,7 +135,7 @@ namespace Garlevan.Project.Timephasing2
                         if (!accumulate)
                         {
                             if (pCalendar == null)
-                                value = (float)(point.From - periodStart).TotalMinutes / sec * lastValue;
+                                value = (float)(point.From - periodStart).TotalMinutes / periodMinutes * lastValue;
                             else
                                 value = lastValue * pCalendar.GetHoursInPeriod(periodStart, point.From);
                         }
@@ -148,7 +148,7 @@ namespace Garlevan.Project.Timephasing2
                         if (!accumulate)
                         {
                             if (pCalendar == null)
-                                value += (float)(periodEnd - periodStart).TotalMinutes / sec * lastValue;
+                                value += (float)(periodEnd - periodStart).TotalMinutes / periodMinutes * lastValue;
                             else
                                 value += lastValue * pCalendar.GetHoursInPeriod(periodStart, periodEnd);
                         }
@@ -158,7 +158,7 @@ namespace Garlevan.Project.Timephasing2
                     else
                     {
                         if (!accumulate)
-                            value += (float)(point.From - periodStart).TotalMinutes / sec * lastValue * (pCalendar == null ? 1f : pCalendar.GetHoursInPeriod(periodStart, point.From));
+                            value += (float)(point.From - periodStart).TotalMinutes / periodMinutes * lastValue * (pCalendar == null ? 1f : pCalendar.GetHoursInPeriod(periodStart, point.From));
                         else
                             value += point.Data.Values[pIndex];
 
@@ -177,7 +177,7 @@ namespace Garlevan.Project.Timephasing2
                                 if (!accumulate)
                                 {
                                     if (pCalendar == null)
-                                        value += (float)(point.From - lastPointDate).TotalMinutes / sec * lastValue;
+                                        value += (float)(point.From - lastPointDate).TotalMinutes / periodMinutes * lastValue;
                                     else
                                         value += lastValue * pCalendar.GetHoursInPeriod(lastPointDate, point.From);
                                 }
@@ -192,7 +192,7 @@ namespace Garlevan.Project.Timephasing2
                                 if (!accumulate)
                                 {
                                     if (pCalendar == null)
-                                        value += (float)(periodEnd - lastPointDate).TotalMinutes / sec * lastValue;
+                                        value += (float)(periodEnd - lastPointDate).TotalMinutes / periodMinutes * lastValue;
                                     else
                                         value += lastValue * pCalendar.GetHoursInPeriod(lastPointDate, periodEnd);
                                 }
