@@ -353,11 +353,11 @@ namespace Garlevan.Reporting.Designer
 			if (pXtraReport is PSXtraReport) vPSXtraReport = (PSXtraReport)pXtraReport;
 			if (vPSXtraReport != null)
 			{
-				if (ReportHeaderFooter != null && ((PSXtraReport)pXtraReport).ReportHeaderFooter == null)
+				if (ReportHeaderFooter != null && vPSXtraReport.ReportHeaderFooter == null)
 				{
 					vPSXtraReport.ReportHeaderFooter = ReportHeaderFooter;
 				}
-				if (Images != null && ((PSXtraReport)pXtraReport).Images == null)
+				if (Images != null && vPSXtraReport.Images == null)
 				{
 					vPSXtraReport.Images = Images;
 				}
