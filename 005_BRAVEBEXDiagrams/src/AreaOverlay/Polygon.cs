@@ -106,8 +106,7 @@ namespace BRAVEBEX.Diagrams.AreaOverlay {
         /// Only the points are taken from the data. The other properties keep their current values.
         /// </summary>
         public override void ReadFromString(string pData) {
-            var x = Polygon.FromString(pData);
-            this.Points = x.Points;
+            this.Points = Polygon.FromString(pData).Points;
         }
 
         public override string ToString() {
@@ -233,7 +232,6 @@ namespace BRAVEBEX.Diagrams.AreaOverlay {
             if (e.Button == MouseButtons.Left) {
                 if (this.IsEditing) {
                     if (this.gCurrentEditor >= 0) {
-                        var transformedPoints = this.GetEditorHandles(pPadding);
                         if (this.gCurrentEditor >= 0) {
                             // The dragged corner follows the mouse and is snapped when SnapToGrid
                             // is on.
@@ -351,12 +349,9 @@ namespace BRAVEBEX.Diagrams.AreaOverlay {
                     RectangleF totalArea = this.GetSurroundingRectangle(pPadding);
                     // The gradient covers the picture-space bounding box, so it goes from
                     // SecondFillColor to FillColor across the visible shape.
-                    LinearGradientBrush brush = new LinearGradientBrush(totalArea, this.SecondFillColor, this.FillColor, angle);
-                    return brush;
+                    return new LinearGradientBrush(totalArea, this.SecondFillColor, this.FillColor, angle);
                 case BRAVEBEX.Windows.Utilities.ShapeFillMode.Hatch:
-                    System.Drawing.Color color = Color.Black;
-                    HatchBrush hatchBrush = new HatchBrush(this.HatchStyle, this.SecondFillColor, this.FillColor);
-                    return hatchBrush;
+                    return new HatchBrush(this.HatchStyle, this.SecondFillColor, this.FillColor);
             }
             return base.GetFillBrush(pPadding);
         }

@@ -281,8 +281,7 @@ namespace BRAVEBEX.Diagrams.AreaOverlay
                 switch (lShapeType)
                 {
                     case "Polygon":
-                        Polygon lReturn = Polygon.FromString(lShapeData);
-                        return lReturn;
+                        return Polygon.FromString(lShapeData);
                     default:
                         throw new Exception("Shape type " + lShapeType + " is not supported");
                 }
