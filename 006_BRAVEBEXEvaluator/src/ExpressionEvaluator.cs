@@ -102,8 +102,7 @@ namespace BRAVEBEX.Evaluator
 			{
 				// Overwrites any caller variable named "General" on every evaluation.
 				gVariables["General"] = new BRAVEBEX.Evaluator.Helpers.GeneralHelper(this);
-				object loc_obj = gRootNode.Evaluate(gVariables);
-				return loc_obj;
+				return gRootNode.Evaluate(gVariables);
 			}
 			catch (Exception x)
 			{
@@ -137,8 +136,7 @@ namespace BRAVEBEX.Evaluator
 		/// <param name="pVariables">a collection of variables that the expression may refer to.</param>
 		public static object Evaluate(string pExpression, SortedDictionary<string, object> pVariables)
 		{
-			ExpressionEvaluator loc_eval = new ExpressionEvaluator(pExpression, pVariables);
-			return loc_eval.Evaluate();
+			return new ExpressionEvaluator(pExpression, pVariables).Evaluate();
 		}
 	}
 }
