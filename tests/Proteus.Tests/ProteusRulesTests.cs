@@ -16,10 +16,10 @@ using AccessFlags = BRAVEBEX.Proteus.Configuration.Security.AccessFlags;
 namespace Proteus.Tests
 {
     /// <summary>
-    /// 008: the rules under the jobs (SQL text per dialect, operators, dates and time units,
+    /// The rules under the jobs (SQL text per dialect, operators, dates and time units,
     /// evaluator helpers, access control, serialization of form values).
     /// </summary>
-    public class Proteus008RulesTests : RepositoryTests
+    public class ProteusRulesTests : RepositoryTests
     {
         static readonly DateTime Wed = new DateTime(2024, 1, 10); // a Wednesday, far from any today
 
