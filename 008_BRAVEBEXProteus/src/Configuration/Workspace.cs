@@ -36,8 +36,8 @@ namespace BRAVEBEX.Proteus.Configuration
         /// </summary>
         private const int DEFAULT_CALENDARMARGINDAYS = 30;
         /// <summary>
-        /// Used only when no calendar is defined. It must match the DefaultValue attribute on
-        /// WorkHrsPerDay, or the serializer will omit the wrong value.
+        /// Used only when no calendar is defined. The DefaultValue attribute on WorkHrsPerDay
+        /// names it, so the serializer omits just this value.
         /// </summary>
         private const double DEFAULT_WORKHRSPERDAY = 7.5;
 
@@ -299,14 +299,14 @@ namespace BRAVEBEX.Proteus.Configuration
         public string SortOrder { get; set; }
         
         /// <summary>
-        /// DefaultValue(7.5) tells XmlSerializer to omit the attribute when it equals 7.5; on load
-        /// the field initializer restores it.
+        /// DefaultValue(DEFAULT_WORKHRSPERDAY) tells XmlSerializer to omit the attribute when it
+        /// equals 7.5; on load the field initializer restores it.
         /// </summary>
         [Description("The number of hours per day (used if no calendar is defined).  (Default if omitted: 7.5)")]
         [XmlAttribute]
         [Category("General")]
         [PropertyOrder(7)]
-        [DefaultValue(7.5)]
+        [DefaultValue(DEFAULT_WORKHRSPERDAY)]
         public double WorkHrsPerDay
         {
             get { return gWorkHrsPerDay;  }
