@@ -1309,9 +1309,9 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
             // part becomes its own map item bound to the same row.
             if (vShape.StartsWith("GEOMETRYCOLLECTION("))
             {
-                string yc = vShape.Replace("GEOMETRYCOLLECTION(", "");
-                yc = yc.Substring(0, yc.Length - 1);
-                foreach (string s in yc.Split(";".ToCharArray()))
+                string vCollectionShapes = vShape.Replace("GEOMETRYCOLLECTION(", "");
+                vCollectionShapes = vCollectionShapes.Substring(0, vCollectionShapes.Length - 1);
+                foreach (string s in vCollectionShapes.Split(";".ToCharArray()))
                     vMap = CreateMapItem(s, pBoundRow, vTitleText, vDescription, vDotSettings, vValue, MapItemStorage);
             }
             else
@@ -2248,18 +2248,18 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
             this.cBarItemShowShapes.Checked = this.ShowShapes;
             this.cBarItemShowMap.Checked = this.gShowMap;
 
-            bool v1a = false;
+            bool vShapeColorEditable = false;
             if (gDataRowView != null)
-                v1a = (gDataRowView.Row.Table.Columns.Contains(this.FieldName_ShapeColor) && !(gDataRowView.Row.Table.Columns[this.FieldName_ShapeColor].ReadOnly));
-            this.cBarItemColorEdit.Enabled = v1a;
+                vShapeColorEditable = (gDataRowView.Row.Table.Columns.Contains(this.FieldName_ShapeColor) && !(gDataRowView.Row.Table.Columns[this.FieldName_ShapeColor].ReadOnly));
+            this.cBarItemColorEdit.Enabled = vShapeColorEditable;
             // The colour column's string is parsed into a Color for the editor. The editor stores
             // colours as integers, so the value written back is an integer.
-            if (v1a) this.cBarItemColorEdit.EditValue = BRAVEBEX.Proteus.Util.ColorHelper.ColorFromString(gDataRowView[FieldName_ShapeColor].ToString());
-            bool v1b = false;
+            if (vShapeColorEditable) this.cBarItemColorEdit.EditValue = BRAVEBEX.Proteus.Util.ColorHelper.ColorFromString(gDataRowView[FieldName_ShapeColor].ToString());
+            bool vShapeBorderWidthEditable = false;
             if (gDataRowView != null)
-                v1b = (gDataRowView.Row.Table.Columns.Contains(this.FieldName_ShapeBorderWidth) && !(gDataRowView.Row.Table.Columns[this.FieldName_ShapeBorderWidth].ReadOnly));
-            this.cBarItemBorderWidth.Enabled = v1b;
-            if (v1b) this.cBarItemBorderWidth.EditValue = BRAVEBEX.Proteus.Util.GeneralUtil.SafeConvertToInt(gDataRowView[FieldName_ShapeBorderWidth].ToString(), 5);
+                vShapeBorderWidthEditable = (gDataRowView.Row.Table.Columns.Contains(this.FieldName_ShapeBorderWidth) && !(gDataRowView.Row.Table.Columns[this.FieldName_ShapeBorderWidth].ReadOnly));
+            this.cBarItemBorderWidth.Enabled = vShapeBorderWidthEditable;
+            if (vShapeBorderWidthEditable) this.cBarItemBorderWidth.EditValue = BRAVEBEX.Proteus.Util.GeneralUtil.SafeConvertToInt(gDataRowView[FieldName_ShapeBorderWidth].ToString(), 5);
 
 
         }
