@@ -34,11 +34,11 @@ namespace BRAVEBEX.Proteus.Data.Data
             string lSQL = "";
             bool lIsOracle = pDataSource.DataConnection is OleDbDataConnection && ((SqlDataConnectionBase)(OleDbDataConnection)pDataSource.DataConnection).DatabaseType == DatabaseType.Oracle;
             string lFieldNamePrefix = pFieldNamePrefix;
-            // SQL Server wraps identifiers as [name] and Oracle as "name". lv quotes only the
-            // alias, which SQL Server leaves bare and Oracle has to quote to keep its case.
-            string ls = lIsOracle ? "\"" : "[";
-            string lu = lIsOracle ? "\"" : "]";
-            string lv = lIsOracle ? "\"" : "";
+            // SQL Server wraps identifiers as [name] and Oracle as "name". lAliasQuote quotes
+            // only the alias, which SQL Server leaves bare and Oracle has to quote to keep its case.
+            string lOpenQuote = lIsOracle ? "\"" : "[";
+            string lCloseQuote = lIsOracle ? "\"" : "]";
+            string lAliasQuote = lIsOracle ? "\"" : "";
             var lColumnUniqueID = pColumn_UniqueID;
 
             // The default snapshot is the SnapshotID of the row with the latest SnapshotDate in
@@ -67,7 +67,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                         string lvFieldName = lvField[0];
                         // Each field becomes [Name] as Last_Name, or "Name" as "Last_Name" on
                         // Oracle. The trailing comma is trimmed after the loop.
-                        sFieldList += string.Format(ls + "{1}" + lu + " as " + lv + "{0}{1}" + lv + ",", lFieldNamePrefix, lvFieldName.Trim());
+                        sFieldList += string.Format(lOpenQuote + "{1}" + lCloseQuote + " as " + lAliasQuote + "{0}{1}" + lAliasQuote + ",", lFieldNamePrefix, lvFieldName.Trim());
                     }
                 }
                 if (sFieldList.Length > 0)
@@ -77,21 +77,21 @@ namespace BRAVEBEX.Proteus.Data.Data
 	            // comes first so that snapshot rows can be matched back to their items.
 	            string sLastFieldList = "*";
                 if(sFieldList.Length > 0)
-                    sLastFieldList = ls + lColumnUniqueID + lu;
+                    sLastFieldList = lOpenQuote + lColumnUniqueID + lCloseQuote;
 	           if(sFieldList.Length >0)
 		         sLastFieldList = sLastFieldList + ", " + sFieldList;
 
 	            // When the snapshot ID expression contains "<NONE>", the filter becomes "1=1", so
 	            // every snapshot row is selected. Otherwise the filter is SnapshotID = either the
 	            // quoted ID or the most-recent-date subquery.
-	            string sWhereClause = " WHERE " + (lDefault_SnapshotID.Contains("<NONE>") ? "1=1" : ls+"SnapshotID"+lu+" = "+lDefault_SnapshotID);
+	            string sWhereClause = " WHERE " + (lDefault_SnapshotID.Contains("<NONE>") ? "1=1" : lOpenQuote+"SnapshotID"+lCloseQuote+" = "+lDefault_SnapshotID);
 
                 if (pSnapshotWhereORANoQuotes) // For several ORACLE functions that does not work with double quotes.such as Replace
                     sWhereClause = sWhereClause.Replace("\"", "");
 
                 // When quotes are suppressed, the table name is emitted unwrapped as well. The
                 // WHERE clause has already had its double quotes removed just above.
-                lSQL = string.Format("SELECT {0} FROM " + (pSnapshotWhereORANoQuotes ? "" : ls) + "{1}" + (pSnapshotWhereORANoQuotes ? "" : lu) + sWhereClause, sLastFieldList, pSqlTableName);
+                lSQL = string.Format("SELECT {0} FROM " + (pSnapshotWhereORANoQuotes ? "" : lOpenQuote) + "{1}" + (pSnapshotWhereORANoQuotes ? "" : lCloseQuote) + sWhereClause, sLastFieldList, pSqlTableName);
                     if (!string.IsNullOrEmpty(pShadow_SelectWhere))
                         lSQL = lSQL + " AND " + pShadow_SelectWhere;
 
@@ -121,14 +121,14 @@ namespace BRAVEBEX.Proteus.Data.Data
                     if (lvFieldName.Contains(" as "))
                         sFieldList += string.Format("{0},", lvFieldName);
                     else
-                        sFieldList += string.Format(ls + "{1}" + lu + " as " + lv + "{0}{1}" + lv + " ,", lFieldNamePrefix, lvFieldName.Trim());
+                        sFieldList += string.Format(lOpenQuote + "{1}" + lCloseQuote + " as " + lAliasQuote + "{0}{1}" + lAliasQuote + " ,", lFieldNamePrefix, lvFieldName.Trim());
                 }
 
                 // This assumes pFieldList is non-empty. With an empty list, sFieldList is "" and
                 // Substring(0, -1) throws.
                 sFieldList = sFieldList.Substring(0, sFieldList.Length - 1);
                 if (!lRawMode)
-                    lSQL = string.Format("SELECT {0},{1} FROM {2}", ls + lColumnUniqueID + lu, sFieldList, pSqlTableName);
+                    lSQL = string.Format("SELECT {0},{1} FROM {2}", lOpenQuote + lColumnUniqueID + lCloseQuote, sFieldList, pSqlTableName);
                 else
                     lSQL = "SELECT " + sFieldList + " FROM " + pSqlTableName;
                 if (!string.IsNullOrEmpty(pShadow_SelectWhere))
