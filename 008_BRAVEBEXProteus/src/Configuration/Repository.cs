@@ -55,7 +55,7 @@ namespace BRAVEBEX.Proteus.Configuration
 
         public int CompareTo(object obj)
         {
-            UserData userData = (UserData)this;
+            UserData userData = this;
             UserData userData2 = (UserData)obj;
             int result = 0;
 

@@ -210,8 +210,8 @@ namespace BRAVEBEX.Proteus.Controls
 		/// </summary>
 		public static double GetXFromDate(DateTime pDate, Rectangle pBounds, DateTime pFrom, DateTime pTo)
 		{
-			double LScale = (double)pBounds.Width / (double)(pTo - pFrom).TotalDays;
-			return (int)pBounds.Left + (pDate - pFrom).TotalDays * LScale;
+			double LScale = (double)pBounds.Width / (pTo - pFrom).TotalDays;
+			return pBounds.Left + (pDate - pFrom).TotalDays * LScale;
 		}
 		public static void DrawTimeline(System.Drawing.Graphics pGraphics, Rectangle pBounds, DateTime pFrom, DateTime pTo)
 		{
@@ -227,7 +227,7 @@ namespace BRAVEBEX.Proteus.Controls
 
 			Color LBlack = Color.Gray;
 			Color LGray = Color.Silver;
-			double LScale = (double)pBounds.Width / (double)(pTo - pFrom).TotalDays;
+			double LScale = (double)pBounds.Width / (pTo - pFrom).TotalDays;
 			// Months are drawn only above half a pixel per day, so a 30-day month gets more than
 			// 15 pixels.
 			bool LDrawMonths = LScale > 0.5;
@@ -306,8 +306,8 @@ namespace BRAVEBEX.Proteus.Controls
 
 			// The index window is widened by rulerDeltaConst on each side so segments crossing the
 			// visible edges are still drawn; it is clamped to 0..Data.Length.
-			int startIndex = (int)Math.Max(0, (int)(e.RangeControl.VisibleRangeStartPosition * BarCount) - rulerDeltaConst);
-			int finishIndex = (int)Math.Min(Data.Length, (startIndex + ((int)(e.RangeControl.VisibleRangeWidth * BarCount) + (rulerDeltaConst * 2))));
+			int startIndex = Math.Max(0, (int)(e.RangeControl.VisibleRangeStartPosition * BarCount) - rulerDeltaConst);
+			int finishIndex = Math.Min(Data.Length, (startIndex + ((int)(e.RangeControl.VisibleRangeWidth * BarCount) + (rulerDeltaConst * 2))));
 
 
 

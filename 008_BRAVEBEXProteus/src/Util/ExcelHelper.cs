@@ -218,7 +218,7 @@ namespace BRAVEBEX.Proteus.Util
                 if (!lSucess)
                     lSheet = OfficeLateBindingHelper.GetProperty(worksheets, "Item", pSheetIndexOrName, ci);
                 else
-                    lSheet = OfficeLateBindingHelper.GetProperty(worksheets, "Item", (int)lIndex, ci);
+                    lSheet = OfficeLateBindingHelper.GetProperty(worksheets, "Item", lIndex, ci);
             }
             catch (Exception)
             {
@@ -255,7 +255,7 @@ namespace BRAVEBEX.Proteus.Util
                 if (!lSucess)
                     lSheet = OfficeLateBindingHelper.GetProperty(worksheets, "Item", pSheetIndexOrName, ci);
                 else
-                    lSheet = OfficeLateBindingHelper.GetProperty(worksheets, "Item", (int)lIndex, ci);
+                    lSheet = OfficeLateBindingHelper.GetProperty(worksheets, "Item", lIndex, ci);
             }
             catch (Exception)
             {
@@ -852,7 +852,7 @@ namespace BRAVEBEX.Proteus.Util
                                     if (!string.IsNullOrEmpty(lShapeName))
                                     {
                                         AppearanceObject pAnnotationAppearance = GeneralUtil.GetAppearanceFromSerializedString(lCellNote, null); ;                                        
-                                        OfficeLateBindingHelper.SetShapeProperties(lCurrentSheet, lShape, lAppearance, pAnnotationAppearance, (string)lExpressionFormatedString, lShapeFillString);
+                                        OfficeLateBindingHelper.SetShapeProperties(lCurrentSheet, lShape, lAppearance, pAnnotationAppearance, lExpressionFormatedString, lShapeFillString);
 
                                         // Addthitiona properties here as well
                                         for (int ii = 0; ii < lPropertySetArr.Length; ii++)

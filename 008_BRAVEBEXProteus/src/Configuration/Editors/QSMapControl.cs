@@ -1039,7 +1039,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
                         {
                             // GetGeoPointFromDataRow never returns null, so rows without a
                             // location get a pin at 0,0.
-                            MapPushpin pushpin = NewMapPushpin(drv[FieldName_ShapeText].ToString(), drv[FieldName_ShapeDescription].ToString(), (GeoPoint)p, drv);
+                            MapPushpin pushpin = NewMapPushpin(drv[FieldName_ShapeText].ToString(), drv[FieldName_ShapeDescription].ToString(), p, drv);
                             DataSetMarkersStorage.Items.Add(pushpin);
                         }
                     }
