@@ -32,7 +32,7 @@ namespace BRAVEBEX.Proteus.Data.Data
         internal void AddExternalTable(string pEntityID,DataSourceBase pDataSource, string pExecuteSQL, string pSqlTableName, string pSqlTableNameUpdate, List<string> pFieldList, List<string> pFieldListUpdate, string pColumn_UniqueID, DataType pDataType, bool pShadow_KeepInSync, string pShadow_SelectWhere, ShadowType pShadow_Type, List<string> pShadow_LastFieldList, string pFieldNamePrefix, bool pReadOnly, int pIndex, int pIndex2, bool pSnapshotWhereORANoQuotes, string pSnapshotID)
           {
             string lSQL = "";
-            bool lIsOracle = pDataSource.DataConnection is OleDbDataConnection && ((SqlDataConnectionBase)(OleDbDataConnection)pDataSource.DataConnection).DatabaseType == DatabaseType.Oracle;
+            bool lIsOracle = pDataSource.DataConnection is OleDbDataConnection && ((OleDbDataConnection)pDataSource.DataConnection).DatabaseType == DatabaseType.Oracle;
             string lFieldNamePrefix = pFieldNamePrefix;
             // SQL Server wraps identifiers as [name] and Oracle as "name". lAliasQuote quotes
             // only the alias, which SQL Server leaves bare and Oracle has to quote to keep its case.
@@ -907,7 +907,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                             if (lPDSFilteredTable_Parent != null)
                             {
 
-                                DataColumn lParentColumn = ((DataTable)lPDSFilteredTable_Parent).PrimaryKey[0];
+                                DataColumn lParentColumn = lPDSFilteredTable_Parent.PrimaryKey[0];
                                 DataColumn lChildColumn = lPDSFilteredTable.Columns[lPDSTable.ParentKeyColumn.ColumnName];
                                 try
                                 {
@@ -1499,7 +1499,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                     int lChildLvl = gPDSTableList.Count - 1;
                     PDSTable lChild_PDS = gPDSTableList.GetPDSTable(lChildLvl);
 
-                    DataColumn lParentColumn = ((DataTable)lParent_PDS).PrimaryKey[0];
+                    DataColumn lParentColumn = lParent_PDS.PrimaryKey[0];
                     DataColumn lChildColumn = lChild_PDS.ParentKeyColumn;
 
                     PDSTableRow lOrphanParentRow = null;
@@ -1574,7 +1574,7 @@ namespace BRAVEBEX.Proteus.Data.Data
             {
                 if (vPDSTable.HasParent)
                 {
-                    DataColumn lParentColumn = ((DataTable)vPDSTable).PrimaryKey[0];
+                    DataColumn lParentColumn = vPDSTable.PrimaryKey[0];
                     DataColumn lChildColumn = vPDSTable.ParentKeyColumn;
                     // This builds a relation of the table's own key to its parent key, used when
                     // there is just one table.

@@ -103,7 +103,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                 {
                     if (lPDSTable.Index == pIndex)
                     {
-                        lReturnTable = (PDSTable)lPDSTable;
+                        lReturnTable = lPDSTable;
                         break;
                     }
                 }
@@ -122,7 +122,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                 {
                     if (lPDSTable.Name == pPDSTableName)
                     {
-                        lReturnTable = (PDSTable)lPDSTable;
+                        lReturnTable = lPDSTable;
                         break;
                     }
                 }
@@ -143,7 +143,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                 {
                     if (lPDSTable.RelationsName == pRelationName)
                     {
-                        lReturnTable = (PDSTable)lPDSTable;
+                        lReturnTable = lPDSTable;
                         break;
                     }
                 }
@@ -198,12 +198,12 @@ namespace BRAVEBEX.Proteus.Data.Data
 
             if (pPDSTable.Parent_PDS >= 0)
             {
-                lPDSTableParent = (PDSTable)GetPDSTableByIndex(pPDSTable.Parent_PDS);
+                lPDSTableParent = GetPDSTableByIndex(pPDSTable.Parent_PDS);
                 for (int i = 1; i < pLevels; i++)
                 {
                     if (lPDSTableParent.Parent_PDS >= 0)
                     {
-                        lPDSTableParent = (PDSTable)GetPDSTableByIndex(lPDSTableParent.Parent_PDS);
+                        lPDSTableParent = GetPDSTableByIndex(lPDSTableParent.Parent_PDS);
                     }
                 }
             }
@@ -968,7 +968,7 @@ namespace BRAVEBEX.Proteus.Data.Data
 
                     if (lPDSTable.HasParent)
                     {
-                        PDSTable lParentPDSTable = (PDSTable)lPDSTable.PDSTableList.GetPDSTableByIndex(lPDSTable.Parent_PDS);
+                        PDSTable lParentPDSTable = lPDSTable.PDSTableList.GetPDSTableByIndex(lPDSTable.Parent_PDS);
                         // When the parent table cannot be found, the table's own column names are
                         // used inside the Parent. expressions.
                         if (lParentPDSTable == null)
