@@ -124,8 +124,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                 {
                     // A blank or missing Start reads as DateTime.MaxValue, the opposite extreme
                     // from Finish, so blank tests compare against MaxValue.
-                    DateTime dtTemp = GetDateTimeValue(gColumn_Start, DateTime.MaxValue);
-                    return dtTemp;
+                    return GetDateTimeValue(gColumn_Start, DateTime.MaxValue);
                 }
                 else
                     return DateTime.MaxValue;
@@ -171,8 +170,7 @@ namespace BRAVEBEX.Proteus.Data.Data
                 if (!string.IsNullOrEmpty(gColumn_Finish))
                 {
                     // A blank or missing Finish reads as DateTime.MinValue.
-                    DateTime dtTemp = GetDateTimeValue(gColumn_Finish, DateTime.MinValue);
-                    return dtTemp;
+                    return GetDateTimeValue(gColumn_Finish, DateTime.MinValue);
                 }
                 else
                     return DateTime.MinValue;

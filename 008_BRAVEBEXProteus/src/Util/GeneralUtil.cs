@@ -3066,8 +3066,7 @@ namespace BRAVEBEX.Proteus.Util
                 object vResult = GetWorkspaceSystemExpression(pSystemExpressionName);
                 if (vResult != null)
                 {
-                    object vResult2 = Repository.Current.Evaluate(vResult.ToString());
-                    return vResult2;
+                    return Repository.Current.Evaluate(vResult.ToString());
                 }
                 else
                     return null;

@@ -226,8 +226,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
         df = (DocumentFormat)Enum.Parse(typeof(DocumentFormat), pDocumentFormat, true);
       }
 
-      DevExpress.XtraRichEdit.RichEditControl rec = (RichTextControl as DevExpress.XtraRichEdit.RichEditControl); 
-      rec.SaveDocument(pFileName, df);
+      RichTextControl.SaveDocument(pFileName, df);
     }
   }
 }

@@ -15,8 +15,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors
         public string RegistryKeyColumnChooserSize() // Сохраняем размер окна 
         {
             // Each postfix gets its own key, so every context remembers its own bounds.
-            string z = "RegistryKeyTreeListColumnChooserSize_" + RegistryKeyPostFix;
-            return z; 
+            return "RegistryKeyTreeListColumnChooserSize_" + RegistryKeyPostFix;
         }
         private string _pattern;
         public string Pattern
