@@ -178,9 +178,9 @@ namespace BRAVEBEX.Proteus.Configuration
         /// </summary>
         public virtual DataTable GetDataTable(string pSQL, int pTopN, int pTimeOut)
         {
-            const string sMeth0 = "Select top {0} * from ({1}) x";
-            const string sMeth1 = "Select * from ({1}) where ROWNUM <= {0}";
-            const string sMeth2 = "{1} LIMIT {0}";
+            const string sTopNSqlServer = "Select top {0} * from ({1}) x";
+            const string sTopNOracle = "Select * from ({1}) where ROWNUM <= {0}";
+            const string sTopNMySql = "{1} LIMIT {0}";
 
             string cs = Repository.Current.ReplaceFields(GetConnectionString());
             int top = pTopN;
@@ -192,15 +192,15 @@ namespace BRAVEBEX.Proteus.Configuration
                 switch (SQL.DeduceDatabaseTypeFromConnectionString(cs))
                 {
                     case DatabaseType.Oracle:
-                        s = sMeth1;
+                        s = sTopNOracle;
                         break;
 
                     case DatabaseType.MySQL:
-                        s = sMeth2;
+                        s = sTopNMySql;
                         break;
 
                     default:
-                        s = sMeth0;
+                        s = sTopNSqlServer;
                         break;
                 }
 
