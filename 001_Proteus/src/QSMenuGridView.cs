@@ -51,32 +51,32 @@ namespace Proteus
         {
             // These items are appended after the built-in entries, and the first one starts a new
             // group.
-            DXMenuItem xxar = new DXMenuItem("Export to Excel");
-            xxar.BeginGroup = true;
-            xxar.Click += vExportToXLSMenuItemMenuItem_Click;
-            e.Menu.Items.Add(xxar);
-            DXMenuItem xpxpxa = new DXMenuItem("Export to Excel formatted");
-            xpxpxa.BeginGroup = true;
-            xpxpxa.Click += vExportToXLSMenuItemMenuItemFormatted_Click;
-            e.Menu.Items.Add(xpxpxa);
+            DXMenuItem lExportToExcelMenuItem = new DXMenuItem("Export to Excel");
+            lExportToExcelMenuItem.BeginGroup = true;
+            lExportToExcelMenuItem.Click += vExportToXLSMenuItemMenuItem_Click;
+            e.Menu.Items.Add(lExportToExcelMenuItem);
+            DXMenuItem lExportToExcelFormattedMenuItem = new DXMenuItem("Export to Excel formatted");
+            lExportToExcelFormattedMenuItem.BeginGroup = true;
+            lExportToExcelFormattedMenuItem.Click += vExportToXLSMenuItemMenuItemFormatted_Click;
+            e.Menu.Items.Add(lExportToExcelFormattedMenuItem);
 
-            DXMenuItem xpxpx = new DXMenuItem("Export to csv-file (transposed)");
-            xpxpx.BeginGroup = false;
-            xpxpx.Click += vExportToTextMenuItem_Click;
-            e.Menu.Items.Add(xpxpx);
-            DXMenuItem xpxpx2 = new DXMenuItem("Copy to Clipboard");
-            xpxpx2.BeginGroup = false;
-            xpxpx2.Click += vCopyToClipboardMenuItem_Click;
-            e.Menu.Items.Add(xpxpx2);
+            DXMenuItem lExportTransposedToCsvMenuItem = new DXMenuItem("Export to csv-file (transposed)");
+            lExportTransposedToCsvMenuItem.BeginGroup = false;
+            lExportTransposedToCsvMenuItem.Click += vExportToTextMenuItem_Click;
+            e.Menu.Items.Add(lExportTransposedToCsvMenuItem);
+            DXMenuItem lCopyToClipboardMenuItem = new DXMenuItem("Copy to Clipboard");
+            lCopyToClipboardMenuItem.BeginGroup = false;
+            lCopyToClipboardMenuItem.Click += vCopyToClipboardMenuItem_Click;
+            e.Menu.Items.Add(lCopyToClipboardMenuItem);
 
             
             // The chart entry appears only when the Excel template is present.
             if (frmMain.ExcelTemplateExists())
             {
-                DXMenuItem xpxpx3 = new DXMenuItem("Show as Excel Graph");
-                xpxpx3.BeginGroup = false;
-                xpxpx3.Click += vShowAsExcelGraphMenuItem_Click;
-                e.Menu.Items.Add(xpxpx3);
+                DXMenuItem lShowAsExcelGraphMenuItem = new DXMenuItem("Show as Excel Graph");
+                lShowAsExcelGraphMenuItem.BeginGroup = false;
+                lShowAsExcelGraphMenuItem.Click += vShowAsExcelGraphMenuItem_Click;
+                e.Menu.Items.Add(lShowAsExcelGraphMenuItem);
             }
         }
 
