@@ -241,21 +241,21 @@ namespace Proteus.Data {
 		}
 		private string ReplaceCurlyMarkers(Match pMatch)
 		{
-			string str1 = pMatch.Groups["FieldName"].Value;
-			string str2 = pMatch.Groups["NullValue"].Value;
-			string str3 = pMatch.Groups["FormatString"].Value;
+			string strFieldName = pMatch.Groups["FieldName"].Value;
+			string strNullValue = pMatch.Groups["NullValue"].Value;
+			string strFormatString = pMatch.Groups["FormatString"].Value;
 
 			try
 			{
 				// The Hashtable indexer returns null for a missing key, which is turned into "0".
-				object obj = gCompletionDataColumn.SummaryHashtable[(object)str1];
+				object obj = gCompletionDataColumn.SummaryHashtable[(object)strFieldName];
 				if (obj == null)
 					return "0";
 				return obj.ToString();
 			}
 			catch (Exception ex)
 			{
-				Log.AddLogMessage(LogInfoType.Error, "ReplaceCurlyMarkers Failed : " + pMatch + " : " + str1 + " : " + GeneralUtil.GetCustomExceptionMessage(ex));
+				Log.AddLogMessage(LogInfoType.Error, "ReplaceCurlyMarkers Failed : " + pMatch + " : " + strFieldName + " : " + GeneralUtil.GetCustomExceptionMessage(ex));
 				return "0";
 			}
 		}
