@@ -96,11 +96,11 @@ namespace Proteus.Reporting
                 if (vReportPrintTool.Report is BaseXtraReport)
                     vReportSettings = ((BaseXtraReport)vReportPrintTool.Report).ProteusReportSettings;
 
-                DataLayoutXtraReport v2 = new DataLayoutXtraReport(e.GenerateReportHeaderFooter, 
+                DataLayoutXtraReport vDataLayoutXtraReport = new DataLayoutXtraReport(e.GenerateReportHeaderFooter, 
                     e.ReportHeaderFooter, vReportSettings, vTitle, vReadableFilter, vImages, "");
-                v2.AddDataLayoutControl(ProteusDataLayoutControl.DataLayoutControl);
-                v2.CreateDocuments(false);
-                vReportPrintTool = new PSReportPrintTool(v2, Repository.Current.Storage.GetReportImages().Select(v => v.GetImage()).ToArray());
+                vDataLayoutXtraReport.AddDataLayoutControl(ProteusDataLayoutControl.DataLayoutControl);
+                vDataLayoutXtraReport.CreateDocuments(false);
+                vReportPrintTool = new PSReportPrintTool(vDataLayoutXtraReport, Repository.Current.Storage.GetReportImages().Select(v => v.GetImage()).ToArray());
                 // Re-subscribing keeps later header/footer switches working on the new tool.
                 vReportPrintTool.ReportHeaderFooterChanged += new ReportHeaderFooterChangedEventArgsEventHandler(vReportPrintTool_ReportHeaderFooterChanged);
                 vReportPrintTool.ShowPreview();

@@ -30,8 +30,8 @@ namespace Proteus.Reporting
         {
             // The static entry builds a fresh helper for each preview, so the header/footer
             // handler wired below belongs to that instance.
-            PivotXtraReportHelper ap = new PivotXtraReportHelper();
-            ap.DoShowPreview(pPivotChartControl, pGenerateReportHeaderFooter, pReportHeaderFooter,
+            PivotXtraReportHelper vPivotXtraReportHelper = new PivotXtraReportHelper();
+            vPivotXtraReportHelper.DoShowPreview(pPivotChartControl, pGenerateReportHeaderFooter, pReportHeaderFooter,
                 pProteusReportSettings, pTitle, pFilter, pReadableFilter, pIncludeGrid, pIncludeChart, pLogSource);
         }
 
@@ -43,8 +43,8 @@ namespace Proteus.Reporting
         {
             PivotChartControl vPivotChartControl = new PivotChartControl();
             vPivotChartControl.Init(pPDSTableList, pActiveFilterStringList, null);
-            PivotXtraReportHelper ap = new PivotXtraReportHelper();
-            return ap.DoCreateReport(pPivotLayoutItem, pGenerateReportHeaderFooter, pReportHeaderFooter, pProteusReportSettings, pPDSTableList, pTitle, pFilter, pReadableFilter, pIncludeGrid, pIncludeChart, pLogSource);
+            PivotXtraReportHelper vPivotXtraReportHelper = new PivotXtraReportHelper();
+            return vPivotXtraReportHelper.DoCreateReport(pPivotLayoutItem, pGenerateReportHeaderFooter, pReportHeaderFooter, pProteusReportSettings, pPDSTableList, pTitle, pFilter, pReadableFilter, pIncludeGrid, pIncludeChart, pLogSource);
         }
 
         public void DoShowPreview(PivotChartControl pPivotChartControl, bool pGenerateReportHeaderFooter, ReportHeaderFooter pReportHeaderFooter, ProteusReportSettings pProteusReportSettings, string pTitle, string pFilter, string pReadableFilter, bool pIncludeGrid, bool pIncludeChart, string pLogSource)
@@ -54,18 +54,18 @@ namespace Proteus.Reporting
             PivotLayoutItem vPivotLayoutItem = new PivotLayoutItem(); 
             pPivotChartControl.SaveLayout(vPivotLayoutItem);
 
-            PivotXtraReport v2 = DoCreateReport(vPivotLayoutItem, pGenerateReportHeaderFooter, pReportHeaderFooter,
+            PivotXtraReport vPivotXtraReport = DoCreateReport(vPivotLayoutItem, pGenerateReportHeaderFooter, pReportHeaderFooter,
                 pProteusReportSettings, pPivotChartControl.PDSTableList, pTitle, pFilter, pReadableFilter, pIncludeGrid, pIncludeChart,
                 pLogSource);
             // The print tool gets its own image array, loaded again from the repository.
-            PSReportPrintTool vReportPrintTool = new PSReportPrintTool(v2, Repository.Current.Storage.GetReportImages().Select(v => v.GetImage()).ToArray());
+            PSReportPrintTool vReportPrintTool = new PSReportPrintTool(vPivotXtraReport, Repository.Current.Storage.GetReportImages().Select(v => v.GetImage()).ToArray());
 
             // The preview shows PreviewColumns x PreviewRows pages at once. For example, 2 and 1
             // show two pages side by side.
-            vReportPrintTool.PreviewForm.PrintControl.SetPageView(v2.ProteusReportSettings.PreviewColumns, v2.ProteusReportSettings.PreviewRows);
+            vReportPrintTool.PreviewForm.PrintControl.SetPageView(vPivotXtraReport.ProteusReportSettings.PreviewColumns, vPivotXtraReport.ProteusReportSettings.PreviewRows);
 
             // AutoFitToPagesWidth = 1 scales the document so that its content fits one page wide.
-            if (v2.ProteusReportSettings.ScaleToPageWidth)
+            if (vPivotXtraReport.ProteusReportSettings.ScaleToPageWidth)
                 vReportPrintTool.PrintingSystem.Document.AutoFitToPagesWidth = 1;
 
             // The handler rebuilds the whole report when the user switches the header or footer in
@@ -88,19 +88,19 @@ namespace Proteus.Reporting
 
             Image[] vImages = Repository.Current.Storage.GetReportImages().Select(v => v.GetImage()).ToArray();
 
-            PivotXtraReport v1 = new PivotXtraReport(pGenerateReportHeaderFooter, pReportHeaderFooter, 
+            PivotXtraReport vPivotXtraReport = new PivotXtraReport(pGenerateReportHeaderFooter, pReportHeaderFooter, 
                 pProteusReportSettings, pTitle, pFilter,
                 vImages, pPivotLayoutItem, pPDSTableList, pLogSource);
             // An excluded grid or chart is removed from the report rather than left in place.
             if (pIncludeGrid)
-                v1.AddGridControl(vPivotChartControl.PivotGridControl); else v1.RemoveGrid();
+                vPivotXtraReport.AddGridControl(vPivotChartControl.PivotGridControl); else vPivotXtraReport.RemoveGrid();
             if (pIncludeChart)
-                v1.AddChartControl(vPivotChartControl.ChartControl); else v1.RemoveGraph();
-            v1.Title = pTitle;
+                vPivotXtraReport.AddChartControl(vPivotChartControl.ChartControl); else vPivotXtraReport.RemoveGraph();
+            vPivotXtraReport.Title = pTitle;
             // The document is generated here, so callers receive a report that is ready for the
             // print tool.
-            v1.CreateDocuments(false);
-            return v1;
+            vPivotXtraReport.CreateDocuments(false);
+            return vPivotXtraReport;
         }
 
         void vReportPrintTool_ReportHeaderFooterChanged(object sender, ReportHeaderFooterChangedEventArgs e)
@@ -130,9 +130,9 @@ namespace Proteus.Reporting
             }
             // The stored Filter is passed as both the data filter and the readable filter, and the
             // log source is empty.
-            PSXtraReport v2 = DoCreateReport(vPivotLayoutItem, e.GenerateReportHeaderFooter, e.ReportHeaderFooter,
+            PSXtraReport vPivotXtraReport = DoCreateReport(vPivotLayoutItem, e.GenerateReportHeaderFooter, e.ReportHeaderFooter,
                 vReportSettings, vPDSTableList, vTitle, vFilter, vFilter, vShowPivotgrid, vShowPivotGraph, "");
-            vReportPrintTool = new PSReportPrintTool(v2, Repository.Current.Storage.GetReportImages().Select(v => v.GetImage()).ToArray());
+            vReportPrintTool = new PSReportPrintTool(vPivotXtraReport, Repository.Current.Storage.GetReportImages().Select(v => v.GetImage()).ToArray());
             // The new tool gets the same handler, so each later switch repeats this rebuild.
             vReportPrintTool.ReportHeaderFooterChanged += new ReportHeaderFooterChangedEventArgsEventHandler(vReportPrintTool_ReportHeaderFooterChanged);
             vReportPrintTool.ShowPreview();
