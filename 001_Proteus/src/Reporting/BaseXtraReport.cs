@@ -52,9 +52,9 @@ namespace Proteus.Reporting {
                     rslt = false;
                     // The title last saved under pRegistryKey fills the dialog in advance.
                     pTitle = BRAVEBEX.Windows.RegistrySettings.GetStringValue(pRegistryKey, "");
-                    DialogChooseReportTitle f_ = new DialogChooseReportTitle(pTitle);
-                    if (f_.ShowDialog(frmMain.Current) == DialogResult.OK) {
-                        pNewTitle = f_.ReportTitle;
+                    DialogChooseReportTitle dlgTitle = new DialogChooseReportTitle(pTitle);
+                    if (dlgTitle.ShowDialog(frmMain.Current) == DialogResult.OK) {
+                        pNewTitle = dlgTitle.ReportTitle;
                         // The registry is updated only when the dialog is confirmed.
                         BRAVEBEX.Windows.RegistrySettings.SetValue(pRegistryKey, pNewTitle);
                         rslt = true;
