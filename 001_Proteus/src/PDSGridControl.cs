@@ -1008,7 +1008,7 @@ namespace Proteus
                 {
                     if (baseView.Tag == null)
                         return null;
-                    int        tableIndex = (int)((PDSGridInfo)baseView.Tag).PDSTable.Index;
+                    int        tableIndex = ((PDSGridInfo)baseView.Tag).PDSTable.Index;
                     if (pIndex == tableIndex)
                     {
                         lGridView = (GridView)baseView;
@@ -1032,7 +1032,7 @@ namespace Proteus
                 {
                     if (baseView.Tag is PDSGridInfo)
                     {
-                        int tableIndex = (int) ((PDSGridInfo) baseView.Tag).PDSTable.Index;
+                        int tableIndex = ((PDSGridInfo) baseView.Tag).PDSTable.Index;
                         if (pIndex == tableIndex)
                         {
                             lGridView = (GridView) baseView;
@@ -1154,7 +1154,7 @@ namespace Proteus
 
             try
             {
-                int layoutIdx = (int)pGridLayoutItem.LayoutIndex;
+                int layoutIdx = pGridLayoutItem.LayoutIndex;
                 switch (layoutIdx)
                 {
                     case 252:
@@ -1272,7 +1272,7 @@ namespace Proteus
 
             try
             {
-                int layoutIdx = (int)pGridLayoutItem.LayoutIndex;
+                int layoutIdx = pGridLayoutItem.LayoutIndex;
                 switch (layoutIdx) {
                     case 252:
                         gridView = gGanttLayoutView;
@@ -1747,7 +1747,7 @@ namespace Proteus
                     {
                         try{
                             
-                            int layoutIdx = (int)vGridLayoutItem.LayoutIndex;
+                            int layoutIdx = vGridLayoutItem.LayoutIndex;
                             switch (layoutIdx) {
                                 case 252:
                                     gridView = gGanttLayoutView;

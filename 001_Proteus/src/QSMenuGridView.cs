@@ -163,7 +163,7 @@ namespace Proteus
             if (lExportFileName != "")
             {
                 // Written transposed with ";" as separator, then opened.
-                BRAVEBEX.Proteus.Util.GridUtil.ExportGridViewTransposedToFile((GridView)this, lExportFileName, ";", true);
+                BRAVEBEX.Proteus.Util.GridUtil.ExportGridViewTransposedToFile(this, lExportFileName, ";", true);
                 BRAVEBEX.Proteus.Util.GeneralUtil.OpenFile(lExportFileName);
             }
         }

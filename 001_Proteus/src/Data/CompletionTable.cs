@@ -248,7 +248,7 @@ namespace Proteus.Data {
 			try
 			{
 				// The Hashtable indexer returns null for a missing key, which is turned into "0".
-				object obj = gCompletionDataColumn.SummaryHashtable[(object)strFieldName];
+				object obj = gCompletionDataColumn.SummaryHashtable[strFieldName];
 				if (obj == null)
 					return "0";
 				return obj.ToString();

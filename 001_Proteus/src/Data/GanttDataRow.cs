@@ -185,7 +185,7 @@ namespace Proteus.Data
         // carried into the next step.
         gDragStartDate = gSelectedDate;
 
-        if ((object)gPDSTableRow != null)
+        if (gPDSTableRow != null)
         {
           switch (GanttDragType)
           {
@@ -250,7 +250,7 @@ namespace Proteus.Data
 
       System.Diagnostics.Debug.WriteLine("UpDatePDSTableRow (1) : " + DateTime.Now.Millisecond);
 
-      if ((object)gPDSTableRow != null)
+      if (gPDSTableRow != null)
       {
         // Done directly in the gantt chater
         //  Without disabling the rowchanged event, the result is rather messy and complicated.
@@ -315,7 +315,7 @@ namespace Proteus.Data
     {
       if (!string.IsNullOrEmpty(gColumn_Progress) )
       {
-        if ((object)gPDSTableRow != null )
+        if (gPDSTableRow != null )
         {
           SetValue("_ProgressDate", this._ProgressDate);
         }
@@ -591,13 +591,13 @@ namespace Proteus.Data
           _Value = gMovedDays;
           break;
         case "Column_Original_Start":
-          if ((object)PDSTableRow != null)
+          if (PDSTableRow != null)
           {
             _Value = PDSTableRow._Original_Start;
           }
           break;
         case "Column_Original_Finish":
-          if ((object)PDSTableRow != null)
+          if (PDSTableRow != null)
           {
             _Value = PDSTableRow._Original_Finish;
           }
@@ -639,7 +639,7 @@ namespace Proteus.Data
       // False when no schedule row is attached.
       bool _Valid = false;
 
-      if ((object)PDSTableRow != null)
+      if (PDSTableRow != null)
         _Valid = PDSTableRow.ValidateData(pCalendar);
 
       return _Valid;

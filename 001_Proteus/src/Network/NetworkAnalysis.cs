@@ -301,7 +301,7 @@ namespace Proteus.Network
 
             //If this is where we're putting in this value
             if (pPDSTableRow != null && pPDSTableRow.Table.Columns.Contains("LinkType"))
-                linkType = (string)pPDSTableRow["LinkType"].ToString();
+                linkType = pPDSTableRow["LinkType"].ToString();
 
             //Check to make sure that the LinkType field is a type we're interested in, so that there's no spelling mistakes
             switch (linkType)

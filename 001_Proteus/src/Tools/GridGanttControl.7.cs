@@ -527,8 +527,8 @@ namespace Proteus.Tools
                         if (aPDSTableRow != null)
                         {
 
-                            DateTime aStart = (DateTime) aPDSTableRow.Start;
-                            DateTime aFinish = (DateTime )aPDSTableRow.Finish;
+                            DateTime aStart = aPDSTableRow.Start;
+                            DateTime aFinish = aPDSTableRow.Finish;
 
                             DateTime aNewStart = DateTime.MaxValue;
                             DateTime aNewFinish = DateTime.MinValue;

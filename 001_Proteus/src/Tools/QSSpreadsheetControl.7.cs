@@ -805,7 +805,7 @@ namespace Proteus.Tools
                     // at least three segments, so indexes 1 and 2 always exist. For example,
                     // "<hyperlink>:Sheet2!A1|Go|true" yields the URI "Sheet2!A1", the display text
                     // "Go" and the flag "true".
-                    string newString = (String) lValueText.Substring(12,lValueText.Length-12) + @"|||";
+                    string newString = lValueText.Substring(12,lValueText.Length-12) + @"|||";
                     string[] splittedValueText = newString.Split('|');
                     // The third segment is read as a boolean, with false when it is missing or
                     // unparsable, and becomes SetHyperlink's third argument.
