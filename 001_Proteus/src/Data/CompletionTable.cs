@@ -234,9 +234,7 @@ namespace Proteus.Data {
 				return "";
 			else
 			{
-				object value = null;
-				value =  Regex.Replace(input, CURLY_PATTERN, new MatchEvaluator(this.ReplaceCurlyMarkers));
-				return value.ToString();
+				return Regex.Replace(input, CURLY_PATTERN, new MatchEvaluator(this.ReplaceCurlyMarkers));
 			}
 		}
 		private string ReplaceCurlyMarkers(Match pMatch)
