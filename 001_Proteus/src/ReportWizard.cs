@@ -231,12 +231,12 @@ namespace Proteus {
         /// Fill database controls
         /// </summary>
         private void FillDropdowns() {
-            foreach(var xx in Enum.GetValues(typeof(DevExpress.XtraPrinting.Native.PageOrientation)))
-                cOrientation.Items.Add(xx);
+            foreach(var orientation in Enum.GetValues(typeof(DevExpress.XtraPrinting.Native.PageOrientation)))
+                cOrientation.Items.Add(orientation);
             cOrientation.SelectedItem = DevExpress.XtraPrinting.Native.PageOrientation.Landscape;
 
-            foreach(var xx in Enum.GetValues(typeof(PaperKind)))
-                cPaperKind.Items.Add(xx);
+            foreach(var paperKind in Enum.GetValues(typeof(PaperKind)))
+                cPaperKind.Items.Add(paperKind);
             cPaperKind.SelectedItem = frmMain.GetDefaultPaperKind();
 
             // The default printer is preselected by name. If no installed printer matches, nothing
@@ -249,17 +249,17 @@ namespace Proteus {
                     cPrinterName.SelectedIndex = cPrinterName.Items.IndexOf(x);
             }
 
-            foreach(var xx in Enum.GetValues(typeof(PaperSourceKind))) {
-                cSourceTray.Items.Add(xx);
+            foreach(var sourceKind in Enum.GetValues(typeof(PaperSourceKind))) {
+                cSourceTray.Items.Add(sourceKind);
             }
 
             cWaterMarkType.SelectedIndex = 0;
 
-            foreach(var xx in Enum.GetValues(typeof(PrintingSystemCommand))) {
+            foreach(var command in Enum.GetValues(typeof(PrintingSystemCommand))) {
                 // Only export commands are listed, and their names are reused later to build the
                 // file extension.
-                if(((PrintingSystemCommand)xx).ToString().StartsWith("Export") && ((PrintingSystemCommand)xx).ToString() != "ExportXps" /* does not work for this (v17.1) */) {
-                    cOutputType.Items.Add(xx);
+                if(((PrintingSystemCommand)command).ToString().StartsWith("Export") && ((PrintingSystemCommand)command).ToString() != "ExportXps" /* does not work for this (v17.1) */) {
+                    cOutputType.Items.Add(command);
                 }
             }
             // This item is a string while the others are enum values. Code that reads the choice
@@ -655,10 +655,10 @@ namespace Proteus {
         }
 
         private void cPatternPicker_SelectedIndexChanged(object sender, EventArgs e) {
-            var oo = (QSComboItem)cPatternPicker.SelectedItem;
+            var selectedItem = (QSComboItem)cPatternPicker.SelectedItem;
             // The hidden pattern box holds the format string that the preview and the saved XML
             // use.
-            cOutputToFilePattern.Text = oo.ItemData.ToString();
+            cOutputToFilePattern.Text = selectedItem.ItemData.ToString();
             UpdateFilePathPatternPreview();
         }
 
@@ -671,16 +671,16 @@ namespace Proteus {
         }
 
         private void cWindowStartUnitPicker_SelectedIndexChanged(object sender, EventArgs e) {
-            var oo = (QSComboItem)cWindowStartUnitPicker.SelectedItem;
+            var selectedItem = (QSComboItem)cWindowStartUnitPicker.SelectedItem;
             // The hidden box holds the token, such as "<TNW>", that the time range definition
             // reads.
-            cWindowStartTNUnit.Text = oo.ItemData.ToString();
+            cWindowStartTNUnit.Text = selectedItem.ItemData.ToString();
             UpdateDynamicTimeRangePreview();
         }
 
         private void cWindowEndUnitPicker_SelectedIndexChanged(object sender, EventArgs e) {
-            var oo = (QSComboItem)cWindowEndUnitPicker.SelectedItem;
-            cWindowEndTNUnit.Text = oo.ItemData.ToString();
+            var selectedItem = (QSComboItem)cWindowEndUnitPicker.SelectedItem;
+            cWindowEndTNUnit.Text = selectedItem.ItemData.ToString();
             UpdateDynamicTimeRangePreview();
         }
 
@@ -700,8 +700,8 @@ namespace Proteus {
         }
 
         private void cCompletionReportTimeUnit_SelectedIndexChanged(object sender, EventArgs e) {
-            var oo = (QSComboItem)cCompletionReportTimeUnit.SelectedItem;
-            cCompletionReportTimeUnitFormatString.Text = oo.ItemData.ToString();
+            var selectedItem = (QSComboItem)cCompletionReportTimeUnit.SelectedItem;
+            cCompletionReportTimeUnitFormatString.Text = selectedItem.ItemData.ToString();
         }
 
         private void gFilterObjectTree_ItemNodeClick(object sender, ObjectTree.ObjectTreePopupMenuItemClickEventArgs e) {
@@ -720,9 +720,9 @@ namespace Proteus {
         }
 
         private void cReportPDSName_SelectedIndexChanged(object sender, EventArgs e) {
-            var oo = (QSComboItem)cReportPDSName.SelectedItem;
+            var selectedItem = (QSComboItem)cReportPDSName.SelectedItem;
             // ItemData must be a boxed int holding the PDS level.
-            int level = (int)oo.ItemData;
+            int level = (int)selectedItem.ItemData;
             cReportPDSLevel.Text = level.ToString();
             Util.GeneralUtil.FillComboWithReportsForLevelN(level, Workspace, cCompletionReportTitle);
         }
