@@ -766,7 +766,9 @@ namespace Proteus.Tests
             gStorage.SaveWorkspace(gWorkspace, null);
             GridLayout vLayout = new GridLayout { Caption = "Task grid" };
             gRepository.Storage.SaveGridLayout(gWorkspace, vLayout);
-            RunWizard(new MainForm(gWorkspace, "user"), "tabular", vLayout, "file", "ExportTxt", "tasks");
+            MainForm vMain = new MainForm(gWorkspace, "user");
+            RunWizard(vMain, "tabular", vLayout, "file", "ExportTxt", "tasks");
+            vMain.Close();
             // The page footers read "1 of N" ... "N of N".
             List<string> vPages = System.Text.RegularExpressions.Regex.Matches(ReadReportFile(Path.Combine(gFolder, "tasks.txt"), "ExportTxt"), @"\d+ of \d+").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value).ToList();
             Assert.True(vPages.Count > 1, string.Join(", ", vPages));

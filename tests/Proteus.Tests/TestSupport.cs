@@ -56,6 +56,10 @@ namespace Proteus.Tests
         {
             gWatchdog.Dispose();
             foreach (Form vForm in Application.OpenForms.Cast<Form>().Except(gForms).ToList()) vForm.Dispose();
+            // What a test left undisposed is finalized now, while the display and GDI+ are there (Mono's ToolStripControlHost
+            // disposes its control when finalized, which fails once the process is closing them).
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Repository.Current = null;
             TestSupport.SetLicense(null);
             RegistrySettings.ProductName = "Proteus.Tests";
