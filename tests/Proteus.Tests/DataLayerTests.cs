@@ -373,6 +373,17 @@ namespace Proteus.Tests
             Assert.Equal("12-31..01-30 01-31..02-28 02-29..03-30 03-31..04-15", lCuts("monthe1na", new DateTime(2024, 4, 15)));
             Assert.Equal("12-31..01-30 01-31..03-01 03-02..03-30 03-31..04-15", lCuts("months30na", new DateTime(2024, 4, 15)));
             Assert.Equal("01-01..01-28 01-29..02-05", lCuts("monthe1su", new DateTime(2024, 2, 5)));
+
+            // Cut-off periods read from a table: each period carries the legend of its own row.
+            QSBaseTable lRows = new QSBaseTable("TimeUnits");
+            foreach (string lColumn in new[] { "TimeUnitText", "TimeUnitEnum", "PeriodStartDate", "LegendText" }) lRows.Columns.Add(lColumn, lColumn == "PeriodStartDate" ? typeof(DateTime) : typeof(string));
+            lRows.Rows.Add("Fiscal", "month", D, "P1");
+            lRows.Rows.Add("Fiscal", "month", D.AddDays(31), "P2");
+            lRows.Rows.Add("Fiscal", "month", D.AddDays(60), "ProteusFormat:MMM");
+            var lTable = new Proteus.Data.TimeUnits(D, new DateTime(2024, 3, 31));
+            Assert.Equal(1, lTable.AddTimeUnits(lRows, ""));
+            Assert.Equal(new[] { "P1", "P2", "Mar" }, lTable[0].GetChanged().Select(t => t.Value));
+            Assert.Equal("P1", lTable[0].GetUnitStr(D.AddDays(10)));
         }
         [Fact]
         public void SplitHistogramTableHasOneRowPerSplitValue()

@@ -1121,13 +1121,11 @@ namespace Proteus.Data
                 if (lTDPrev != null)
                 {
                     lPeriodDays = (currtd.StartDate - lTDPrev.StartDate).Days;
-                    // The previous period ends the day before this one starts and takes this
-                    // item's legend, so every period but the last is labelled with the legend of
-                    // the item that follows it. Example: starts 10 days apart give a period
-                    // covering its start day and the 9 days after it.
+                    // The previous period ends the day before this one starts and keeps its own
+                    // item's legend. Example: starts 10 days apart give a period covering its
+                    // start day and the 9 days after it.
                     lTDPrev.Date = currtd.StartDate - new TimeSpan(1, 0, 0, 0);
                     lTDPrev.AxisDate = lTDPrev.Date;
-                    lTDPrev.Value = lLegend;
                 }
                 lTDPrev = currtd;
             }
