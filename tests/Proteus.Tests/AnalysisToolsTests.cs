@@ -276,6 +276,23 @@ namespace Proteus.Tests
             Assert.Equal(lTable.Rows.Count, lView.RowCount);
             // Blank weeks are trimmed at both ends (the default); the blank week between two finishes stays.
             Assert.Equal(new[] { "-", "24-02", "24-03", "24-04" }, lView.Columns.Where(c => c.Visible).Select(c => c.FieldName));
+
+            // A colour expression colours each cell from its own row: the cost as an ARGB value.
+            CompletionReportFormattingGroup lGroup = gWorkspace.DataSets.Find(0).CompletionReports[0].FormattingGroupList[0];
+            lGroup.Operator = ""; lGroup.CompareField = "Cost"; lGroup.BackColorExpression = "{Field}";
+            lMatrix.RefreshReport();
+            Func<CompletionTable, int[]> lBacks = t =>
+            {
+                var lCells = t.Rows.Cast<CompletionDataRow>().SelectMany(r => r.CompletionCellDataList).Where(c => c != null).ToDictionary(c => c.CellText, c => c.AppearanceObject.BackColor.ToArgb());
+                return new[] { lCells["Design"], lCells["Build"], lCells["Test"] };
+            };
+            Assert.Equal(new[] { 100, 200, 50 }, lBacks(lMatrix.gCompletionTable));
+            // So does the spreadsheet's completion matrix.
+            QSSpreadsheetControl lSheet = Own(new QSSpreadsheetControl());
+            lSheet.Init("Matrix", ControlAttributes(), lData.PDSTableList);
+            typeof(QSSpreadsheetControl).GetProperty("Workspace").SetValue(lSheet, gWorkspace); // as a data layout sets it
+            Assert.True(lSheet.GenerateCompletionMatrix(Table(lData, "Tasks"), gWorkspace.DataSets.Find(0).CompletionReports[0], D, D.AddDays(34), "[Week]", "", false, false, "", false, false, "", "", "Bold§black§silver§§10§Arial", "Bold§black§orange§§10§Arial", "B2"));
+            Assert.Equal(new[] { 100, 200, 50 }, lBacks((CompletionTable)lSheet.Worksheet.Tag));
         }
 
         /// <summary>A spreadsheet control's attributes, as the data layout's editor writes them: Controls/Control[@Name, @Value].</summary>

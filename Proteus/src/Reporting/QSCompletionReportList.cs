@@ -171,8 +171,6 @@ namespace Proteus.Reporting
                                 // a cell.
                                 if (lFormatGroup.Operator != "<FORMULA>")
                                 {
-                                    DevExpress.Utils.AppearanceObject lGroupAppearance = this.CreateAppearance(lFormatGroup, lDataRow);
-
                                     // NoMatch groups never colour a matched cell here; they apply
                                     // only through the fallback below.
                                     if (!lFormatGroup.NoMatch)
@@ -212,6 +210,8 @@ namespace Proteus.Reporting
                                             lColorCriteriaMet = true;
                                             lFormatGroup.ForeColor = lFormatGroup.ForeColorExpression.Replace("{Field}", Proteus.Util.GeneralUtil.SafeConvertToIntString(lDataRow[lFormatGroup.CompareField], 0));
                                         }
+
+                                        DevExpress.Utils.AppearanceObject lGroupAppearance = this.CreateAppearance(lFormatGroup, lDataRow);
 
                                         if (lColorCriteriaMet)
                                         {

@@ -430,8 +430,6 @@ namespace Proteus.Tools
                                     // per-record matching.
                                     if (lFormattingGroup.Operator != "<FORMULA>")
                                     {
-                                        DevExpress.Utils.AppearanceObject lFormattingGroupAppearance = CreateAppearance(lFormattingGroup, lRow);
-
                                         if (!lFormattingGroup.NoMatch)
                                         {
                                             bool lRecordApplies = false;
@@ -462,6 +460,7 @@ namespace Proteus.Tools
                                                 lRecordApplies = true;
                                                 lFormattingGroup.ForeColor = lFormattingGroup.ForeColorExpression.Replace("{Field}", BRAVEBEX.Proteus.Util.GeneralUtil.SafeConvertToInt(lRow[lFormattingGroup.CompareField], 0).ToString());
                                             }
+                                            DevExpress.Utils.AppearanceObject lFormattingGroupAppearance = CreateAppearance(lFormattingGroup, lRow);
                                             if (lRecordApplies)
                                             {
                                                 if (string.IsNullOrEmpty(lFormattingGroup.Diagonal))
