@@ -345,6 +345,11 @@ namespace Proteus.Tests
             Assert.Equal(2, lSql.Count);
             DataTable lStored = lConnection.GetDataTable("SELECT ID, Cost FROM Budget ORDER BY ID");
             Assert.Equal(new[] { 100.0, 250.0 }, lStored.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["Cost"])));
+
+            // A hyperlink value flagged true links inside the workbook; one without the flag is external.
+            lOpened.SetCellValue("E4", "<hyperlink>:Budget!A1|Top|true", null);
+            lOpened.SetCellValue("E5", "<hyperlink>:http://example.com|Site", null);
+            Assert.Equal(new[] { false, true }, lOpened.Worksheet.Hyperlinks.Select(h => h.IsExternal));
         }
 
         [Fact]

@@ -808,10 +808,10 @@ namespace Proteus.Tools
                     string newString = lValueText.Substring(12,lValueText.Length-12) + @"|||";
                     string[] splittedValueText = newString.Split('|');
                     // The third segment is read as a boolean, with false when it is missing or
-                    // unparsable, and becomes SetHyperlink's third argument.
+                    // unparsable, and marks a link inside the workbook; any other link is external.
                     bool lIsInternalHyperlink = GeneralUtil.SafeConvertToBoolean(splittedValueText[2],false);
 
-                    SetHyperlink(pCell, splittedValueText[0].Trim(), lIsInternalHyperlink, splittedValueText[1].Trim());
+                    SetHyperlink(pCell, splittedValueText[0].Trim(), !lIsInternalHyperlink, splittedValueText[1].Trim());
                 } 
                 else
                     pCell.SetValue(pValue);
