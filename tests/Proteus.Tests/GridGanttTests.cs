@@ -481,6 +481,11 @@ namespace Proteus.Tests
                 Assert.Contains("Build", lCells);
             }
             File.Delete(lFile);
+
+            // The values for an Excel graph, hidden columns included, hold a header and every column.
+            Assert.Contains(lGrid.Columns, c => !c.Visible);
+            object[,] lValues = Proteus.Util.PDSGridUtil.GetGridValuesForProteusExcelGraph(lGrid, 1, 0, true, true);
+            Assert.Equal(new[] { lGrid.RowCount + 1, lGrid.Columns.Count }, new[] { lValues.GetLength(0), lValues.GetLength(1) });
         }
 
         [Fact]

@@ -17,6 +17,7 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -392,7 +393,7 @@ namespace Proteus.Util
         public static object[,] GetGridValuesForProteusExcelGraph(GridView pGridView, int pFirstNumericColumn, int pStartCol, bool pIncludeColumnHeaders, bool pIncludeHiddenColumns)
         {
             int Rows = pGridView.RowCount;
-            int GridCols = GridUtil.GetVisibleColumnsCount(pGridView, pStartCol);
+            int GridCols = pIncludeHiddenColumns ? pGridView.Columns.Cast<GridColumn>().Count(col => col.AbsoluteIndex >= pStartCol) : GridUtil.GetVisibleColumnsCount(pGridView, pStartCol);
             // The size is the row count plus one header row when requested. For example, 10 grid
             // rows with headers give 11 rows.
             object[,] RealData = new object[Rows + (pIncludeColumnHeaders ? 1 : 0), GridCols];
