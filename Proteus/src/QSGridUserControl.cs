@@ -1421,7 +1421,7 @@ namespace Proteus
 
         /// <summary>
         /// RefreshData reruns CustomRowFilter, so the flag takes effect at once. It uses the
-        /// handles stored at the last selection change. Errors are ignored.
+        /// data source rows stored at the last selection change. Errors are ignored.
         /// </summary>
         public void FilterSelectedRows(bool pFilterState)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -130,6 +131,23 @@ namespace Proteus.Tests
                 Application.DoEvents();
                 DataGridView vTable = Descendants(vDialog).OfType<DataGridView>().Single();
                 Assert.Equal(new object[] { "T2", "T3" }, Enumerable.Range(0, vTable.RowCount).Select(r => vTable[0, r].Value));
+            }
+        }
+
+        [Fact]
+        public void AGridFilteredOnItsSelectedRowsShowsThoseRowsWhenSorted()
+        {
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string));
+            vTasks.Rows.Add("T1", "Design");
+            vTasks.Rows.Add("T2", "Build");
+            vTasks.Rows.Add("T3", "Test");
+            using (QSGridUserControl vGrid = new QSGridUserControl(new ImageList(), null, "<NONE>", null, null))
+            {
+                vGrid.SetDataSource(vTasks, true);
+                vGrid.GridView.OptionsSelection.MultiSelect = true;
+                vGrid.GridView.Columns["Name"].SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
+                Assert.True(vGrid.SelectRowsFromValueList("ID", "T1,T3", ",", true));
+                Assert.Equal(new object[] { "Design", "Test" }, Enumerable.Range(0, vGrid.GridView.RowCount).Select(i => vGrid.GridView.GetRowCellValue(vGrid.GridView.GetVisibleRowHandle(i), "Name")));
             }
         }
 
