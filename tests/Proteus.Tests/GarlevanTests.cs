@@ -135,6 +135,8 @@ namespace Proteus.Tests
             double[] vStep = new PredefinedSpreadProfile(Enumerable.Repeat(1.0, 10).ToArray(), PredefinedSpreadProfile.InterpolationMode.Step).GetProfile(8, 28);
             Assert.Equal(0.2, vStep[0], 6);
             Assert.Equal(7.2, vStep.Sum(), 6);
+            // Two periods over four steps: each period holds two whole steps.
+            Assert.Equal(new double[] { 3, 7 }, new PredefinedSpreadProfile(new double[] { 1, 2, 3, 4 }, PredefinedSpreadProfile.InterpolationMode.Step).GetProfile(2, 0));
             var vBezier = new PredefinedSpreadProfile(new double[] { 1, 1, 1, 1 }, PredefinedSpreadProfile.InterpolationMode.Bezier);
             Assert.All(vBezier.GetProfile(4, 0), v => Assert.InRange(v, 0.9, 1.1));
             Assert.InRange(vBezier.GetProfile(1, 0)[0], 3.9, 4.1);

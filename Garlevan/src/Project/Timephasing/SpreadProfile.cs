@@ -261,12 +261,13 @@ namespace Garlevan.Project.Timephasing
 
             for (int i = 0; i < pProfile.Length; i++)
             {
-                // Each period takes the cumulative value of the step its start falls in, so the
-                // result is a staircase.
-                double lPercent = (double)i / (double)pProfile.Length;
+                // Each period takes the cumulative value of the last step that starts before its
+                // end, so the result is a staircase that reaches the last step. Rounding stops
+                // float noise from adding a step when the end falls on a step boundary.
+                double lPercent = (double)(i + 1) / (double)pProfile.Length;
                 double lStepLength = 1.0 / (lPoints.Length);
 
-                int lIndex = (int)(lPercent / lStepLength);
+                int lIndex = (int)Math.Ceiling(Math.Round(lPercent / lStepLength, 9)) - 1;
 
                 double lValue = lPoints[lIndex];
 
