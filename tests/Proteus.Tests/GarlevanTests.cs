@@ -171,6 +171,19 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void Periodizer2SumsEachPeriodFromTheStartDate()
+        {
+            var vPeriodizer = new Periodizer2();
+            vPeriodizer.Calendars.Add("C", new TimephaseCalendar("C", 8f));
+            var vActivities = new ActivityCollection { new Activity { Start = new DateTime(2024, 1, 7), Finish = new DateTime(2024, 1, 8), CalendarID = "C",
+                Values = new[] { new PeriodizableData { Value = 8 }, new PeriodizableData(), new PeriodizableData() } } };
+            var vPoints = vPeriodizer.Periodize(vActivities, PeriodizedPoints.InsertType.Add);
+            // A cut-off before the start date gives no item and leaves the window at the start date, so the 8 of 7 January stay out.
+            var vData = vPeriodizer.GetDataCalendarHrs(vPoints, new DateTime(2024, 1, 10), new[] { new DateTime(2024, 1, 15), new DateTime(2024, 1, 5) }, 0);
+            Assert.Equal(new[] { "15=0" }, vData.Select(d => d.Date.Day + "=" + d.Value));
+        }
+
+        [Fact]
         public void IsoWeeksBelongToTheYearOfTheirThursday()
         {
             Func<int, int, int, string> vWeek = (y, m, d) => DateTimeExtensions.GetIsoWeek(new DateTime(y, m, d), CultureInfo.InvariantCulture, DayOfWeek.Monday).ToString();

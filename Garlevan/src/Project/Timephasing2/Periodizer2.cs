@@ -79,8 +79,8 @@ namespace Garlevan.Project.Timephasing2 {
                     while (jj < pCutOffDates.Length) {
                         DateTime To = pCutOffDates[jj++];
 
-                        // A cut-off on or before pFrom produces no item but still moves the window
-                        // start forward.
+                        // A cut-off before pFrom produces no item and leaves the window start at
+                        // pFrom.
                         if (DateFrom <= To) {
 
                             double Hours = 0;
@@ -95,8 +95,8 @@ namespace Garlevan.Project.Timephasing2 {
                             }
 
                             Result.Add(new TimephasedDataItem() { Value = Hours, Date = To });
+                            DateFrom = To;
                         }
-                        DateFrom = To;
                     }
                 }
             }
