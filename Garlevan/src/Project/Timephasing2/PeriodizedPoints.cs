@@ -82,6 +82,9 @@ namespace Garlevan.Project.Timephasing2
 
             if (pCutOffDates.Length == 0 || array.Length == 0)
                 return ret;
+            // A closing point at the latest date is never consumed, so the last step holds on to the
+            // last cut-off.
+            array = array.Concat(new[] { new PeriodizedPoint<PeriodizedValues>(DateTime.MaxValue, null) }).ToArray();
 
             int cutOffIndex = 0;
             int pointIndex = 0;
