@@ -169,11 +169,12 @@ namespace Proteus.Tests
             Assert.Equal(1.8, vData[0].Value.Value, 5);
             Assert.Equal(0.6, vData[1].Value.Value, 5);
 
-            // The last step holds on past the last point.
+            // The last step holds on past the last point, and a point before the first cut-off sets the step the first period opens with.
             vPoints = new PeriodizedPoints();
             vPoints.Add(vDay0, 1, 0, 0);
             vPoints.Add(vDay0.AddDays(2), 2, 0, 0);
             Assert.Equal(new[] { 1.5, 2 }, vPoints.GetData(new[] { vDay0, vDay0.AddDays(4), vDay0.AddDays(6) }, 0).Select(d => d.Value.Value));
+            Assert.Equal(new[] { 1.5, 2 }, vPoints.GetData(new[] { vDay0.AddDays(1), vDay0.AddDays(3), vDay0.AddDays(5) }, 0).Select(d => d.Value.Value));
         }
 
         [Fact]

@@ -97,12 +97,13 @@ namespace Garlevan.Project.Timephasing2
             bool found = false;
             var firstPoint = array[pointIndex];
             // Skips leading periods that end before the first point, so output begins at the
-            // period holding the first point.
+            // period holding the first point, or at the first period when that point comes before
+            // the first cut-off.
             while (cutOffIndex < pCutOffDates.Length && !found)
             {
                 DateTime cutOff = pCutOffDates[cutOffIndex];
 
-                found = previousCutOff <= firstPoint.From && cutOff >= firstPoint.From;
+                found = cutOff >= firstPoint.From;
                 if (!found)
                 {
                     cutOffIndex++;
@@ -118,6 +119,9 @@ namespace Garlevan.Project.Timephasing2
 
                 var lastPointDate = new DateTime(1950, 1, 1);
                 double lastValue = 0d;
+                // Points before the first period only set the value it opens with.
+                while (array[pointIndex].From < pCutOffDates[cutOffIndex - 1])
+                    lastValue = array[pointIndex++].Data.Values[pIndex];
                 while (cutOffIndex < pCutOffDates.Length && pointIndex < array.Length)
                 {
                     DateTime periodEnd = pCutOffDates[cutOffIndex];
