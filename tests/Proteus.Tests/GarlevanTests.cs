@@ -135,6 +135,8 @@ namespace Proteus.Tests
             double[] vStep = new PredefinedSpreadProfile(Enumerable.Repeat(1.0, 10).ToArray(), PredefinedSpreadProfile.InterpolationMode.Step).GetProfile(8, 28);
             Assert.Equal(0.2, vStep[0], 6);
             Assert.Equal(7.2, vStep.Sum(), 6);
+            // Two periods over four steps: each period holds two whole steps.
+            Assert.Equal(new double[] { 3, 7 }, new PredefinedSpreadProfile(new double[] { 1, 2, 3, 4 }, PredefinedSpreadProfile.InterpolationMode.Step).GetProfile(2, 0));
             var vBezier = new PredefinedSpreadProfile(new double[] { 1, 1, 1, 1 }, PredefinedSpreadProfile.InterpolationMode.Bezier);
             Assert.All(vBezier.GetProfile(4, 0), v => Assert.InRange(v, 0.9, 1.1));
             Assert.InRange(vBezier.GetProfile(1, 0)[0], 3.9, 4.1);
@@ -166,6 +168,26 @@ namespace Proteus.Tests
             Assert.Equal(new[] { vDay0.AddDays(4), vDay0.AddDays(9) }, vData.Select(d => d.Date));
             Assert.Equal(1.8, vData[0].Value.Value, 5);
             Assert.Equal(0.6, vData[1].Value.Value, 5);
+
+            // The last step holds on past the last point, and a point before the first cut-off sets the step the first period opens with.
+            vPoints = new PeriodizedPoints();
+            vPoints.Add(vDay0, 1, 0, 0);
+            vPoints.Add(vDay0.AddDays(2), 2, 0, 0);
+            Assert.Equal(new[] { 1.5, 2 }, vPoints.GetData(new[] { vDay0, vDay0.AddDays(4), vDay0.AddDays(6) }, 0).Select(d => d.Value.Value));
+            Assert.Equal(new[] { 1.5, 2 }, vPoints.GetData(new[] { vDay0.AddDays(1), vDay0.AddDays(3), vDay0.AddDays(5) }, 0).Select(d => d.Value.Value));
+        }
+
+        [Fact]
+        public void Periodizer2SumsEachPeriodFromTheStartDate()
+        {
+            var vPeriodizer = new Periodizer2();
+            vPeriodizer.Calendars.Add("C", new TimephaseCalendar("C", 8f));
+            var vActivities = new ActivityCollection { new Activity { Start = new DateTime(2024, 1, 7), Finish = new DateTime(2024, 1, 8), CalendarID = "C",
+                Values = new[] { new PeriodizableData { Value = 8 }, new PeriodizableData(), new PeriodizableData() } } };
+            var vPoints = vPeriodizer.Periodize(vActivities, PeriodizedPoints.InsertType.Add);
+            // A cut-off before the start date gives no item and leaves the window at the start date, so the 8 of 7 January stay out.
+            var vData = vPeriodizer.GetDataCalendarHrs(vPoints, new DateTime(2024, 1, 10), new[] { new DateTime(2024, 1, 15), new DateTime(2024, 1, 5) }, 0);
+            Assert.Equal(new[] { "15=0" }, vData.Select(d => d.Date.Day + "=" + d.Value));
         }
 
         [Fact]
