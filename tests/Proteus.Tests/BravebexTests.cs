@@ -91,6 +91,10 @@ namespace Proteus.Tests
             vBuilder.SetQueryValue("b", "2");
             Assert.Equal("?t=ab%3D%3D&b=2", vBuilder.Query);
             Assert.Equal("ab==", new Uri("http://host/app?t=ab==").GetQueryParameter("t", false));
+            // A name given twice keeps its last value.
+            vBuilder = new UriBuilder("http://host/app?x=1&x=2");
+            vBuilder.SetQueryValue("b", "2");
+            Assert.Equal("?x=2&b=2", vBuilder.Query);
         }
 
         [Fact]

@@ -21,13 +21,12 @@ namespace BRAVEBEX.UriExtensions
                 foreach (var queryEntry in pUriBuilder.Query.TrimStart('?').Split('&'))
                 {
                     var queryEntryArray = queryEntry.Split(new[] { '=' }, 2);
-                    // A name that appears twice makes Add throw, so a query with duplicate names
-                    // cannot be rewritten here.
+                    // A name that appears twice keeps only its last value.
                     if (queryEntryArray.Length == 1)
-                        parameters.Add(DecodeName(queryEntryArray[0]), "");
+                        parameters[DecodeName(queryEntryArray[0])] = "";
                     else
                         if (queryEntryArray.Length > 1)
-                            parameters.Add(DecodeName(queryEntryArray[0]), DecodeValue(queryEntryArray[1]));
+                            parameters[DecodeName(queryEntryArray[0])] = DecodeValue(queryEntryArray[1]);
                 }
             }
 
