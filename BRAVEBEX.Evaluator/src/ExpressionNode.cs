@@ -185,6 +185,9 @@ namespace BRAVEBEX.Evaluator
                 case "%":
                     retvalue = GetModulusValue(pOperand1, pOperand2);
                     break;
+                case "^":
+                    retvalue = Math.Pow(Convert.ToDouble(pOperand1), Convert.ToDouble(pOperand2));
+                    break;
                 case "|" :
                 case "||" :
                     retvalue = GetOrValue(pOperand1, pOperand2);

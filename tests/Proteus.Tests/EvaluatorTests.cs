@@ -40,6 +40,7 @@ namespace Proteus.Tests
             Assert.Equal(3, Eval("7 / 2"));
             Assert.Equal(3.5, Eval("7.0 / 2"));
             Assert.Equal(1, Eval("7 % 3"));
+            Assert.Equal(8.0, Eval("2 ^ 3"));
             Assert.Equal(2, Eval("6 & 3"));
             Assert.Equal(5, Eval("4 | 1"));
             Assert.Equal(new object[] { false, false, true, false, true, true, false, true },
