@@ -51,6 +51,7 @@ namespace BRAVEBEX.Proteus.Configuration.Editors {
             this.cDashboardViewer.Size = new System.Drawing.Size(643, 403);
             this.cDashboardViewer.TabIndex = 0;
             this.cDashboardViewer.DoubleClick += new System.EventHandler(this.cDashboardViewer_DoubleClick);
+            this.cDashboardViewer.ConfigureDataConnection += new System.EventHandler<DevExpress.DashboardCommon.ConfigureDataConnectionEventArgs>(this.cDashboardViewer_ConfigureDataConnection);
             // 
             // toolTipController1
             // 
