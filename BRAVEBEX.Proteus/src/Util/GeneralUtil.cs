@@ -1927,7 +1927,6 @@ namespace BRAVEBEX.Proteus.Util
                         linearScaleLevelComponent1.LinearScale = linearScaleComponent1;
                         linearScaleLevelComponent1.Name = "level1";
                         linearScaleLevelComponent1.ZOrder = -50;
-                        vGaugeControl.Gauges.AddRange(new IGauge[] { linearGauge1 });
                         if (!string.IsNullOrEmpty(pBindingField))
                             linearScaleComponent1.DataBindings.Add(new System.Windows.Forms.Binding("Value", pBindingSource, pBindingField, true, DataSourceUpdateMode.Never));
 
