@@ -34,10 +34,11 @@ namespace BRAVEBEX.Proteus.Util
                 if (!string.IsNullOrEmpty(pAttachmentFiles)) {
                     foreach (string pAttachmentFile in pAttachmentFiles.Split(",".ToCharArray())) {
                         string theAttachmentFile = pAttachmentFile.Trim();
-                        // An entry with a leading backslash is appended to the repository folder
-                        // as is. A path with ":" as its second character is used unchanged. Any
-                        // other non-empty entry is joined to that folder with a backslash.
-                        if (theAttachmentFile.StartsWith("\\"))
+                        // An entry with one leading backslash is appended to the repository folder
+                        // as is. A network path (two leading backslashes) or a path with ":" as its
+                        // second character is used unchanged. Any other non-empty entry is joined
+                        // to that folder with a backslash.
+                        if (theAttachmentFile.StartsWith("\\") && !theAttachmentFile.StartsWith("\\\\"))
                             theAttachmentFile = GeneralUtil.GetRelativeRepositoryFolder(pImageFolder) + theAttachmentFile;
                         else if ((theAttachmentFile.Length > 0) && (!theAttachmentFile.StartsWith("\\\\")) && (theAttachmentFile.Substring(1, 1) != ":"))
                             theAttachmentFile = GeneralUtil.GetRelativeRepositoryFolder(pImageFolder) + "\\" + theAttachmentFile;
