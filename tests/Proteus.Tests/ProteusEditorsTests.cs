@@ -167,6 +167,7 @@ namespace Proteus.Tests
             Assert.Equal("C", vImageCombo.Properties.Items[1].Value);
             DateEdit vDate = (DateEdit)CreateControls.CreateBaseControlFromStringDef("DATEEDIT", null, "", "Field", "{0}", new DateTime(2024, 5, 1));
             Assert.Equal(new DateTime(2024, 5, 1), vDate.DateTime);
+            Assert.Single(GeneralUtil.CreateGaugeControl("LinearGauge", "", "Load", null, null).Gauges);
         }
 
         [Fact]
@@ -370,6 +371,13 @@ namespace Proteus.Tests
             vBuilder.SetControlValues("'CONTROLTYPE:IMAGECOMBOBOX|Open§\"O\"§1|Closed§\"C\"§2'");
             Assert.Equal("'CONTROLTYPE:IMAGECOMBOBOX|Open§\"O\"§1|Closed§\"C\"§2'", vBuilder.GetControlDefString());
             vBuilder.Close();
+
+            // The dashboard viewer asks for an MS SQL connection's settings and gets the repository's.
+            vRepository.Connections.Add(new OdbcDataConnection { EntityID = "conSql", ConnectionString = "Server=srv1;Database=db1" });
+            var vParameters = new DevExpress.DataAccess.ConnectionParameters.MsSqlConnectionParameters();
+            Control vViewer = Field<Control>(new QSDashboardControl(), "cDashboardViewer");
+            Field<EventHandler<DevExpress.DashboardCommon.ConfigureDataConnectionEventArgs>>(vViewer, "ConfigureDataConnection")?.Invoke(vViewer, new DevExpress.DashboardCommon.ConfigureDataConnectionEventArgs("conSql", vParameters));
+            Assert.Equal("db1", vParameters.DatabaseName);
         }
 
         [Fact]
