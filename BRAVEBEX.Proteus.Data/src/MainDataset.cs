@@ -618,18 +618,22 @@ namespace BRAVEBEX.Proteus.Data.Data
         }
 
         /// <summary>
-        /// The method clears all tables and relations first, so it can be called again to rebuild
-        /// from scratch. lIndex advances only for data sets that actually loaded, so table
-        /// positions stay contiguous.
+        /// The method clears all tables, table lists, calendars and relations first, so it can be
+        /// called again to rebuild from scratch. lIndex advances only for data sets that actually
+        /// loaded, so table positions stay contiguous.
         /// </summary>
         public bool InitDataAndEngine(bool pLoadData, DataConnectionCollection pDataConnectionCollection,
                 DataSourceCollection pDataSourceCollection, AccessControl pAccessControl, string pLogin)
         {
             bool rResult = false;
 
-            this.Relations.Clear();
+            this.Reset();
 
             this.Tables.Clear();
+            gPDSTableList = new PDSTableList(this);
+            gExternalTableList = new ExternalTableList(this);
+            gPeriodicTableList = new PeriodicTableList(this);
+            gCalendars = new CalendarList();
 
             gDataConnectionCollection = pDataConnectionCollection;
             gDataSourceCollection = pDataSourceCollection;

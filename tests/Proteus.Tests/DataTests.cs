@@ -79,6 +79,12 @@ namespace Proteus.Tests
             Assert.True(lData.PDSTableList.Day_First <= D && lData.PDSTableList.Day_Last >= D.AddDays(31));
             Assert.Equal(D, lT1._Original_Start);
             Assert.False(lData.DataHasChanged());
+
+            // Loaded again, the data set rebuilds its tables afresh.
+            Assert.True(lData.InitDataAndEngine(true, gRepository.Connections, gRepository.DataSources, gRepository.AccessControl, "user"));
+            Assert.Equal(2, lData.PDSTableList.Count);
+            Assert.Same(lData, Table(lData, "Items").DataSet);
+            Assert.Same(lData, Table(lData, "Tasks").PeriodicTables.Single().DataSet);
         }
 
         [Fact]
