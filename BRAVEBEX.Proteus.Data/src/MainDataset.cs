@@ -763,7 +763,8 @@ namespace BRAVEBEX.Proteus.Data.Data
 							}
 						}
 
-						lIndex++;
+						if (PDSTableList.Count == lIndex)
+							lIndex++;
                     }
                 }
             }

@@ -85,6 +85,12 @@ namespace Proteus.Tests
             Assert.Equal(2, lData.PDSTableList.Count);
             Assert.Same(lData, Table(lData, "Items").DataSet);
             Assert.Same(lData, Table(lData, "Tasks").PeriodicTables.Single().DataSet);
+
+            // A data set that fails to load leaves its place to the next one.
+            gWorkspace.DataSets.Insert(0, new ProteusDataSet { Index = 2, Caption = "Notes", DataSourceID = "dsNotes", ColumnUniqueID = "ID", DefaultColor = "0xFF0000" });
+            lData = Load(gWorkspace);
+            Assert.Equal(2, lData.PDSTableList.Count);
+            Assert.Same(Row(lData, "Tasks", "T1"), Row(lData, "Items", "I1").ParentPDSTableRow);
         }
 
         [Fact]
