@@ -160,6 +160,22 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void GridDataTableRowsCarryTheValueOfEachGroupAboveThem()
+        {
+            MainDataSet lData = LoadWorkspace();
+            PDSTable lTasks = Table(lData, "Tasks");
+            DevExpress.XtraGrid.GridControl lGrid = new DevExpress.XtraGrid.GridControl { DataSource = lTasks };
+            DevExpress.XtraGrid.Views.Grid.GridView lView = (DevExpress.XtraGrid.Views.Grid.GridView)lGrid.MainView;
+            lView.Tag = new PDSGridInfo(lTasks);
+            lView.Columns["Status"].GroupIndex = 0;
+            lView.Columns["Name"].GroupIndex = 1;
+            GridDataTable lTable = GridDataTable.GenerateGridDataTable(lView, "");
+            // Grouped by status, then name: each row keeps its own status in the outer group column.
+            DataRow lT1 = lTable.Rows.Cast<DataRow>().Single(r => (string)r[lTable.Column_PDSID] == "T1");
+            Assert.Equal(new object[] { "Late", "Design" }, new[] { lT1["Status"], lT1["Name"] });
+        }
+
+        [Fact]
         public void CompletionTableCountsObjectsPerPeriodAndSummarizes()
         {
             MainDataSet lData = LoadWorkspace();

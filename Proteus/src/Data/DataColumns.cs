@@ -237,7 +237,7 @@ namespace Proteus.Data
         }
 
 
-        public bool AddGroupValue(object pValue)
+        public bool AddGroupValue(int pGroupLevel, object pValue)
         {
             bool lValue = false;
 
@@ -247,7 +247,10 @@ namespace Proteus.Data
                 {
                     try
                     {
-                        lGridDataColumn.Value = pValue;
+                        // Group columns are numbered by group level, so only this level's column
+                        // takes the value.
+                        if (lGridDataColumn.Index == pGroupLevel)
+                            lGridDataColumn.Value = pValue;
                     }
                     catch (Exception lException)
                     {
@@ -527,10 +530,10 @@ namespace Proteus.Data
                 {
                     // Group row
                     object tGroupValue = pGridView.GetGroupRowValue(lRowHandle);
-                    // Every group column gets this value. It stays in place until the next group
-                    // row, so each data row added afterwards carries the value of the last group
-                    // row above it.
-                    lValue.AddGroupValue(tGroupValue);
+                    // The group column of this row's level gets this value. It stays in place until
+                    // the next group row of that level, so each data row added afterwards carries
+                    // the value of each group above it.
+                    lValue.AddGroupValue(pGridView.GetRowLevel(lRowHandle), tGroupValue);
                 }
                 i++;
             }
