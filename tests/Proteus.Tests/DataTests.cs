@@ -190,6 +190,25 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void PeriodizedDateRangeSpansEveryTable()
+        {
+            MainDataSet lData = LoadWorkspace(false, w => { w.DataSets.Find(0).PFPs.Add(new PFP { FieldName = "Cost", Type = PFPType.Field, SpreadType = PFPSpreadType.StartToFinish }); w.DataSets.Find(1).PFPs.Add(new PFP { FieldName = "Cost", Type = PFPType.Field, SpreadType = PFPSpreadType.StartToFinish }); });
+            PDSTableRow lI4 = Row(lData, "Items", "I4");
+            lI4.Start = D.AddDays(3);
+            lI4.Finish = D.AddDays(5);
+            PDSTableList lList = lData.PDSTableList;
+            Proteus.Data.PeriodizationDataDictionary lDictionary = new Proteus.Data.PeriodizationDataDictionary(lData, gWorkspace, true, lData.ActiveFilterStrings, lData.Calendars, lList.Day_First, lList.Day_Last, -1, null, null);
+            lDictionary.InitDefaultData();
+            Assert.True(lDictionary.Init("", D, true));
+            DateTime lMin, lMax;
+            lDictionary.CalcCurrMinMaxDates(out lMin, out lMax);
+            // With I4 moved, the Items end on 17 January (I3) and the Tasks on 28 January (T2): the
+            // range spans both tables, not only the last one in the list.
+            Assert.Equal(D, lMin);
+            Assert.True(lMax > D.AddDays(27));
+        }
+
+        [Fact]
         public void RowDatesAreValidatedAndMended()
         {
             MainDataSet lData = LoadWorkspace();

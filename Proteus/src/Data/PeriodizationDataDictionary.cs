@@ -942,11 +942,17 @@ namespace Proteus.Data
                     if (this.SplitDataList != null && this.SplitDataList.SplitField != null)
                         lActivityKey.StringKey = this.SplitDataList.SplitField;        
 
-                    // Each matching collection overwrites both outputs, so the range returned is
-                    // that of the last table in list order with data. With none, MaxValue and
+                    // Each collection with data widens the range, so the range returned spans all
+                    // tables with data (an empty collection has no dates). With none, MaxValue and
                     // MinValue come back.
-                    if (ActivePeriodizationData.PeriodizationEngine.PeriodizedDataCollections.ContainsKey(lActivityKey))
-                        ActivePeriodizationData.PeriodizationEngine.PeriodizedDataCollections[lActivityKey].FindMinMaxDates(out lMinDate, out lMaxDate);
+                    if (ActivePeriodizationData.PeriodizationEngine.PeriodizedDataCollections.ContainsKey(lActivityKey)
+                        && ActivePeriodizationData.PeriodizationEngine.PeriodizedDataCollections[lActivityKey].Length > 0)
+                    {
+                        DateTime lTableMinDate, lTableMaxDate;
+                        ActivePeriodizationData.PeriodizationEngine.PeriodizedDataCollections[lActivityKey].FindMinMaxDates(out lTableMinDate, out lTableMaxDate);
+                        if (lTableMinDate < lMinDate) lMinDate = lTableMinDate;
+                        if (lTableMaxDate > lMaxDate) lMaxDate = lTableMaxDate;
+                    }
                 }
             }
 
