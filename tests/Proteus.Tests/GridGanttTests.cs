@@ -486,6 +486,12 @@ namespace Proteus.Tests
             Assert.Contains(lGrid.Columns, c => !c.Visible);
             object[,] lValues = Proteus.Util.PDSGridUtil.GetGridValuesForProteusExcelGraph(lGrid, 1, 0, true, true);
             Assert.Equal(new[] { lGrid.RowCount + 1, lGrid.Columns.Count }, new[] { lValues.GetLength(0), lValues.GetLength(1) });
+
+            // Grouped by Status, the group rows (which have no cells) are left out: the header, then the data rows (the
+            // orphan rows first, with no Status), and the places of the three group rows stay empty at the end.
+            lGrid.Columns["Status"].GroupIndex = 0;
+            lValues = Proteus.Util.PDSGridUtil.GetGridValuesForProteusExcelGraph(lGrid, 1, 0, true, false);
+            Assert.Equal(new object[] { "'ID", "<>Orphan_Items", "<>Orphan_Links", "<>T1", "<>T3", "<>T2", null, null, null }, Enumerable.Range(0, lValues.GetLength(0)).Select(r => lValues[r, 0]));
         }
 
         [Fact]

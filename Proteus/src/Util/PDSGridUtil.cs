@@ -387,8 +387,9 @@ namespace Proteus.Util
 
         /// <summary>
         /// Builds the cell array for a ProteusExcel chart: an optional header row, then one row per
-        /// grid row in visible order. Columns before pFirstNumericColumn stay text; the rest become
-        /// doubles, with 0 where conversion fails.
+        /// data row in visible order (group rows are skipped, so their rows stay null at the end).
+        /// Columns before pFirstNumericColumn stay text; the rest become doubles, with 0 where
+        /// conversion fails.
         /// </summary>
         public static object[,] GetGridValuesForProteusExcelGraph(GridView pGridView, int pFirstNumericColumn, int pStartCol, bool pIncludeColumnHeaders, bool pIncludeHiddenColumns)
         {
@@ -424,6 +425,7 @@ namespace Proteus.Util
             for (int rgrid = 0; rgrid < pGridView.RowCount; rgrid++)
             {
                 int rowHandle = pGridView.GetVisibleRowHandle(rgrid);
+                if (pGridView.IsGroupRow(rowHandle)) continue;
                 string strHexcolor = "";
                 string ChartHeaders = "";
                 int LC = 0;
