@@ -174,6 +174,17 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void RowSqlTemplatesWriteWholeNumbersAndBooleansAsLiterals()
+        {
+            var vTable = new System.Data.DataTable();
+            vTable.Columns.Add("L", typeof(long)); vTable.Columns.Add("S", typeof(short)); vTable.Columns.Add("B", typeof(byte)); vTable.Columns.Add("F", typeof(bool));
+            System.Data.DataRow vRow = vTable.Rows.Add(5000000000L, (short)7, (byte)8, true);
+            Assert.Equal("VALUES (5000000000, 7, 8, 1)", BRAVEBEX.Proteus.Util.GridUtil.GetFormattedString(vRow, "VALUES ({L:SQL}, {S:SQL}, {B:SQL}, {F:SQL})"));
+            vRow["F"] = false;
+            Assert.Equal("WHERE Done = 0", BRAVEBEX.Proteus.Util.GridUtil.GetFormattedString(vRow, "WHERE Done = {F:SQL}"));
+        }
+
+        [Fact]
         public void HardwareIdFoldsTheSidAndKeyChecksumIgnoresCaseAndSeparators()
         {
             Assert.Equal("AAECAWQFBGC", License.GetHardwareID(new byte[] { 0, 1, 2, 3, 4, 5, 6, 7 }, new byte[8]));

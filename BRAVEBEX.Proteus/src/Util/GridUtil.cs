@@ -390,9 +390,10 @@ namespace BRAVEBEX.Proteus.Util
 			{
 				if (pFormat == "SQL")
 				{
-					// Types not handled above, such as bool or Guid, become Null under the SQL
+					// Whole numbers not handled above (long, short, byte) are written as their text
+					// and a bool as 1 or 0; other types, such as Guid, become Null under the SQL
 					// format, not their text.
-					return "Null";
+					return pValue is bool ? ((bool)pValue ? "1" : "0") : pValue is long || pValue is short || pValue is byte ? pValue.ToString() : "Null";
 				}
 				else
 				{
