@@ -88,6 +88,8 @@ namespace Proteus.Tests
             Assert.Equal(new[] { "a", "c" }, Eval("General.FilterArray(\"Value != \\\"b\\\"\", {\"a\",\"b\",\"c\"})"));
             Assert.Equal("IIF([X] = '1', 'A', IIF([X] = '2', 'B', 'C'))", Eval("General.GetDynamicMappingExpression({1,\"A\",2,\"B\",\"C\"}, \"X\", true)"));
             Assert.Equal("R = CASE T\r\nWHEN '1' THEN 'A'\r\nELSE 'C' END", Eval("General.GetSQLCaseMappingExpression(\"1,A,C|R|T\", true)"));
+            Assert.Equal(new object[] { 1, null }, Assert.IsType<object[]>(Eval("General.ToArray(1, n)")));
+            Assert.Equal(new object[] { null, "x" }, Assert.IsType<object[]>(Eval("General.ToArray(n, \"x\")")));
             Assert.Equal(3, Eval("General.IsNull(n, 3)"));
             Assert.Equal(12, Eval("General.ToInt(\"12\")"));
             Assert.Equal(3.5, Eval("General.ToDouble(\"3,5\")"));

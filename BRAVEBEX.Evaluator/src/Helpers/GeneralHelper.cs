@@ -36,7 +36,7 @@ namespace BRAVEBEX.Evaluator.Helpers
 
 		/// <summary>
 		/// Returns typeof(object) as soon as any element's type differs from the first; a null
-		/// element throws because GetType is called on it.
+		/// element has no type, so it also gives typeof(object).
 		/// </summary>
 		private Type GetArrayElementType(Array pArray)
 		{
@@ -44,11 +44,11 @@ namespace BRAVEBEX.Evaluator.Helpers
 
 			if(pArray.Length > 0)
 			{
-				lArrayElementType = pArray.GetValue(0).GetType();
+				lArrayElementType = pArray.GetValue(0)?.GetType() ?? typeof(object);
 
 				for(int lRowIndex = 0; lRowIndex < pArray.Length; lRowIndex++)
 				{
-					if(pArray.GetValue(lRowIndex).GetType() != lArrayElementType)
+					if(pArray.GetValue(lRowIndex)?.GetType() != lArrayElementType)
 						lArrayElementType = typeof(object);
 				}
 			}
