@@ -174,7 +174,7 @@ namespace Proteus.Tests
         }
 
         [Fact]
-        public void RowSqlTemplatesWriteWholeNumbersAndBooleansAsLiterals()
+        public void RowSqlTemplatesWriteWholeNumbersBooleansAndGuidsAsLiterals()
         {
             var vTable = new System.Data.DataTable();
             vTable.Columns.Add("L", typeof(long)); vTable.Columns.Add("S", typeof(short)); vTable.Columns.Add("B", typeof(byte)); vTable.Columns.Add("F", typeof(bool));
@@ -182,6 +182,9 @@ namespace Proteus.Tests
             Assert.Equal("VALUES (5000000000, 7, 8, 1)", BRAVEBEX.Proteus.Util.GridUtil.GetFormattedString(vRow, "VALUES ({L:SQL}, {S:SQL}, {B:SQL}, {F:SQL})"));
             vRow["F"] = false;
             Assert.Equal("WHERE Done = 0", BRAVEBEX.Proteus.Util.GridUtil.GetFormattedString(vRow, "WHERE Done = {F:SQL}"));
+            vTable.Columns.Add("ID", typeof(Guid));
+            vRow["ID"] = new Guid("0f8fad5b-d9cb-469f-a165-70867728950e");
+            Assert.Equal("WHERE ID = '0f8fad5b-d9cb-469f-a165-70867728950e'", BRAVEBEX.Proteus.Util.GridUtil.GetFormattedString(vRow, "WHERE ID = {ID:SQL}"));
         }
 
         [Fact]

@@ -390,10 +390,10 @@ namespace BRAVEBEX.Proteus.Util
 			{
 				if (pFormat == "SQL")
 				{
-					// Whole numbers not handled above (long, short, byte) are written as their text
-					// and a bool as 1 or 0; other types, such as Guid, become Null under the SQL
+					// Whole numbers not handled above (long, short, byte) are written as their text,
+					// a bool as 1 or 0 and a Guid quoted; other types become Null under the SQL
 					// format, not their text.
-					return pValue is bool ? ((bool)pValue ? "1" : "0") : pValue is long || pValue is short || pValue is byte ? pValue.ToString() : "Null";
+					return pValue is bool ? ((bool)pValue ? "1" : "0") : pValue is Guid ? "'" + pValue + "'" : pValue is long || pValue is short || pValue is byte ? pValue.ToString() : "Null";
 				}
 				else
 				{
