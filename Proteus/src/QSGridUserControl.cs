@@ -162,8 +162,8 @@ namespace Proteus
         public int MoveRowDown(string pSortOrderFieldName)
         {
             int vIndex = cGridView.FocusedRowHandle;
-            // -1 when focus is already on the last data row.
-            if (vIndex >= cGridView.DataRowCount - 1) return -1;
+            // -1 when focus is already on the last data row, on a group row or on no row.
+            if (vIndex < 0 || vIndex >= cGridView.DataRowCount - 1) return -1;
 
             DataRow thisRow = cGridView.GetDataRow(vIndex);
             DataRow nextRow = cGridView.GetDataRow(vIndex + 1);

@@ -152,6 +152,17 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void GridRowMethodsWorkOnTheRowsTheGridShows()
+        {
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Finish", typeof(DateTime));
+            using (QSGridUserControl vGrid = new QSGridUserControl(new ImageList(), null, "<NONE>", null, null))
+            {
+                vGrid.SetDataSource(vTasks, true);
+                Assert.Equal(-1, vGrid.MoveRowDown("Name"));
+            }
+        }
+
+        [Fact]
         public void OdbcDataConnectionReadsThroughUnixOdbc()
         {
             Repository vRepository = NewRepository();
