@@ -460,9 +460,10 @@ namespace Proteus
         }
 
         /// <summary>
-        /// The row count is read once, so rows added during the loop are not cloned again. Clone
-        /// fields copy from the source row, and set fields take values by position. Rows added
-        /// before a failure remain, and the error is logged.
+        /// The grid's data rows, filtered and in its order, are taken before any row is added, so
+        /// rows added during the loop are not cloned. Clone fields copy from the source row, and
+        /// set fields take values by position. Rows added before a failure remain, and the error
+        /// is logged.
         /// </summary>
         public void CloneGridRowValues(string pCloneFieldNameList, string pSetFieldNameList, object[] pSetValueArray)
         {
@@ -471,14 +472,15 @@ namespace Proteus
                 QSGridViewData vGridView = cGridView;
                 DataView vDataView = GetGridViewDataSource();
 
-                for (int vRow = 0, vRowCount = vGridView.RowCount; vRow < vRowCount; vRow++)
+                DataRow[] vGridRows = Enumerable.Range(0, vGridView.DataRowCount).Select(vGridView.GetDataRow).ToArray();
+                for (int vRow = 0, vRowCount = vGridRows.Length; vRow < vRowCount; vRow++)
                 {
                     DataRow vNewRow = vDataView.Table.NewRow();
-                    DataRowView vCurDataRowView = vDataView[vRow];
+                    DataRow vCurDataRow = vGridRows[vRow];
                     string[] vColNames;
                     foreach (string vColName in pCloneFieldNameList.Split(",".ToCharArray()))
                     {
-                        vNewRow[vColName.Trim()] = vCurDataRowView[vColName.Trim()];
+                        vNewRow[vColName.Trim()] = vCurDataRow[vColName.Trim()];
                     }
                     vColNames = pSetFieldNameList.Split(",".ToCharArray());
 

@@ -159,6 +159,14 @@ namespace Proteus.Tests
             {
                 vGrid.SetDataSource(vTasks, true);
                 Assert.Equal(-1, vGrid.MoveRowDown("Name"));
+
+                vTasks.Rows.Add("T1", "Design", D);
+                vTasks.Rows.Add("T2", "Build", D);
+                vTasks.Rows.Add("T3", "Test", D);
+                vGrid.GridView.ActiveFilterString = "[ID] <> 'T1'";
+                vGrid.CloneGridRowValues("ID", "Name", new object[] { "Copy" });
+                Assert.Equal(new[] { "T2", "T3" }, vTasks.Select("Name = 'Copy'").Select(v => (string)v["ID"]));
+
             }
         }
 
