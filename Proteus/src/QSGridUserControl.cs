@@ -1795,7 +1795,7 @@ namespace Proteus
 
         /// <summary>
         /// The header "[[FILENAME]]" becomes "[out.csv]" for pFileName "out.csv". Columns are
-        /// numbered from 1 in Columns collection order, hidden ones included. Types other than
+        /// numbered from 1 in visible order, as the CSV export writes them. Types other than
         /// those listed, such as Decimal or Int64, are written as Text.
         /// </summary>
         public string GetSchemaINIContentFromGridView(string pFileName)
@@ -1804,9 +1804,9 @@ namespace Proteus
                              "\r\nColNameHeader=True" +
                              "\r\nFormat=Delimited(;)";
 
-            for (int i = 0; i < cGridView.Columns.Count; i++)
+            for (int i = 0; i < cGridView.VisibleColumns.Count; i++)
             {
-                GridColumn vColumn = cGridView.Columns[i];
+                GridColumn vColumn = cGridView.VisibleColumns[i];
                 string vColumnType = "Text";
                 if (vColumn.ColumnType.Name == "String") vColumnType = "Text";
                 if (vColumn.ColumnType.Name == "Int32") vColumnType = "Long";

@@ -167,6 +167,12 @@ namespace Proteus.Tests
                 vGrid.CloneGridRowValues("ID", "Name", new object[] { "Copy" });
                 Assert.Equal(new[] { "T2", "T3" }, vTasks.Select("Name = 'Copy'").Select(v => (string)v["ID"]));
 
+                // The schema numbers the columns as the CSV export writes them: visible ones only.
+                vGrid.GridView.Columns["Name"].Visible = false;
+                Directory.CreateDirectory(gFolder);
+                Assert.True(vGrid.ExportToCsvWithSchemaINI(gFolder, "out.csv", false));
+                Assert.StartsWith("ID,Finish", File.ReadAllText(Path.Combine(gFolder, "out.csv")));
+                Assert.EndsWith("\r\nCol1=ID Text\r\nCol2=Finish Date", File.ReadAllText(Path.Combine(gFolder, "Schema.ini")));
             }
         }
 
