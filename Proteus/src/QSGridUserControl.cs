@@ -162,8 +162,8 @@ namespace Proteus
         public int MoveRowDown(string pSortOrderFieldName)
         {
             int vIndex = cGridView.FocusedRowHandle;
-            // -1 when focus is already on the last data row.
-            if (vIndex >= cGridView.DataRowCount - 1) return -1;
+            // -1 when focus is already on the last data row, on a group row or on no row.
+            if (vIndex < 0 || vIndex >= cGridView.DataRowCount - 1) return -1;
 
             DataRow thisRow = cGridView.GetDataRow(vIndex);
             DataRow nextRow = cGridView.GetDataRow(vIndex + 1);
@@ -460,9 +460,10 @@ namespace Proteus
         }
 
         /// <summary>
-        /// The row count is read once, so rows added during the loop are not cloned again. Clone
-        /// fields copy from the source row, and set fields take values by position. Rows added
-        /// before a failure remain, and the error is logged.
+        /// The grid's data rows, filtered and in its order, are taken before any row is added, so
+        /// rows added during the loop are not cloned. Clone fields copy from the source row, and
+        /// set fields take values by position. Rows added before a failure remain, and the error
+        /// is logged.
         /// </summary>
         public void CloneGridRowValues(string pCloneFieldNameList, string pSetFieldNameList, object[] pSetValueArray)
         {
@@ -471,14 +472,15 @@ namespace Proteus
                 QSGridViewData vGridView = cGridView;
                 DataView vDataView = GetGridViewDataSource();
 
-                for (int vRow = 0, vRowCount = vGridView.RowCount; vRow < vRowCount; vRow++)
+                DataRow[] vGridRows = Enumerable.Range(0, vGridView.DataRowCount).Select(vGridView.GetDataRow).ToArray();
+                for (int vRow = 0, vRowCount = vGridRows.Length; vRow < vRowCount; vRow++)
                 {
                     DataRow vNewRow = vDataView.Table.NewRow();
-                    DataRowView vCurDataRowView = vDataView[vRow];
+                    DataRow vCurDataRow = vGridRows[vRow];
                     string[] vColNames;
                     foreach (string vColName in pCloneFieldNameList.Split(",".ToCharArray()))
                     {
-                        vNewRow[vColName.Trim()] = vCurDataRowView[vColName.Trim()];
+                        vNewRow[vColName.Trim()] = vCurDataRow[vColName.Trim()];
                     }
                     vColNames = pSetFieldNameList.Split(",".ToCharArray());
 
@@ -1793,7 +1795,7 @@ namespace Proteus
 
         /// <summary>
         /// The header "[[FILENAME]]" becomes "[out.csv]" for pFileName "out.csv". Columns are
-        /// numbered from 1 in Columns collection order, hidden ones included. Types other than
+        /// numbered from 1 in visible order, as the CSV export writes them. Types other than
         /// those listed, such as Decimal or Int64, are written as Text.
         /// </summary>
         public string GetSchemaINIContentFromGridView(string pFileName)
@@ -1802,9 +1804,9 @@ namespace Proteus
                              "\r\nColNameHeader=True" +
                              "\r\nFormat=Delimited(;)";
 
-            for (int i = 0; i < cGridView.Columns.Count; i++)
+            for (int i = 0; i < cGridView.VisibleColumns.Count; i++)
             {
-                GridColumn vColumn = cGridView.Columns[i];
+                GridColumn vColumn = cGridView.VisibleColumns[i];
                 string vColumnType = "Text";
                 if (vColumn.ColumnType.Name == "String") vColumnType = "Text";
                 if (vColumn.ColumnType.Name == "Int32") vColumnType = "Long";

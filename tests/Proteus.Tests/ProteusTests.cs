@@ -152,6 +152,31 @@ namespace Proteus.Tests
         }
 
         [Fact]
+        public void GridRowMethodsWorkOnTheRowsTheGridShows()
+        {
+            DataTable vTasks = NewTable("Tasks", "ID", typeof(string), "Name", typeof(string), "Finish", typeof(DateTime));
+            using (QSGridUserControl vGrid = new QSGridUserControl(new ImageList(), null, "<NONE>", null, null))
+            {
+                vGrid.SetDataSource(vTasks, true);
+                Assert.Equal(-1, vGrid.MoveRowDown("Name"));
+
+                vTasks.Rows.Add("T1", "Design", D);
+                vTasks.Rows.Add("T2", "Build", D);
+                vTasks.Rows.Add("T3", "Test", D);
+                vGrid.GridView.ActiveFilterString = "[ID] <> 'T1'";
+                vGrid.CloneGridRowValues("ID", "Name", new object[] { "Copy" });
+                Assert.Equal(new[] { "T2", "T3" }, vTasks.Select("Name = 'Copy'").Select(v => (string)v["ID"]));
+
+                // The schema numbers the columns as the CSV export writes them: visible ones only.
+                vGrid.GridView.Columns["Name"].Visible = false;
+                Directory.CreateDirectory(gFolder);
+                Assert.True(vGrid.ExportToCsvWithSchemaINI(gFolder, "out.csv", false));
+                Assert.StartsWith("ID,Finish", File.ReadAllText(Path.Combine(gFolder, "out.csv")));
+                Assert.EndsWith("\r\nCol1=ID Text\r\nCol2=Finish Date", File.ReadAllText(Path.Combine(gFolder, "Schema.ini")));
+            }
+        }
+
+        [Fact]
         public void OdbcDataConnectionReadsThroughUnixOdbc()
         {
             Repository vRepository = NewRepository();
